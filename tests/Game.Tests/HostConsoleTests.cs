@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
+using BRITEVEX.AgeConsent.View;
 using BRITEVEX.Arena.Login;
 using BRITEVEX.Mobile.Login.Platforms.View;
 using BRITEVEX.Contracts.Session;
+using DynamicConfig;
+using Newtonsoft.Json.Linq;
 using Server;
 using Xunit;
 
@@ -15,12 +19,20 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class HostConsoleTests : IDisposable
     {
+        private readonly string _content = Path.Combine(Path.GetTempPath(), "host-console-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly StringWriter _output = new StringWriter();
         private readonly TestApp _app;
 
         public HostConsoleTests()
         {
+            // The age gate's popups: blank scenes in the content.
+            foreach (var scene in new[] { "Popups/AgeConsent/AgeConsentRequiredPopup.object", "Popups/AgeConsent/AgeConsentDeclinedPopup.object" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_content, scene)));
+                File.WriteAllText(Path.Combine(_content, scene), "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
         }
@@ -29,6 +41,7 @@ namespace Game.Tests
         {
             _app.Dispose();
             _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
         }
 
@@ -66,10 +79,51 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Back_presses_the_back_button_which_finishes_the_running_game_s_activity()
+        public void Tap_with_an_ancestor_touches_the_widget_of_the_id_under_it_through_the_widget_holding_a_node()
         {
+            WaitForLoginScreen();
+
+            Line("tap OneConnectBtn/BtnEmailPhone");
+            Assert.Equal("Nothing shown holds a visible, enabled widget \"OneConnectBtn/BtnEmailPhone\"" + Environment.NewLine, _output.ToString());
+
+            Line("tap states_btnLater/BtnName");
+            Assert.Same(LoginMode.Standalone, FeatureLogin.WaitForSession(_app).LoginMode);
+        }
+
+        [Fact]
+        public void Back_goes_to_the_screen_on_top_and_finishes_the_activity_only_when_nothing_shown_takes_it()
+        {
+            WaitForLoginScreen();
+
+            // The login screen takes the back button as its close: the player goes on as a guest.
+            Assert.True(Line("back"));
+            Assert.Same(LoginMode.Standalone, FeatureLogin.WaitForSession(_app).LoginMode);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<LoginScreenWithOneConnect>(_app.Game.RootCanvas)) == null);
+
             Assert.False(Line("back"));
             Assert.True(_app.Activity.IsFinishing);
+        }
+
+        [Fact]
+        public void Type_types_into_the_text_field_tapped_as_the_device_keyboard_does()
+        {
+            // The server asks the new guest's age before it signs them in.
+            _server.Enqueue("login", 403, "{\"code\":10116}");
+            _server.Store("age_consent/age-consent", "{}");
+            var config = _app.Resolve<DynamicConfigStore>();
+            config.Set("stage_data:age_consent_service_path", _server.BaseUrl + "age_consent/");
+            config.Set("age_consent:max_age", 99);
+            WaitForLoginScreen();
+            Line("tap LaterBtn");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AgeConsentRequiredPopup>(_app.Game.RootCanvas)) != null);
+
+            Line("tap txt_age");
+            Line("type 25");
+            Line("tap btn_confirm");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("age_consent/age-consent").Any());
+            Assert.Equal("25", (string)JObject.Parse(_server.RequestsTo("age_consent/age-consent").Single().Body)["parameters"]["age"]);
+            Assert.Equal("", _output.ToString());
         }
 
         [Fact]

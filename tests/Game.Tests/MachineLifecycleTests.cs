@@ -115,6 +115,24 @@ namespace Game.Tests
             Assert.NotSame(machine, LoadMachine15());
         }
 
+        /// <summary>The top panel's back button, tapped, leaves the machine for the lobby as the machines' own code does; the app stays up.</summary>
+        [Fact]
+        public void TheTopPanelsBackButtonLeavesTheMachineForTheLobby()
+        {
+            Start();
+            var machine = LoadMachine15();
+            var ended = 0;
+            machine.CurrentScopeEnding += (s, e) => Interlocked.Exchange(ref ended, 1);
+            var screen = ((SF.Common.View.ViewContext)_app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext).View;
+
+            _app.Host.Run(() => screen.BfSearch<Monosyne.Scene.V3.Widgets.ButtonNode>("btn_back").Tap());
+
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref ended) == 1 && _app.Host.Run(() =>
+                _session.Resolve<BRITEVEX.Contracts.GameState.IApplicationStateHolder>().ApplicationState) == SF.Common.GameState.ApplicationState.Lobby);
+            Assert.Null(_app.Host.Run(() => screen.BfSearch<Monosyne.Scene.V3.Widgets.ButtonNode>("btn_back")));
+            Assert.False(_app.Activity.IsFinishing);
+        }
+
         /// <summary>A machine opened from inside another (the profile's OpenMachineCommand) goes back to the lobby first, and
         /// is launched once the lobby shown again has its arena ready; from the lobby, it launches there.</summary>
         [Fact]

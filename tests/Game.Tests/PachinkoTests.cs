@@ -218,7 +218,7 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() =>
             {
-                _app.Host.Run(() => board._basketsContainer.FindById<WidgetNode>("basket_2").Touch(new TouchEvent()));
+                _app.Host.Run(() => board._basketsContainer.FindById<WidgetNode>("basket_2").Tap());
                 return _server.RequestsTo("pachinko/dropBall").Any();
             });
             return root;
