@@ -38,8 +38,8 @@ namespace Game.Tests
 
         public AceMachineTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AceMachine", "BRITEVEX.CommonViews.Popups");
             // The art's spins left texts, one a plural category.
+            Directory.CreateDirectory(Path.Combine(_root, "AceMachine/MainScreen"));
             File.WriteAllText(Path.Combine(_root, "AceMachine/MainScreen/sceneAceMachine.object"), string.Join("\n",
                 new[] { "zero", "one", "two", "few", "many", "other", "default" }.Select(category =>
                     "aceMachine/mainSceneContainer/spinLeftCon/texts/numSpinsLeft_plural_spin_" + category + ":Monosyne.Scene.V3.BitmapTextNode={0}")));

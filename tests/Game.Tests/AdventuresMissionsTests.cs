@@ -61,7 +61,6 @@ namespace Game.Tests
 
         public AdventuresMissionsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Adventures", "BRITEVEX.CommonViews");
             Machine15.WriteContent(_root);
             _server.Store("adventures/missions", Missions);
             _server.Store("adventures/missions/5", Map);

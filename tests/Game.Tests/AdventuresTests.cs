@@ -49,7 +49,6 @@ namespace Game.Tests
 
         public AdventuresTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AdventuresJackpot", "BRITEVEX.Pachinko");
             _server.Store("communal_jackpot/QUEST_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"m-1\",\"maxAvailableJackpotIndex\":2," +
                 "\"activeGames\":[\"g-1\"],\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500}," +
                 "{\"jackpotIndex\":2,\"amount\":9000}]}]}");

@@ -39,9 +39,6 @@ namespace Game.Tests
 
         public AgeConsentTests()
         {
-            Write("Popups/ServiceError/sceneServiceErrorPopup.object");
-            Write("Popups/AgeConsent/AgeConsentRequiredPopup.object");
-            Write("Popups/AgeConsent/AgeConsentDeclinedPopup.object");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             _app = TestApp.Start();
 
@@ -171,13 +168,6 @@ namespace Game.Tests
         {
             Assert.True(run.Wait(TimeSpan.FromSeconds(5)), "the age consent flow did not end");
             return run.Result;
-        }
-
-        private void Write(string path)
-        {
-            var full = Path.Combine(_content, path);
-            Directory.CreateDirectory(Path.GetDirectoryName(full));
-            File.WriteAllText(full, string.Empty);
         }
     }
 }

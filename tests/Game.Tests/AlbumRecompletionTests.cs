@@ -50,7 +50,6 @@ namespace Game.Tests
 
         public AlbumRecompletionTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AlbumRecompletion", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -191,7 +190,6 @@ namespace Game.Tests
 
         public AlbumRecompletionOffTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AlbumRecompletion", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -13,8 +13,6 @@ namespace Game.Tests
         private readonly BonusGameRound _round = new BonusGameRound(new Dictionary<string, string>
         {
             [ArcDeTriompheBonusConstants.BonusResourcePath] = "game/btn_close\ngame/btn_moreInfo\n" + string.Join("\n", Enumerable.Range(0, 6).Select(i => $"game/item_{i}")),
-            [ArcDeTriompheBonusConstants.StartPopupResourcePath] = "",
-            [ArcDeTriompheBonusConstants.EndPopupResourcePath] = "",
         });
 
         [Fact]

@@ -31,7 +31,6 @@ namespace Game.Tests
 
         public AuctionsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Auctions", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -43,7 +43,6 @@ namespace Game.Tests
 
         public BlastGameTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.BlastGame", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

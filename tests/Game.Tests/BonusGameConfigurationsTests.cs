@@ -29,32 +29,6 @@ namespace Game.Tests
         private readonly List<(string Name, object Data)> _rewards = new List<(string, object)>();
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
-        /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
-        private static readonly string[] ScenePaths =
-        {
-            BRITEVEX.CubsAndJoeysSuperFsBonus.BonusGameContainer.CubsAndJoeysSuperFsBonusConstants.BonusResourcePath,
-            BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath,
-            BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
-            BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
-            BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
-            "MultiWheel/RapidChili/game/scene@.object",
-            BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.GetMeAStoryMajorBonusConstants.ResourcePath,
-            BRITEVEX.Episodes2Wheel.BonusGameContainer.Episodes2WheelBonusConstants.Episodes2WheelBonusResourcePath0,
-            BRITEVEX.Episodes2Wheel.BonusGameContainer.Episodes2WheelBonusConstants.EndPopupResourcePath0,
-            "MultiWheel/NotreDame/game/scene@.object",
-            "MultiWheel/NotreDame/game/scene_start@.object",
-            "MultiWheel/NotreDame/game/scene_end@.object",
-            BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameWelcomePopupsResourcePath,
-            BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameEndPopupsResourcePath,
-            BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.StartPopupResourcePath,
-            BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.EndPopupResourcePath,
-            BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.JackpotPopupResourcePath,
-            "PickBonus/PreciousGems/game/scene_start@.object",
-            "PickBonus/PreciousGems/game/scene_end@.object",
-            "PickBonus/MysteryMask/game/scene_start@.object",
-            "MultiWheel/DespicableWolf/game/scene@.object",
-        };
-
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
         private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
         {
@@ -72,12 +46,6 @@ namespace Game.Tests
 
         public BonusGameConfigurationsTests()
         {
-            foreach (var path in ScenePaths)
-            {
-                var file = Path.Combine(_root, path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
             foreach (var scene in SceneTrees)
             {
                 var file = Path.Combine(_root, scene.Key);

@@ -33,31 +33,6 @@ namespace Game.Tests
         /// <summary>The device's vibrations, as the games asked for them.</summary>
         private List<Monosyne.Device.VibrateType> Vibrations => ((Monosyne.Device.VibrationDevice)_app.Game.Platform.VibrationDevice).Vibrations;
 
-        /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
-        private static readonly string[] ScenePaths =
-        {
-            BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.StartPopupResourcePath,
-            BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.EndPopupResourcePath,
-            BRITEVEX.CubsAndJoeysFtueBonus.BonusGameContainer.CubsAndJoeysFtueBonusConstants.BonusResourcePath,
-            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.StartPopupResourcePath,
-            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.JackpotPopupResourcePath,
-            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusEndPopup,
-            "MatchThreePrizes/LasVegasBonus/helpPage/game/scene_infoBtn_mfe@.object",
-            BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
-            BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.GrizzlyKingSuperCoinGrabBonusConstants.BonusPopupResourcePath,
-            "PickLines/EiffelTower/game/scene_start@.object",
-            BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.StartPopupResourcePath,
-            BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.EndPopupResourcePath,
-            "PickLines/EiffelTower/game/scene_end@.object",
-            "PickLines/GoingOutBonus/game/scene_start@.object",
-            "PickLines/GoingOutBonus/game/scene_end@.object",
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.ZeroEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.OneEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.TwoEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.ThreeEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.FourEndPopupResourcePath,
-        };
-
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
         private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
         {
@@ -81,12 +56,6 @@ namespace Game.Tests
 
         public BonusGamePickConfigurationsTests()
         {
-            foreach (var path in ScenePaths)
-            {
-                var file = Path.Combine(_root, path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
             foreach (var scene in SceneTrees)
             {
                 var file = Path.Combine(_root, scene.Key);

@@ -29,21 +29,6 @@ namespace Game.Tests
         private readonly List<(string Name, object Data)> _rewards = new List<(string, object)>();
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
-        /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
-        private static readonly string[] ScenePaths =
-        {
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.RapidChiliConstants.ZeroEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.RapidChiliConstants.OneEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.RapidChiliConstants.TwoEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.RapidChiliConstants.ThreeEndPopupResourcePath,
-            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.RapidChiliConstants.FourEndPopupResourcePath,
-            BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.BonusResourcePath,
-            BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.EndPopupResourcePath,
-            BRITEVEX.MoulinRougeBonus.BonusGameContainer.MoulinRougeBonusConstants.BonusResourcePath,
-            BRITEVEX.MoulinRougeBonus.BonusGameContainer.MoulinRougeBonusConstants.StartPopupResourcePath,
-            BRITEVEX.MoulinRougeBonus.BonusGameContainer.MoulinRougeBonusConstants.EndPopupResourcePath,
-        };
-
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
         private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
         {
@@ -54,12 +39,6 @@ namespace Game.Tests
 
         public BonusGamePicksAndWheelsTests()
         {
-            foreach (var path in ScenePaths)
-            {
-                var file = Path.Combine(_root, path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
             foreach (var scene in SceneTrees)
             {
                 var file = Path.Combine(_root, scene.Key);

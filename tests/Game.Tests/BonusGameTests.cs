@@ -43,8 +43,6 @@ namespace Game.Tests
 
         public BonusGameTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "WheelGameModule/LucyCasinoMacau/helpPage/game"));
-            File.WriteAllText(Path.Combine(_root, "WheelGameModule/LucyCasinoMacau/helpPage/game/scene_infoBtn@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

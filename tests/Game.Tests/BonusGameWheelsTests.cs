@@ -29,14 +29,6 @@ namespace Game.Tests
         private readonly List<(string Name, object Data)> _events = new List<(string, object)>();
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
-        /// <summary>The wheels' scenes, written as blank placeholders before the program starts.</summary>
-        private static readonly string[] ScenePaths =
-        {
-            "MultiWheel/LucysCruise/game/WedgePopups.object",
-            "WheelGameModule/SweetToothPrizeWheel/game/sceneEnd.object",
-            "MultiWheel/SmokinRapid/game/scene@.object",
-        };
-
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
         private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
         {
@@ -54,12 +46,6 @@ namespace Game.Tests
 
         public BonusGameWheelsTests()
         {
-            foreach (var path in ScenePaths)
-            {
-                var file = Path.Combine(_root, path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
             foreach (var scene in SceneTrees)
             {
                 var file = Path.Combine(_root, scene.Key);

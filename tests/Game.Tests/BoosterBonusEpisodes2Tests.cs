@@ -31,7 +31,6 @@ namespace Game.Tests
 
         public BoosterBonusEpisodes2Tests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.BoosterBonusEpisodes2");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // The player holds 50 gems.

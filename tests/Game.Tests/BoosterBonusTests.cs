@@ -29,11 +29,6 @@ namespace Game.Tests
 
         public BoosterBonusTests()
         {
-            foreach (var scene in new[] { "GetMeAStoryBooster_0", "GetMeAStoryBooster_3" })
-            {
-                Directory.CreateDirectory(Path.Combine(_root, "BoosterBonus", scene));
-                File.WriteAllText(Path.Combine(_root, "BoosterBonus", scene, "scene@.object"), "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });

@@ -37,14 +37,6 @@ namespace Game.Tests
 
         public CalendarTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
-            // The calendar's scenes (one per skin; skin 0 here).
-            foreach (var type in new[] { typeof(CalendarPopup), typeof(CalendarGirlView) })
-            {
-                var scene = Path.Combine(_root, type.GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Cast<MultiSceneResourceAttribute>().Single().GetPath(0));
-                Directory.CreateDirectory(Path.GetDirectoryName(scene));
-                File.WriteAllText(scene, "");
-            }
             // The calendar's wheel's scene (the one-click host's EvroTec wheel): its spin button.
             var wheel = Path.Combine(_root, "WheelGameModule/FunPointsWheel/game/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(wheel));

@@ -39,7 +39,6 @@ namespace Game.Tests
 
         public CardsJobs2Tests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsBingo", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

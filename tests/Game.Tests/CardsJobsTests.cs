@@ -56,7 +56,6 @@ namespace Game.Tests
 
         public CardsJobsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -182,7 +181,6 @@ namespace Game.Tests
 
         public CardGiftJobsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.GiftCoupons", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             FacebookSdkStandIn.Reset();

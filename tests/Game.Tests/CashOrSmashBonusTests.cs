@@ -22,7 +22,6 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class CashOrSmashBonusTests : IDisposable
     {
-        private const string Scenes = "PickItemsBonus/CashOrSmashSmashomania/game/";
         private readonly string _root = Path.Combine(Path.GetTempPath(), "cashorsmash-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
@@ -33,9 +32,6 @@ namespace Game.Tests
 
         public CashOrSmashBonusTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, Scenes));
-            foreach (var scene in new[] { "scene", "scene_start", "scene_end", "scene_infoBtn" })
-                File.WriteAllText(Path.Combine(_root, Scenes, scene + "@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });

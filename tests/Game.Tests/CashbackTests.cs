@@ -39,8 +39,6 @@ namespace Game.Tests
 
         public CashbackTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "SlotoClub/Cashback"));
-            File.WriteAllText(Path.Combine(_root, "SlotoClub/Cashback/sceneCashback@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

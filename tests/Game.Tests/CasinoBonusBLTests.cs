@@ -37,10 +37,6 @@ namespace Game.Tests
 
         public CasinoBonusBLTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
-            // The roulette view (RouletteBonusView, started with the bonus) loads its scene for a bonus opened by guid.
-            Directory.CreateDirectory(Path.Combine(_root, "SicBoModule/SicBoService_461"));
-            File.WriteAllText(Path.Combine(_root, "SicBoModule/SicBoService_461/scene@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

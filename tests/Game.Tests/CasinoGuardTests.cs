@@ -36,7 +36,6 @@ namespace Game.Tests
 
         public CasinoGuardTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CasinoGuard", "BRITEVEX.CommonViews.Popups", "BRITEVEX.ExtraBenefitsBox");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

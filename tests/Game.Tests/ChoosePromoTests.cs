@@ -36,8 +36,8 @@ namespace Game.Tests
 
         public ChoosePromoTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ChoosePromo");
             // The poll's cards are laid out in columns of their scene's width.
+            Directory.CreateDirectory(Path.Combine(_root, "Popups/ChooseYourPromo"));
             File.WriteAllText(Path.Combine(_root, "Popups/ChooseYourPromo/scenePromoPickerCard.object"), "300x400");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);

@@ -30,12 +30,6 @@ namespace Game.Tests
 
         public ChooseYourOwnFeatureTests()
         {
-            foreach (var scene in new[] { "LucysCruise/sceneLC@.object", "LucysCruise/sceneButtonsItems.object" })
-            {
-                var file = Path.Combine(_root, scene);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

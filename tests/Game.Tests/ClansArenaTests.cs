@@ -72,7 +72,6 @@ namespace Game.Tests
 
         public ClansArenaTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler", "BRITEVEX.Profile");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -42,7 +42,6 @@ namespace Game.Tests
 
         public ClansMascotTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ClansMascot", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews", "BRITEVEX.Clans");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -55,7 +55,6 @@ namespace Game.Tests
 
         public ClansTournamentsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -29,8 +29,6 @@ namespace Game.Tests
 
         public CoinsFlyAnimationTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "CoinsFlyAnimation"));
-            File.WriteAllText(Path.Combine(_root, "CoinsFlyAnimation/sceneCoinsPremadeFlyAnimation.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -38,7 +38,6 @@ namespace Game.Tests
 
         public ContributiveBonusTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ContributiveBonus");
             // The win popup's scene (its path is a pattern of the popup's tag).
             File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(_root, "ContributiveBonus/TrillionaireFactory/Popup_0")).FullName, "scene.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);

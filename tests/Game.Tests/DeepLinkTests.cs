@@ -38,8 +38,6 @@ namespace Game.Tests
 
         private void Start(string link)
         {
-            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler", "BRITEVEX.Auctions",
-                "BRITEVEX.Saga", "BRITEVEX.Dashes");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(link);

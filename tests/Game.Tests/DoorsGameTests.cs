@@ -40,8 +40,6 @@ namespace Game.Tests
 
         public DoorsGameTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.DoorsGame", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureOffer", "BRITEVEX.ExtraBenefitsBox",
-                "PaymentPageTemplate");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -46,7 +46,6 @@ namespace Game.Tests
 
         public DoubleMgapTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.DoubleMgap", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

@@ -21,8 +21,6 @@ namespace Game.Tests
 
         public DynamicFontTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "DynamicFonts/NotoSans/Regular"));
-            File.WriteAllText(Path.Combine(_root, "DynamicFonts/NotoSans/Regular/sceneFonts.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             _app = TestApp.Start();
         }

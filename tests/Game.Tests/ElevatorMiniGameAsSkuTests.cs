@@ -37,7 +37,6 @@ namespace Game.Tests
 
         public ElevatorMiniGameAsSkuTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ElevatorMiniGameAsSku");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -54,7 +54,6 @@ namespace Game.Tests
 
         public ElevatorMiniGameTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ElevatorMiniGame");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

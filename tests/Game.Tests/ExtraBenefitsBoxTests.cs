@@ -38,7 +38,6 @@ namespace Game.Tests
 
         public ExtraBenefitsBoxTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ExtraBenefitsBox", "PaymentPageTemplate.View");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -32,8 +32,6 @@ namespace Game.Tests
 
         public FeatureInfoTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "FeatureInfo/Popups"));
-            File.WriteAllText(Path.Combine(_root, "FeatureInfo/Popups/sceneDefaultFeatureInfoPopup@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
@@ -15,7 +14,6 @@ using EventBus;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
-using SF.Common.UI;
 using SF.Common.Utils.TaskResultNode;
 
 namespace Game.Tests
@@ -24,8 +22,8 @@ namespace Game.Tests
     /// Signs a player in as the login does, without going through the login screen: opens the "Authenticated" scope
     /// with the game session (as GameSession and IGameSession), loads the player's flags from the server stand-in with
     /// 099's loading steps, then has the modules orchestrator start the feature modules those flags allow, on the game
-    /// thread, tells the bus the session is ready and shows the lobby (the program's ArenaLobby), as the program does once the flags are in. Also: waiting for the program, finding a node in a
-    /// scene graph, and writing blank placeholder scenes.
+    /// thread, tells the bus the session is ready and shows the lobby (the program's ArenaLobby), as the program does once the flags are in. Also: waiting for the program and finding a node in a
+    /// scene graph.
     /// </summary>
     internal static class FeatureLogin
     {
@@ -111,24 +109,6 @@ namespace Game.Tests
             if (node is T found && (id == null || found.Id == id))
                 return found;
             return (node as ContainerNode)?.Children.Select(c => Find<T>(c, id)).FirstOrDefault(n => n != null);
-        }
-
-        /// <summary>
-        /// Writes a blank placeholder scene into the content root for each scene resource of the program's classes in
-        /// the namespaces that start with the given prefixes.
-        /// </summary>
-        public static void WritePlaceholderScenes(string contentRoot, params string[] namespacePrefixes)
-        {
-            var types = typeof(StartupLogin).Assembly.GetTypes()
-                .Where(t => t.Namespace != null && namespacePrefixes.Any(t.Namespace.StartsWith));
-            var paths = types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null).Select(a => a.Path)
-                .Concat(types.Select(t => t.GetCustomAttribute<MultiSceneResourceAttribute>(false)).Where(a => a != null).SelectMany(a => a.Paths));
-            foreach (var path in paths)
-            {
-                var file = System.IO.Path.Combine(contentRoot, path);
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
-                System.IO.File.WriteAllText(file, "");
-            }
         }
     }
 }

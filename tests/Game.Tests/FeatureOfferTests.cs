@@ -41,7 +41,6 @@ namespace Game.Tests
 
         public FeatureOfferTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.FeatureOffer", "BRITEVEX.CommonViews", "PaymentPageTemplate");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

@@ -36,9 +36,6 @@ namespace Game.Tests
 
         public GiftCouponsSendPopupTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "GiftCoupon/Popups"));
-            File.WriteAllText(Path.Combine(_root, "GiftCoupon/Popups/sceneSendGiftsPopup@.object"), "");
-            File.WriteAllText(Path.Combine(_root, "GiftCoupon/Popups/sceneFriendPickerItem.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             FacebookSdkStandIn.Reset();

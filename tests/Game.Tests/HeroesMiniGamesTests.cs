@@ -40,7 +40,6 @@ namespace Game.Tests
 
         public HeroesMiniGamesTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HeroesMiniGames", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -38,8 +38,6 @@ namespace Game.Tests
 
         public HiddenObjectTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HiddenObject", "BRITEVEX.Tutorial.View.HiddenObjects", "BRITEVEX.CommonViews", "BRITEVEX.FeatureOffer", "BRITEVEX.ExtraBenefitsBox",
-                "PaymentPageTemplate");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -36,8 +36,6 @@ namespace Game.Tests
 
         public IdfaTests()
         {
-            Directory.CreateDirectory(Path.Combine(_content, "Popups/IDFApopup"));
-            File.WriteAllText(Path.Combine(_content, "Popups/IDFApopup/sceneIDFApopup@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             _app = TestApp.Start();
         }

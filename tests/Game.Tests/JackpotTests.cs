@@ -44,7 +44,6 @@ namespace Game.Tests
 
         public JackpotTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Jackpot");
             Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);

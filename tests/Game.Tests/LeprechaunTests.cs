@@ -27,11 +27,6 @@ namespace Game.Tests
 
         public LeprechaunTests()
         {
-            Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunPopups"));
-            foreach (var scene in new[] { "sceneQueuePopup", "sceneStartPopup", "sceneFinishPopup", "sceneInfoPopup" })
-                File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunPopups/" + scene + "@.object"), "");
-            Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunWidget"));
-            File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunWidget/sceneLeprechaunWidget@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

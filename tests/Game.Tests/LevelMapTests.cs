@@ -35,7 +35,6 @@ namespace Game.Tests
 
         public LevelMapTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LevelMap", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -35,16 +35,6 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class LevelRushRallyTests : IDisposable
     {
-        private static readonly string[] Scenes =
-        {
-            "ArenaChallenge/sceneLRRallyArenaChallenge@", "ArenaIntro/sceneLRRallyArenaIntro@", "Failed/sceneLRRallyFailed@",
-            "Completed/sceneLRRallyCompleted@", "RootPopups/sceneLRRallyRootPopups@",
-            "MilestoneCompletedPopups/sceneLRRallyAreYouSureScreen@", "MilestoneCompletedPopups/sceneLRRallyCelebration@",
-            "MilestoneCompletedPopups/sceneLRRallyDecisionScreen@", "MilestonesContainer/sceneLRRallyMilestonesContainer",
-            "MilestonesContainer/sceneLRRallyLayoutItem", "MilestonesContainer/sceneLRRallyItemContainer",
-            "MilestonesContainer/sceneLRRallyMilestoneItem", "MilestonesContainer/sceneLRRallyBalinkoLogo"
-        };
-
         private readonly string _root = Path.Combine(Path.GetTempPath(), "lrr-rally-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
@@ -52,13 +42,6 @@ namespace Game.Tests
 
         public LevelRushRallyTests()
         {
-            foreach (var scene in Scenes)
-            {
-                var file = Path.Combine(_root, "LevelRushRally", scene + ".object");
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LevelRushRally", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

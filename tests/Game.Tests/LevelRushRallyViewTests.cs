@@ -27,27 +27,11 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class LevelRushRallyViewTests : IDisposable
     {
-        private static readonly string[] Scenes =
-        {
-            "ArenaChallenge/sceneLRRallyArenaChallenge@", "ArenaIntro/sceneLRRallyArenaIntro@", "Failed/sceneLRRallyFailed@",
-            "Completed/sceneLRRallyCompleted@", "RootPopups/sceneLRRallyRootPopups@",
-            "MilestoneCompletedPopups/sceneLRRallyAreYouSureScreen@", "MilestoneCompletedPopups/sceneLRRallyCelebration@",
-            "MilestoneCompletedPopups/sceneLRRallyDecisionScreen@", "MilestonesContainer/sceneLRRallyMilestonesContainer",
-            "MilestonesContainer/sceneLRRallyLayoutItem", "MilestonesContainer/sceneLRRallyItemContainer",
-            "MilestonesContainer/sceneLRRallyMilestoneItem", "MilestonesContainer/sceneLRRallyBalinkoLogo"
-        };
-
         private readonly string _root = Path.Combine(Path.GetTempPath(), "lrr-tests-" + Guid.NewGuid().ToString("N"));
         private readonly TestApp _app;
 
         public LevelRushRallyViewTests()
         {
-            foreach (var scene in Scenes)
-            {
-                var file = Path.Combine(_root, "LevelRushRally", scene + ".object");
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             // The screens' providers and the track's factories in the container (the rally's presenters get them in
             // their own scopes, from 125's LevelRushRallyViewConfiguration).

@@ -34,7 +34,6 @@ namespace Game.Tests
 
         public LevelRushTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LevelRush", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

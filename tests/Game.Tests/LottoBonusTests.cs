@@ -32,7 +32,6 @@ namespace Game.Tests
 
         public LottoBonusTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LottoBonus", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("user_bonuses", "{\"bonuses\":[]}");

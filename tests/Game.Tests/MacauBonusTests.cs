@@ -31,11 +31,7 @@ namespace Game.Tests
 
         public MacauBonusTests()
         {
-            foreach (var scene in new[] { "WheelGameModule/LucyCasinoMacau/game/scene@.object", "PickBonus/LucyCasinoBonusPopups/scene_start@.object", "PickBonus/LucyCasinoBonusPopups/scene_end@.object" })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
-                File.WriteAllText(Path.Combine(_root, scene), "");
-            }
+            Directory.CreateDirectory(Path.Combine(_root, "WheelGameModule/LucyCasinoMacau/game"));
             // The deck's first two cards, under the game's main node as the art holds them.
             File.WriteAllText(Path.Combine(_root, "WheelGameModule/LucyCasinoMacau/game/scene@.object"), "main/item_0:ButtonNode\nmain/item_1:ButtonNode");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);

@@ -52,7 +52,6 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Value);
             }
-            FeatureLogin.WritePlaceholderScenes(root, "BRITEVEX.Machines");
         }
 
         /// <summary>Loads machine 15 (or the one of the id or the lobby's game given) from the lobby (or as the launch given sends it) until it is ready for a spin (the answer's balance,

@@ -31,7 +31,6 @@ namespace Game.Tests
         public Machine493Tests()
         {
             MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 493);
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.GrizzlyKingMap");
             foreach (var path in new[] { BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.BonusResourcePath,
                          BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.EndPopupResourcePath })
             {

@@ -34,14 +34,11 @@ namespace Game.Tests
 
         public MachineFeatureComponentsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups", "BRITEVEX.Machines.Slots.Components.SkuMania");
             // Machine 23 (a cash slot's, as PetBookTests has it); its slot scene has the calendar's button and its sound, the pet book's store button and its tooltip, the chips' pool text.
             MatrixBonusKindsTests.WriteMachine23(_root, _server);
             File.AppendAllText(Path.Combine(_root, "game23/slot/scene.object"), "\nbuttons/calendar_button:ButtonNode\nsound_calendar_button\nbuttons/open_store_btn:ButtonNode\ntooltip\nchips/pool_value:Monosyne.Scene.V3.BitmapTextNode");
-            // The calendar's scenes (skin 0) and the pet book's.
-            foreach (var scene in new[] { typeof(CalendarPopup), typeof(CalendarGirlView) }
-                .Select(t => t.GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Cast<MultiSceneResourceAttribute>().Single().GetPath(0))
-                .Concat(new[] { BookScene, "PetBook/pet_book_info@.object", "SlotoClub/Cashback/sceneCashback@.object" }))
+            // The pet book's scenes.
+            foreach (var scene in new[] { BookScene, "PetBook/pet_book_info@.object" })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
                 File.WriteAllText(Path.Combine(_root, scene), "");

@@ -41,8 +41,6 @@ namespace Game.Tests
 
         public MachinePlaylistsTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "Lobby"));
-            File.WriteAllText(Path.Combine(_root, "Lobby/sceneArenaPlaylist@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -43,7 +43,6 @@ namespace Game.Tests
 
         public MegaBonusTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MegaBonus", "BRITEVEX.CommonViews", "BRITEVEX.ExtraBenefitsBox");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("mega_bonus", Values);

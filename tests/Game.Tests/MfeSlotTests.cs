@@ -42,7 +42,6 @@ namespace Game.Tests
 
         public MfeSlotTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MfeSlot", "BRITEVEX.CommonViews.Popups");
             // Machine 13488's content: its scene's nodes its components look up, its icons', sounds', free-spins popups' and fly icon's scenes.
             Machine15.WriteContent(_root, 13488, "\nwelcome_sound\nanimStates\ninfo/btn_info:ButtonNode\nreels_free_spin\nreels_spin\nicons_holder_0/slot_start_0\nicons_holder_0/slot_end_0" +
                 "\nfs_indicator/fs_ramaining\nfs_indicator/fs_counter:Monosyne.Scene.V3.BitmapTextNode");

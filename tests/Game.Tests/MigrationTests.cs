@@ -51,9 +51,6 @@ namespace Game.Tests
 
         public MigrationTests()
         {
-            // The intro's popups: blank placeholder scenes in the content.
-            Write("Migration/Popups/sceneMigrationWelcome.object");
-            Write("Migration/Popups/sceneMigrationEnjoy.object");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -72,13 +69,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Directory.Delete(_content, true);
-        }
-
-        private void Write(string path)
-        {
-            var full = Path.Combine(_content, path);
-            Directory.CreateDirectory(Path.GetDirectoryName(full));
-            File.WriteAllText(full, string.Empty);
         }
 
         private async Task<ILifetimeScope> LogIn(params GameFeatureString[] features)

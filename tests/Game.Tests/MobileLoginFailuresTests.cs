@@ -37,16 +37,6 @@ namespace Game.Tests
 
         public MobileLoginFailuresTests()
         {
-            foreach (var scene in new[]
-                     {
-                         "Popups/UpdateAvailable/sceneUpdateAvailablePopup.object",
-                         "Popups/SocialNetworkProblem/sceneSocialNetworkProblemPopup.object",
-                         "Popups/AgeConsent/AgeConsentRequiredPopup.object",
-                     })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_content, scene)));
-                File.WriteAllText(Path.Combine(_content, scene), string.Empty);
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
         }

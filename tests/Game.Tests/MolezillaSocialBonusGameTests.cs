@@ -31,8 +31,6 @@ namespace Game.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(scene));
             // The mole's health bar and the sound button are found by their type.
             File.WriteAllText(scene, "game/progress_bar:ProgressBarNode\ngame/sound_btn:ButtonNode");
-            // The host's players panel, shown over the game in a slot.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SocialBonus");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

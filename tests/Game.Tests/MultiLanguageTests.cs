@@ -43,16 +43,6 @@ namespace Game.Tests
 
         public MultiLanguageTests()
         {
-            foreach (var scene in new[]
-                     {
-                         "Popups/MultiLanguage/sceneLanguageSelectorPopup@.object",
-                         "Popups/MultiLanguage/sceneLanguageButton.object",
-                         "Popups/MultilanguageOnboarding/sceneLocalizationOnboardingPopup@.object"
-                     })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_content, scene)));
-                File.WriteAllText(Path.Combine(_content, scene), "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

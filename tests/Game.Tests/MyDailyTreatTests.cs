@@ -37,7 +37,6 @@ namespace Game.Tests
 
         public MyDailyTreatTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MyDailyTreat", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

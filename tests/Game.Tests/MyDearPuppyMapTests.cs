@@ -39,7 +39,6 @@ namespace Game.Tests
 
         public MyDearPuppyMapTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MyDearPuppyMap", "BRITEVEX.CommonViews.Popups");
             // The Lucy casino machine, loaded from the lobby for its map's game, and the London game's scenes (its three dice).
             MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 507);
             foreach (var scene in BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePaths)

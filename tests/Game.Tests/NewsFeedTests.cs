@@ -45,7 +45,6 @@ namespace Game.Tests
 
         public NewsFeedTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.NewsFeed", "BRITEVEX.DynamicFont", "BRITEVEX.InApp");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

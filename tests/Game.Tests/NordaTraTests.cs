@@ -27,8 +27,6 @@ namespace Game.Tests
 
         public NordaTraTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "NordaTra/Widget"));
-            File.WriteAllText(Path.Combine(_root, "NordaTra/Widget/sceneNordaTraWidget@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -48,7 +48,6 @@ namespace Game.Tests
 
         public PachinkoTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Pachinko", "BRITEVEX.ExtraBenefitsBox");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

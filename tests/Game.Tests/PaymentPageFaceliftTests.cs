@@ -48,7 +48,6 @@ namespace Game.Tests
 
         public PaymentPageFaceliftTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PaymentPageFacelift", "PaymentPageTemplate", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

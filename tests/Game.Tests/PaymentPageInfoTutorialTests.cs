@@ -33,7 +33,6 @@ namespace Game.Tests
 
         public PaymentPageInfoTutorialTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PaymentPageFacelift", "PaymentPageTemplate", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

@@ -36,8 +36,6 @@ namespace Game.Tests
 
         public PersonalJackpotsTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "Popups/Generic"));
-            File.WriteAllText(Path.Combine(_root, "Popups/Generic/sceneGenericPopup.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

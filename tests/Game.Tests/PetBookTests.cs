@@ -41,7 +41,6 @@ namespace Game.Tests
 
         public PetBookTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
             // The content tree is read at start: the machine that plays a page's bonus (a cash slot's content, as
             // MatrixBonusKindsTests' wheel machine has it) and the bonus game's popup (a blank scene).
             MatrixBonusKindsTests.WriteMachine23(_root);
@@ -50,7 +49,7 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(_root, "game23/slot/popups/freespins/win.object"), "btn_backToGame:ButtonNode");
             // Its reaction sounds, one of which a win of four total bets plays.
             File.WriteAllText(Path.Combine(_root, "game23/slot/emotions.object"), "emotion_1");
-            foreach (var scene in new[] { BookScene, "PetBook/pet_book_info@.object", BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath })
+            foreach (var scene in new[] { BookScene, "PetBook/pet_book_info@.object" })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
                 File.WriteAllText(Path.Combine(_root, scene), "");

@@ -34,7 +34,6 @@ namespace Game.Tests
 
         public PiggyBankSlotoBucksTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PiggyBank", "BRITEVEX.SlotoBucks", "BRITEVEX.ExtraBenefitsBox", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

@@ -34,7 +34,6 @@ namespace Game.Tests
 
         public PlayerProfileInboxTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.GiftCoupons", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             FacebookSdkStandIn.Reset();

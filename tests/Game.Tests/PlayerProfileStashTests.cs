@@ -50,7 +50,6 @@ namespace Game.Tests
 
         public PlayerProfileStashTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // The cards feature (123's SlotoCards) is not in the build: its packs are described here, as it would.

@@ -45,7 +45,6 @@ namespace Game.Tests
 
         public PlayerProfileTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureInfo", "BRITEVEX.Trophies.FeatureInfo");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // A machine launch is heard as the machines activity asks for the game; the trophy machine's balance comes from

@@ -50,11 +50,6 @@ namespace Game.Tests
 
         public ProfileTests()
         {
-            foreach (var scene in new[] { "BadgeBook/Profile/sceneBBProfile", "BadgeBook/Profile/sceneAvatarsWidget", "Popups/GenericError/sceneGenericErrorPopup" })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
-                File.WriteAllText(Path.Combine(_root, scene + ".object"), "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

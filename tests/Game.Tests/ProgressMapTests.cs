@@ -46,7 +46,6 @@ namespace Game.Tests
 
         public ProgressMapTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.GrizzlyKingMap", "BRITEVEX.Civil3Map", "BRITEVEX.FarmMarketMap", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -58,9 +58,6 @@ namespace Game.Tests
 
         public PuzzleCardGameTests()
         {
-            // The album's scenes too, for the album whose hero's game is restored.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PuzzleCardGame", "BRITEVEX.Viper.Extensions.GemsBalance", "BRITEVEX.SlotoCardsV2",
-                "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -49,8 +49,6 @@ namespace Game.Tests
 
         public QuickBuyOfferTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.QuickBuyOffer");
-            Directory.CreateDirectory(Path.Combine(_root, "WidgetsPanel"));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();
@@ -152,7 +150,6 @@ namespace Game.Tests
         [Fact]
         public void In_the_widgets_panel_the_offer_is_a_widget_with_its_price()
         {
-            File.WriteAllText(Path.Combine(_root, "WidgetsPanel/sceneWidgetsPanel@.object").Replace('/', Path.DirectorySeparatorChar), "");
             _server.Store("widgets", "{\"widgetsList\":[{\"id\":" + (int)WidgetType.QuickBuyOffer + ",\"priority\":1}],\"forcedFeatureId\":0}");
             Start(null, new[] { GameFeature.InAppWidgets, GameFeature.Widgets }, GameFeatureString.QuickBuyOfferShowInWidgetPanel);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);

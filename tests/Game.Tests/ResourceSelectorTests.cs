@@ -42,9 +42,7 @@ namespace Game.Tests
 
         public ResourceSelectorTests()
         {
-            Scene("Popups/ResourceSelector/sceneResourceSelectorPopup@.object");
             Scene("Popups/ResourceSelector/sceneResourceSelectorItem.object", "TextItem", "Desc", "ChangeButton", "ResetButton");
-            Scene("Popups/ServicePopup/sceneServerSelectionPopup@.object");
             Scene("Popups/ServicePopup/sceneServerSelectionItem.object", "CheckboxItem", "TextItem");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", Path.Combine(_root, "Content"));
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);

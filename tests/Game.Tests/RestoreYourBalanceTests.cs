@@ -36,7 +36,6 @@ namespace Game.Tests
 
         public RestoreYourBalanceTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.RestoreYourBalance");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

@@ -57,9 +57,6 @@ namespace Game.Tests
         public RewardedVideosTests()
         {
             NorneniaStandIn.Reset();
-            // The reward popup's scene, a blank placeholder.
-            Directory.CreateDirectory(Path.Combine(_content, "RewardedVideos/RewardPopup"));
-            File.WriteAllText(Path.Combine(_content, "RewardedVideos/RewardPopup/sceneCollectVideoRevard@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

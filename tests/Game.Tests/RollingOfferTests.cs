@@ -33,8 +33,6 @@ namespace Game.Tests
 
         public RollingOfferTests()
         {
-            // The offer, once triggered, is shown by the feature offers with its page from the server.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.FeatureOffer", "PaymentPageTemplate");
             _server.Store("payment_pages/ROLLING_OFFER", "{\"cardHolders\":[" + string.Join(",", Enumerable.Range(0, 3).Select(i =>
                 "{\"positionId\":" + i + ",\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":" + (11 + i) +
                 ",\"cost\":4.99,\"currencyId\":1,\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1000}}]}]}]}")) + "]}");

@@ -36,7 +36,6 @@ namespace Game.Tests
 
         public RouletteBonusViewTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
             var scene = Path.Combine(_root, "SicBoModule/SicBoService_461/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(scene));
             File.WriteAllText(scene, "table/red:ButtonNode\ntable/17:ButtonNode\nroot/dialog:ControlNode\nroot/character:ControlNode\nroot/minigame_button_0:ButtonNode");

@@ -13,8 +13,6 @@ namespace Game.Tests
         {
             ["PickLines/RoyalFlipBonus/game/scene@.object"] = "main_mc/btn_close\nmain_mc/btn_moreInfo\nmain_mc/btn_sound\n" +
                 string.Join("\n", Enumerable.Range(0, 24).Select(i => $"main_mc/item_{i}")),
-            ["PickLines/RoyalFlipBonus/game/scene_start@.object"] = "",
-            ["PickLines/RoyalFlipBonus/game/scene_end@.object"] = "",
         });
 
         [Fact]

@@ -33,8 +33,6 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(scene));
                 File.WriteAllText(scene, "");
             }
-            // The host's players panel, shown over the game in a slot.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SocialBonus");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

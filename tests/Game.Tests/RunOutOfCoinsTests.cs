@@ -37,8 +37,6 @@ namespace Game.Tests
         public RunOutOfCoinsTests()
         {
             Machine15.WriteContent(_root);
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PaymentPageFacelift", "PaymentPageTemplate", "BRITEVEX.CommonViews", "BRITEVEX.PiggyBank",
-                "BRITEVEX.ExtraBenefitsBox");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

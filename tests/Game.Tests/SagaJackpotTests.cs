@@ -48,7 +48,6 @@ namespace Game.Tests
 
         public SagaJackpotTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SagaJackpot", "BRITEVEX.Saga");
             Machine15.WriteContent(_root);
             // The saga jackpot's pools, read when the lobby is shown: the saga world's (w1) instance with its unplayed wheel.
             _server.Store("communal_jackpot/SAGA_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"w1\",\"maxAvailableJackpotIndex\":2,\"activeGames\":[\"g-1\"]," +

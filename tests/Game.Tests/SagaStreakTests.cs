@@ -28,7 +28,6 @@ namespace Game.Tests
 
         public SagaStreakTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Saga", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -36,7 +36,6 @@ namespace Game.Tests
 
         public SagaTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Saga", "BRITEVEX.SkuHandler");
             Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);

@@ -45,8 +45,6 @@ namespace Game.Tests
 
         public SecondCurrencyTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "Gems/Indication"));
-            File.WriteAllText(Path.Combine(_root, "Gems/Indication/sceneGemsIndication.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store(Balances, "{\"balances\":[{\"currencyId\":2,\"balance\":150}]}");

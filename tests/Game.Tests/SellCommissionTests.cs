@@ -29,8 +29,6 @@ namespace Game.Tests
 
         public SellCommissionTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "FreeSpinsGameModule/FreeSpinsGame_3"));
-            File.WriteAllText(Path.Combine(_root, "FreeSpinsGameModule/FreeSpinsGame_3/scene@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });

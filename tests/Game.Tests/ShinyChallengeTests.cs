@@ -41,7 +41,6 @@ namespace Game.Tests
 
         public ShinyChallengeTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ShinyChallenge", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             while (CardsShown.TryDequeue(out _)) { }

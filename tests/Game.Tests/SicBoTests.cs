@@ -35,7 +35,6 @@ namespace Game.Tests
 
         private void LogIn(GameFeature feature)
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
             var scene = Path.Combine(_root, "SicBoModule/SicBoService_437/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(scene));
             File.WriteAllText(scene, "");

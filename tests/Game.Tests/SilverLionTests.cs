@@ -35,7 +35,6 @@ namespace Game.Tests
 
         public SilverLionTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SilverLion", "BRITEVEX.CommonViews", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("user_bonuses/sl-1/collect", "{\"skuUnitResults\":[]}");

@@ -41,11 +41,6 @@ namespace Game.Tests
 
         public SkuHandlerTests()
         {
-            foreach (var scene in new[] { "Sku/Icons/sceneSkuIcons.object", "Sku/Texts/sceneSkuTexts.object" })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
-                File.WriteAllText(Path.Combine(_root, scene), "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -41,7 +41,6 @@ namespace Game.Tests
 
         public SlotSnakesTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotSnakes");
             // The ladders' and the snakes' scenes of the board's connectors.
             foreach (var path in typeof(SlotSnakesConnectorView).GetCustomAttribute<SF.Common.UI.MultiSceneResourceAttribute>().Paths)
             {

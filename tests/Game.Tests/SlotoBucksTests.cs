@@ -39,7 +39,6 @@ namespace Game.Tests
 
         public SlotoBucksTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoBucks");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -34,9 +34,8 @@ namespace Game.Tests
 
         public SlotoHeroesTests()
         {
-            // The widget's scene and its config (its gems currency, average bet key and format; the book's pages; the
+            // The widget's config (its gems currency, average bet key and format; the book's pages; the
             // pet store), in the content; the player holds 120 of the feature's gems.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoHeroes");
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "SlotoHeroes/Widget/config/json"));
             System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "SlotoHeroes/Widget/config/json/conf.json"), "{\"Components\":[" +
                 "{\"name\":\"SlotoHeroesWidget\",\"SecondCurrencyKey\":2,\"AverageBetKey\":\"hero_avg\",\"SecondCurrencyFormat\":\"{0} gems\"}," +

@@ -39,7 +39,6 @@ namespace Game.Tests
 
         public SlotoStoreBonusTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoStore", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             var grid = "{\"tabs\":[{\"tabType\":\"offers\",\"tiles\":[{\"type\":\"storeBonus\",\"size\":\"standard\"}]},{\"tabType\":\"coins\",\"tiles\":[{\"type\":\"storeBonus\",\"size\":\"standard\"}]}]}";

@@ -47,7 +47,6 @@ namespace Game.Tests
 
         public SlotoStoreTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoStore", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();

@@ -59,13 +59,6 @@ namespace Game.Tests
 
         public SnakesTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Snakes", "BRITEVEX.BoardGame", "BRITEVEX.ChoosePromo");
-            // The error popup a failed clan ask shows (the content is read when the program starts).
-            Directory.CreateDirectory(Path.Combine(_root, "Popups/GenericError"));
-            File.WriteAllText(Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
-            // The machine's widgets panel, where the Snakes widget shows.
-            Directory.CreateDirectory(Path.Combine(_root, "WidgetsPanel"));
-            File.WriteAllText(Path.Combine(_root, "WidgetsPanel/sceneWidgetsPanel@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -29,11 +29,10 @@ namespace Game.Tests
 
         public SocialBonusTests()
         {
-            // The mole game's scene (its health bar and sound button found by their type) and the host's players panel.
+            // The mole game's scene (its health bar and sound button found by their type).
             var scene = Path.Combine(_root, "SocialLiftModule/Bonus/game/game_1/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(scene));
             File.WriteAllText(scene, "game/progress_bar:ProgressBarNode\ngame/sound_btn:ButtonNode");
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SocialBonus");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

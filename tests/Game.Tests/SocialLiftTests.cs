@@ -54,11 +54,8 @@ namespace Game.Tests
 
         public SocialLiftTests()
         {
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "Popups/GenericError"));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
             WriteRoomScenes();
             // Machine 23 (MatrixBonusKindsTests'), its slot scene with the room's progress bar and avatar tooltip.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
             MatrixBonusKindsTests.WriteMachine23(_root, _server);
             System.IO.File.AppendAllText(System.IO.Path.Combine(_root, "game23/slot/scene.object"), "\nprogress/progress_bar:ProgressBarNode\nprogress/image" +
                 "\nprogress/progress_item\nprogress/user_name\nprogress/user_name_txt:Monosyne.Scene.V3.BitmapTextNode");

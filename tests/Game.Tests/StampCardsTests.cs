@@ -43,7 +43,6 @@ namespace Game.Tests
 
         public StampCardsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.StampCards", "BRITEVEX.PaymentPageFacelift", "PaymentPageTemplate", "BRITEVEX.CommonViews", "BRITEVEX.FeatureInfo");
             var multiScene = (MultiSceneResourceAttribute)typeof(StampCardProgressIndicationView)
                 .GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Single();
             foreach (var path in multiScene.Paths)

@@ -30,7 +30,6 @@ namespace Game.Tests
 
         public StarDiceBonusTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.StarDiceBonus", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("user_bonuses", "{\"bonuses\":[]}");

@@ -34,7 +34,6 @@ namespace Game.Tests
 
         public StoriesMissionsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.StoriesMissions", "BRITEVEX.CommonViews.Popups");
             WriteStoryMachine503(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);

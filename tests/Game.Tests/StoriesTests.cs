@@ -46,11 +46,12 @@ namespace Game.Tests
 
         public StoriesTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Stories", "BRITEVEX.CommonViews.Popups");
             // Scenes the attributes name for the other story only, blank as the art is not here (the content is read at the
             // start): the upgrade bonus popup of story 0 (machine 503), the mission panel of story 1 (the mystery story's).
+            Directory.CreateDirectory(Path.Combine(_root, "SlotoStories/Stories_0/Popups/Continued"));
             File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_0/Popups/Continued/upgradeBonus@.object"), "");
             // The mystery story's question and its answers (story 1; the attributes name story 0's).
+            Directory.CreateDirectory(Path.Combine(_root, "SlotoStories/Stories_1/CutScene"));
             File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_1/CutScene/sceneStoriesQuestion@.object"), "");
             File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_1/CutScene/sceneAnswerButton.object"), "");
             Directory.CreateDirectory(Path.Combine(_root, "StoriesMissions/ProgressPanel_1"));

@@ -123,7 +123,7 @@ namespace Game.Tests
 
         /// <summary>
         /// A test that gives the program its own content folder (GAME_SETTING_content_root) gets the program's shipped
-        /// content in it too (the login screen's scenes), without overwriting the test's own files.
+        /// content in it too (its blank scenes), without overwriting the test's own files.
         /// </summary>
         private static void CopyProgramContent()
         {

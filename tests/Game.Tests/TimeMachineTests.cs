@@ -31,7 +31,6 @@ namespace Game.Tests
 
         public TimeMachineTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.TimeMachine");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -35,7 +35,6 @@ namespace Game.Tests
         public TournamaniaTests()
         {
             Directory.CreateDirectory(_root);
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines.Tournamania");
             Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);

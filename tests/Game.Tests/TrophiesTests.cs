@@ -44,19 +44,6 @@ namespace Game.Tests
 
         public TrophiesTests()
         {
-            foreach (var scene in new[]
-                     {
-                         "WidgetsPanel/sceneWidgetsPanel@.object", "Trophies/Widget/sceneTrophiesWidget@.object",
-                         "Trophies/MainScene/sceneTrophiesMainScreen.object", "Trophies/MainScene/sceneTrophiesPanel.object",
-                         "Trophies/MainScene/sceneItemWrapper.object", "Trophies/Popups/ReceivingPopup/sceneTrophyReceivingPopup.object",
-                         "Trophies/Popups/FeatureInfo/sceneTrophiesInfoPopup@.object"
-                     })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
-                File.WriteAllText(Path.Combine(_root, scene), "");
-            }
-            // The trophy machine a trophy's spins open.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.TrophyMachine");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

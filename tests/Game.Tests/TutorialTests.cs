@@ -39,9 +39,6 @@ namespace Game.Tests
 
         public TutorialTests()
         {
-            // The onboarding's scene, a blank placeholder.
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_content, "Onboarding/Tutorial"));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(_content, "Onboarding/Tutorial/sceneLucy@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -238,8 +235,6 @@ namespace Game.Tests
             _server.Enqueue("tutorial/step", 200, Step(3, "reachlevel", 1));
             _server.Store("tutorial/step", Step(4, "levelup", 9));
             _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
-            foreach (var scene in new[] { "sceneOnboardingTutorialPanel", "sceneCoinsAnim" })
-                System.IO.File.WriteAllText(System.IO.Path.Combine(_content, "Onboarding/Tutorial/" + scene + "@.object"), "");
             await AvailableOf("OnBoardingProgress");
             var bus = _session.Resolve<IEventBusService>();
             var completed = new TaskCompletionSource<string>();

@@ -34,8 +34,8 @@ namespace Game.Tests
 
         public UnlockFeatureTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.UnlockFeature");
             // The popup's art has a state for the competitions feature (its id).
+            Directory.CreateDirectory(Path.Combine(_root, "Popups/UnlockedFeatures"));
             File.WriteAllText(Path.Combine(_root, "Popups/UnlockedFeatures/sceneUnlock@.object"), "unlockedPopups/unlockedFeature#" + (int)GameFeature.Competitions);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);

@@ -48,7 +48,6 @@ namespace Game.Tests
 
         public WallTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Wall", "BRITEVEX.CommonViews", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

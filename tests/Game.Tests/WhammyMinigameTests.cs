@@ -28,13 +28,6 @@ namespace Game.Tests
 
         public WhammyMinigameTests()
         {
-            // The game's scenes and the rewards' texts, blank placeholders.
-            foreach (var path in new[] { "Whammy/MainScene/sceneWhammyMainScreen@.object", "Whammy/MainScene/sceneItem.object", "Whammy/Reward/sceneWhammyReward.object", "Sku/Texts/sceneSkuTexts.object" })
-            {
-                var file = Path.Combine(_root, path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

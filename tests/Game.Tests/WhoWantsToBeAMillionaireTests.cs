@@ -12,10 +12,6 @@ namespace Game.Tests
         private readonly BonusGameRound _round = new BonusGameRound(new Dictionary<string, string>
         {
             ["WhoWantsToBeAMillionaireModule/Game_1/scene@.object"] = string.Join("\n", Enumerable.Range(0, 13).Select(i => $"root/interact_item_{i}")),
-            ["WhoWantsToBeAMillionaireModule/Game_1/bonusWin@.object"] = "",
-            ["WhoWantsToBeAMillionaireModule/Game_1/popups/jackpotGrand/jackpotGrand_@.object"] = "",
-            ["WhoWantsToBeAMillionaireModule/Game_1/popups/jackpotWin/jackpotMajor_@.object"] = "",
-            ["WhoWantsToBeAMillionaireModule/Game_1/popups/jackpotWin/jackpotMinor_@.object"] = "",
         });
 
         [Fact]

@@ -32,7 +32,6 @@ namespace Game.Tests
         public WholeProgramTests()
         {
             Machine15.WriteContent(_root);
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Dashes", "BRITEVEX.SkuHandler");
             // Its reactions to big wins: one sound.
             File.WriteAllText(Path.Combine(_root, "game15/slot/emotions.object"), "emotion_1");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);

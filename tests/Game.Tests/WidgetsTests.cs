@@ -60,8 +60,6 @@ namespace Game.Tests
 
         public WidgetsTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "WidgetsPanel"));
-            File.WriteAllText(Path.Combine(_root, "WidgetsPanel/sceneWidgetsPanel@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

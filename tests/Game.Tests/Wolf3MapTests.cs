@@ -32,8 +32,8 @@ namespace Game.Tests
 
         public Wolf3MapTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Wolf3Map", "BRITEVEX.CommonViews.Popups", "BRITEVEX.Clans.Arena.JoinInvite");
             // The map's scene: its stops along the path and their clan markers, which the popup finds by walking its slider.
+            Directory.CreateDirectory(Path.Combine(_root, "ProgressMapsModule/progressMap_3"));
             File.WriteAllText(Path.Combine(_root, "ProgressMapsModule/progressMap_3/scene@.object"), string.Join("\n",
                 Enumerable.Range(0, 21).SelectMany(i => new[] { $"map/item_slider/item{i}:Monosyne.Scene.V3.ControlNode", $"map/item_slider/user_{i}:Monosyne.Scene.V3.Widgets.WidgetNode" })));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);

@@ -49,7 +49,6 @@ namespace Game.Tests
 
         public XHuntTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.XHunt", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews.Popups", "BRITEVEX.Widgets");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
