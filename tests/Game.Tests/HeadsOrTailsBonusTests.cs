@@ -32,11 +32,6 @@ namespace Game.Tests
 
         public HeadsOrTailsBonusTests()
         {
-            foreach (var path in HeadsOrTailsConstants.BonusResourcePaths)
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, path)));
-                File.WriteAllText(Path.Combine(_root, path), "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });

@@ -31,12 +31,6 @@ namespace Game.Tests
         public Machine493Tests()
         {
             MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 493);
-            foreach (var path in new[] { BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.BonusResourcePath,
-                         BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.EndPopupResourcePath })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, path)));
-                File.WriteAllText(Path.Combine(_root, path), "");
-            }
             File.AppendAllText(Path.Combine(_root, "game493/slot/scene.object"), "\nmap_i_btn/sound:Monosyne.Scene.V3.SoundPlayerNode\nmap_icons:Monosyne.Scene.V3.ControlNode" +
                 "\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode");
             File.WriteAllText(Path.Combine(_root, "game493/slot/sounds.object"), "open_map_on_pregress_complete/sound:Monosyne.Scene.V3.SoundPlayerNode");

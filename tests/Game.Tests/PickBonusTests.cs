@@ -36,8 +36,6 @@ namespace Game.Tests
             var scene = Path.Combine(_root, PickBonusModule.ResourcePath);
             Directory.CreateDirectory(Path.GetDirectoryName(scene));
             File.WriteAllText(scene, string.Join("\n", Enumerable.Range(0, 20).Select(i => $"root/item_{i}")));
-            File.WriteAllText(Path.Combine(_root, PickBonusModule.WelcomePopupResourcePath), "");
-            File.WriteAllText(Path.Combine(_root, PickBonusModule.EndPopupResourcePath), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });

@@ -27,12 +27,6 @@ namespace Game.Tests
 
         public RubyVsPearlSocialBonusGameTests()
         {
-            foreach (var name in new[] { "items.object", "scene@.object", "ceaseFire@.object", "retrigger@.object" })
-            {
-                var scene = Path.Combine(_root, "SocialLiftModule/Bonus/game", name);
-                Directory.CreateDirectory(Path.GetDirectoryName(scene));
-                File.WriteAllText(scene, "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

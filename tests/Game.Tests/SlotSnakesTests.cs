@@ -41,12 +41,6 @@ namespace Game.Tests
 
         public SlotSnakesTests()
         {
-            // The ladders' and the snakes' scenes of the board's connectors.
-            foreach (var path in typeof(SlotSnakesConnectorView).GetCustomAttribute<SF.Common.UI.MultiSceneResourceAttribute>().Paths)
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, path)));
-                File.WriteAllText(Path.Combine(_root, path), "");
-            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

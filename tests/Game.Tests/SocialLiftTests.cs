@@ -631,7 +631,7 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Blank placeholder scenes for the room's views, for each scene their attributes name.</summary>
+        /// <summary>Blank placeholder scenes for the room's views whose paths take the server's value ("blue"), the others ship with the program.</summary>
         private void WriteRoomScenes()
         {
             var types = typeof(SocialLiftOpenRoomDto).Assembly.GetTypes().Where(t => t.Namespace != null && t.Namespace.StartsWith("BRITEVEX.SocialLift"));
@@ -640,12 +640,8 @@ namespace Game.Tests
             {
                 foreach (var attribute in type.GetCustomAttributes(typeof(SF.Common.UI.ResourcePathAttribute), false))
                 {
-                    if (attribute is SF.Common.UI.SceneResourceAttribute scene)
-                        paths.Add(scene.Path);
-                    else if (attribute is SF.Common.UI.MultiSceneResourceAttribute multi)
-                        paths.AddRange(multi.Paths);
-                    else if (attribute is SF.Common.UI.SceneResourcePathPatternAttribute pattern)
-                        paths.AddRange(new[] { "Gold", "blue" }.Select(a => string.Format(pattern.Pattern, a)));
+                    if (attribute is SF.Common.UI.SceneResourcePathPatternAttribute pattern)
+                        paths.Add(string.Format(pattern.Pattern, "blue"));
                 }
             }
             foreach (var path in paths)

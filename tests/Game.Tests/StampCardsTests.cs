@@ -43,13 +43,6 @@ namespace Game.Tests
 
         public StampCardsTests()
         {
-            var multiScene = (MultiSceneResourceAttribute)typeof(StampCardProgressIndicationView)
-                .GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Single();
-            foreach (var path in multiScene.Paths)
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, path)));
-                File.WriteAllText(Path.Combine(_root, path), "");
-            }
             Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
