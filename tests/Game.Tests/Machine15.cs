@@ -32,7 +32,6 @@ namespace Game.Tests
             }
             // A line names a child the slot's components walk to.
             File.AppendAllText(Path.Combine(root, $"game{id}/slot/scene.object"), slotNodes);
-            FeatureLogin.WritePlaceholderScenes(root, "BRITEVEX.Machines");
         }
 
         /// <summary>Loads machine 15 (or the one of the id or the lobby's game given) from the lobby (or as the launch given sends it) until it is ready for a spin (the answer's balance,

@@ -27,14 +27,6 @@ namespace Game.Tests
 
         public RubyVsPearlSocialBonusGameTests()
         {
-            foreach (var name in new[] { "items.object", "scene@.object", "ceaseFire@.object", "retrigger@.object" })
-            {
-                var scene = Path.Combine(_root, "SocialLiftModule/Bonus/game", name);
-                Directory.CreateDirectory(Path.GetDirectoryName(scene));
-                File.WriteAllText(scene, "");
-            }
-            // The host's players panel, shown over the game in a slot.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SocialBonus");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();

@@ -54,11 +54,8 @@ namespace Game.Tests
 
         public SocialLiftTests()
         {
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "Popups/GenericError"));
-            System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
             WriteRoomScenes();
             // Machine 23 (MatrixBonusKindsTests'), its slot scene with the room's progress bar and avatar tooltip.
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
             MatrixBonusKindsTests.WriteMachine23(_root, _server);
             System.IO.File.AppendAllText(System.IO.Path.Combine(_root, "game23/slot/scene.object"), "\nprogress/progress_bar:ProgressBarNode\nprogress/image" +
                 "\nprogress/progress_item\nprogress/user_name\nprogress/user_name_txt:Monosyne.Scene.V3.BitmapTextNode");
@@ -634,7 +631,7 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Blank placeholder scenes for the room's views, for each scene their attributes name.</summary>
+        /// <summary>Blank placeholder scenes for the room's views whose paths take the server's value ("blue"), the others ship with the program.</summary>
         private void WriteRoomScenes()
         {
             var types = typeof(SocialLiftOpenRoomDto).Assembly.GetTypes().Where(t => t.Namespace != null && t.Namespace.StartsWith("BRITEVEX.SocialLift"));
@@ -643,12 +640,8 @@ namespace Game.Tests
             {
                 foreach (var attribute in type.GetCustomAttributes(typeof(SF.Common.UI.ResourcePathAttribute), false))
                 {
-                    if (attribute is SF.Common.UI.SceneResourceAttribute scene)
-                        paths.Add(scene.Path);
-                    else if (attribute is SF.Common.UI.MultiSceneResourceAttribute multi)
-                        paths.AddRange(multi.Paths);
-                    else if (attribute is SF.Common.UI.SceneResourcePathPatternAttribute pattern)
-                        paths.AddRange(new[] { "Gold", "blue" }.Select(a => string.Format(pattern.Pattern, a)));
+                    if (attribute is SF.Common.UI.SceneResourcePathPatternAttribute pattern)
+                        paths.Add(string.Format(pattern.Pattern, "blue"));
                 }
             }
             foreach (var path in paths)

@@ -29,7 +29,6 @@ namespace Game.Tests
         public WholeProgramTests()
         {
             Machine15.WriteContent(_root);
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Dashes", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
         }
