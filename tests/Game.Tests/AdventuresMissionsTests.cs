@@ -531,13 +531,7 @@ namespace Game.Tests
             var bus = _app.Resolve<IEventBusService>();
             using var subscription = _app.Host.Run(() => bus.Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.Machines:MachinesActivity", "LaunchGame",
                 request => launched = (LaunchGameParams)request.Payload.PayLoad));
-            CancellationTokenSource close = null;
-            var lobbyShown = false;
-            OpenMap(component =>
-            {
-                component.OnClose += source => close = source;
-                component.OnShowUi += () => lobbyShown = true;
-            });
+            OpenMap(component => { });
 
             BRITEVEX.Adventures.View.Map.AdventuresMapGameStation station = null;
             FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapGameStation>(Root))) != null);
@@ -548,9 +542,8 @@ namespace Game.Tests
             Assert.Equal((15, GameLaunchSource.MapQuest), (launched.GameIconViewModel.GameModel.GameId, launched.LaunchSource));
             Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
             Assert.Equal(2, _server.RequestsTo("adventures/missions/5").Count);
-
-            _app.Host.Run(() => close.Cancel());
-            FeatureLogin.WaitUntil(() => lobbyShown);
+            // The machine opened from the lobby stops the lobby's components, the map's with them.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<ModulesOrchestrator>().GetByTag(nameof(AdventuresArenaComponent))) == null);
         }
 
         [Fact]
@@ -659,32 +652,12 @@ namespace Game.Tests
                 "\"powerUp\":{\"durationSec\":900,\"multiplier\":2}}")) + "]");
         }
 
-        /// <summary>The map opened from the bus by the arena's adventures component, over a canvas of the lobby's view.</summary>
+        /// <summary>The map opened from the bus by the adventures component that the lobby started.</summary>
         private void OpenMap(Action<AdventuresArenaComponent> watch)
         {
-            var component = _session.Resolve<System.Collections.Generic.IEnumerable<ISlimArenaComponent>>().OfType<AdventuresArenaComponent>().Single();
+            var component = _app.Host.Run(() => (AdventuresArenaComponent)_session.Resolve<ModulesOrchestrator>().GetByTag(nameof(AdventuresArenaComponent)));
             watch(component);
-            component.ArenaDestination = ArenaDestination.None;
-            _app.Host.Run(() =>
-            {
-                var orchestrator = _session.Resolve<IModulesOrchestrator>();
-                var canvas = new ContainerNode(orchestrator.RootViewContext.View.Game);
-                orchestrator.RootViewContext.View.AddChild(canvas);
-                component.Provider = new Canvases(canvas);
-                component.Controller.SetViewContext(orchestrator.RootViewContext);
-                orchestrator.AddController(component.Controller);
-                _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Adventures", "OpenAdventureMap");
-            });
-        }
-
-        /// <summary>The arena's canvases, as the arena gives them to its components: here one node for all.</summary>
-        private sealed class Canvases : ICanvasProvider
-        {
-            private readonly ContainerNode _canvas;
-
-            public Canvases(ContainerNode canvas) => _canvas = canvas;
-
-            public ContainerNode GetCanvas(CanvasType canvasType) => _canvas;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Adventures", "OpenAdventureMap"));
         }
 
         private class SlotoCardsStandInBinder : GenericCommandBinder

@@ -47,7 +47,8 @@ namespace Game.Tests
         /// <summary>The lobby shown, as the program shows it right after the sign-in (StartupLogin) and once a machine closes.</summary>
         public static void ShowLobby(ILifetimeScope scope) =>
             BRITEVEX.Arena.ArenaLobby.Show(scope.Resolve<IEventBusService>(), scope.Resolve<SF.Common.View.Communication.ObservableViewContext>(),
-                scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>());
+                scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>(),
+                scope.Resolve<BRITEVEX.Arena.ArenaComponents>(), BRITEVEX.Contracts.Arena.ArenaDestination.Lobby);
 
         /// <summary>Signs in, the lobby not shown yet: for a test of what comes before the lobby is ready (then ShowLobby).</summary>
         public static async Task<ILifetimeScope> SignIn(TestApp app, GameServerStandIn server, LoginMode loginMode, GameFeature[] segments, params GameFeatureString[] features)

@@ -17,6 +17,7 @@ using BRITEVEX.SocialLift.CharacterSelection.View;
 using BRITEVEX.SocialLift.Contracts;
 using BRITEVEX.SocialLift.InactiveState.View;
 using BRITEVEX.SocialLift.InformationScreen.View;
+using BRITEVEX.SocialLift.Launch;
 using BRITEVEX.SocialLift.Model;
 using BRITEVEX.SocialLift.Room.CellMap.Model;
 using BRITEVEX.SocialLift.Room.Progress.View;
@@ -257,16 +258,14 @@ namespace Game.Tests
             _session = await FeatureLogin.LogIn(_app, _server);
             var bus = _app.Resolve<IEventBusService>();
             var events = new BlockingCollection<string>();
-            var component = _session.Resolve<ISlimArenaComponent>();
+            var component = _app.Host.Run(() => (ISlimArenaComponent)_session.Resolve<ModulesOrchestrator>().GetByTag(nameof(SocialLiftArenaComponent)));
             component.OnHideUi += () => events.Add("hide");
             component.OnShowUi += () => events.Add("show");
             component.ComponentCompleted += () => events.Add("completed");
-            component.ArenaDestination = ArenaDestination.Arena;
             _app.Host.Run(() =>
             {
                 bus.SubscribeSimple("BRITEVEX.SocialLift", "SocialLiftClosed", () => events.Add("closed"));
                 bus.Subscribe<object>("BRITEVEX.Shared:Games", "SwitchGame", _ => events.Add("switch"));
-                _session.Resolve<IModulesOrchestrator>().AddController(component.Controller);
                 bus.SerializeAndPublish("BRITEVEX.SocialLift", "StartSocialLift", new StartData(477));
             });
 
@@ -336,15 +335,13 @@ namespace Game.Tests
             await _app.Host.Run(() => bus.PublishRequest<UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task);
             var events = new BlockingCollection<(string, object)>();
-            var component = _session.Resolve<ISlimArenaComponent>();
+            var component = _app.Host.Run(() => (ISlimArenaComponent)_session.Resolve<ModulesOrchestrator>().GetByTag(nameof(SocialLiftArenaComponent)));
             component.OnShowUi += () => events.Add(("show", null));
             component.ComponentCompleted += () => events.Add(("completed", null));
-            component.ArenaDestination = ArenaDestination.Arena;
             _app.Host.Run(() =>
             {
                 bus.Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => events.Add(("switch", e)));
                 bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialLift", "SlotGameLaunched", d => events.Add(("launched", d)));
-                _session.Resolve<IModulesOrchestrator>().AddController(component.Controller);
                 bus.SerializeAndPublish("BRITEVEX.SocialLift", "StartSocialLift", new StartData(477));
             });
             SitAtTheFirstMachine();

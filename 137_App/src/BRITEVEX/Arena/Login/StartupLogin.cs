@@ -1,17 +1,25 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using EventBus;
+using EventBus.Extensions;
 using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Routing;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Games.API.Command.UpdateMachines;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
+using BRITEVEX.InApp.API.Interfaces;
+using BRITEVEX.InApp.API.Model;
+using BRITEVEX.Machines.EventBus;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.Tutorial.Api.Command;
 using Monosyne.Threading;
 using SF.Common.Utils.TaskResultNode;
 using SM.Login.API.Controller;
@@ -26,7 +34,8 @@ namespace BRITEVEX.Arena.Login
     /// that takes the choice over; a signed-in run opens the "Authenticated" scope with the game session, loads the
     /// player's feature flags and has the modules orchestrator start the feature modules on the game thread, then tells
     /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession), shows the lobby (ArenaLobby)
-    /// and fetches the lobby's games list. The scope
+    /// and fetches the lobby's games list; then the post-login routers say where the player goes first, and the login's
+    /// in-app messages are pulled and told shown (AfterLogin). The scope
     /// is kept until the app ends.
     /// </summary>
     public class StartupLogin : IDisposable
@@ -109,16 +118,58 @@ namespace BRITEVEX.Arena.Login
                     scope.Resolve<IEventBusService>().Publish("General", "GameSessionReady", session);
                     // The lobby is shown: the screen's state, on which the features start their lobby parts, and its arena.
                     ArenaLobby.Show(scope.Resolve<IEventBusService>(), scope.Resolve<SF.Common.View.Communication.ObservableViewContext>(),
-                        scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>());
+                        scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>(),
+                        scope.Resolve<ArenaComponents>(), BRITEVEX.Contracts.Arena.ArenaDestination.Lobby);
                     // The lobby's games list, fetched into the games repository (machines are switched to from it).
-                    scope.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
-                            new UpdateMachinesCommandParams { MachineType = MachineType.Lobby, GamesRepository = scope.Resolve<IGamesProvider>().GamesRepository })
-                        .ContinueWith(t => Log.Error($"Fetching the lobby's games failed: {t.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
+                    var games = scope.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
+                        new UpdateMachinesCommandParams { MachineType = MachineType.Lobby, GamesRepository = scope.Resolve<IGamesProvider>().GamesRepository });
+                    games.ContinueWith(t => Log.Error($"Fetching the lobby's games failed: {t.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
+                    AfterLogin(scope, games);
                 });
             }
             catch (Exception e)
             {
                 Log.Error($"Opening the signed-in session failed: {e}");
+            }
+        }
+
+        /// <summary>
+        /// Where the player goes first, then the login's in-app messages. The post-login routers are asked by priority,
+        /// highest first (the tutorials, which the onboarding's router reads, are read before): a route to the lobby (the
+        /// Default) leaves it to the next router, a route to a machine launches that machine from the lobby's games list
+        /// once it is fetched. Then the login's messages (the BecomeActive trigger, with no value) are pulled into the
+        /// player's messages, and "InApps"/"InAppsShown" tells that the login's in-apps are done (with the login flag, as
+        /// the news feed and 125's game restores read it, and without data, as the promos and the rolling offer do).
+        /// </summary>
+        private static async void AfterLogin(ILifetimeScope scope, Task games)
+        {
+            try
+            {
+                var thread = scope.Resolve<IThreadEnvironment>();
+                var bus = scope.Resolve<IEventBusService>();
+                await scope.Resolve<IUpdateTutorialsDataCommand>().Execute();
+                foreach (var router in scope.Resolve<IEnumerable<IPostLoginRouter>>().OrderByDescending(r => r.Priority))
+                {
+                    var route = await router.Execute();
+                    if (route.RoutingTarget != PostLoginRoutingTarget.Machine)
+                        continue;
+                    await games;
+                    // Ours: the launch source of a routed machine (the route gives none).
+                    await thread.MarshalAsync(() => MachineLaunch.Switch(bus, scope.Resolve<IGamesProvider>().GamesRepository.GetById(route.TargetSlotId),
+                        GameLaunchSource.TutorialOnboarding, "login"));
+                    break;
+                }
+                await scope.Resolve<IPullUserMessagesForSpecifiedTriggerCommand>().Execute(InAppEventType.BecomeActive);
+                // After the pulled messages are stored (the pull stores them on the game thread).
+                await thread.MarshalAsync(() =>
+                {
+                    bus.Publish("InApps", "InAppsShown", true);
+                    bus.PublishSimple("InApps", "InAppsShown");
+                });
+            }
+            catch (Exception e)
+            {
+                Log.Error($"After the login: {e}");
             }
         }
 

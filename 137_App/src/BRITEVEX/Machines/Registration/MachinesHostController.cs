@@ -29,7 +29,7 @@ namespace BRITEVEX.Machines.Registration
     /// "CompositeSlotControllerInitialized") gets its left side bar (LeftSideBarController). The host sets the screen's
     /// state as the screens would: a machine whose slot controller is built is MachineReady, then Machine while it is shown
     /// (after its side bar is given, before its slot's "Initialized", on which the features' machine controllers act); a machine
-    /// that completes is MachineClosed, then the lobby (ArenaLobby, and the app's state the slot set) unless the next game loads; a machine opened from the
+    /// that completes is MachineClosed, then the lobby (ArenaLobby, at the destination the machine went back to, and the app's state the slot set) unless the next game loads; a machine opened from the
     /// lobby stops the lobby's arena.
     /// </summary>
     public class MachinesHostController : ControllerBase
@@ -43,6 +43,7 @@ namespace BRITEVEX.Machines.Registration
         private readonly IGameIconViewModelBuilder _icons;
         private readonly IApplicationStateHolder _applicationState;
         private readonly ModulesOrchestrator _modulesOrchestrator;
+        private readonly ArenaComponents _arenaComponents;
         private IDisposable _subscription;
         private IDisposable _topPanelSubscription;
         private IDisposable _levelUpSubscription;
@@ -50,7 +51,8 @@ namespace BRITEVEX.Machines.Registration
         private SlotRootController _slot;
 
         public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory, ObservableViewContext screen,
-            IGameIconViewModelBuilder icons, IApplicationStateHolder applicationState, ModulesOrchestrator modulesOrchestrator)
+            IGameIconViewModelBuilder icons, IApplicationStateHolder applicationState, ModulesOrchestrator modulesOrchestrator,
+            ArenaComponents arenaComponents)
         {
             _eventBusService = eventBusService;
             _controllerFactory = controllerFactory;
@@ -58,6 +60,7 @@ namespace BRITEVEX.Machines.Registration
             _icons = icons;
             _applicationState = applicationState;
             _modulesOrchestrator = modulesOrchestrator;
+            _arenaComponents = arenaComponents;
         }
 
         /// <summary>The machine that runs now; null in the lobby.</summary>
@@ -93,7 +96,7 @@ namespace BRITEVEX.Machines.Registration
         {
             if (_slot != null)
                 return;
-            ArenaLobby.Stop(_eventBusService);
+            ArenaLobby.Stop(_eventBusService, _arenaComponents);
             Launch(e);
         }
 
@@ -126,7 +129,8 @@ namespace BRITEVEX.Machines.Registration
             {
                 // The slot set the app's state in its start; back in the lobby it is the lobby's again.
                 _applicationState.ApplicationState = ApplicationState.Lobby;
-                ArenaLobby.Show(_eventBusService, _screen, ViewContext, _icons);
+                ArenaLobby.Show(_eventBusService, _screen, ViewContext, _icons, _arenaComponents,
+                    (result as BackToArenaResult)?.Destination ?? BRITEVEX.Contracts.Arena.ArenaDestination.Lobby);
             }
             return Task.CompletedTask;
         }
