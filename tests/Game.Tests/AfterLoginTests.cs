@@ -71,11 +71,13 @@ namespace Game.Tests
             _server.Store("adventures/missions", "[{\"id\":5,\"typeId\":1,\"name\":\"Island\",\"timeToFinish\":3600,\"started\":true," +
                 "\"prevChapterMissionId\":-1,\"priority\":1,\"data\":{\"description\":\"Win\"},\"missionUid\":\"m-1\",\"chapterId\":2}]");
             _server.Store("adventures/missions/5", "{\"id\":5,\"name\":\"Island\",\"timeToFinish\":3600,\"timeTotal\":7200,\"missionUid\":\"m-1\"," +
-                "\"chapterId\":2,\"priority\":3,\"status\":\"Active\",\"currentStep\":{\"id\":11,\"status\":\"Current\"},\"steps\":[" +
+                "\"chapterId\":2,\"priority\":3,\"status\":\"Active\",\"powerUp\":{\"durationSec\":600,\"multiplier\":2},\"currentStep\":{\"id\":11,\"status\":\"Current\",\"achievements\":[{\"ruleId\":7,\"targetValue\":10}]},\"steps\":[" +
                 "{\"id\":11,\"position\":1,\"type\":\"GatsbyPackage\",\"data\":{\"rewards\":[{\"skuId\":\"Coins\",\"data\":{\"coinsAmount\":2000,\"coinsLabel\":\"2K\"}}]}}]}");
             _server.Store("adventures", "[]");
             _server.Store("cdn/a.png", "PNG");
-            _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[{\"name\":\"background\",\"type\":2,\"data\":\"" + _server.BaseUrl + "cdn/a.png\"}]}]");
+            _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[" + string.Join(",", new[] { "header_background", "timer_background",
+                "header_logo", "background", "difficultySelect_easy", "difficultySelect_medium", "difficultySelect_hard" }.Select(name =>
+                "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + _server.BaseUrl + "cdn/a.png\"}")) + ",{\"name\":\"header_text\",\"type\":1,\"data\":\"Island\"}]}]");
             SignInAsAGuest(new[] { GameFeature.Adventures, GameFeature.Adventures2019 }, new GameFeatureString[0]);
             FeatureLogin.WaitUntil(() => _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState ==
                 SF.Common.GameState.ApplicationState.Lobby);
