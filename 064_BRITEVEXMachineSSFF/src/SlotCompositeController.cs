@@ -342,7 +342,7 @@ namespace BRITEVEX.Machine.SSFF
             _eventSubscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.Jackpots", "JackpotPanelVisibilityChanged", JackpotPanelVisibilityChanged));
             _eventSubscriptions.Add(_eventBusService.Subscribe<float>("StartStopSlot", "LeftPanelWidthChanged", LeftSidePanelOnWidthChange));
             _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "Initialized", initializedParams);
-            _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", ViewContext);
+            _eventBusService.Publish<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", ViewContext.Given);
 
             slotData.SlotComponents(Scope);
         }

@@ -74,7 +74,7 @@ namespace Game.Tests
 
         private void LoadMachine(params string[] components)
         {
-            using (_session.Resolve<IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => _machineView = c.View))
+            using (_session.Resolve<IEventBusService>().Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => _machineView = c.View))
                 MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, components);
         }
 

@@ -54,7 +54,7 @@ namespace Game.Tests
         /// <summary>Machine 15 loaded from the lobby, as in MachineSpinTests; gives its scope once it is ready for spin.</summary>
         private ILifetimeScope LoadMachine15()
         {
-            using (_bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized",
+            using (_bus.Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized",
                 c => _machineView = c.View))
                 return Machine15.Load(_app, _server, _session);
         }

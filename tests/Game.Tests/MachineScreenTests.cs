@@ -48,7 +48,7 @@ namespace Game.Tests
         /// <summary>Loads the machine from the lobby, as in MachineSpinTests, keeping its scene.</summary>
         private void LoadMachine()
         {
-            using (_app.Resolve<IEventBusService>().Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => _machineView = c.View))
+            using (_app.Resolve<IEventBusService>().Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => _machineView = c.View))
                 Machine15.Load(_app, _server, _session);
         }
 

@@ -43,7 +43,7 @@ namespace Game.Tests
         public void AMachineWhosePayTableHasThePromotionsIconShowsThePromotionsPanel()
         {
             ContainerNode slot = null;
-            using (_app.Resolve<EventBus.IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
+            using (_app.Resolve<EventBus.IEventBusService>().Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
                 Machine15.Load(_app, _server, _session, id: 275, startGame: "\"payTable\":[{\"id\":11,\"name\":\"Sticky Wild\"}],");
 
             Assert.True(_app.Host.Run(() => FeatureLogin.Find<ControlNode>(slot, "scatter_promo_indicator").IsInState("start")));

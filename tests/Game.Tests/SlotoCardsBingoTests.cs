@@ -50,6 +50,7 @@ namespace Game.Tests
         public SlotoCardsBingoTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsBingo");
+            Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -143,6 +144,20 @@ namespace Game.Tests
             // The machine closed: the widget leaves the machine's widgets.
             _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SceneDeinitialized"));
             FeatureLogin.WaitUntil(() => registrator.Unregistered.Contains(model));
+        }
+
+        [Fact]
+        public void A_machine_opened_from_the_lobby_starts_the_bingo_widget()
+        {
+            _server.Store("bingo/indication", Indication("b-1"));
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            Assert.Empty(_server.RequestsTo("bingo/indication"));
+
+            Machine15.Load(_app, _server, _session);
+
+            // The machine's scene started the widget, which reads the running board's indication.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bingo/indication").Count > 0);
         }
 
         [Fact]

@@ -543,7 +543,7 @@ namespace Game.Tests
 
             // The machine asks the open room who sits at its machines (told before it loaded); a seated room mate's progress shows on its bar with their name.
             ContainerNode slot = null;
-            using (_app.Resolve<IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
+            using (_app.Resolve<IEventBusService>().Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
                 MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, "{\"name\":\"SocialRoomProgressComponent\"}");
             _server.Push(RoomPath, Frame("ROOM_PROGRESS_CHANGED", new JObject
             {
@@ -572,7 +572,7 @@ namespace Game.Tests
 
             // The machine asks the room who sits at its machines; the room mate's mega win shows on the bubble of their seat.
             ContainerNode slot = null;
-            using (_app.Resolve<IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
+            using (_app.Resolve<IEventBusService>().Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
                 MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, "{\"name\":\"SocialLiftUserPanelComponent\"}");
             _server.Push(RoomPath, Frame("BIG_WIN_MEGA_WIN_OCCURRED", new JObject { ["userId"] = "8", ["type"] = "MegaWin" }));
 

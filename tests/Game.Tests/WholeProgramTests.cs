@@ -63,7 +63,7 @@ namespace Game.Tests
 
                 Monosyne.Scene.V3.ContainerNode machineView = null;
                 var bus = app.Resolve<IEventBusService>();
-                using (bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => machineView = c.View))
+                using (bus.Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => machineView = c.View))
                     Machine15.Load(app, _server, session, 1000, games.GetById(15));
                 var balance = app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance);
                 _server.Enqueue("slots/spin", 200, "{\"winType\":\"MEGA_WIN\",\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100," +
