@@ -10,7 +10,6 @@ using BRITEVEX.PuzzleCardGame.Game.Root.Storage;
 using BRITEVEX.PuzzleCardGame.HeroGame.Bootstrap;
 using BRITEVEX.PuzzleCardGame.HeroWidget.Bootstrap;
 using BRITEVEX.Orchestrator.Registration;
-using SF.Common.UI.ViewContext;
 
 namespace BRITEVEX.PuzzleCardGame.Bootstrap
 {
@@ -41,7 +40,6 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
             builder.RegisterType<RestorePuzzleCardGameCommand>().As<IRestorePuzzleCardGameCommand>();
             builder.RegisterType<PuzzleCardGameBuilder>().As<IPuzzleCardGameBuilder>();
             builder.RegisterType<SkinBuilderFactory>().As<ISkinBuilderFactory>().SingleInstance();
-            builder.RegisterType<ViewContextRegister>().As<IViewContextRegister>().SingleInstance();
             HeroGameConfiguration.ConfigureModule(builder);
             HeroWidgetConfiguration.ConfigureModule(builder);
             builder.RegisterType<PuzzleCardGameFeatureModuleStarter>().As<IFeatureModuleStartable>().SingleInstance();
