@@ -114,6 +114,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClanInviteOpensTheClansLobbyWhenTheChestsServerDoesNotFindItsChests()
+        {
+            Start(ClanInvite);
+            _server.Enqueue("cycle/clan-1", 404, "{\"code\":\"404\",\"message\":\"Not found\"}");
+
+            SignInWithClans();
+
+            // The chests' 404 is answered as no chests: the lobby shows the clan read from the clans server.
+            WaitForTheClansLobby();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(Lobby)._nameTxt.TextLineRenderer.Text) == "Lions");
+            Assert.Single(_server.RequestsTo("cycle/clan-1"));
+        }
+
+        [Fact]
         public void AChallengesCallToActionsLinkReachesTheFeatureItNames()
         {
             Start(null);
