@@ -108,6 +108,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_trophies_medals_button_opens_the_profile_on_its_trophies_page()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[{\"type\":\"SILVER\",\"amount\":2}],\"machines\":[]}}]}");
+
+            // As 109's Medals button asks for it (TrophiesOpenPlayerProfileCommand).
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.PlayerProfile", "OpenPlayerProfile", new PlayerProfileContext
+                { PageType = PlayerProfilePageType.TrophiesMedals, ViewContext = _app.Resolve<IObservableViewContext>().ViewContext }));
+
+            TrophiesEarnedInfoView medals = null;
+            FeatureLogin.WaitUntil(() => (medals = _app.Host.Run(() =>
+                _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<TrophiesEarnedInfoView>().FirstOrDefault())) != null);
+            Assert.Equal("2", _app.Host.Run(() => medals._txtSilver.Text));
+        }
+
+        [Fact]
         public void A_machine_tapped_on_the_trophies_page_closes_the_profile_to_open_it()
         {
             LogIn();

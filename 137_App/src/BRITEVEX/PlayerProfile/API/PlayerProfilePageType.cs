@@ -10,6 +10,7 @@ namespace BRITEVEX.PlayerProfile.API
         Inbox,
         Stash,
         Trophies,
-        TrophiesMedals
+        /// <summary>The trophies page, as 109's Medals button names it.</summary>
+        TrophiesMedals = Trophies
     }
 }
