@@ -1,5 +1,7 @@
 // Stand-in for the Google Play billing service on the device, behind the BillingClient stand-in: the app's Play
-// catalog (products a test adds), the purchases the player owns and the player's answer in Play's purchase dialog.
+// catalog (products a test adds, and those a run gives in the setting billing:products, e.g. GAME_SETTING_billing_products
+// = [{"productId":"coins_1","price":"$4.99","currency":"USD"}], type "inapp" unless given), the purchases the player
+// owns and the player's answer in Play's purchase dialog.
 // It never grants by itself: the dialog is cancelled unless a test's own call says the player pays.
 using System;
 using System.Collections.Generic;
@@ -31,6 +33,8 @@ namespace Android.BillingClient.Api
         private static PurchaseState _nextState;
         private static int _sequence;
 
+        static PlayBillingStandIn() => AddSettingsProducts();
+
         /// <summary>What the billing service answers a client that connects (Ok unless a test sets otherwise).</summary>
         public static BillingResponseCode SetupResponse { get; set; } = BillingResponseCode.Ok;
 
@@ -48,6 +52,14 @@ namespace Android.BillingClient.Api
                     ["price"] = price,
                     ["price_currency_code"] = currencyCode,
                 };
+        }
+
+        private static void AddSettingsProducts()
+        {
+            var products = SF.Common.Settings.ApplicationSettingsProvider.FromProgramFolder().GetString("billing:products");
+            if (!string.IsNullOrEmpty(products))
+                foreach (var product in JArray.Parse(products))
+                    AddProduct((string)product["productId"], (string)product["type"] ?? "inapp", (string)product["price"], (string)product["currency"]);
         }
 
         /// <summary>In the next purchase dialog the player pays (or the payment stays pending); later dialogs are cancelled again.</summary>
@@ -79,12 +91,13 @@ namespace Android.BillingClient.Api
                 client.OnServiceDisconnected();
         }
 
-        /// <summary>Empties the catalog and the player's purchases and restores the defaults.</summary>
+        /// <summary>Empties the catalog (but for the setting's products) and the player's purchases and restores the defaults.</summary>
         public static void Reset()
         {
             lock (Sync)
             {
                 Catalog.Clear();
+                AddSettingsProducts();
                 Owned.Clear();
                 _nextAnswer = null;
                 SetupResponse = BillingResponseCode.Ok;
