@@ -48,6 +48,7 @@ namespace Game.Tests
         public SlotoStoreTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoStore", "BRITEVEX.CommonViews");
+            Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             PlayBillingStandIn.Reset();
@@ -178,6 +179,43 @@ namespace Game.Tests
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<SlotoStorePopup>(root)));
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<BRITEVEX.PaymentPageFacelift.View.PaymentPageFaceliftPopup>(root)));
             Assert.Empty(_server.RequestsTo("transaction/create"));
+        }
+
+        [Fact]
+        public void Buy_coins_in_a_machine_the_balance_cannot_pay_opens_the_store_on_the_machine()
+        {
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            Machine15.Load(_app, _server, _session, balance: 50);
+            var screen = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+            // A spin of 100 on a balance of 50: the not-enough-coins popup; the player taps Buy Coins.
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            var popup = Shown<BRITEVEX.Machines.UI.Popups.OutOfCoins.NotEnoughCoinsPopup>(screen);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "BuyCoinsBtn").Tap());
+
+            Shown<SlotoStorePopup>(screen);
+        }
+
+        [Fact]
+        public void A_coins_tile_of_the_play_catalog_that_the_run_gives_reaches_the_play_dialog()
+        {
+            Environment.SetEnvironmentVariable("GAME_SETTING_billing_products", "[{\"productId\":\"coins_1\",\"price\":\"$4.99\",\"currency\":\"USD\"}]");
+            try
+            {
+                // Play's catalog as the run's setting gives it (the products a test added are gone).
+                PlayBillingStandIn.Reset();
+                var tile = OpenCoins(Context, out _);
+
+                PlayBillingStandIn.PayNextPurchase();
+                _app.Host.Run(() => tile._btnBuy.Tap());
+
+                FeatureLogin.WaitUntil(() => _server.RequestsTo(VerifyPath).Count == 1);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_SETTING_billing_products", null);
+            }
         }
 
         public void Dispose()
