@@ -67,7 +67,6 @@ namespace Game.Tests
         [Fact]
         public void TheLobbysAdventuresComponentOpensTheMapAskedOnTheBus()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Adventures", "BRITEVEX.CommonViews");
             _server.Store("adventures/missions", "[{\"id\":5,\"typeId\":1,\"name\":\"Island\",\"timeToFinish\":3600,\"started\":true," +
                 "\"prevChapterMissionId\":-1,\"priority\":1,\"data\":{\"description\":\"Win\"},\"missionUid\":\"m-1\",\"chapterId\":2}]");
             _server.Store("adventures/missions/5", "{\"id\":5,\"name\":\"Island\",\"timeToFinish\":3600,\"timeTotal\":7200,\"missionUid\":\"m-1\"," +
@@ -111,7 +110,6 @@ namespace Game.Tests
         [Fact]
         public void TheLoginsMessagesAreAskedAndTheNewsFeedOpensOnThemOnLogin()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.NewsFeed", "BRITEVEX.DynamicFont", "BRITEVEX.InApp");
             _server.Store("img/a.png", "a");
             _server.Store("user_messages/viewed", "");
             _server.Store("user_messages/trigger", new JObject

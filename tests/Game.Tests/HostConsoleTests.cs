@@ -19,20 +19,12 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class HostConsoleTests : IDisposable
     {
-        private readonly string _content = Path.Combine(Path.GetTempPath(), "host-console-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly StringWriter _output = new StringWriter();
         private readonly TestApp _app;
 
         public HostConsoleTests()
         {
-            // The age gate's popups: blank scenes in the content.
-            foreach (var scene in new[] { "Popups/AgeConsent/AgeConsentRequiredPopup.object", "Popups/AgeConsent/AgeConsentDeclinedPopup.object" })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_content, scene)));
-                File.WriteAllText(Path.Combine(_content, scene), "");
-            }
-            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
         }
@@ -41,7 +33,6 @@ namespace Game.Tests
         {
             _app.Dispose();
             _server.Dispose();
-            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
         }
 
