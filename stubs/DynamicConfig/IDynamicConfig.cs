@@ -1,12 +1,15 @@
 // Stand-in for the maker's DynamicConfig library (not in the tree): the server-pushed key/value configuration
 // ("section:key" names). A plain in-memory store: nothing loads it from the server yet, the program (or a test,
-// through the container's DynamicConfigStore) sets its values.
+// through the container's DynamicConfigStore) sets its values. A key it does not hold is read from the program's
+// settings (settings.json or GAME_SETTING_<key with ':' as '_'>), so a run gives what the server would push.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using SF.Common.Settings;
 
 namespace DynamicConfig
 {
@@ -28,6 +31,12 @@ namespace DynamicConfig
     {
         private readonly object _lock = new object();
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.Ordinal);
+        private readonly ApplicationSettingsProvider _settings;
+
+        public DynamicConfigStore(ApplicationSettingsProvider settings = null)
+        {
+            _settings = settings ?? ApplicationSettingsProvider.FromProgramFolder();
+        }
 
         public void Set(string key, object value)
         {
@@ -50,15 +59,29 @@ namespace DynamicConfig
         public bool TryGet<T>(string key, out T value)
         {
             object raw;
+            bool held;
             lock (_lock)
+                held = _values.TryGetValue(key, out raw);
+            if (!held && (raw = Setting(key)) == null)
             {
-                if (!_values.TryGetValue(key, out raw))
-                {
-                    value = default(T);
-                    return false;
-                }
+                value = default(T);
+                return false;
             }
             return TryConvert(raw, out value);
+        }
+
+        /// <summary>The program's setting under the key: its JSON value, or its text when it is not JSON; null when absent.</summary>
+        private object Setting(string key)
+        {
+            var text = _settings.GetString(key);
+            try
+            {
+                return text == null ? null : JToken.Parse(text);
+            }
+            catch (JsonException)
+            {
+                return text;
+            }
         }
 
         /// <summary>Values keep the type they were set with; strings and JSON values convert to the type asked for.</summary>

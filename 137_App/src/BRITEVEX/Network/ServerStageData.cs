@@ -9,9 +9,10 @@ namespace BRITEVEX.Network
     /// The program's stage data: where the game's services and assets are. The program runs against one
     /// game server, the settings' server:base_url. Each service that 083's UriResolver maps to a stage_data
     /// path is on that server, under the service's own path there (its ServerCommunicator's BaseUrl; most
-    /// are at the root), and so are the assets (AssetPaths; UriResolver reads them when it is made, and
-    /// cannot be made without the assets map template). Written into the dynamic config when the container
-    /// is built, for each key it does not already hold; nothing is written when the settings name no server.
+    /// are at the root), and so are the other parts' services and media folders (OwnPaths) and the assets
+    /// (AssetPaths; UriResolver reads them when it is made, and cannot be made without the assets map
+    /// template). Written into the dynamic config when the container is built, for each key it does not
+    /// already hold; nothing is written when the settings name no server.
     /// </summary>
     public static class ServerStageData
     {
@@ -132,6 +133,58 @@ namespace BRITEVEX.Network
             { "stage_data:pick_game_service_path", ServerCommunicator.PickGame },
         };
 
+        /// <summary>
+        /// The stage_data path of each service and asset folder that a part's API or service builds its communicator
+        /// from or reads an address from, with no ServerCommunicator of its own: not in UriResolver, and the tree names
+        /// none of these paths, so each is named here after its key.
+        /// </summary>
+        public static readonly IReadOnlyDictionary<string, string> OwnPaths = new Dictionary<string, string>
+        {
+            // 026's age consent service and its support links.
+            { "stage_data:age_consent_service_path", "age_consent" },
+            { "stage_data:customer_support", "customer_support" },
+            { "stage_data:customer_support_form", "customer_support/form" },
+            // 040-042's and 123's clans services: the clans (second version), their challenges, mascot and tournaments.
+            { "stage_data:clans_service_path_v2", "clans" },
+            { "stage_data:clan_challenges_server_path", "clan_challenges" },
+            { "stage_data:clans_mascot_server_path", "clans_mascot" },
+            { "stage_data:clans_tournaments_server_path", "clans_tournaments" },
+            // 123's and 125's collectibles: the players' stored cards and the cards' images.
+            { "stage_data:collectibles_storage_service_path", "collectibles_storage" },
+            { "stage_data:collectibles_image_path", "collectibles/images" },
+            // 125's Dashes: super challenges, regular challenges, bank and momentum.
+            { "stage_data:dashes_service_path", "dashes" },
+            { "stage_data:challenges_service_path", "challenges" },
+            { "stage_data:dashes_bank_service_path", "dashes_bank" },
+            { "stage_data:dashes_momentum_service_path", "dashes_momentum" },
+            // The players' profiles (082's language, 127's profile; 125's player profile).
+            { "stage_data:user_profile_service_path", "user_profile" },
+            { "stage_data:player_profile_service_path", "player_profile" },
+            // 125's feature services.
+            { "stage_data:auctions_service_path", "auctions" },
+            { "stage_data:casino_guard_service_path", "casino_guard" },
+            { "stage_data:milestone_service_path", "milestones" },
+            { "stage_data:mystery_bonus_service_path", "mystery_bonus" },
+            { "stage_data:pachinko_service_path", "pachinko" },
+            { "stage_data:saga_service_path", "saga" },
+            { "stage_data:saga_jackpot_reward_rules_service_path", "saga_jackpot_reward_rules" },
+            { "stage_data:sku_mania_service_path", "sku_mania" },
+            { "stage_data:slotoheroes_service_path", "slotoheroes" },
+            { "stage_data:stories_service_path", "stories" },
+            { "stage_data:taps_game_service_path", "taps_game" },
+            { "stage_data:xhunt_service_path", "xhunt" },
+            // 052's game settings, 093's progressive jackpot, 098's rewarded videos, 111's trophies, 114's wheel of stars.
+            { "stage_data:game_settings_service_path", "game_settings" },
+            { "stage_data:progressive_jackpot_path", "progressive_jackpot" },
+            { "stage_data:rewarded_videos_service_path", "rewarded_videos" },
+            { "stage_data:trophies_service_path", "trophies" },
+            { "stage_data:wheel_of_stars_service_path", "wheel_of_stars" },
+            // Media folders: 125's and 128's media, 130's heroes videos, 125's stamp cards videos.
+            { "stage_data:media_folder_path", "media" },
+            { "stage_data:heroes_videos_path", "heroes/videos" },
+            { "stage_data:stamp_cards_videos_path", "stamp_cards/videos" },
+        };
+
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)
         {
             var baseUrl = settings.GetString(BaseUrlKey);
@@ -142,6 +195,10 @@ namespace BRITEVEX.Network
             foreach (var servicePath in ServicePaths)
             {
                 SetIfAbsent(dynamicConfig, servicePath.Key, Join(baseUrl, servicePath.Value.BaseUrl));
+            }
+            foreach (var ownPath in OwnPaths)
+            {
+                SetIfAbsent(dynamicConfig, ownPath.Key, Join(baseUrl, ownPath.Value));
             }
             foreach (var assetPath in AssetPaths(Join(baseUrl, null)))
             {
