@@ -181,7 +181,6 @@ namespace Game.Tests
         [Fact]
         public void ABallinkoPrizeIsPlayedOnItsPachinkoBoardOnceCollected()
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
             _server.Store("bundles", "[{\"id\":\"heat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"146\",\"multiplier\":1,\"data\":{\"boardId\":\"pachinko-heat\"}}]}]");
             var (slot, wheel) = ShowReadyWheel("{\"id\":0,\"type\":\"BUNDLE\",\"bundleId\":\"heat\"}", CoinsWedge);
 

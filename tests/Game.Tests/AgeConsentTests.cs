@@ -43,13 +43,11 @@ namespace Game.Tests
             Write("Popups/AgeConsent/AgeConsentRequiredPopup.object");
             Write("Popups/AgeConsent/AgeConsentDeclinedPopup.object");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
 
             var config = _app.Resolve<DynamicConfigStore>();
-            config.Set("stage_data:age_consent_service_path", _server.BaseUrl + "age_consent/");
             config.Set("age_consent:max_age", 99);
-            config.Set("stage_data:customer_support", "https://support.test/");
-            config.Set("stage_data:customer_support_form", "https://support.test/form");
             _server.Store(AgeConsentPath, "{}");
             _app.Resolve<ILastRegistrationModeStorage>().LoginToken = "login-token-7";
         }
@@ -117,7 +115,7 @@ namespace Game.Tests
             Assert.True(Wait(withoutToken).IsCompleted);
 
             Assert.Equal(
-                new[] { "https://support.test/form?support_token=support-3", "https://support.test/" },
+                new[] { _server.BaseUrl + "customer_support/form/?support_token=support-3", _server.BaseUrl + "customer_support/" },
                 _app.Host.StartedActivities.Select(i => i.DataString).ToArray());
         }
 
@@ -139,6 +137,7 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
             Directory.Delete(_content, true);
         }
 

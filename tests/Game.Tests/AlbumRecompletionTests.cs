@@ -54,7 +54,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:album_recompletion_server_path", _server.BaseUrl + "recompletion/");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.AlbumRecompletion, GameFeatureString.AlbumRecompletionV2,
@@ -87,9 +86,9 @@ namespace Game.Tests
         [Fact]
         public async Task Duplicates_converted_after_the_confirmation_pay_their_coins_and_tell_the_album()
         {
-            _server.Store("collectibles/convert/check/5", "{\"available\":true,\"duplicates\":3,\"remainingTime\":90000}");
-            _server.Store("collectibles/convert/preview/5", "{\"duplicates\":3,\"compensationAmount\":25000}");
-            _server.Store("collectibles/convert/perform/5", "{\"rewards\":{\"coins\":{\"amount\":25000}}}");
+            _server.Store("collectibles_storage/convert/check/5", "{\"available\":true,\"duplicates\":3,\"remainingTime\":90000}");
+            _server.Store("collectibles_storage/convert/preview/5", "{\"duplicates\":3,\"compensationAmount\":25000}");
+            _server.Store("collectibles_storage/convert/perform/5", "{\"rewards\":{\"coins\":{\"amount\":25000}}}");
             var updated = 0;
             using (_app.Host.Run(() => _session.Resolve<IEventBusService>().SubscribeSimple(Topic, "ConversionDuplicatesUpdated", () => updated++)))
             {
@@ -106,7 +105,7 @@ namespace Game.Tests
                 _app.Host.Run(() => confirmation._iWaitItBtn.Tap());
                 await Completes(converted);
 
-                Assert.Single(_server.RequestsTo("collectibles/convert/perform/5"));
+                Assert.Single(_server.RequestsTo("collectibles_storage/convert/perform/5"));
                 Assert.Equal(1, updated);
                 Assert.Equal(26000, _session.Resolve<IBalance>().RealBalance);
             }
@@ -115,9 +114,9 @@ namespace Game.Tests
         [Fact]
         public async Task Duplicates_kept_with_later_are_rejected_on_the_server_and_pay_nothing()
         {
-            _server.Store("collectibles/convert/check/5", "{\"available\":true,\"duplicates\":3,\"remainingTime\":90000}");
-            _server.Store("collectibles/convert/preview/5", "{\"duplicates\":3,\"compensationAmount\":25000}");
-            _server.Store("collectibles/convert/reject/5", "{}");
+            _server.Store("collectibles_storage/convert/check/5", "{\"available\":true,\"duplicates\":3,\"remainingTime\":90000}");
+            _server.Store("collectibles_storage/convert/preview/5", "{\"duplicates\":3,\"compensationAmount\":25000}");
+            _server.Store("collectibles_storage/convert/reject/5", "{}");
 
             var converted = Send("StartConversionDuplicates", new ConversionDuplicatesContext(ViewContext(), 5));
             var popup = WaitForView<ConversionDuplicatesPopup>();
@@ -125,28 +124,28 @@ namespace Game.Tests
             await Completes(converted);
 
             Assert.False((bool)await converted);
-            Assert.Single(_server.RequestsTo("collectibles/convert/reject/5"));
-            Assert.Empty(_server.RequestsTo("collectibles/convert/perform/5"));
+            Assert.Single(_server.RequestsTo("collectibles_storage/convert/reject/5"));
+            Assert.Empty(_server.RequestsTo("collectibles_storage/convert/perform/5"));
             Assert.Equal(1000, _session.Resolve<IBalance>().RealBalance);
         }
 
         [Fact]
         public async Task The_conversion_info_of_no_given_album_is_the_current_albums()
         {
-            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":8,\"iteration\":1,\"albumState\":\"OPENED\"," +
+            _server.Store("collectibles_storage/common/brief", "{\"briefAlbums\":[{\"id\":8,\"iteration\":1,\"albumState\":\"OPENED\"," +
                 "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
             _server.Store("collectibles/album/8/config", "{\"id\":8,\"name\":\"Eight\",\"sets\":[{\"id\":80,\"name\":\"First\"," +
                 "\"cards\":[{\"id\":800,\"setId\":80,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
             _server.Store("collectibles/album/8/benefits", "{\"id\":8,\"reward\":100000,\"bundleRewards\":[],\"sets\":[{\"id\":80,\"reward\":1000,\"bundleRewards\":[]}]}");
-            _server.Store("collectibles/album/8", "{\"id\":8,\"albums\":[{\"iteration\":1,\"sets\":[{\"Id\":80,\"Cards\":[]}]}]}");
+            _server.Store("collectibles_storage/album/8", "{\"id\":8,\"albums\":[{\"iteration\":1,\"sets\":[{\"Id\":80,\"Cards\":[]}]}]}");
             _server.Store("assets", "[]");
-            _server.Store("collectibles/convert/check/8", "{\"available\":false,\"remainingTime\":0}");
+            _server.Store("collectibles_storage/convert/check/8", "{\"available\":false,\"remainingTime\":0}");
 
             var info = (ConversionAvailabilityInfo)await _session.Resolve<GenericCommandProxy>()
                 .Execute(Topic, "GetConversionDuplicatesInfo", new GetConversionDuplicatesInfoContext(-1));
 
             Assert.False(info.ConversionAvailable);
-            Assert.Single(_server.RequestsTo("collectibles/convert/check/8"));
+            Assert.Single(_server.RequestsTo("collectibles_storage/convert/check/8"));
         }
 
         private IViewContext ViewContext() => _app.Resolve<IObservableViewContext>().ViewContext;

@@ -35,8 +35,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:auctions_service_path", _server.BaseUrl + "auctions/");
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:media_folder_path", _server.BaseUrl + "media/");
         }
 
         [Fact]

@@ -86,8 +86,7 @@ namespace Game.Tests
         [Fact]
         public async Task BuildsACommunicatorFromAConfigKeyAndCallsTheServerThroughIt()
         {
-            Config.Set("stage_data:game_settings_service_path", _server.BaseUrl + "settings/");
-            _server.Store("settings/get", "{\"name\":\"sound\"}");
+            _server.Store("game_settings/get", "{\"name\":\"sound\"}");
 
             var communicator = _app.Resolve<IServerCommunicatorBuilder>().Build("stage_data:game_settings_service_path", ServerCommunicatorType.Main);
             var answer = await _app.Resolve<IRequestConveyor>().MakeRequest<NameDto>(
@@ -95,7 +94,7 @@ namespace Game.Tests
 
             Assert.IsType<MainServerCommunicator>(communicator);
             Assert.Equal("sound", answer.name);
-            Assert.Equal("key=sound", _server.RequestsTo("settings/get").Single().Body);
+            Assert.Equal("key=sound", _server.RequestsTo("game_settings/get").Single().Body);
         }
 
         [Theory]

@@ -48,7 +48,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             // The player is in a clan (the clans feature reads it from the clans server), whose wall the game asks.
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
                 new[] { GameFeature.BlastGame, GameFeature.OfferingBlastGameTutorialButtonInProgressWidget, GameFeature.Clans }).GetAwaiter().GetResult();
@@ -192,7 +191,6 @@ namespace Game.Tests
         public void AJackpotBoardShowsItsJackpotFromItsAssetsAndAJackpotWonIsShownUntilCollected()
         {
             // The board's reward holds the progressive jackpot jp-7 (SKU 200004): one jackpot, 100,000 coins, green.
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:progressive_jackpot_path", _server.BaseUrl + "progressive_jackpot/");
             _server.Store("progressive_jackpot/progress", "{\"jackpots\":[{\"index\":0,\"amount\":100000,\"maxItemsCount\":3,\"currentItemsCount\":2}]}");
             _server.Store("bundles", "[{\"id\":\"b-jp\",\"name\":\"Jackpot\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"200004\",\"multiplier\":1,\"data\":{\"jackpotId\":\"jp-7\"}}]}]");
             _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"JACKPOT\"},\"extraPicksAmount\":1,\"extraPickUsed\":false," +

@@ -96,7 +96,6 @@ namespace Game.Tests
         public void The_cards_history_shows_the_cards_received_with_their_trigger_texts_and_marks_the_newest_one_seen()
         {
             StoreAlbum();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
             StoreAssets(new JObject
             {
@@ -107,10 +106,10 @@ namespace Game.Tests
                     ["data"] = "{\"historyTriggerTexts\":[{\"trigger\":\"SPIN\",\"text\":\"From a spin\"}]}"
                 })
             });
-            _server.Store("collectibles/history/cards", "{\"history\":[{\"timestamp\":1000,\"cardId\":700,\"triggerType\":\"SPIN\"}," +
+            _server.Store("collectibles_storage/history/cards", "{\"history\":[{\"timestamp\":1000,\"cardId\":700,\"triggerType\":\"SPIN\"}," +
                 "{\"timestamp\":2000,\"cardId\":701,\"triggerType\":\"GIFT\"}],\"affectedAlbums\":[7]}");
-            _server.Store("collectibles/history/unseenCards", "{\"unseenCardsAmount\":2}");
-            _server.Store("collectibles/history", "{}");
+            _server.Store("collectibles_storage/history/unseenCards", "{\"unseenCardsAmount\":2}");
+            _server.Store("collectibles_storage/history", "{}");
             var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
 
             _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowHistory", viewContext));
@@ -118,8 +117,8 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsHistoryPopupView>(viewContext.View)) != null, 30000);
             var rows = _app.Host.Run(() => FeatureLogin.Find<TableNode>(FeatureLogin.Find<CardsHistoryPopupView>(viewContext.View)).DataModel);
             Assert.Equal(new[] { "GIFT", "From a spin" }, ((IEnumerable<CardHistoryItemViewData>)rows).Select(row => row.Source));
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("collectibles/history").Count > 0, 30000);
-            var seen = Assert.Single(_server.RequestsTo("collectibles/history"));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("collectibles_storage/history").Count > 0, 30000);
+            var seen = Assert.Single(_server.RequestsTo("collectibles_storage/history"));
             Assert.Contains("lastSeenCardTimestamp", seen.Query + seen.Body);
             Assert.Contains("2000", seen.Query + seen.Body);
         }

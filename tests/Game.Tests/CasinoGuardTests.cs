@@ -40,7 +40,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:casino_guard_service_path", _server.BaseUrl + "casinoguard/");
         }
 
         private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
@@ -57,7 +56,7 @@ namespace Game.Tests
         /// <summary>Signs in with guard-the-casino, popups allowed, in the lobby; the server holds the challenge's status.</summary>
         private void EnterTheLobby(string status, params GameFeatureString[] features)
         {
-            _server.Store("casinoguard/challenge", status);
+            _server.Store("casino_guard/challenge", status);
             _session = FeatureLogin.LogIn(_app, _server, features.Prepend(GameFeatureString.CasinoGuard).ToArray()).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume);
@@ -82,7 +81,7 @@ namespace Game.Tests
             _server.Push("messaging", Message("casinoGuard.challenge.started", "{\"id\":\"c-1\",\"durationSec\":3600,\"assetId\":\"cg-intro\"}"));
 
             FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengePopup>() != null, 30000);
-            Assert.NotEmpty(_server.RequestsTo("casinoguard/challenge"));
+            Assert.NotEmpty(_server.RequestsTo("casino_guard/challenge"));
             var popup = Find<CasinoGuardChallengePopup>();
             Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextLineRenderer.Text));
         }
@@ -90,10 +89,10 @@ namespace Game.Tests
         [Fact]
         public void A_full_raid_in_a_machine_shows_the_stash_before_it_and_is_acknowledged_when_closed()
         {
-            _server.Store("casinoguard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":0,\"lastRaidIndex\":1," +
+            _server.Store("casino_guard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":0,\"lastRaidIndex\":1," +
                 "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":3000}}],\"lastSeenRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000}}]," +
                 "\"stolenRewards\":[{\"skuId\":0,\"data\":{\"amount\":2000}}]}");
-            _server.Store("casinoguard/challenge/raid/confirm", "{}");
+            _server.Store("casino_guard/challenge/raid/confirm", "{}");
             EnterTheLobby(Status.Replace("\"nextRaidInSec\":600", "\"nextRaidInSec\":2"));
 
             // The player is in a machine when the challenge runs on (no intro), before the raid comes.
@@ -103,12 +102,12 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<CasinoGuardFullRaidPopup>() != null, 30000);
             var popup = Find<CasinoGuardFullRaidPopup>();
             Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextRenderer.Text));
-            Assert.Empty(_server.RequestsTo("casinoguard/challenge/raid/confirm"));
+            Assert.Empty(_server.RequestsTo("casino_guard/challenge/raid/confirm"));
 
             _app.Host.Run(() => popup._btnClose.Tap());
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("casinoguard/challenge/raid/confirm").Any(), 30000);
-            var confirm = _server.RequestsTo("casinoguard/challenge/raid/confirm").Single();
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("casino_guard/challenge/raid/confirm").Any(), 30000);
+            var confirm = _server.RequestsTo("casino_guard/challenge/raid/confirm").Single();
             Assert.Contains("\"challengeId\":\"c-1\"", confirm.Body);
             Assert.Contains("\"raidIndex\":1", confirm.Body);
         }
@@ -118,9 +117,9 @@ namespace Game.Tests
         [Fact]
         public void A_raid_the_jars_stopped_shows_the_failed_raid_popup_and_is_acknowledged_as_prevented_when_closed()
         {
-            _server.Store("casinoguard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":1,\"lastRaidIndex\":1," +
+            _server.Store("casino_guard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":1,\"lastRaidIndex\":1," +
                 "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000}}]}");
-            _server.Store("casinoguard/challenge/raid/confirm", "{}");
+            _server.Store("casino_guard/challenge/raid/confirm", "{}");
             EnterTheLobby(Status.Replace("\"nextRaidInSec\":600", "\"nextRaidInSec\":2"));
             var told = new System.Collections.Generic.List<string>();
             var bus = _session.Resolve<IEventBusService>();
@@ -133,8 +132,8 @@ namespace Game.Tests
             Assert.Null(Find<CasinoGuardFullRaidPopup>());
             _app.Host.Run(() => Find<CasinoGuardFailedRaidPopup>()._btnClose.Tap());
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("casinoguard/challenge/raid/confirm").Any(), 30000);
-            Assert.Contains("\"raidIndex\":1", _server.RequestsTo("casinoguard/challenge/raid/confirm").Single().Body);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("casino_guard/challenge/raid/confirm").Any(), 30000);
+            Assert.Contains("\"raidIndex\":1", _server.RequestsTo("casino_guard/challenge/raid/confirm").Single().Body);
             lock (told)
                 Assert.Equal(new[] { "prevented" }, told);
         }
@@ -144,10 +143,10 @@ namespace Game.Tests
         [Fact]
         public void A_full_raid_s_booster_is_bought_with_the_second_currency()
         {
-            _server.Store("casinoguard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":0,\"lastRaidIndex\":1," +
+            _server.Store("casino_guard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":0,\"lastRaidIndex\":1," +
                 "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":3000}}],\"lastSeenRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000}}]," +
                 "\"stolenRewards\":[{\"skuId\":0,\"data\":{\"amount\":2000}}]}");
-            _server.Store("casinoguard/challenge/raid/confirm", "{}");
+            _server.Store("casino_guard/challenge/raid/confirm", "{}");
             _server.Store("payment_pages/GenericStore", "{\"pageId\":8,\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[{\"optionId\":1," +
                 "\"pageAttributeId\":55,\"cost\":25,\"currencyId\":2,\"mainBenefits\":[{\"skuId\":200050,\"data\":{\"spinCount\":10}}]}]}]}]}");
             _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
@@ -368,7 +367,7 @@ namespace Game.Tests
         [Fact]
         public void The_info_pages_toggle_shows_the_push_notifications_setting_and_saves_its_change_when_closed()
         {
-            _server.Store("casinoguard/settings", "{\"pushNotificationsDisabled\":false}");
+            _server.Store("casino_guard/settings", "{\"pushNotificationsDisabled\":false}");
             EnterTheLobby(Status, GameFeatureString.CasinoGuardPushSwitch);
             var widget = Assert.IsType<CasinoGuardWidgetView>(RegisterTheMachinesWidget());
             _app.Host.Run(() => widget._btnGuardWidget.Tap());
@@ -381,11 +380,11 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => !pages._notifications.Disabled), 30000);
             Assert.Equal("on", _app.Host.Run(() => pages._notifications.StateMachine.ActiveState.Id));
             _app.Host.Run(() => pages._notifications.Touch(new Monosyne.Events.UpEvent()));
-            Assert.Empty(_server.RequestsTo("casinoguard/settings").Where(r => r.Method == "PUT"));
+            Assert.Empty(_server.RequestsTo("casino_guard/settings").Where(r => r.Method == "PUT"));
             _app.Host.Run(() => pages._btnClose.Tap());
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("casinoguard/settings").Any(r => r.Method == "PUT"), 30000);
-            Assert.Contains("\"pushNotificationsDisabled\":true", _server.RequestsTo("casinoguard/settings").Single(r => r.Method == "PUT").Body);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("casino_guard/settings").Any(r => r.Method == "PUT"), 30000);
+            Assert.Contains("\"pushNotificationsDisabled\":true", _server.RequestsTo("casino_guard/settings").Single(r => r.Method == "PUT").Body);
         }
 
         /// <summary>The widget the machine's widgets panel releases (as the panel tells when it goes) is let go: the panel's next

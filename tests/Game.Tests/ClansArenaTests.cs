@@ -76,7 +76,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
             // The clans, wall and clan tournaments features on, so their roots run in the session (the wall button of another
@@ -528,8 +527,7 @@ namespace Game.Tests
         /// <summary>The player's profile for the profile editor a join opens first.</summary>
         private void StoreProfileForTheJoin()
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "profile/");
-            _server.Store("profile/v2/public/profile", "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":\"avatar1\"}");
+            _server.Store("user_profile/v2/public/profile", "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":\"avatar1\"}");
         }
 
         [Fact]
@@ -712,7 +710,6 @@ namespace Game.Tests
         [Fact]
         public void ATournamentPostOpensTheClansTournamentArena()
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_tournaments_server_path", _server.BaseUrl + "tournaments/");
             var post = OpenWallWith<WallTournamentMessageItem>("{\"messageId\":\"m-t\",\"channel\":\"COMMON\",\"messageType\":\"TournamentsEvent\"," +
                     "\"timestampMs\":600,\"assetId\":\"tour-texts\",\"payload\":{\"tournamentId\":\"t-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000}}",
                 TextPack("tour-texts", ("TournamentMessageHeadLine", "Spring Cup"), ("TournamentMessageSubtitle", "Clan against clan"), ("TournamentMessageButtonName", "Go")),
@@ -720,7 +717,7 @@ namespace Game.Tests
 
             Tap(post, "doBtn");
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("tournaments/clan/clan-1/tournaments").Count > 0);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans_tournaments/clan/clan-1/tournaments").Count > 0);
         }
 
         [Fact]
@@ -970,31 +967,30 @@ namespace Game.Tests
             var arena = OpenChallengeArena("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
 
             Assert.Equal("Spin Marathon", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(arena, "headerTxt").TextLineRenderer.Text));
-            Assert.NotEmpty(_server.RequestsTo("challenges/v2/clan/clan-1/challenges/ch-1"));
+            Assert.NotEmpty(_server.RequestsTo("clan_challenges/v2/clan/clan-1/challenges/ch-1"));
         }
 
         [Fact]
         public void TheArenaOfACompletedChallengeCollectsItsRewardAndCreditsItsCoins()
         {
-            _server.Store("challenges/v2/collect", "{\"id\":\"b-1\",\"name\":\"Final\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}");
+            _server.Store("clan_challenges/v2/collect", "{\"id\":\"b-1\",\"name\":\"Final\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}");
             var balance = _session.Resolve<IBalanceProvider>().Balance;
             var before = balance.RealBalance;
             var arena = OpenChallengeArena("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":50");
 
             Tap(arena, "centralBtn");
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("challenges/v2/collect").Count == 1);
-            Assert.Contains("r-1", _server.RequestsTo("challenges/v2/collect")[0].Body + _server.RequestsTo("challenges/v2/collect")[0].Query);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clan_challenges/v2/collect").Count == 1);
+            Assert.Contains("r-1", _server.RequestsTo("clan_challenges/v2/collect")[0].Body + _server.RequestsTo("clan_challenges/v2/collect")[0].Query);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 9000);
         }
 
         [Fact]
         public void AChallengeBonusPostOnTheWallIsCollectedAndCreditsItsCoins()
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "challenges/");
             const string bundle = "{\"id\":\"9\",\"name\":\"Reward\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":700}}]}";
             _server.Store("bundles", "[" + bundle + "]");
-            _server.Store("challenges/v2/collect", bundle);
+            _server.Store("clan_challenges/v2/collect", bundle);
             var balance = _session.Resolve<IBalanceProvider>().Balance;
             var before = balance.RealBalance;
             var post = OpenWallWith<WallChallengeBonusMessageItem>("{\"messageId\":\"m-cb\",\"channel\":\"COMMON\",\"messageType\":\"ChallengesBonusEvent\"," +
@@ -1010,8 +1006,8 @@ namespace Game.Tests
 
             Tap(post, "collectBtn");
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("challenges/v2/collect").Count == 1);
-            var collect = _server.RequestsTo("challenges/v2/collect")[0];
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clan_challenges/v2/collect").Count == 1);
+            var collect = _server.RequestsTo("clan_challenges/v2/collect")[0];
             Assert.Contains("r-1", collect.Body + collect.Query);
             Assert.Contains("clan-1", collect.Body + collect.Query);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 700);
@@ -1041,8 +1037,7 @@ namespace Game.Tests
         /// </summary>
         private ClanChallengesArenaView OpenChallengeArena(string timingAndProgress)
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "challenges/");
-            _server.Store("challenges/v2/clan/clan-1/challenges/ch-1", "{\"challengeId\":\"ch-1\",\"feature\":\"Arena\",\"position\":1," + timingAndProgress +
+            _server.Store("clan_challenges/v2/clan/clan-1/challenges/ch-1", "{\"challengeId\":\"ch-1\",\"feature\":\"Arena\",\"position\":1," + timingAndProgress +
                 ",\"assetId\":55,\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":50,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
             _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Final\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
             var post = OpenWallWith<WallChallengeMessageItem>("{\"messageId\":\"m-c\",\"channel\":\"COMMON\",\"messageType\":\"ChallengesEvent\"," +

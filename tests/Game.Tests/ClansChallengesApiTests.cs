@@ -21,7 +21,7 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class ClansChallengesApiTests : IDisposable
     {
-        private const string ChallengesPath = "clans/v2/clan/clan-7/challenges/";
+        private const string ChallengesPath = "clan_challenges/v2/clan/clan-7/challenges/";
 
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
@@ -31,7 +31,6 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "clans/");
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Milestone\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
                 "{\"id\":\"b-2\",\"name\":\"Final\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
@@ -108,12 +107,12 @@ namespace Game.Tests
         [Fact]
         public async Task CollectsAMilestoneRewardAsABundle()
         {
-            _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Milestone\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
+            _server.Store("clan_challenges/v2/collect", "{\"id\":\"b-1\",\"name\":\"Milestone\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
 
             var bundle = await _session.Resolve<IClanChallengesRewardService>().Collect("clan-7", "ch-2", "r-1");
 
             Assert.Equal("b-1", bundle.Id);
-            var body = JObject.Parse(_server.RequestsTo("clans/v2/collect").Single().Body);
+            var body = JObject.Parse(_server.RequestsTo("clan_challenges/v2/collect").Single().Body);
             Assert.Equal(("clan-7", "ch-2", "r-1"), ((string)body["clanId"], (string)body["challengeId"], (string)body["rewardId"]));
         }
 

@@ -46,9 +46,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_mascot_server_path", _server.BaseUrl + "mascot/");
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "clans/");
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
             _server.Store("tutorials", "{\"available\":[]}");
             _server.Store("assets", "[{\"id\":\"m-assets\",\"data\":[{\"name\":\"HeaderProgressHeadline\",\"type\":1,\"data\":\"Dress up the mascot\"}]}]");
@@ -175,14 +172,14 @@ namespace Game.Tests
             _app.Host.Run(() => ((Core.UI.IViewContext<ContainerNode>)lobby).View.AddChild(new ContainerNode(_app.Game) { Id = "ClanNavigationPopup" }));
             // The clan's mascot read, as the lobby's mascot asks it.
             AskStatus("token-14");
-            var reads = _server.RequestsTo("clans/v2/clan/clan-7/challenges/ch-9").Count;
+            var reads = _server.RequestsTo("clan_challenges/v2/clan/clan-7/challenges/ch-9").Count;
 
             _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.Wall", "ClansMascotXpMessageInfo", new Request(new Dictionary<string, object>
             {
                 ["Title"] = "daily spins", ["ClanId"] = "clan-7", ["Amount"] = 2500L
             })));
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/clan/clan-7/challenges/ch-9").Count > reads);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clan_challenges/v2/clan/clan-7/challenges/ch-9").Count > reads);
             System.Threading.Thread.Sleep(1000);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(lobby.View, "earnedXPTxt")));
         }
@@ -194,7 +191,7 @@ namespace Game.Tests
             // The hat's own scene, as the mascot's things ship.
             Directory.CreateDirectory(Path.Combine(_root, "ClansMascot/Things"));
             File.WriteAllText(Path.Combine(_root, "ClansMascot/Things/scenehat-2.object"), "");
-            _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
+            _server.Store("clan_challenges/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
             var lobby = _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
@@ -208,10 +205,10 @@ namespace Game.Tests
             ButtonNode claim = null;
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (claim = FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) != null));
             _app.Host.Run(() => claim.Tap());
-            Assert.Empty(_server.RequestsTo("clans/v2/collect"));
+            Assert.Empty(_server.RequestsTo("clan_challenges/v2/collect"));
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clan_challenges/v2/collect").Count == 1);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) == null);
         }
 
@@ -225,14 +222,14 @@ namespace Game.Tests
             StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
             Directory.CreateDirectory(Path.Combine(_root, "ClansMascot/Things"));
             File.WriteAllText(Path.Combine(_root, "ClansMascot/Things/scenehat-2.object"), "");
-            _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
+            _server.Store("clan_challenges/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
             var lobby = _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
                 return _app.Resolve<IObservableViewContext>().ViewContext;
             });
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansMascotRootController")) != null);
-            var reads = _server.RequestsTo("mascot/clan/clan-7").Count;
+            var reads = _server.RequestsTo("clans_mascot/clan/clan-7").Count;
 
             for (var i = 0; i < 2; i++)
                 _server.Push("messaging", "{\"id\":\"i-1\",\"type\":\"clans.mascot.item\",\"payload\":{\"challengeId\":\"ch-9\",\"itemId\":\"hat-2\"," +
@@ -242,10 +239,10 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (claim = FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) != null));
             _app.Host.Run(() => claim.Tap());
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clan_challenges/v2/collect").Count == 1);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) == null);
-            Assert.Equal(reads + 1, _server.RequestsTo("mascot/clan/clan-7").Count);
-            Assert.Single(_server.RequestsTo("clans/v2/collect"));
+            Assert.Equal(reads + 1, _server.RequestsTo("clans_mascot/clan/clan-7").Count);
+            Assert.Single(_server.RequestsTo("clan_challenges/v2/collect"));
         }
 
         /// <summary>
@@ -258,14 +255,14 @@ namespace Game.Tests
             StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
             Directory.CreateDirectory(Path.Combine(_root, "ClansMascot/Things"));
             File.WriteAllText(Path.Combine(_root, "ClansMascot/Things/scenehat-2.object"), "");
-            _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
+            _server.Store("clan_challenges/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
 
             var popup = RunMascot<BRITEVEX.ClansMascot.ShowItemReceived.View.MascotShowItemReceivedPopupView>("Default", "p-13");
             _app.Host.Run(() => popup._claimBtn.Tap());
             _app.Host.Run(() => popup._collectBtn.Tap());
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/collect").Count == 1);
-            Assert.Contains("r-1", _server.RequestsTo("clans/v2/collect")[0].Body);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clan_challenges/v2/collect").Count == 1);
+            Assert.Contains("r-1", _server.RequestsTo("clan_challenges/v2/collect")[0].Body);
         }
 
         [Fact]
@@ -456,10 +453,10 @@ namespace Game.Tests
         /// <summary>The clan's hat is won (its milestone reached); its extended look sells on the mascot's props page for 50 gems.</summary>
         private void StoreWonHat()
         {
-            _server.Store("mascot/clan/clan-7", "{\"tutorialTypePrefix\":\"mascot_\",\"assetId\":\"m-assets\"," +
+            _server.Store("clans_mascot/clan/clan-7", "{\"tutorialTypePrefix\":\"mascot_\",\"assetId\":\"m-assets\"," +
                 "\"items\":[{\"activeId\":\"hat-1\",\"states\":[{\"id\":\"hat-1\",\"type\":\"Basic\"},{\"id\":\"hat-1x\",\"type\":\"Extended\"}]}]," +
                 "\"mascotChallenge\":{\"challengeId\":\"ch-9\",\"itemConfigs\":[{\"milestoneId\":1,\"itemId\":\"hat-1\"}]}}");
-            _server.Store("clans/v2/clan/clan-7/challenges/ch-9", "{\"challengeId\":\"ch-9\",\"feature\":\"Mascot\",\"position\":1,\"challengeEndsInMillis\":3600000," +
+            _server.Store("clan_challenges/v2/clan/clan-7/challenges/ch-9", "{\"challengeId\":\"ch-9\",\"feature\":\"Mascot\",\"position\":1,\"challengeEndsInMillis\":3600000," +
                 "\"goal\":10,\"progress\":10,\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":10,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
             _server.Store("payment_pages/v3/ClansMascotPropsBuyPageV2", "{\"options\":[{\"cost\":50,\"pageAttributeId\":901,\"currencyId\":2," +
                 "\"bundle\":{\"bundleItems\":[{\"skuData\":{\"itemId\":\"hat-1x\"}}]}}]}");
@@ -513,10 +510,10 @@ namespace Game.Tests
 
         private void StoreChallenge(string timing)
         {
-            _server.Store("mascot/clan/clan-7", "{\"tutorialTypePrefix\":\"mascot_\",\"assetId\":\"m-assets\"," +
+            _server.Store("clans_mascot/clan/clan-7", "{\"tutorialTypePrefix\":\"mascot_\",\"assetId\":\"m-assets\"," +
                 "\"items\":[{\"activeId\":\"hat-1\",\"states\":[{\"id\":\"hat-1\",\"type\":\"Basic\"},{\"id\":\"hat-2\",\"type\":\"Basic\"}]}]," +
                 "\"mascotChallenge\":{\"challengeId\":\"ch-9\",\"itemConfigs\":[{\"milestoneId\":1,\"itemId\":\"hat-2\"}]}}");
-            _server.Store("clans/v2/clan/clan-7/challenges/ch-9", "{\"challengeId\":\"ch-9\",\"feature\":\"Mascot\",\"position\":1," + timing +
+            _server.Store("clan_challenges/v2/clan/clan-7/challenges/ch-9", "{\"challengeId\":\"ch-9\",\"feature\":\"Mascot\",\"position\":1," + timing +
                 ",\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":10,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
         }
 

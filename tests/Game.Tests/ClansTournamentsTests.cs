@@ -60,8 +60,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             var config = _app.Resolve<DynamicConfigStore>();
-            config.Set("stage_data:clans_tournaments_server_path", _server.BaseUrl + "tournaments/");
-            config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             config.Set("clans:logo_assets_id", "clan-assets");
             // The clans feature (123) answers the tournaments' "BRITEVEX.Clans" requests from the clans server: the
             // player's clan, and the participants' names with their logos from the clans' logo pack.
@@ -74,7 +72,7 @@ namespace Game.Tests
             _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
                 new[] { GameFeature.ClanTournaments, GameFeature.Clans }, GameFeatureString.ClanTournaments).GetAwaiter().GetResult();
 
-            _server.Store("tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000," +
+            _server.Store("clans_tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000," +
                 "\"assetId\":\"t-assets\",\"clansGroupId\":\"g-1\",\"participants\":[" +
                 "{\"clanId\":\"clan-2\",\"rank\":2,\"progress\":900},{\"clanId\":\"clan-1\",\"rank\":1,\"progress\":1500}," +
                 "{\"clanId\":\"clan-3\",\"rank\":3,\"progress\":700},{\"clanId\":\"clan-7\",\"rank\":4,\"progress\":420}]," +
@@ -189,7 +187,7 @@ namespace Game.Tests
         [Fact]
         public void TheMachineWidgetShowsTheClansRankAndFollowsItsChanges()
         {
-            _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
+            _server.Store("clans_tournaments/clan/clan-7/tournaments/shortInfo",
                 "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
             var registrator = new Registrator();
             var machine = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
@@ -215,7 +213,7 @@ namespace Game.Tests
         [Fact]
         public void AMachineWidgetReleasedByItsMachineLeavesItAndTheNextAskGetsANewOne()
         {
-            _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
+            _server.Store("clans_tournaments/clan/clan-7/tournaments/shortInfo",
                 "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
             var registrator = new Registrator();
             var bus = _app.Resolve<IEventBusService>();
@@ -235,7 +233,7 @@ namespace Game.Tests
         [Fact]
         public async Task TheClanLobbyGetsABannerOfTheRunningTournamentWithTheClansPlaceWhoseTapOpensTheArena()
         {
-            _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
+            _server.Store("clans_tournaments/clan/clan-7/tournaments/shortInfo",
                 "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
             _server.Store("clans/public/v2/clans/clan-7", "{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}");
             // The clan lobby asks every banner provider of the session, as its banners controller does.
@@ -293,7 +291,7 @@ namespace Game.Tests
                 return _app.Resolve<IObservableViewContext>().ViewContext;
             });
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
-            _server.Store("tournaments/group/g-1/collect", "null");
+            _server.Store("clans_tournaments/group/g-1/collect", "null");
             // The clans server answers the clan asked for.
             _server.Enqueue("clans/public/v2/clans", 200, "{\"clans\":[{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}]}");
 
@@ -303,11 +301,11 @@ namespace Game.Tests
             BitmapTextNode clanName = null;
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (clanName = FeatureLogin.Find<BitmapTextNode>(lobby.View, "clanNameTxt")) != null));
             Assert.Equal("Wolves", _app.Host.Run(() => clanName.TextLineRenderer.Text));
-            Assert.Empty(_server.RequestsTo("tournaments/group/g-1/collect"));
+            Assert.Empty(_server.RequestsTo("clans_tournaments/group/g-1/collect"));
 
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("tournaments/group/g-1/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans_tournaments/group/g-1/collect").Count == 1);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
         }
 
@@ -357,7 +355,7 @@ namespace Game.Tests
 
             GenericErrorPopup error = null;
             FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(lobby.View))) != null);
-            Assert.NotEmpty(_server.RequestsTo("tournaments/group/g-1/collect"));
+            Assert.NotEmpty(_server.RequestsTo("clans_tournaments/group/g-1/collect"));
             Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")));
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(error, "btn_ok").Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
@@ -368,7 +366,7 @@ namespace Game.Tests
         {
             // The clan's tournament comes with its reward still to collect, whose assets give no custom prize picture:
             // the popup shows the clans' picture of the reward bundle's SKU instead.
-            _server.Store("tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":0," +
+            _server.Store("clans_tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":0," +
                 "\"assetId\":\"t-assets\",\"clansGroupId\":\"g-1\",\"participants\":[{\"clanId\":\"clan-7\",\"rank\":1,\"progress\":1500}]," +
                 "\"rewards\":[{\"rank\":1,\"coinsAmount\":50000}],\"availableReward\":{\"rank\":1,\"bundleId\":\"b-1\"," +
                 "\"coinsAmount\":50000,\"assetId\":\"win-assets\",\"rewardId\":\"r-1\"}}]");
@@ -395,7 +393,7 @@ namespace Game.Tests
         public void AnEndedTournamentsArenaShowsTheClansPlaceWithItsMembersAvatarsUntilItIsClosed()
         {
             // The tournament is over and the clan has no reward left to collect.
-            _server.Store("tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":0," +
+            _server.Store("clans_tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":0," +
                 "\"assetId\":\"t-assets\",\"clansGroupId\":\"g-1\",\"participants\":[{\"clanId\":\"clan-1\",\"rank\":1,\"progress\":1500}," +
                 "{\"clanId\":\"clan-7\",\"rank\":4,\"progress\":420}],\"rewards\":[]}]");
             // The clan's members, which the clans feature reads from the clan's compact summary (the Ways segment, read

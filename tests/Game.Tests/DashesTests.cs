@@ -40,9 +40,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            var config = _app.Resolve<DynamicConfigStore>();
-            foreach (var service in new[] { "challenges", "dashes", "dashes_bank", "dashes_momentum" })
-                config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + service + "/");
         }
 
         private void SignIn(params GameFeatureString[] features)

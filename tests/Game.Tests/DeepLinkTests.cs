@@ -44,12 +44,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(link);
             var config = _app.Resolve<DynamicConfigStore>();
-            config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             config.Set("clans:logo_assets_id", "clans-art");
             config.Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
-            config.Set("stage_data:auctions_service_path", _server.BaseUrl + "auctions/");
-            foreach (var service in new[] { "saga", "challenges", "dashes", "dashes_bank", "dashes_momentum" })
-                config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + service + "/");
         }
 
         /// <summary>Signs in with the features, in the lobby, and gives the lobby's view.</summary>

@@ -46,7 +46,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             // The player is in a clan (the clans feature reads it from the clans server).
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             // The tickets offer is due when a pick leaves the player fewer extra tickets than one.
             _app.Resolve<DynamicConfigStore>().Set("doors_game:doors_offer_extra_picks_trigger_amount", 1);
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");

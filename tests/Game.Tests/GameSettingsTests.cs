@@ -27,7 +27,6 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:game_settings_service_path", _server.BaseUrl + "game_settings/");
         }
 
         private async Task<GetSettingsResponse<Languages>> GetLanguages()

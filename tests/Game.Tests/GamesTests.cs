@@ -42,7 +42,6 @@ namespace Game.Tests
         private void Start(Action<ContainerBuilder> beforeStart = null)
         {
             _app = TestApp.Start(beforeStart: beforeStart);
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:game_settings_service_path", _server.BaseUrl + "game_settings/");
             _app.Resolve<DynamicConfigStore>().Set("ftue_config:default_machines_list_file", _server.BaseUrl + "ftue/default_machines.json");
             _app.Resolve<DynamicConfigStore>().Set("ftue_config:machines_from_level", 1);
             _app.Resolve<DynamicConfigStore>().Set("ftue_config:machines_to_level", 3);

@@ -282,7 +282,6 @@ namespace Game.Tests
             _server.Store("level_rush/v2/challenge", Challenge(0, 3600));
             _server.Store("pachinko/preview", "{\"boardId\":\"b-2\",\"balls\":[],\"buckets\":[],\"pins\":[]," +
                 "\"possibleRewards\":[{\"skuId\":0,\"data\":{\"amount\":25000}},{\"skuId\":0,\"data\":{\"amount\":5000}}]}");
-            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
                 new[] { GameFeature.PachinkoHeroGame, GameFeature.Pachinko, GameFeature.PachinkoEnabled, GameFeature.PachinkoNewProbabilitiesMultliplier },
                 GameFeatureString.LevelRushRally).GetAwaiter().GetResult();

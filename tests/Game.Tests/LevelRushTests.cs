@@ -117,7 +117,6 @@ namespace Game.Tests
         {
             _server.Store("pachinko/preview", "{\"boardId\":\"b-2\",\"balls\":[],\"buckets\":[],\"pins\":[]," +
                 "\"possibleRewards\":[{\"skuId\":0,\"data\":{\"amount\":25000}},{\"skuId\":0,\"data\":{\"amount\":5000}}]}");
-            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
             await EnterTheLobby(GameFeature.PachinkoHeroGame, GameFeature.Pachinko, GameFeature.PachinkoEnabled);
 
             _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.started\",\"payload\":" +

@@ -150,10 +150,9 @@ namespace Game.Tests
         [Fact]
         public void ASkuManiaMachineFetchesItsWatermarksAndItsAssetsAndShowsItsWelcomePopup()
         {
-            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:sku_mania_service_path", _server.BaseUrl + "skumania/");
             var bus = LogIn(new GameFeature[0], GameFeatureString.SkuMania);
             InLobby(bus, ",\"isSkuManiaSlot\":true");
-            _server.Store("skumania/userId/7/machineId/23/configuration", "{\"watermarks\":[{\"lowBet\":100,\"highBet\":5000,\"assetId\":\"wm-1\",\"probabilities\":[[50]]}]}");
+            _server.Store("sku_mania/userId/7/machineId/23/configuration", "{\"watermarks\":[{\"lowBet\":100,\"highBet\":5000,\"assetId\":\"wm-1\",\"probabilities\":[[50]]}]}");
             // The watermarks' pack: their configuration and the welcome popup's two images.
             _server.Store("cdn/wm.png", "PNG");
             var image = _server.BaseUrl.TrimEnd('/') + "/cdn/wm.png";

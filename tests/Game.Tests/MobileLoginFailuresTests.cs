@@ -128,7 +128,6 @@ namespace Game.Tests
         {
             Start();
             var config = _app.Resolve<DynamicConfigStore>();
-            config.Set("stage_data:age_consent_service_path", _server.BaseUrl + "age_consent/");
             config.Set("age_consent:max_age", 99);
             _server.Store(AgeConsentPath, "{}");
             _server.Enqueue(LoginPath, 403, Error("10116"));

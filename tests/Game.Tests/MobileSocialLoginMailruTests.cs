@@ -36,10 +36,10 @@ namespace Game.Tests
         public MobileSocialLoginMailruTests()
         {
             Environment.SetEnvironmentVariable("GAME_SETTING_social_mailru_base_url", _network.BaseUrl);
+            // The app id is given as the program's setting (what the server would push), the key as the server's push.
+            Environment.SetEnvironmentVariable("GAME_SETTING_mailru_app_id", "7001");
             _app = TestApp.Start();
-            var config = _app.Resolve<DynamicConfigStore>();
-            config.Set("mailru:app_id", "7001");
-            config.Set("mailru:private_key", "mm-secret");
+            _app.Resolve<DynamicConfigStore>().Set("mailru:private_key", "mm-secret");
         }
 
         public void Dispose()
@@ -48,6 +48,7 @@ namespace Game.Tests
             _app.Dispose();
             _network.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_social_mailru_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_mailru_app_id", null);
         }
 
         private static SocialAccount Ann() => new SocialAccount { Id = "501", FirstName = "Ann", LastName = "Lee", Nick = "annie" };
@@ -93,6 +94,17 @@ namespace Game.Tests
             var cached = _app.Resolve<IMailruAuthenticationMobileDataProvider>();
             Assert.Equal("501", cached.Vid);
             Assert.Contains(cached.AccessToken, _network.ValidTokens);
+        }
+
+        [Fact]
+        public void The_Mailru_button_asks_the_network_for_the_app_id_the_settings_give()
+        {
+            _network.RegisterPlayer(Ann());
+            var completed = OpenLoginScreen();
+            _app.Host.Run(() => _view.TapMailru());
+
+            Assert.True(completed.Wait(Timeout));
+            Assert.Equal("7001", Assert.Single(_network.RequestsTo("connect.mail.ru/oauth/authorize"))["client_id"]);
         }
 
         [Fact]

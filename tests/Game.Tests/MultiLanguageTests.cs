@@ -56,7 +56,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "user_profile/");
             // What the selector hands to the client once a new language is saved.
             _app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>(MultiLanguageEventBusTopic.MultiLanguage,
                 MultiLanguageEventBusEvents.ChangeClientLanguage, c => _clientLanguages.Add(((Language)c.Payload.PayLoad).Identifier));

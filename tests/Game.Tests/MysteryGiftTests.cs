@@ -24,17 +24,16 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:mystery_bonus_service_path", _server.BaseUrl + "mystery/");
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
         }
 
         [Fact]
         public async Task ListsPlaysAndReadsTheSettingsOfTheMysteryBonuses()
         {
-            _server.Store("mystery/getAvailableBonuses", "[{\"token\":\"t1\"},{\"token\":\"t2\"}]");
-            _server.Store("mystery/play", "{\"bonusId\":\"b7\",\"winType\":\"JOKER\",\"options\":[" +
+            _server.Store("mystery_bonus/getAvailableBonuses", "[{\"token\":\"t1\"},{\"token\":\"t2\"}]");
+            _server.Store("mystery_bonus/play", "{\"bonusId\":\"b7\",\"winType\":\"JOKER\",\"options\":[" +
                 "{\"baseAmount\":500,\"index\":0,\"joker\":false,\"multiplier\":2},{\"baseAmount\":0,\"index\":1,\"joker\":true,\"multiplier\":1}]}");
-            _server.Store("mystery/settings", "{\"maxWinAmount\":1000000}");
+            _server.Store("mystery_bonus/settings", "{\"maxWinAmount\":1000000}");
             var service = _session.Resolve<IMysteryGiftBonusService>();
 
             var bonuses = await service.GetAvailableBonuses();
@@ -42,8 +41,8 @@ namespace Game.Tests
             var settings = await service.GetMysteryBonusSettings();
 
             Assert.Equal(new[] { "t1", "t2" }, bonuses.Select(b => b.Token));
-            Assert.Contains("chosenIndex=1", _server.RequestsTo("mystery/play").Single().Body);
-            Assert.Equal("POST", _server.RequestsTo("mystery/play").Single().Method);
+            Assert.Contains("chosenIndex=1", _server.RequestsTo("mystery_bonus/play").Single().Body);
+            Assert.Equal("POST", _server.RequestsTo("mystery_bonus/play").Single().Method);
             Assert.Equal("b7", played.BonusId);
             Assert.Equal("JOKER", played.WinType);
             Assert.Equal(new[] { 500.0, 0.0 }, played.Options.Select(o => o.BaseAmount));

@@ -52,7 +52,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
         }
 
         [Fact]
@@ -129,7 +128,6 @@ namespace Game.Tests
         {
             // A board other than the classic one is a web file of the media folder, as are its recorded paths: here the
             // plainest heat board, one plain pin, and the fall from the third socket onto it into bucket 3 (no reward pin hit).
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:media_folder_path", _server.BaseUrl + "media/");
             _server.Store("media/pachinko/board_pachinko-heat/board.json", "{\"gravity\":1000.0,\"simulationWidth\":1100.0,\"pins\":[{\"type\":0,\"id\":0,\"x\":400,\"y\":700,\"rotation\":0}]}");
             _server.Store("media/pachinko/board_pachinko-heat/path2_3_.json", "{\"paths\":[{\"totalTime\":2.191,\"collisions\":[{\"x\":550,\"y\":100.0,\"time\":0,\"pinId\":-1,\"speedX\":0,\"speedY\":0}," +
                 "{\"x\":400,\"y\":700,\"time\":1.095,\"pinId\":0,\"speedX\":-45.644,\"speedY\":0}]}]}");

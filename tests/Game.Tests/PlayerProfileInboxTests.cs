@@ -42,7 +42,6 @@ namespace Game.Tests
             _server.Store("coupons/userStats", "{\"millisToReset\":3600000,\"dailyStats\":[{\"groupId\":1,\"sendLimit\":5,\"collectLimit\":10," +
                 "\"types\":[{\"typeId\":1,\"sent\":0,\"collected\":0,\"receivers\":[]}]}]}");
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
             _app.Resolve<IFacebook>().Authenticate(new[] { "public_profile", "user_friends" }, ignoreCachedToken: true).GetAwaiter().GetResult();
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Facebook, new[] { GameFeature.PlayerProfile },
                 GameFeatureString.PlayerProfile, GameFeatureString.Inbox, GameFeatureString.AdditionalGiftCards).GetAwaiter().GetResult();

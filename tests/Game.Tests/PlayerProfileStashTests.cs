@@ -59,7 +59,6 @@ namespace Game.Tests
                 b.RegisterType<SlotoCardsStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
                 b.RegisterType<PackagesInfoCommand>().As<IEventBusCommand>().AsSelf();
             });
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
                 new[] { GameFeature.PlayerProfile, GameFeature.Stash },
                 GameFeatureString.PlayerProfile, GameFeatureString.Stash, GameFeatureString.Inbox).GetAwaiter().GetResult();

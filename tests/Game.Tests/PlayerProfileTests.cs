@@ -52,7 +52,6 @@ namespace Game.Tests
             // the machine service (125/TrophyMachine).
             _app = TestApp.Start();
             _app.Resolve<IEventBusService>().Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => Launched.Add(e.Game.GameId));
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
             _server.Store("ace/trophy/state", "{\"configuration\":{\"multiSpinLimit\":5,\"reels\":[]},\"user\":{\"spins\":5}}");
         }

@@ -40,8 +40,8 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class ProfileTests : IDisposable
     {
-        private const string Profiles = "profile/public/profiles";
-        private const string Profile = "profile/v2/public/profile";
+        private const string Profiles = "user_profile/public/profiles";
+        private const string Profile = "user_profile/v2/public/profile";
 
         private readonly string _root = Path.Combine(Path.GetTempPath(), "profile-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
@@ -58,7 +58,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "profile/");
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             _server.Store("assets", new JArray(new JObject
             {

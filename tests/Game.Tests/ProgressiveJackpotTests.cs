@@ -26,7 +26,6 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:progressive_jackpot_path", _server.BaseUrl + "progressive_jackpot/");
         }
 
         private Task<ProgressiveJackpotProgressModel> GetProgress(string jackpotId = "jp-9") =>

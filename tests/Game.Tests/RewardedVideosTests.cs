@@ -64,7 +64,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             var config = _app.Resolve<DynamicConfigStore>();
-            config.Set("stage_data:rewarded_videos_service_path", _server.BaseUrl + "rewarded_videos/");
             config.Set("rewarded_videos:octopus_app_id", "octo-app");
             _server.Store("rewarded_videos/placements", Placements);
         }

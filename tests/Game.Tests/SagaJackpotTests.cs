@@ -56,7 +56,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_service_path", _server.BaseUrl + "saga/");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SagaJackpot, GameFeatureString.Saga).GetAwaiter().GetResult();
         }
 
@@ -210,7 +209,7 @@ namespace Game.Tests
         {
             var panel = OpenAdventureRoomsPanel();
             Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => panel._amountTxtGrand.TextLineRenderer.Text)));
-            Assert.Contains("machineId=15", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
+            Assert.Contains("machineId=15", Assert.Single(_server.RequestsTo("saga_jackpot_reward_rules/rule/JACKPOT/spinInfo")).Body);
 
             // The machine's bet raised to 200: the minor (100) and major (150, whose first bet is 200) are played for, the grand (500) not.
             RaiseBet();
@@ -257,9 +256,8 @@ namespace Game.Tests
         /// spin info (minor 100, major 150, grand 500): the jackpot panel the machine asks for in its slot's third row.</summary>
         private SagaJackpotPanel OpenAdventureRoomsPanel()
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_jackpot_reward_rules_service_path", _server.BaseUrl + "rules/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
-            _server.Store("rules/rule/JACKPOT/spinInfo", "{\"packagesForBet\":[{\"minBet\":500,\"subSkuId\":\"jp-grand\"}," +
+            _server.Store("saga_jackpot_reward_rules/rule/JACKPOT/spinInfo", "{\"packagesForBet\":[{\"minBet\":500,\"subSkuId\":\"jp-grand\"}," +
                 "{\"minBet\":100,\"subSkuId\":\"jp-minor\"},{\"minBet\":150,\"subSkuId\":\"jp-major\"}]}");
             // The world's jackpot is Saga's world.
             ReadSagaWorld();

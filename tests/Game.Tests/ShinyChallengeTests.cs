@@ -94,7 +94,6 @@ namespace Game.Tests
         public async Task New_cards_that_reach_a_milestone_of_a_milestones_album_show_its_win_popup_whose_collect_closes_it()
         {
             // Albums from 24 on have the milestones skin: the milestones are the player's points from the milestone service.
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
             _server.Store("shiny/challenge/30", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
                 "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
             _server.Store("milestones/SHINY_CHALLENGE", "{\"currentPoints\":5,\"maxPoints\":20,\"assetId\":1,\"milestones\":[" +
@@ -120,7 +119,6 @@ namespace Game.Tests
         [Fact]
         public async Task A_milestones_prize_that_is_not_coins_is_shown_with_its_picture_from_the_milestones_assets()
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
             _server.Store("shiny/challenge/30", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
                 "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
             // The milestone at 4 gives coins and a card pack (SKU 43): the pack's picture is its asset pack's "win_reward".

@@ -39,9 +39,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("user_bonuses/sl-1/collect", "{\"skuUnitResults\":[]}");
-            _server.Store("taps/play", "{}");
+            _server.Store("taps_game/play", "{}");
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:taps_game_service_path", _server.BaseUrl + "taps/");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SilverLionV2).GetAwaiter().GetResult();
         }
 
@@ -64,9 +63,9 @@ namespace Game.Tests
 
             _app.Host.Run(() => popup._btn_start.Tap());
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("taps/play").Count == 1);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("taps_game/play").Count == 1);
             Assert.Single(_server.RequestsTo("user_bonuses/sl-1/collect"));
-            Assert.Equal("game-7", HttpUtility.ParseQueryString(_server.RequestsTo("taps/play").Single().Body)["gameId"]);
+            Assert.Equal("game-7", HttpUtility.ParseQueryString(_server.RequestsTo("taps_game/play").Single().Body)["gameId"]);
         }
 
         [Fact]
@@ -78,7 +77,7 @@ namespace Game.Tests
 
             _app.Host.Idle(500);
             Assert.Empty(_server.RequestsTo("user_bonuses/sl-1/collect"));
-            Assert.Empty(_server.RequestsTo("taps/play"));
+            Assert.Empty(_server.RequestsTo("taps_game/play"));
         }
 
         /// <summary>A round of the taps service: a second long, one tap's coins queued, a coin SKU on the side spheres.</summary>
@@ -89,9 +88,9 @@ namespace Game.Tests
         [Fact]
         public void TheLionTappedWithinTheRoundsTimeIsCountedAndTheTapsSentWithTheRoundsEndWhoseWinIsShownAndCollected()
         {
-            _server.Store("taps/play", Round);
+            _server.Store("taps_game/play", Round);
             const string skus = "{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Center\":[],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}";
-            _server.Store("taps/finish", "{\"Coins\":1200,\"SkuRewards\":" + skus + ",\"PremiumRoundInfo\":{\"Jackpot\":2000,\"SkuRewards\":" + skus +
+            _server.Store("taps_game/finish", "{\"Coins\":1200,\"SkuRewards\":" + skus + ",\"PremiumRoundInfo\":{\"Jackpot\":2000,\"SkuRewards\":" + skus +
                 ",\"Tiles\":{\"Left\":[1],\"Center\":[],\"Right\":[2]},\"CoinsUpTo\":9000}}");
             var flown = new System.Collections.Concurrent.ConcurrentQueue<double>();
             using var coins = _session.Resolve<EventBus.IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>(
@@ -107,10 +106,10 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => { if (!game._btn_hit.Disabled) game._btn_hit.Tap(); });
-                return _server.RequestsTo("taps/finish").Count > 0;
+                return _server.RequestsTo("taps_game/finish").Count > 0;
             });
 
-            var finish = HttpUtility.ParseQueryString(_server.RequestsTo("taps/finish").Single().Body);
+            var finish = HttpUtility.ParseQueryString(_server.RequestsTo("taps_game/finish").Single().Body);
             Assert.Equal(("game-7", "FREEMIUM"), (finish["gameId"], finish["type"]));
             Assert.True(int.Parse(finish["taps"]) > 0);
 
@@ -128,7 +127,7 @@ namespace Game.Tests
         [Fact]
         public void APremiumRoundTheRecoveryNamesIsPlayedAgainOnItsPremiumBoardOnceTheInAppsAreShown()
         {
-            _server.Store("taps/play", Round);
+            _server.Store("taps_game/play", Round);
             var bus = _session.Resolve<EventBus.IEventBusService>();
 
             // The taps service's recovery notice names the premium round; the in-apps shown after login start it.
@@ -140,10 +139,10 @@ namespace Game.Tests
                     _server.Push("messaging", "{\"id\":\"r" + pushes + "\",\"type\":\"tapsGameRecovery\",\"payload\":{\"ExistingGames\":[{\"Id\":\"game-9\",\"RecoveryType\":\"PLAY_PREMIUM\"}]}}");
                     _app.Host.Run(() => bus.Publish("InApps", "InAppsShown", true));
                 }
-                return _server.RequestsTo("taps/play").Count > 0;
+                return _server.RequestsTo("taps_game/play").Count > 0;
             }, 20000);
 
-            var play = HttpUtility.ParseQueryString(_server.RequestsTo("taps/play").Single().Body);
+            var play = HttpUtility.ParseQueryString(_server.RequestsTo("taps_game/play").Single().Body);
             Assert.Equal(("game-9", "PREMIUM"), (play["gameId"], play["type"]));
             Assert.Empty(_server.RequestsTo("user_bonuses/sl-1/collect"));
             var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
@@ -191,37 +190,37 @@ namespace Game.Tests
         [Fact]
         public void APremiumRoundBoughtBetweenTheRoundsIsPaidInTheStoreAndThenPlayed()
         {
-            _server.Store("taps/play", Round);
+            _server.Store("taps_game/play", Round);
             var game = PremiumOffered();
 
             PlayBillingStandIn.PayNextPurchase();
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => { if (!game._buyBtn.Disabled) game._buyBtn.Tap(); });
-                return _server.RequestsTo("taps/play").Count > 0;
+                return _server.RequestsTo("taps_game/play").Count > 0;
             });
 
             var create = HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Single().Body);
             Assert.Equal(("PremiumTapGame", "61", "game-9"), (create["payment_type"], create["page_attribute_id"], create["gameId"]));
             Assert.Single(_server.RequestsTo("purchase/verify"));
-            var play = HttpUtility.ParseQueryString(_server.RequestsTo("taps/play").Single().Body);
+            var play = HttpUtility.ParseQueryString(_server.RequestsTo("taps_game/play").Single().Body);
             Assert.Equal(("game-9", "PREMIUM"), (play["gameId"], play["type"]));
         }
 
         [Fact]
         public void APremiumRoundWhoseStorePurchaseIsCancelledIsNotPlayedUnlessTheServerHasItBought()
         {
-            _server.Store("taps/preview", "[{\"Id\":\"game-9\",\"BuyPremium\":false}]");
+            _server.Store("taps_game/preview", "[{\"Id\":\"game-9\",\"BuyPremium\":false}]");
             var game = PremiumOffered();
 
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => { if (!game._buyBtn.Disabled) game._buyBtn.Tap(); });
-                return _server.RequestsTo("taps/preview").Count > 0;
+                return _server.RequestsTo("taps_game/preview").Count > 0;
             });
             _app.Host.Idle(500);
             Assert.Empty(_server.RequestsTo("purchase/verify"));
-            Assert.Empty(_server.RequestsTo("taps/play"));
+            Assert.Empty(_server.RequestsTo("taps_game/play"));
             // The offer stays: its buy button is given back for another try.
             Assert.False(_app.Host.Run(() => game._buyBtn.Disabled));
         }

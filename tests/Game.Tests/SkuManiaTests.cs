@@ -35,7 +35,6 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:sku_mania_service_path", _server.BaseUrl + "skumania/");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SkuMania).GetAwaiter().GetResult();
             _bus = _session.Resolve<IEventBusService>();
         }
@@ -60,16 +59,16 @@ namespace Game.Tests
         public async Task AnswersAMachinesConfigurationAndRewardsARelayedSpin()
         {
             Assert.False((await RewardUser()).Success);
-            _server.Store("skumania/userId/7/machineId/42/configuration",
+            _server.Store("sku_mania/userId/7/machineId/42/configuration",
                 "{\"watermarks\":[{\"lowBet\":100,\"highBet\":5000,\"assetId\":\"wm-1\",\"probabilities\":[[50,25],[10]]}]}");
-            _server.Store("skumania/userId/7/guid/spin-1/confirm", "{\"action\":\"REWARDED\"}");
+            _server.Store("sku_mania/userId/7/guid/spin-1/confirm", "{\"action\":\"REWARDED\"}");
             var spins = new List<SkuManiaWatermarkSpinDto>();
 
             var configuration = await _bus.PublishRequest<Configuration>(Topic, "SkuManiaConfiguration", new ConfigurationRequest { MachineId = 42 }).Task;
 
             Assert.Equal(("wm-1", 100.0, 5000.0), (configuration.AssetsId, configuration.LowBet, configuration.HighBet));
             Assert.Equal(new[] { new[] { 0.5f, 0.25f }, new[] { 0.1f } }, configuration.Probabilities);
-            Assert.Contains("user_id=7", Assert.Single(_server.RequestsTo("skumania/userId/7/machineId/42/configuration")).Query);
+            Assert.Contains("user_id=7", Assert.Single(_server.RequestsTo("sku_mania/userId/7/machineId/42/configuration")).Query);
 
             using (((IEventBusDeserializableSubscriber)_bus).SubscribeDeserializableData<SkuManiaWatermarkSpinDto>(Topic, "SkuManiaSpin", spins.Add))
             {
@@ -84,7 +83,7 @@ namespace Game.Tests
             Assert.True(spins[0].WithReward);
 
             Assert.True((await RewardUser()).Success);
-            var confirm = Assert.Single(_server.RequestsTo("skumania/userId/7/guid/spin-1/confirm"));
+            var confirm = Assert.Single(_server.RequestsTo("sku_mania/userId/7/guid/spin-1/confirm"));
             Assert.Equal("POST", confirm.Method);
             Assert.Contains("c-9", confirm.Body);
         }

@@ -163,7 +163,6 @@ namespace Game.Tests
         private AlbumStarterKitIndicationView OpenMilestoneAlbum(int restartCount = 0, string shown = "350/500")
         {
             // The current album, 26, has the jungle skin, whose album shows the starter kit's milestone strip.
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
             _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":26,\"state\":\"OPENED\",\"millisecondsToClose\":86400000,\"restartCount\":" + restartCount + "}]}");
             _server.Store("collectibles/album/26/config", "{\"id\":26,\"name\":\"Jungle\",\"sets\":[{\"id\":260,\"name\":\"First\",\"cards\":[{\"id\":2600,\"setId\":260,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}," +
                 "{\"id\":261,\"name\":\"Second\",\"cards\":[{\"id\":2610,\"setId\":261,\"name\":\"b\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
@@ -416,7 +415,6 @@ namespace Game.Tests
         public void A_card_of_the_clan_album_sent_by_a_clan_member_shows_the_clans_logo_and_the_senders_avatar()
         {
             StoreAlbum();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
             _server.Store("clan", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"avatarId\":\"logo-1\",\"members\":[{\"userId\":7},{\"userId\":5}]}");
             _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
@@ -621,8 +619,7 @@ namespace Game.Tests
         {
             StoreAlbum();
             _server.Store("tutorials", "{\"available\":[]}");
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
-            _server.Store("collectibles/history/unseenCards", "{\"unseenCardsAmount\":3}");
+            _server.Store("collectibles_storage/history/unseenCards", "{\"unseenCardsAmount\":3}");
 
             var view = OpenGallery();
 
@@ -637,10 +634,9 @@ namespace Game.Tests
         public void An_unlimited_album_completed_in_its_current_round_starts_its_new_round()
         {
             // The album's round and strategy from the storage service (the legacy collection's albums are all limited).
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
-            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":7,\"iteration\":2,\"albumState\":\"OPENED\"," +
+            _server.Store("collectibles_storage/common/brief", "{\"briefAlbums\":[{\"id\":7,\"iteration\":2,\"albumState\":\"OPENED\"," +
                 "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
-            _server.Store("collectibles/album/7", "{\"id\":7,\"albums\":[{\"iteration\":2,\"sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2},{\"Id\":701,\"Count\":1}]}]}]}");
+            _server.Store("collectibles_storage/album/7", "{\"id\":7,\"albums\":[{\"iteration\":2,\"sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2},{\"Id\":701,\"Count\":1}]}]}]}");
             ReadFeatures(GameFeatureString.CollectiblesStorageService);
             var started = new ConcurrentQueue<GuidableObject<PayloadWithFactory>>();
             using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.AlbumRecompletion", "StartNewAlbumRound", started.Enqueue))
@@ -743,16 +739,15 @@ namespace Game.Tests
             _server.Store("assets", Assets);
             _server.Store("mapping", "{\"Albums\":[]}");
             _server.Store("tutorials", "{\"available\":[\"album_to_archive_12_1\"]}");
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
-            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":12,\"iteration\":2,\"albumState\":\"OPENED\"," +
+            _server.Store("collectibles_storage/common/brief", "{\"briefAlbums\":[{\"id\":12,\"iteration\":2,\"albumState\":\"OPENED\"," +
                 "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
             _server.Store("collectibles/album/12/config", "{\"id\":12,\"name\":\"Twelve\",\"sets\":[{\"id\":120,\"name\":\"First\"," +
                 "\"cards\":[{\"id\":1200,\"setId\":120,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
             _server.Store("collectibles/album/12/benefits", "{\"id\":12,\"reward\":100000,\"bundleRewards\":[],\"sets\":[{\"id\":120,\"reward\":1000,\"bundleRewards\":[]}]}");
-            _server.Store("collectibles/album/12", "{\"id\":12,\"albums\":[{\"iteration\":1,\"sets\":[{\"Id\":120,\"Cards\":[{\"Id\":1200,\"Count\":3}]}]}," +
+            _server.Store("collectibles_storage/album/12", "{\"id\":12,\"albums\":[{\"iteration\":1,\"sets\":[{\"Id\":120,\"Cards\":[{\"Id\":1200,\"Count\":3}]}]}," +
                 "{\"iteration\":2,\"sets\":[{\"Id\":120,\"Cards\":[]}]}]}");
-            _server.Store("collectibles/convert/check/12", "{\"available\":true,\"duplicates\":2,\"remainingTime\":90000}");
-            _server.Store("collectibles/convert/preview/12", "{\"duplicates\":2,\"compensationAmount\":25000}");
+            _server.Store("collectibles_storage/convert/check/12", "{\"available\":true,\"duplicates\":2,\"remainingTime\":90000}");
+            _server.Store("collectibles_storage/convert/preview/12", "{\"duplicates\":2,\"compensationAmount\":25000}");
             ReadFeatures(new GameFeature[0], GameFeatureString.CollectiblesStorageService, GameFeatureString.AlbumRecompletionV2);
             var view = _app.Resolve<IObservableViewContext>().ViewContext.View;
             _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",

@@ -87,7 +87,6 @@ namespace Game.Tests
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             config.Set("collectibles:triggers_assets_id", "crs");
-            config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
             CardsJobsTests.StoreAlbum(_server);
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.SlotoCards, GameFeature.ClanRewardPoints },

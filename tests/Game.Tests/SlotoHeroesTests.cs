@@ -47,7 +47,7 @@ namespace Game.Tests
             _server.Store("public/tutorials/step", "{\"tutorials\":[]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["stage_data:slotoheroes_service_path"] = _server.BaseUrl + "heroes/" });
+            _app = TestApp.Start();
             // The player's segment has the gems (the second currency the widget shows).
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.SlotoBucks, GameFeature.FtrTutorial }, GameFeatureString.SlotoHeroes).GetAwaiter().GetResult();
         }
@@ -81,7 +81,7 @@ namespace Game.Tests
         [Fact]
         public void InAMachineOfTheFeatureItsWatermarksAreShownItsChanceFollowsTheBetAndASpinsWatermarksAreConfirmed()
         {
-            _server.Store("heroes/watermarks/confirm/wm-1/spin-9", "");
+            _server.Store("slotoheroes/watermarks/confirm/wm-1/spin-9", "");
             var watermarks = new BlockingCollection<string>();
             var chances = new BlockingCollection<double>();
             _subscriptions.Add(Bus.SubscribeRequest<Args, UnitSerializable>("BRITEVEX.IconWatermarks", "UpdateIconWatermarks",
@@ -107,7 +107,7 @@ namespace Game.Tests
             // The spin's watermarks are confirmed at the server.
             _app.Host.Run(() => Bus.SerializeAndPublish("BRITEVEX.IconWatermarks", "ConfirmWatermarkByGuid",
                 new Fields(("confirmWatermarkGuid", "wm-1"), ("clientSpinGuid", "spin-9"))));
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("heroes/watermarks/confirm/wm-1/spin-9").Any());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("slotoheroes/watermarks/confirm/wm-1/spin-9").Any());
         }
 
         [Fact]

@@ -364,9 +364,8 @@ namespace Game.Tests
             StoreRoom();
             _server.Store("cdn/bg.png", "BG");
             _server.Store("cdn/screen.png", "SCREEN");
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "profile/");
             _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.CharacterChoice });
-            _server.Enqueue("profile/v2/public/profile", 200, "{\"userId\":\"7\",\"characterId\":\"4\"}");
+            _server.Enqueue("user_profile/v2/public/profile", 200, "{\"userId\":\"7\",\"characterId\":\"4\"}");
             _server.Push(RoomPath, Frame("USER_JOIN_ACCEPTED", new JObject { ["userId"] = "7", ["gameId"] = "477", ["roomNumber"] = "12", ["users"] = new JArray() }));
             _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "0" } }));
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<RoomClosed>("BRITEVEX.SocialLift", "OpenRoomWithResult",
@@ -382,7 +381,7 @@ namespace Game.Tests
 
             var picked = Sent("USER_PROFILE_CHANGED");
             Assert.Equal(("7", "4"), ((string)picked["data"]["userId"], (string)picked["data"]["characterId"]));
-            var saved = Assert.Single(_server.RequestsTo("profile/v2/public/profile"));
+            var saved = Assert.Single(_server.RequestsTo("user_profile/v2/public/profile"));
             Assert.Equal(("PUT", "4"), (saved.Method, (string)JObject.Parse(saved.Body)["entity"]["characterId"]));
             FeatureLogin.WaitUntil(() => popup.IsClosed);
         }

@@ -76,7 +76,6 @@ namespace Game.Tests
                     "{\"progress\":0.2,\"text\":\"Spin [goal] times\",\"characterImage\":\"" + cdn + "hero.png\"}]}") + "," +
                 Pack("chars-1", "panelCharacters", 3, "{\"characters\":[]}") + "]");
             // The story's step is the mission's panel (a story the service fails to give would close the machine).
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
             _server.Store("stories/story", "{\"flamesAmount\":7,\"step\":{\"id\":\"step-1\",\"chapterIndex\":2,\"runId\":1," +
                 "\"uiData\":{\"assetId\":\"panel-1\",\"charactersAssetId\":\"chars-1\"},\"choices\":[{\"id\":\"go\"}]},\"mission\":{\"status\":\"inactive\"}}");
             _app.Resolve<DynamicConfigStore>().Set("story:included_machines", new[] { 503 });

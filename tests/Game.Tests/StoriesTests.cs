@@ -119,7 +119,6 @@ namespace Game.Tests
                     "\"text\":\"Who took the jewels?\",\"backgroundImage\":\"" + cdn + "bg.png\"}],\"question\":{\"type\":\"regular\",\"text\":\"Who?\"}}") + "]");
             _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
-            config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
             config.Set("story:included_machines", new[] { machine });
             _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.Stories);
             _bus = _session.Resolve<IEventBusService>();

@@ -60,7 +60,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:trophies_service_path", _server.BaseUrl + "trophies/");
         }
 
         /// <summary>Signs in with the trophies and the machines' widgets panel.</summary>

@@ -231,7 +231,6 @@ namespace Game.Tests
         [Fact]
         public async Task AJoinRequestPostIsDeclinedForItsCandidate()
         {
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _session.Resolve<IWallUsersInfoService>().SetUsers("clan-1", new[] { new WallUserModel("Bob", "8", WallUserRole.Member, false, "") });
             _server.Store("assets", "[{\"id\":\"join-art\",\"data\":[{\"name\":\"JoinRequestDescription\",\"type\":1,\"data\":\"Bob asks to join\"}," +
                 "{\"name\":\"JoinRequestFailedDescription\",\"type\":1,\"data\":\"Failed\"}]}]");

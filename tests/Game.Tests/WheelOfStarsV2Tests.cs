@@ -63,10 +63,8 @@ namespace Game.Tests
             // A machine launch is heard as the machines activity asks for the game.
             _app = TestApp.Start();
             _app.Resolve<IEventBusService>().Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => Launched.Add((e.Game.GameId, e.Game.LaunchSource.Source)));
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:wheel_of_stars_service_path", _server.BaseUrl + "wos/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("wos2:asset_id_prefix", "wos2_");
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
         }
 
         /// <summary>Whether the test signs in before the lobby is shown (FeatureLogin.SignIn).</summary>
@@ -92,13 +90,13 @@ namespace Game.Tests
         [Fact]
         public async Task The_availability_of_a_collections_wheel_is_its_cooldown_at_the_server()
         {
-            _server.Store("wos/cooldown", "{\"timeLeft\":12.5}");
+            _server.Store("wheel_of_stars/cooldown", "{\"timeLeft\":12.5}");
             await SignIn();
 
             var info = (WOSAvailabilityInfo)await Send("GetWOSAvailability", new WOSAvailabilityContext(7));
 
             Assert.Equal((true, false, 12.5), (info.IsFeatureAvailable, info.IsSpinAvailable, info.Cooldown));
-            var request = Assert.Single(_server.RequestsTo("wos/cooldown"));
+            var request = Assert.Single(_server.RequestsTo("wheel_of_stars/cooldown"));
             Assert.Contains("collectionId=7", request.Query);
             Assert.Contains("session_id=s-1", request.Query);
         }
@@ -108,7 +106,7 @@ namespace Game.Tests
         {
             // Album 19 is of collection 8, the first whose album asks the wheel of stars service.
             StoreWheel(19);
-            _server.Store("wos/cooldown", "{\"timeLeft\":3600000}");
+            _server.Store("wheel_of_stars/cooldown", "{\"timeLeft\":3600000}");
             await SignIn();
             var view = ((SF.Common.View.ViewContext)Lobby()).View;
 
@@ -118,7 +116,7 @@ namespace Game.Tests
             AlbumWosIndicationView wos = null;
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (wos = FeatureLogin.Find<AlbumWosIndicationView>(view)) != null && !wos.Hidden), 30000);
             Assert.Matches("^(01:00:00|00:59:5[0-9])$", _app.Host.Run(() => wos._timerTxt.TextLineRenderer.Text));
-            Assert.Contains("collectionId=8", Assert.Single(_server.RequestsTo("wos/cooldown")).Query);
+            Assert.Contains("collectionId=8", Assert.Single(_server.RequestsTo("wheel_of_stars/cooldown")).Query);
         }
 
         [Fact]
@@ -131,41 +129,41 @@ namespace Game.Tests
 
             Assert.Equal((false, false, 0.0), (info.IsFeatureAvailable, info.IsSpinAvailable, info.Cooldown));
             Assert.False(opened);
-            Assert.Empty(_server.RequestsTo("wos/cooldown"));
-            Assert.Empty(_server.RequestsTo("wos/collectionGames"));
+            Assert.Empty(_server.RequestsTo("wheel_of_stars/cooldown"));
+            Assert.Empty(_server.RequestsTo("wheel_of_stars/collectionGames"));
         }
 
         [Fact]
         public async Task A_wheel_in_cooldown_is_not_opened_after_the_unfinished_games_were_asked_for()
         {
-            _server.Store("wos/collectionGames", "[]");
-            _server.Store("wos/cooldown", "{\"timeLeft\":3600}");
+            _server.Store("wheel_of_stars/collectionGames", "[]");
+            _server.Store("wheel_of_stars/cooldown", "{\"timeLeft\":3600}");
             await SignIn();
 
             var opened = (bool)await Send("OpenWOS", new WOSContext(ViewContext(), 7));
 
             Assert.True(opened);
-            Assert.Single(_server.RequestsTo("wos/collectionGames"));
-            Assert.Single(_server.RequestsTo("wos/cooldown"));
-            Assert.Empty(_server.RequestsTo("wos/preview"));
-            Assert.Empty(_server.RequestsTo("wos/state"));
+            Assert.Single(_server.RequestsTo("wheel_of_stars/collectionGames"));
+            Assert.Single(_server.RequestsTo("wheel_of_stars/cooldown"));
+            Assert.Empty(_server.RequestsTo("wheel_of_stars/preview"));
+            Assert.Empty(_server.RequestsTo("wheel_of_stars/state"));
         }
 
         [Fact]
         public async Task Unfinished_wheels_are_asked_for_once_recovery_lists_them_and_the_arena_has_loaded()
         {
-            _server.Store("wos/collectionGames", "[]");
+            _server.Store("wheel_of_stars/collectionGames", "[]");
             _beforeTheLobby = true;
             await SignIn();
 
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Recovery", "PublishRecoverableTypes",
                 new RecoverableTypesParams { RecoverableTypes = new List<string> { "WoS" } }));
             _app.Host.Idle(200);
-            Assert.Empty(_server.RequestsTo("wos/collectionGames"));
+            Assert.Empty(_server.RequestsTo("wheel_of_stars/collectionGames"));
 
             _app.Host.Run(() => FeatureLogin.ShowLobby(_session));
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("wos/collectionGames").Any());
-            Assert.Contains("session_id=s-1", _server.RequestsTo("wos/collectionGames").Single().Query);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("wheel_of_stars/collectionGames").Any());
+            Assert.Contains("session_id=s-1", _server.RequestsTo("wheel_of_stars/collectionGames").Single().Query);
         }
 
         /// <summary>
@@ -175,11 +173,11 @@ namespace Game.Tests
         /// </summary>
         private void StoreWheel(int album = 12)
         {
-            _server.Store("wos/collectionGames", "[]");
-            _server.Store("wos/cooldown", "{\"timeLeft\":0}");
+            _server.Store("wheel_of_stars/collectionGames", "[]");
+            _server.Store("wheel_of_stars/cooldown", "{\"timeLeft\":0}");
             string Wheel(int id, string type, int price) => "{\"index\":" + id + ",\"id\":" + id + ",\"wheelType\":\"" + type + "\",\"priceType\":\"" + type +
                 "\",\"price\":" + price + ",\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}";
-            _server.Store("wos/preview", "{\"cards\":[{\"id\":120,\"amount\":2,\"rarity\":1,\"type\":\"SIMPLE\",\"prices\":[{\"priceType\":\"REGULAR\",\"price\":10}]}]," +
+            _server.Store("wheel_of_stars/preview", "{\"cards\":[{\"id\":120,\"amount\":2,\"rarity\":1,\"type\":\"SIMPLE\",\"prices\":[{\"priceType\":\"REGULAR\",\"price\":10}]}]," +
                 "\"wheels\":[" + Wheel(1, "REGULAR", 10) + "," + Wheel(2, "REGULAR", 20) + "," + Wheel(3, "REGULAR", 30) + "," + Wheel(4, "SPECIAL", 5) + "]," +
                 "\"previousBalance\":[],\"showInitialTitle\":true,\"showIntroTooltip\":false,\"chooseForMeCards\":[{\"id\":120,\"amount\":1}]}");
             _server.Store("assets", "[{\"id\":\"wos2_3\",\"data\":[]}]");
@@ -196,7 +194,7 @@ namespace Game.Tests
         /// </summary>
         private async Task<WOSWinningSceenView> PlayRound(string extraRewards, params GameFeature[] segments)
         {
-            _server.Store("wos/spin", "{\"gameFinished\":true,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
+            _server.Store("wheel_of_stars/spin", "{\"gameFinished\":true,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
                 "\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}],\"nextWheels\":[]," +
                 "\"finalRewards\":{\"extraRewards\":[{\"skuId\":\"RegularReward\",\"skuData\":{\"amount\":25000}}" + extraRewards + "]}}");
             var (view, wheel) = await ReachTheWheel(false, segments);
@@ -278,7 +276,7 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Any(e => e.Name == "WOS2_WHEELS_SCREEN_CLOSE"));
             // The feature ends there, with no spin and no winning screen.
             FeatureLogin.WaitUntil(() => _opened.IsCompleted);
-            Assert.Empty(_server.RequestsTo("wos/spin"));
+            Assert.Empty(_server.RequestsTo("wheel_of_stars/spin"));
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWinningSceenView>(view)));
             // At the end, the buttons the player used are counted: the chosen cards deselected once.
             var counter = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Single(e => e.Name == "Wos2ButtonsClickedCounterEvent");
@@ -291,7 +289,7 @@ namespace Game.Tests
             var win = await PlayRound("");
 
             Assert.Equal("25,000", _app.Host.Run(() => win._winTxt.TextLineRenderer.Text));
-            var spin = Assert.Single(_server.RequestsTo("wos/spin"));
+            var spin = Assert.Single(_server.RequestsTo("wheel_of_stars/spin"));
             Assert.Contains("collectionId=3", spin.Query);
             Assert.Contains("\"cards\":[{\"id\":120,\"amount\":1}]", spin.Body);
             Assert.Contains("\"chosenForMe\":true", spin.Body);
@@ -304,7 +302,7 @@ namespace Game.Tests
         public async Task The_prizes_are_collected_at_the_server_with_their_bonuses_and_a_won_machine_shows_its_icon()
         {
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Sevens" }) }, "lobby");
-            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[{\"skuId\":1,\"bonusId\":\"b-1\"}]}");
+            _server.Store("wheel_of_stars/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[{\"skuId\":1,\"bonusId\":\"b-1\"}]}");
             _server.Store("user_bonuses/b-1/collect", "{\"skuUnitResults\":[]}");
             var win = await PlayRound(",{\"skuId\":\"GameManiaSku\",\"skuData\":{\"machine\":42}}");
             Assert.Single(_app.Host.Run(() => win._icon0machineIconHolder.Children.ToList()));
@@ -313,7 +311,7 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _opened.IsCompleted);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWinningSceenView>(ViewContext().View)));
-            Assert.Contains("collectionId=3", Assert.Single(_server.RequestsTo("wos/collect")).Body);
+            Assert.Contains("collectionId=3", Assert.Single(_server.RequestsTo("wheel_of_stars/collect")).Body);
             Assert.Contains("bonusType=SmWheelOfStars2", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("user_bonuses/b-1/collect")).Body));
             Assert.Contains("WOS2_WINNING_SCREEN_CONTINUE", _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Select(e => e.Name));
         }
@@ -321,7 +319,7 @@ namespace Game.Tests
         [Fact]
         public async Task A_prize_that_closes_the_wheel_once_collected_ends_it_without_the_error_popup()
         {
-            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            _server.Store("wheel_of_stars/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
             var win = await PlayRound(",{\"skuId\":\"FreeSpins\",\"skuData\":{\"amount\":5}}");
 
             _app.Host.Run(() => win._collectBtn.Tap());
@@ -335,7 +333,7 @@ namespace Game.Tests
         public async Task A_wild_card_prize_of_a_known_machine_opens_that_machine_once_the_wheel_is_closed()
         {
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Sevens" }) }, "lobby");
-            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            _server.Store("wheel_of_stars/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
             var win = await PlayRound(",{\"skuId\":\"WildCard\",\"skuData\":{\"machine\":42}}");
 
             _app.Host.Run(() => win._collectBtn.Tap());
@@ -347,7 +345,7 @@ namespace Game.Tests
         [Fact]
         public async Task A_balinko_prize_won_in_the_lobby_is_played_on_the_arena()
         {
-            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            _server.Store("wheel_of_stars/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
             var win = await PlayRound(",{\"skuId\":\"Balinko\",\"skuData\":{\"boardId\":\"b-7\"}}", GameFeature.Pachinko, GameFeature.PachinkoEnabled);
             var orchestrator = _session.Resolve<ModulesOrchestrator>();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag("PachinkoRootController")) != null);
@@ -362,7 +360,7 @@ namespace Game.Tests
         {
             // Won before the lobby's arena is ready (in the lobby it is played on the arena's controller).
             _beforeTheLobby = true;
-            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            _server.Store("wheel_of_stars/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
             var win = await PlayRound(",{\"skuId\":\"Balinko\",\"skuData\":{\"boardId\":\"b-7\"}}", GameFeature.Pachinko, GameFeature.PachinkoEnabled);
             var orchestrator = _session.Resolve<ModulesOrchestrator>();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag("PachinkoRootController")) != null);
@@ -390,7 +388,7 @@ namespace Game.Tests
         [Fact]
         public async Task A_wild_card_collection_prize_opens_the_wild_card_popup_whose_card_is_played_before_the_wheel_ends()
         {
-            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            _server.Store("wheel_of_stars/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
             _server.Store("client/game/wild-card", "{\"games\":[{\"gameId\":\"g-1\"}]}");
             _server.Store("client/game/wild-card/g-1", "{\"gameId\":\"g-1\",\"wedges\":[{\"wedgeId\":3,\"rewards\":[{\"type\":\"goods\"," +
                 "\"info\":{\"skuId\":" + (long)SF.Common.Model.SkuId.Card + ",\"skuValue\":120}}]}],\"info\":{\"affectedAlbums\":[12]}}");
@@ -429,7 +427,7 @@ namespace Game.Tests
         public async Task A_wheel_whose_state_comes_empty_from_the_server_shows_the_error_popup_whose_ok_ends_it()
         {
             StoreWheel();
-            _server.Store("wos/preview", "{}");
+            _server.Store("wheel_of_stars/preview", "{}");
             await SignIn();
             var view = ((SF.Common.View.ViewContext)Lobby()).View;
 

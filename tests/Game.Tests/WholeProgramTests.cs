@@ -50,9 +50,7 @@ namespace Game.Tests
             var app = TestApp.StartThroughMain("game://open?machine=15");
             using (app)
             {
-                var config = app.Resolve<DynamicConfigStore>();
-                foreach (var service in new[] { "video_slots", "challenges", "dashes", "dashes_bank", "dashes_momentum" })
-                    config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + (service == "video_slots" ? "slots" : service) + "/");
+                app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
                 DashesTests.StoreARunningChallenge(_server);
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Mobile.Login.Platforms.View.LoginScreenWithOneConnect>(app.Game.RootCanvas)) != null);
                 app.Input("tap LaterBtn");

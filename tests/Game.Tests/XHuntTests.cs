@@ -53,7 +53,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:xhunt_service_path", _server.BaseUrl + "xhunt/");
             _server.Store("cdn/icon.png", "PNG-BYTES");
             _server.Store("assets", Assets(false));
             _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":3,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
