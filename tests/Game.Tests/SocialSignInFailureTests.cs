@@ -1,7 +1,6 @@
 using System;
 using BRITEVEX.Arena.Login;
 using BRITEVEX.Mobile.Login.Platforms.View;
-using BRITEVEX.ServicePopups;
 using Server;
 using Xunit;
 
@@ -10,7 +9,7 @@ namespace Game.Tests
     /// <summary>
     /// A social sign-in that fails for a reason its strategies leave to the last one, in the program started through its
     /// entry point: the player taps Mail.ru on the login screen while nothing answers at the network's address; the
-    /// sign-in asks the player to contact support, the login screen stays, and the app runs until its input ends.
+    /// sign-in shows the contact-support popup, the login screen stays, and the app runs until its input ends.
     /// </summary>
     [Collection("App")]
     public sealed class SocialSignInFailureTests : IDisposable
@@ -40,8 +39,7 @@ namespace Game.Tests
 
                 app.Input("tap btn_mailru");
 
-                var popups = app.Resolve<ServicePopupsStandIn>();
-                FeatureLogin.WaitUntil(() => popups.Requests.Count == 1);
+                FeatureLogin.WaitUntil(() => app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.ControlNode>(app.Game.RootCanvas, "ContactSupportPopup")) != null);
                 Assert.NotNull(app.Host.Run(() => FeatureLogin.Find<LoginScreenWithOneConnect>(app.Game.RootCanvas)));
                 Assert.Null(app.Resolve<StartupLogin>().AuthenticatedScope);
             }

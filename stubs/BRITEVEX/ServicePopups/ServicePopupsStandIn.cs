@@ -1,6 +1,7 @@
 // Stand-in for the framework's service popups ("ServicePopups" on the event bus, not in the tree): the "ContactSupport"
-// command, which asks the player to contact support. The popup is not drawn; each request is kept (Requests) and the
-// command completes at once, as after the player closed the popup.
+// command, which asks the player to contact support. The popup is a blank placeholder ("ContactSupportPopup") drawn on
+// the caller's view until its close button ("closeBtn") is tapped; each request is kept (Requests) and the command
+// completes at once, as after the player closed the popup.
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
@@ -9,6 +10,8 @@ using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.EventBusExtensions.Params;
 using EventBus;
 using EventBus.Extensions.Commands;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 
 namespace BRITEVEX.ServicePopups
 {
@@ -42,6 +45,13 @@ namespace BRITEVEX.ServicePopups
         protected override Task ProcessCommand(ContactSupportBusCommandParams param)
         {
             _popups.Add(param);
+            var canvas = param.ViewContext?.View;
+            if (canvas != null)
+            {
+                var popup = new ControlNode(canvas.Game) { Id = "ContactSupportPopup", IsPlaceholder = true };
+                popup.FindById<ButtonNode>("closeBtn").Clicked += () => popup.Parent?.RemoveChild(popup);
+                canvas.AddChild(popup);
+            }
             return Task.CompletedTask;
         }
     }
