@@ -195,7 +195,9 @@ namespace Game.Tests
 
             // The bonus starts in the spin's room; the player starts it, then rolls (the third die's button); the roll is sent
             // with the bonus's id, and the bonus's win is credited.
-            WidgetNode Button(string id) => _app.Host.Run(() => FeatureLogin.Find<WidgetNode>(Screen, id));
+            // (On its board: the machine's top panel has a back button of its own.)
+            WidgetNode Button(string id) => _app.Host.Run(() =>
+                FeatureLogin.Find<AbstractNode>(Screen, "board") is AbstractNode board ? FeatureLogin.Find<WidgetNode>(board, id) : null);
             FeatureLogin.WaitUntil(() => Button("btn_back") != null, 30000);
             Assert.Contains("userChoice=2", _server.RequestsTo("slots/startBonusGame").Single().Body);
             // (A tap before its button is waited for goes unheard, as a player's would: the player taps until the roll is sent.)
