@@ -33,11 +33,10 @@ namespace BRITEVEX.Arena.Login
     /// a run that ends with the player's choice (RequiresSilentLoginToUserServiceLoginResult) is followed by a new run
     /// that takes the choice over; a signed-in run opens the "Authenticated" scope with the game session, loads the
     /// player's feature flags and has the modules orchestrator start the feature modules on the game thread, then tells
-    /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession), shows the lobby (the screen's view on the game's root canvas,
-    /// ArenaLobby)
-    /// and fetches the lobby's games list; then the post-login routers say where the player goes first, and the login's
-    /// in-app messages are pulled and told shown (AfterLogin). The scope
-    /// is kept until the app ends.
+    /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession), shows the lobby (the screen's
+    /// view on the game's root canvas, ArenaLobby) and fetches the lobby's games list; then the post-login routers say
+    /// where the player goes first, and the login's in-app messages are pulled and told shown (AfterLogin). The scope is
+    /// kept until the app ends.
     /// </summary>
     public class StartupLogin : IDisposable
     {
