@@ -32,6 +32,8 @@ namespace BRITEVEX.Network
                     return new ClientApiServerCommunicator(baseUrl);
                 case ServerCommunicatorType.Coupon:
                     return new CouponServerCommunicator(baseUrl);
+                case ServerCommunicatorType.Versioned:
+                    return new VersionedServerCommunicator(baseUrl);
                 case ServerCommunicatorType.Composite:
                     // The composite is built from a simple and a main communicator sharing the
                     // same base URL.

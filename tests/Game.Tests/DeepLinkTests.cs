@@ -5,6 +5,7 @@ using Autofac;
 using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Clans.Arena.Challenges.Arena.Command;
 using BRITEVEX.Clans.Arena.Lobby.View;
+using BRITEVEX.Clans.Arena.View.JoinClanErrorPopup;
 using BRITEVEX.Dashes.View.Arena;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.FeatureOffer.API;
@@ -122,6 +123,19 @@ namespace Game.Tests
             WaitForTheClansLobby();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(Lobby)._nameTxt.TextLineRenderer.Text) == "Lions");
             Assert.Single(_server.RequestsTo("cycle/clan-1"));
+        }
+
+        [Fact]
+        public void AnInviteToAClanTheClansServerDoesNotFindShowsTheClanErrorPopup()
+        {
+            Start(ClanInvite.Replace("clan-1", "clan-9"));
+            _server.Enqueue("clans/public/v2/clans/clan-9", 404, "{\"code\":\"270001\",\"message\":\"Clan not found\",\"incidentId\":\"inc-1\"}");
+
+            SignInWithClans();
+
+            // The not-found code (an error status's body) is the clan-not-found answer, not a failed call.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<JoinClanErrorPopup>(Lobby)) != null);
+            Assert.Single(_server.RequestsTo("clans/public/v2/clans/clan-9"));
         }
 
         [Fact]

@@ -99,6 +99,7 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>The SlotoHeroes service at its stage data path, as Common (125/SlotoHeroes's watermark confirms).</summary>
         SlotoHeroesServer,
         WebSocket,
+        /// <summary>A versioned (v2) REST service whose error answers carry the service's code (123's clans).</summary>
         Versioned,
         /// <summary>A service on the game's API domain at its stage data path, as Common (125/Stories' story service).</summary>
         ApiDomain,

@@ -20,7 +20,7 @@ namespace ApiCommunication.API.Infra
     /// IHttpClientConfigurator (and the address's headers), the request object is sent form-encoded (or as createQuery writes it)
     /// and the answer is read as JSON into T by the address's communicator. Failures come back inside
     /// the ApiResponse, never thrown: no answer or an unsuccessful status as NoResponseException (with
-    /// the status code), an unreadable answer as InvalidResponseException, a server error code that is
+    /// the status code; unless its error body gives a code that the caller allows), an unreadable answer as InvalidResponseException, a server error code that is
     /// not allowed as ApiResponseException.
     /// </summary>
     public class ApiRequestManager : IApiRequestManager, IDisposable
@@ -158,6 +158,11 @@ namespace ApiCommunication.API.Infra
             foreach (var apiLogger in _apiLoggers)
             {
                 apiLogger.OnProcessed(rpcAddress, request, httpResponse, result);
+            }
+            if (!isSuccessStatus && result != null && !result.IsSuccessful && allowedErrorCodes != null && allowedErrorCodes.Contains(result.ErrorCode))
+            {
+                // The error body's code is one the caller takes as an answer (123's clan not found).
+                error = null;
             }
             if (error == null && result != null && !result.IsSuccessful && !ignoreAllErrorCodes
                 && (allowedErrorCodes == null || !allowedErrorCodes.Contains(result.ErrorCode)))

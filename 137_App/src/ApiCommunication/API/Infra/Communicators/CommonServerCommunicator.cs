@@ -1,4 +1,5 @@
 using System;
+using ApiCommunication.Exceptions;
 using ApiCommunication.Network;
 
 namespace ApiCommunication.API.Infra.Communicators
@@ -58,6 +59,36 @@ namespace ApiCommunication.API.Infra.Communicators
     {
         public CouponServerCommunicator(string baseUrl) : base(baseUrl)
         {
+        }
+    }
+
+    /// <summary>
+    /// A versioned (v2) REST service (123's clans): an answer is the data itself; an error status comes with the
+    /// service's error body, {code, message, incidentId}, whose code the answer carries, with the body read as the
+    /// asked type for callers that read it as data (the clans' join).
+    /// </summary>
+    public class VersionedServerCommunicator : CommonServerCommunicator
+    {
+        public VersionedServerCommunicator(string baseUrl) : base(baseUrl)
+        {
+        }
+
+        public override bool SupportsErrorResponse => true;
+
+        public override UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate)
+        {
+            var error = (ErrorBody)responseDataDelegate(typeof(ErrorBody));
+            if (error == null || !long.TryParse(error.code, out var code) || code == 0)
+            {
+                throw new InvalidResponseException("The error answer gives no error code");
+            }
+            return new UniformResponse<T>((T)responseDataDelegate(typeof(T)), code, error.message);
+        }
+
+        private class ErrorBody
+        {
+            public string code;
+            public string message;
         }
     }
 }
