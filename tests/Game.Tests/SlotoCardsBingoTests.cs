@@ -8,16 +8,20 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.SlotoCards.API.Storage;
 using BRITEVEX.SlotoCardsBingo.API;
 using BRITEVEX.SlotoCardsBingo.API.Context;
 using BRITEVEX.SlotoCardsBingo.API.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.View;
 using BRITEVEX.SlotoCardsBingo.Bingo.Common.Storage;
 using BRITEVEX.SlotoCardsBingo.Indication.Lobby.View;
 using BRITEVEX.SlotoCardsBingo.Indication.Widget.View;
 using BRITEVEX.Widgets.API;
+using BRITEVEX.Widgets.View.Machines;
 using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
@@ -34,8 +38,8 @@ namespace Game.Tests
     /// <summary>
     /// 123's card bingo in the started program, its boards on the bingo server stand-in: the running board's cards
     /// given to the album ("GetBingoCards") and the cards it newly collected; the board reopened on a pushed board
-    /// change; the in-machine widget started on a machine's scene and given to the machine's widgets; the lobby icon
-    /// with its countdown.
+    /// change; the in-machine widget started on a machine's scene and shown in the machine's widgets panel, its button
+    /// opening the board; the lobby icon with its countdown.
     /// </summary>
     [Collection("App")]
     public sealed class SlotoCardsBingoTests : IDisposable
@@ -54,7 +58,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:sloto_cards_bingo_service_path", _server.BaseUrl + "bingo/");
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SlotoCardsBingo })
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
+                new[] { GameFeature.SlotoCardsBingo, GameFeature.InAppWidgets, GameFeature.Widgets })
                 .GetAwaiter().GetResult();
         }
 
@@ -146,17 +151,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void A_machine_opened_from_the_lobby_starts_the_bingo_widget()
+        public void A_machine_opened_from_the_lobby_shows_the_bingo_widget_in_its_widgets_panel_and_its_button_opens_the_board()
         {
             _server.Store("bingo/indication", Indication("b-1"));
+            _server.Store("bingo/state", State(active: new[] { 0 }));
+            _server.Store("bingo/introduction", "{\"seen\":true}");
+            _server.Store("widgets", "{\"widgetsList\":[{\"id\":" + (int)WidgetType.SlotoCardsBingo + ",\"priority\":1}],\"forcedFeatureId\":0}");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            // The lobby's machines, among which the widgets panel looks its machine up.
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 15, name = "m15" }) }, "slots");
             Assert.Empty(_server.RequestsTo("bingo/indication"));
 
             Machine15.Load(_app, _server, _session);
 
-            // The machine's scene started the widget, which reads the running board's indication.
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("bingo/indication").Count > 0);
+            // The machine's scene started the widget, which read the running board's indication and joined the
+            // machine's widgets panel.
+            var screen = ((SF.Common.View.ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View;
+            BingoWidgetView widget = null;
+            FeatureLogin.WaitUntil(() => (widget = _app.Host.Run(() => FeatureLogin.Find<WidgetsPanelView>(screen) is WidgetsPanelView panel
+                ? FeatureLogin.Find<BingoWidgetView>(panel) : null)) != null);
+            Assert.NotEmpty(_server.RequestsTo("bingo/indication"));
+
+            _app.Host.Run(() => widget._sCBingoWidgetBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BingoBoardView>(screen)) != null, 30000);
         }
 
         [Fact]

@@ -24,10 +24,14 @@ namespace BRITEVEX.Widgets.API
         ShinySlotoShow = SlotoShowShiny,
         SlotoShowCastleShiny = 13,
         Dummy,
-        /// <summary>The card bingo widget (123's SlotoCardsBingo), and the badge kind its listener looks for.</summary>
+        /// <summary>
+        /// The card bingo widget (123's SlotoCardsBingo). Its listener answers a panel that asks for SlotoBingoBadge, and its
+        /// model registers as SlotoCardsBingo, which the panel takes only among the kinds it asked for: one value (the kinds
+        /// after it keep their numbers).
+        /// </summary>
         SlotoCardsBingo,
-        SlotoBingoBadge,
-        LevelMap,
+        SlotoBingoBadge = SlotoCardsBingo,
+        LevelMap = 17,
         /// <summary>The clan's tournament rank widget in a machine (042).</summary>
         ClansTournamentsMachineWidget,
         FeatureClans,
