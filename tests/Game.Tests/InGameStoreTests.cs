@@ -242,6 +242,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task A_store_asked_to_show_without_offers_tells_it_closed_with_nothing_bought()
+        {
+            _server.Store("payment_pages/EvroTec_FunPoints", "{\"cardHolders\":[]}");
+
+            using (await LogInWithGreenGems(50))
+            {
+                var bus = _app.Resolve<IEventBusService>();
+                var failed = 0;
+                var closed = new List<bool>();
+                using (bus.SubscribeSimple("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreCriticalError", () => failed++))
+                using (bus.Subscribe<bool>("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreClosed", closed.Add))
+                {
+                    OpenStore("EvroTecStore");
+                    FeatureLogin.WaitUntil(() => failed > 0);
+
+                    _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
+
+                    FeatureLogin.WaitUntil(() => closed.Count > 0);
+                    Assert.False(Assert.Single(closed));
+                }
+            }
+        }
+
+        [Fact]
         public async Task An_opened_game_mania_store_tells_its_cheapest_fun_points_price()
         {
             // Four offers (its fun-time and game-mania pages); the one at no cost is no offer.

@@ -124,11 +124,14 @@ namespace Game.Tests
         {
             var context = Context;
             var tile = OpenCoins(context, out var visit);
+            var started = new System.Collections.Concurrent.ConcurrentQueue<SF.Common.Model.SkuId[]>();
+            using var told = _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<SF.Common.Model.SkuId[]>("Payments", "SlotoStorePurchaseStarted", started.Enqueue));
 
             PlayBillingStandIn.PayNextPurchase();
             _app.Host.Run(() => tile._btnBuy.Tap());
 
             var popup = Shown<GenericPopup>(context.View);
+            Assert.Equal(new[] { SF.Common.Model.SkuId.Coins }, Assert.Single(started));
             Assert.Equal("tx-1", HttpUtility.ParseQueryString(_server.RequestsTo(VerifyPath).Single().Body)["transaction_id"]);
             var create = HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Single().Body);
             Assert.Equal(("coins_1", "3", "1", "9", "SlotoStore"),

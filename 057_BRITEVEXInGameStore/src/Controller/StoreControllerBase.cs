@@ -189,7 +189,7 @@ namespace BRITEVEX.InGameStore.Controller {
                     await CreateAndShowStore();
                 }
             } else {
-                _eventBusService.PublishSimple("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreClosed");
+                _eventBusService.Publish("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreClosed", false);
             }
         }
 

@@ -121,7 +121,7 @@ namespace BRITEVEX.SlotoStore.Controller
             var skuDataList = ((SlotoStorePaymentPageTileInfo)tileContent.Info).Bundle;
 
             // All SKU ids of the tapped bundle are announced before the purchase starts.
-            var skuIds = skuDataList.Select(skuData => skuData.SkuModel.SkuId).ToArray();
+            var skuIds = skuDataList.Select(skuData => (SF.Common.Model.SkuId)long.Parse(skuData.SkuModel.SkuId, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
             _eventBusService.Publish(
                 "Payments",

@@ -4,7 +4,7 @@ namespace BRITEVEX.Payments.API.Model
 {
     public class PurchaseSpecificInfo
     {
-        public long paymentQuantity;
+        public double paymentQuantity;
         public double coinsAdded;
     }
 }
