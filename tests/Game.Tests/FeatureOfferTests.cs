@@ -92,6 +92,15 @@ namespace Game.Tests
             var create = HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Single().Body);
             Assert.Equal(("rolling_1", "11", "44"), (create["mobile_product_name"], create["option_id"], create["page_attribute_id"]));
             Assert.Equal(1000500, Balance);
+
+            // The popup closed: the purchase is told with its quantity (as the inbox reads it) and its benefits processed.
+            double? quantity = null;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<double>("FeatureOfferTopic", "FeatureOfferBoughtSuccessfullyWithQuantity",
+                q => quantity = q));
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => quantity) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<FeatureOfferRollingOfferPopup>(Root)) == null);
+            _app.Host.Idle(500);
         }
 
         [Fact]

@@ -18,6 +18,15 @@ namespace BRITEVEX.FeatureOffer
         private readonly ISecondCurrencyBalanceService _secondCurrencyBalanceService;
         private readonly IEnumerable<IFeatureOfferBenefitProcessor> _benefitProcessors;
         private readonly FeatureOfferType[] _secondCurrencyOfferTypes;
+
+        public FeatureOfferBenefitsProcessor(ISecondCurrencyBalanceService secondCurrencyBalanceService,
+            IEnumerable<IFeatureOfferBenefitProcessor> benefitProcessors)
+        {
+            _secondCurrencyBalanceService = secondCurrencyBalanceService;
+            _benefitProcessors = benefitProcessors;
+            // The offer type that the model builder gives the second currency's payment page.
+            _secondCurrencyOfferTypes = new[] { FeatureOfferType.FeatureOfferSecondCurrency };
+        }
         
         public Task Process(FeatureOfferModel featureOffer, int optionId = 0)
         {
