@@ -211,7 +211,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The last level reached: the map shows its finish with the final coins, whose collect collects them, flies them
-        /// (the lobby's coins fly, ended at once) and hides the finish.
+        /// (the coin-fly animation stand-in started with the program ends it at once) and hides the finish.
         /// </summary>
         [Fact]
         public async Task TheFinishedMapsCollectCollectsTheFinalCoinsAndHidesTheFinish()
@@ -221,9 +221,6 @@ namespace Game.Tests
                 FeatureLogin.Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapFinishView>(Screen)?._finishMap.IsInState("showAnim") == true));
             var finish = Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapFinishView>();
             Assert.Equal("5,000", _app.Host.Run(() => finish._txtHereAre.TextRenderer.Text));
-            var bus = _session.Resolve<IEventBusService>();
-            using var coins = bus.Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyAnimationSettings>("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
-                _ => bus.PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
 
             _app.Host.Run(() => finish._btnCollect.Tap());
 

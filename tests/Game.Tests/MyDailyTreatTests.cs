@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
-using BRITEVEX.CoinsFlyAnimation.Api.Settings;
+using BRITEVEX.CoinsFlyAnimation;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.MyDailyTreat.View;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
@@ -33,7 +33,6 @@ namespace Game.Tests
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private ILifetimeScope _session;
-        private IDisposable _coinsAnimation;
 
         public MyDailyTreatTests()
         {
@@ -53,10 +52,6 @@ namespace Game.Tests
 
         private async Task SignInAndEnterTheLobby()
         {
-            var bus = _app.Resolve<IEventBusService>();
-            // The lobby plays the coins fly and tells when it is done.
-            _coinsAnimation = bus.Subscribe<CoinsFlyAnimationSettings>("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
-                _ => bus.PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
             _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.MyDailyTreat);
         }
 
@@ -76,6 +71,10 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("user_bonuses/t-1/collect").Any());
             Assert.Contains("bonusType=DailyTreats", _server.RequestsTo("user_bonuses/t-1/collect").Single().Body);
             FeatureLogin.WaitUntil(() => balance.RealBalance == before + 5000);
+            // The coins fly from the popup (the framework's coin-fly animation stand-in, started with the program,
+            // tells it ended) and the collect, which waited for that end, goes on: the shown balance takes the coins.
+            FeatureLogin.WaitUntil(() => balance.Delta == 0);
+            Assert.Single(_app.Resolve<CoinsFlyAnimationStandIn>().Requests);
             // The popup hides once the treat is in, and its hide animation ends.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<ControlNode>("CollectTreatPopup").IsInState("hide")));
             _app.Host.Run(() => SceneEvents.Raise(Find<ContainerNode>("gemsIndicatorObject"), "animationFinished"));
@@ -132,7 +131,6 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            _coinsAnimation?.Dispose();
             if (_session != null)
                 _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
