@@ -468,7 +468,8 @@ namespace Game.Tests
             var stored = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowReceivedGiftedCards", Monosyne.Unit.Nothing));
 
             Assert.True(stored.Wait(10000));
-            Assert.InRange(DateTime.UtcNow - started, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(10));
+            // The timer may end a few milliseconds before the wall clock says a second has passed.
+            Assert.InRange(DateTime.UtcNow - started, TimeSpan.FromSeconds(0.9), TimeSpan.FromSeconds(10));
         }
 
         [Fact]
