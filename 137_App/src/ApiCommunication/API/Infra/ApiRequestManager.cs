@@ -159,13 +159,13 @@ namespace ApiCommunication.API.Infra
             {
                 apiLogger.OnProcessed(rpcAddress, request, httpResponse, result);
             }
-            if (!isSuccessStatus && result != null && !result.IsSuccessful && allowedErrorCodes != null && allowedErrorCodes.Contains(result.ErrorCode))
+            var serverError = result != null && !result.IsSuccessful;
+            if (serverError && allowedErrorCodes != null && allowedErrorCodes.Contains(result.ErrorCode))
             {
-                // The error body's code is one the caller takes as an answer (123's clan not found).
+                // A code the caller takes as an answer, also behind an error status (123's clan not found).
                 error = null;
             }
-            if (error == null && result != null && !result.IsSuccessful && !ignoreAllErrorCodes
-                && (allowedErrorCodes == null || !allowedErrorCodes.Contains(result.ErrorCode)))
+            else if (error == null && serverError && !ignoreAllErrorCodes)
             {
                 error = new ApiResponseException(result.ErrorCode, result.ErrorDescription ?? $"Server error code {result.ErrorCode}");
             }
