@@ -3,7 +3,8 @@
 // on): builds the popup with its bar (IClanNavigationPopupProvider), shows it and opens the first page; My Clan is the
 // clan lobby (ClanLobbyContentController in the page's holder), the other pages run their click-action command
 // (IClanNavigationClickActionCommand of the page's type), with the clan's lobby model loaded first when no page has loaded it. It completes when the player closes it (Closed) or when a page
-// ends with a result that ends the navigation (ClanNavigationConfig.ForceCompleteResults: left, created, joined, ...).
+// ends with a result that ends the navigation (ClanNavigationConfig.ForceCompleteResults: left, created, joined, ...),
+// and as closed when the lobby cannot be had (its clan not found, after its error popup).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -134,7 +135,9 @@ namespace BRITEVEX.Clans.Arena.Navigation.Controller
                 lobby.Dispose();
             });
             AddController(lobby);
-            await lobby.CreateAndAddContent(content.Holder);
+            // A lobby whose page the player left while it loaded answers Error too: only a lobby still shown ends the popup.
+            if (await lobby.CreateAndAddContent(content.Holder) == ExecutionResult.Error && !content.DisposeToken.IsCancellationRequested)
+                Finish(ClanControllerResult.Closed);
         }
 
         private void OnPageResult(ClanControllerResult result)
