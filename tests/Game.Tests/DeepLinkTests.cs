@@ -5,6 +5,7 @@ using Autofac;
 using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Clans.Arena.Challenges.Arena.Command;
 using BRITEVEX.Clans.Arena.Lobby.View;
+using BRITEVEX.Clans.Arena.Navigation.View;
 using BRITEVEX.Clans.Arena.View.JoinClanErrorPopup;
 using BRITEVEX.Dashes.View.Arena;
 using BRITEVEX.Contracts.Session;
@@ -134,8 +135,14 @@ namespace Game.Tests
             SignInWithClans();
 
             // The not-found code (an error status's body) is the clan-not-found answer, not a failed call.
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<JoinClanErrorPopup>(Lobby)) != null);
+            JoinClanErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => error = FeatureLogin.Find<JoinClanErrorPopup>(Lobby)) != null);
             Assert.Single(_server.RequestsTo("clans/public/v2/clans/clan-9"));
+
+            // Once the player closes it, nothing of the clan's lobby stays open.
+            _app.Host.Run(() => error._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanNavigationPopup>(Lobby)) == null);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(Lobby) ?? (AbstractNode)FeatureLogin.Find<JoinClanErrorPopup>(Lobby)));
         }
 
         [Fact]
