@@ -34,28 +34,10 @@ namespace Game.Tests
         public MachineFreeSpinsTests()
         {
             Machine15.WriteContent(_root);
-            // Machine 40 (as MachinesMoreTests writes it), with its free spins' background sound and end popup.
+            // Machine 40 (as MachinesMoreTests writes it), with its free spins' background sound.
             Machine15.WriteContent(_root, 40, "\nscatter/scatter_0/btn:ButtonNode\nscatter/scatter_1/btn:ButtonNode\nscatter/scatter_2/btn:ButtonNode\nreels_free_spin/bg:Monosyne.Scene.V3.SoundPlayerNode");
-            Directory.CreateDirectory(Path.Combine(_root, "game40/slot/popups/freespins"));
-            File.WriteAllText(Path.Combine(_root, "game40/slot/popups/freespins/scene.object"), "");
-            var files = new Dictionary<string, string>
-            {
-                ["slot/popups/start_freespins/scene.object"] = "",
-                ["slot/popups/freespins/scene.object"] = "",
-                // The mini-game's scenes: the dragons to pick, the second dragon's rows of cards, the win popup.
-                ["bonus/intro/scene.object"] = "",
-                ["bonus/round1/scene.object"] = "",
-                ["bonus/win/scene.object"] = "pages/total_win_text:Monosyne.Scene.V3.BitmapTextNode",
-                // Its reactions to big wins: one sound (a free spin recovered at the load may be spun before the machine's
-                // bet is set, so any win is big).
-                ["slot/emotions.object"] = "emotion_1",
-            };
-            foreach (var file in files)
-            {
-                var path = Path.Combine(_root, "game15", file.Key);
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                File.WriteAllText(path, file.Value);
-            }
+            // The mini-game's win popup names the total win's text the test reads.
+            File.WriteAllText(Path.Combine(_root, "game15/bonus/win/scene.object"), "pages/total_win_text:Monosyne.Scene.V3.BitmapTextNode");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
