@@ -48,6 +48,14 @@ namespace Game.Tests
                 scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>(),
                 scope.Resolve<BRITEVEX.Arena.ArenaComponents>(), BRITEVEX.Contracts.Arena.ArenaDestination.Lobby);
 
+        /// <summary>The game's root canvas as the program's own sign-in leaves it (LogIn skips it): the login screen taken
+        /// down, the screen's view on the root; for a test of what the device's back key reaches.</summary>
+        public static void ShowScreenOnRoot(TestApp app, ILifetimeScope scope) => app.Host.Run(() =>
+        {
+            app.Game.RootCanvas.RemoveChild(Find<BRITEVEX.Mobile.Login.Platforms.View.LoginScreenWithOneConnect>(app.Game.RootCanvas));
+            app.Game.RootCanvas.AddChild(scope.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View);
+        });
+
         /// <summary>Signs in, the lobby not shown yet: for a test of what comes before the lobby is ready (then ShowLobby).</summary>
         public static async Task<ILifetimeScope> SignIn(TestApp app, GameServerStandIn server, LoginMode loginMode, GameFeature[] segments, params GameFeatureString[] features)
         {

@@ -396,6 +396,27 @@ namespace Game.Tests
             Assert.DoesNotContain(SentFrames(), f => (string)f["type"] == "LEAVE_ROOM");
         }
 
+        /// <summary>The device's back key closes the room, as its close button does; the room's characters, parts of its
+        /// view, do not take it.</summary>
+        [Fact]
+        public async Task TheBackKeyClosesTheRoom()
+        {
+            await OpenRoom();
+            var closed = EnterTheRoom();
+            var roomClosed = 0;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeSimple("BRITEVEX.SocialLift", "SocialLiftClosed", () => Interlocked.Exchange(ref roomClosed, 1)));
+            var room = Popup<BRITEVEX.SocialLift.Room.View.SocialLiftRoomPopup>();
+            // The lift's loading view is gone and the room shows its characters.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => room.Visible && FeatureLogin.Find<BRITEVEX.SocialLift.Character.View.Sounds.CharacterSounds>(room) != null
+                && FeatureLogin.Find<BRITEVEX.SocialLift.Loading.View.SocialLiftLoadingView>(Screen()) == null), 10000);
+            FeatureLogin.ShowScreenOnRoot(_app, _session);
+
+            _app.Host.Run(() => _app.Activity.OnBackPressed());
+
+            Assert.True(closed.Wait(10000));
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref roomClosed) == 1, 10000);
+        }
+
         [Fact]
         public async Task APlayerTheRoomLetGoIsToldSoAndLeavesTheRoomAndTheMachine()
         {

@@ -78,11 +78,20 @@ namespace Monosyne.Platform.Android
         public override void OnBackPressed()
         {
             var root = RootCanvas;
-            var taker = root == null ? null : TopDown(root).FirstOrDefault(n => n.GetType().GetMethod("BackButton", Type.EmptyTypes) != null);
+            // A popup that is only a part of another's view (one the other's view holds) is no taker: the one holding it is.
+            var taker = root == null ? null : TopDown(root).FirstOrDefault(n => TakesBack(n) && !Ancestors(n).Any(TakesBack));
             if (taker == null)
                 base.OnBackPressed();
             else
                 taker.GetType().GetMethod("BackButton", Type.EmptyTypes).Invoke(taker, null);
+        }
+
+        private static bool TakesBack(Scene.V3.AbstractNode node) => node.GetType().GetMethod("BackButton", Type.EmptyTypes) != null;
+
+        private static IEnumerable<Scene.V3.AbstractNode> Ancestors(Scene.V3.AbstractNode node)
+        {
+            for (var parent = node.Parent; parent != null; parent = parent.Parent)
+                yield return parent;
         }
 
         public abstract Game CreateGame(IPlatform platform);
