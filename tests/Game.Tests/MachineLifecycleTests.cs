@@ -131,6 +131,27 @@ namespace Game.Tests
             Assert.False(_app.Activity.IsFinishing);
         }
 
+        /// <summary>The device's back key in a machine opened from the lobby's list leaves it for the lobby, as the top panel's
+        /// back button does; the app stays up.</summary>
+        [Fact]
+        public void TheBackKeyLeavesTheMachineForTheLobby()
+        {
+            Start();
+            _server.Store("lobby", "[{\"id\":15,\"name\":\"Sevens\",\"resourceId\":15,\"isV3\":true}]");
+            _app.Host.Run(() => _bus.PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
+            var machine = Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(15));
+            var ended = 0;
+            machine.CurrentScopeEnding += (s, e) => Interlocked.Exchange(ref ended, 1);
+            FeatureLogin.ShowScreenOnRoot(_app, _session);
+
+            _app.Host.Run(() => _app.Activity.OnBackPressed());
+
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref ended) == 1 && _app.Host.Run(() =>
+                _session.Resolve<BRITEVEX.Contracts.GameState.IApplicationStateHolder>().ApplicationState) == SF.Common.GameState.ApplicationState.Lobby);
+            Assert.False(_app.Activity.IsFinishing);
+        }
+
         /// <summary>A machine opened from inside another (the profile's OpenMachineCommand) goes back to the lobby first, and
         /// is launched once the lobby shown again has its arena ready; from the lobby, it launches there.</summary>
         [Fact]

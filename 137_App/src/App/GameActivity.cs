@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using Android.App;
 using Android.Content;
+using Autofac;
 using BRITEVEX.Arena;
 using BRITEVEX.Arena.PathHelper;
 using BRITEVEX.AutofacExtensions;
@@ -24,6 +25,11 @@ namespace BRITEVEX.App
         {
             Log.Info($"GameActivity#{ActivityIndex}.OnHandleIntent: {intent}");
         }
+
+        /// <summary>The back key that no popup or screen takes goes to the framework's navigation stack: what is open
+        /// there (a machine, which leaves for the lobby) is cancelled; with nothing open the activity finishes.</summary>
+        protected override bool OnBackNotTaken() =>
+            ((Game as SlotomaniaGame)?.Bootstrapper.Container?.ResolveOptional<SF.Common.Navigation.NavigationStack>()?.Back()).GetValueOrDefault();
 
         protected override AndroidBootstrapperBase CreateBootstrapper(IEnumerable<IModuleBootstrapper> additionalModules) =>
             new GameBootstrapper(this, additionalModules);

@@ -3,7 +3,7 @@
 // it; while resumed it renders a frame every FrameIntervalMs on the main looper (the GL thread of a
 // device), processing queued game work first. Pausing the activity pauses the game; resuming it resumes the game.
 // The back key goes to the game first: the popup or screen shown on top takes it (BackButton, as the framework's popups
-// take it); the activity finishes only when nothing shown takes it.
+// take it); then the game's own navigation (OnBackNotTaken); the activity finishes only when neither takes it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -80,10 +80,10 @@ namespace Monosyne.Platform.Android
             var root = RootCanvas;
             // A popup that is only a part of another's view (one the other's view holds) is no taker: the one holding it is.
             var taker = root == null ? null : TopDown(root).FirstOrDefault(n => TakesBack(n) && !Ancestors(n).Any(TakesBack));
-            if (taker == null)
-                base.OnBackPressed();
-            else
+            if (taker != null)
                 taker.GetType().GetMethod("BackButton", Type.EmptyTypes).Invoke(taker, null);
+            else if (!OnBackNotTaken())
+                base.OnBackPressed();
         }
 
         private static bool TakesBack(Scene.V3.AbstractNode node) => node.GetType().GetMethod("BackButton", Type.EmptyTypes) != null;
@@ -93,6 +93,9 @@ namespace Monosyne.Platform.Android
             for (var parent = node.Parent; parent != null; parent = parent.Parent)
                 yield return parent;
         }
+
+        /// <summary>The back key that nothing shown takes, given to the game's own navigation; true when it takes it.</summary>
+        protected virtual bool OnBackNotTaken() => false;
 
         public abstract Game CreateGame(IPlatform platform);
 
