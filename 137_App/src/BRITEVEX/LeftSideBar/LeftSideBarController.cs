@@ -9,10 +9,11 @@ namespace BRITEVEX.LeftSideBar
 {
     /// <summary>
     /// A machine's left side bar, made for the machine once its slot controller is built (with the parameters it
-    /// published then). When the machine is shown (the screen's Machine state, in which the features' machine controllers
-    /// run), it asks the features for their panels ("BRITEVEX.Machines:LeftSidePanel"/"GetLeftSidePanelPlaceHolderContent")
-    /// on the screen's view context, and holds the panels they add to its request; when it goes with its machine, it
-    /// releases them ("LeftSidePanelPlaceHolderContentReleased").
+    /// published then). When the machine's scene is initialized ("BRITEVEX.Machines:MachinesActivity"/"SceneInitialized",
+    /// on which the features start their widgets in the machine) and it is shown (the screen's Machine state), it asks the
+    /// features for their panels ("BRITEVEX.Machines:LeftSidePanel"/"GetLeftSidePanelPlaceHolderContent") on the screen's
+    /// view context, and holds the panels they add to its request; when it goes with its machine, it releases them
+    /// ("LeftSidePanelPlaceHolderContentReleased").
     /// </summary>
     public class LeftSideBarController : ControllerBase
     {
@@ -21,6 +22,7 @@ namespace BRITEVEX.LeftSideBar
         private readonly IEventBusService _eventBusService;
         private readonly ObservableViewContext _screen;
         private GetLeftSidePanelRequest _request;
+        private System.IDisposable _sceneInitialized;
 
         public LeftSideBarController(IEventBusService eventBusService, ObservableViewContext screen)
         {
@@ -32,10 +34,10 @@ namespace BRITEVEX.LeftSideBar
 
         protected override void OnInitialize()
         {
-            _screen.ViewContextChanged += OnScreenChanged;
+            _sceneInitialized = _eventBusService.Subscribe<SF.Common.UI.IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", _ => OnSceneInitialized());
         }
 
-        private void OnScreenChanged()
+        private void OnSceneInitialized()
         {
             if (_request != null || _screen.ViewContextApplicationState != ApplicationState.Machine)
                 return;
@@ -45,7 +47,7 @@ namespace BRITEVEX.LeftSideBar
 
         protected override void OnDispose()
         {
-            _screen.ViewContextChanged -= OnScreenChanged;
+            _sceneInitialized?.Dispose();
             if (_request != null)
                 _eventBusService.PublishSimple(Topic, "LeftSidePanelPlaceHolderContentReleased");
         }
