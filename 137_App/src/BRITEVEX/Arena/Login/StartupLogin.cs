@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using EventBus;
@@ -20,6 +21,7 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.Tutorial.Api.Command;
+using BRITEVEX.UserBonuses.API;
 using Monosyne.Threading;
 using SF.Common.Utils.TaskResultNode;
 using SM.Login.API.Controller;
@@ -34,9 +36,9 @@ namespace BRITEVEX.Arena.Login
     /// that takes the choice over; a signed-in run opens the "Authenticated" scope with the game session, loads the
     /// player's feature flags and has the modules orchestrator start the feature modules on the game thread, then tells
     /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession), shows the lobby (the screen's
-    /// view on the game's root canvas, ArenaLobby) and fetches the lobby's games list; then the post-login routers say
-    /// where the player goes first, and the login's in-app messages are pulled and told shown (AfterLogin). The scope is
-    /// kept until the app ends.
+    /// view on the game's root canvas, ArenaLobby), fetches the lobby's games list and reads the player's bonuses
+    /// (ReadBonuses); then the post-login routers say where the player goes first, and the login's in-app messages are
+    /// pulled and told shown (AfterLogin). The scope is kept until the app ends.
     /// </summary>
     public class StartupLogin : IDisposable
     {
@@ -128,6 +130,7 @@ namespace BRITEVEX.Arena.Login
                     var games = scope.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
                         new UpdateMachinesCommandParams { MachineType = MachineType.Lobby, GamesRepository = scope.Resolve<IGamesProvider>().GamesRepository });
                     games.ContinueWith(t => Log.Error($"Fetching the lobby's games failed: {t.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
+                    ReadBonuses(scope);
                     AfterLogin(scope, games);
                 });
             }
@@ -135,6 +138,18 @@ namespace BRITEVEX.Arena.Login
             {
                 Log.Error($"Opening the signed-in session failed: {e}");
             }
+        }
+
+        /// <summary>
+        /// The player's bonuses, read once when the session starts, so that the features hear of those the server
+        /// holds (BonusReady, OnBonusesChanged): on the game's frame, after the features' presenters that their start
+        /// posted there. A failed read is logged; the task ends with the read.
+        /// </summary>
+        public static Task ReadBonuses(ILifetimeScope scope)
+        {
+            var bonuses = scope.Resolve<IUserBonusService>();
+            return Task.Factory.StartNew(bonuses.Refresh, CancellationToken.None, TaskCreationOptions.None, scope.Resolve<IThreadEnvironment>().TaskScheduler).Unwrap()
+                .ContinueWith(t => { if (t.IsFaulted) Log.Error($"Reading the player's bonuses failed: {t.Exception}"); });
         }
 
         /// <summary>
