@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using BRITEVEX.Adventures.View.Map;
+using BRITEVEX.ElevatorMiniGameAsSku.Flow.CollectAndPlay.PlayNow.View;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Mobile.Login.Platforms.View;
@@ -20,8 +21,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// What the program starts once a guest has signed in on the login screen: the lobby's arena components (the
-    /// adventures map opened from the bus), the post-login routers (the onboarding's machine), and the login's in-app
-    /// messages (the news feed on login).
+    /// adventures map opened from the bus), the post-login routers (the onboarding's machine), the login's in-app
+    /// messages (the news feed on login), and the player's bonuses read (the elevator's hero bonus offered).
     /// </summary>
     [Collection("App")]
     public sealed class AfterLoginTests : IDisposable
@@ -125,6 +126,17 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)) != null);
             Assert.Equal("BecomeActive", HttpUtility.ParseQueryString(_server.RequestsTo("user_messages/trigger").First().Body)["trigger"]);
+        }
+
+        [Fact]
+        public void TheHeroBonusThePlayerHasIsOfferedInTheElevatorsPlayNowPopup()
+        {
+            _server.Store("user", "{\"heroes\":[{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\",\"power\":{\"configuration\":{\"gameType\":\"Hero10\"}}}]}");
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"e-1\",\"bonusType\":\"HeroPower\",\"skuUnits\":[{\"skuData\":{\"heroId\":10}}]}]}");
+
+            SignInAsAGuest(new GameFeature[0], new[] { GameFeatureString.ElevatorMiniGameAsSku, GameFeatureString.SlotoShowMiniGame });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PlayElevatorMiniGameNowPopup>(Root)) != null);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// 036 in the started program: once the player is signed in, its feature module collects, at the server, every
-    /// bonus waiting for the player each time the player's bonus list changes.
+    /// bonus waiting for the player each time the player's bonus list changes (first by the sign-in's read).
     /// </summary>
     [Collection("App")]
     public sealed class BonusAutocollectTests : IDisposable
@@ -35,7 +35,6 @@ namespace Game.Tests
             using (var scope = await FeatureLogin.LogIn(_app, _server))
             {
                 var bonuses = scope.Resolve<IUserBonusService>();
-                await bonuses.Refresh();
 
                 // A refresh answered after a collect brings the bonus back (the stand-in's list stays), so it may be collected again.
                 FeatureLogin.WaitUntil(() => _server.RequestsTo("user_bonuses/b-1/collect").Count >= 1 && _server.RequestsTo("user_bonuses/b-2/collect").Count >= 1);
@@ -55,7 +54,6 @@ namespace Game.Tests
             using (var scope = await FeatureLogin.LogIn(_app, _server))
             {
                 var bonuses = scope.Resolve<IUserBonusService>();
-                await bonuses.Refresh();
 
                 // The list may drop b-2 before the stand-in has logged its request: wait for both.
                 FeatureLogin.WaitUntil(() => bonuses.GetBonusesInfo(BonusTypeId.Undefined).Select(b => b.BonusId).SequenceEqual(new[] { "b-1" })
@@ -66,13 +64,13 @@ namespace Game.Tests
         [Fact]
         public async Task Nothing_is_collected_once_the_player_has_left()
         {
-            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"b-1\",\"isAvailableToCollect\":true}]}");
             IUserBonusService bonuses;
             using (var scope = await FeatureLogin.LogIn(_app, _server))
             {
                 bonuses = scope.Resolve<IUserBonusService>();
             }
 
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"b-1\",\"isAvailableToCollect\":true}]}");
             await bonuses.Refresh();
             await Task.Delay(100);
 

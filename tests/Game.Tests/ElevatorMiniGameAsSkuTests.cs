@@ -42,10 +42,11 @@ namespace Game.Tests
             _app = TestApp.Start();
         }
 
-        /// <summary>Signs in with the player's heroes; the lobby is on top; the bonuses refreshed bring the hero bonus.</summary>
+        /// <summary>Signs in with the player's heroes and the hero bonus among the player's bonuses; the lobby is on top.</summary>
         private IViewContext BonusReady(string heroes, params GameFeature[] segments)
         {
             _server.Store("user", "{\"heroes\":[" + heroes + "]}");
+            _server.Store("user_bonuses", Bonus);
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, segments,
                 GameFeatureString.ElevatorMiniGameAsSku, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
             var lobby = _app.Host.Run(() =>
@@ -53,10 +54,6 @@ namespace Game.Tests
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
                 return _app.Resolve<IObservableViewContext>().ViewContext;
             });
-            // The feature's presentation starts on the frame queue: its bonus listener is up before the refresh.
-            FeatureLogin.WaitForFrame(_app);
-            _server.Store("user_bonuses", Bonus);
-            _app.Host.Run(() => _session.Resolve<IUserBonusService>().Refresh());
             return lobby;
         }
 

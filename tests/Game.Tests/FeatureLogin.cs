@@ -22,8 +22,9 @@ namespace Game.Tests
     /// Signs a player in as the login does, without going through the login screen: opens the "Authenticated" scope
     /// with the game session (as GameSession and IGameSession), loads the player's flags from the server stand-in with
     /// 099's loading steps, then has the modules orchestrator start the feature modules those flags allow, on the game
-    /// thread, tells the bus the session is ready and shows the lobby (the program's ArenaLobby), as the program does once the flags are in. Also: waiting for the program and finding a node in a
-    /// scene graph.
+    /// thread, tells the bus the session is ready, shows the lobby (the program's ArenaLobby) and reads the player's bonuses
+    /// (StartupLogin.ReadBonuses), as the program does once the flags are in. Also: waiting for the program and finding a
+    /// node in a scene graph.
     /// </summary>
     internal static class FeatureLogin
     {
@@ -38,7 +39,11 @@ namespace Game.Tests
         public static async Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, LoginMode loginMode, GameFeature[] segments, params GameFeatureString[] features)
         {
             var scope = await SignIn(app, server, loginMode, segments, features);
-            app.Host.Run(() => ShowLobby(scope));
+            await app.Host.Run(() =>
+            {
+                ShowLobby(scope);
+                return StartupLogin.ReadBonuses(scope);
+            });
             return scope;
         }
 

@@ -33,10 +33,9 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _server.Store("user_bonuses", "{\"bonuses\":[" + Gift("g-1", "SlotoBucksSync") + "," + Gift("g-2", "Coins") + "]}");
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
-            _server.Store("user_bonuses", "{\"bonuses\":[" + Gift("g-1", "SlotoBucksSync") + "," + Gift("g-2", "Coins") + "]}");
-            _session.Resolve<IUserBonusService>().Refresh().GetAwaiter().GetResult();
         }
 
         private static string Gift(string id, string sku) =>

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using Autofac;
+using BRITEVEX.Arena.Login;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Migration.API.Model;
@@ -14,7 +15,6 @@ using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.Shared.Common.Model;
-using BRITEVEX.UserBonuses.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Extensions.Commands;
@@ -88,7 +88,11 @@ namespace Game.Tests
             });
             scope.Resolve<GiftsCommandBinder>().BindAll();
             await new TaskResultNodeChain(scope.Resolve<GetGameFeaturesExtender>(), scope.Resolve<SaveGameFeaturesExtender>()).Execute();
-            _app.Host.Run(() => scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>()));
+            await _app.Host.Run(() =>
+            {
+                scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>());
+                return StartupLogin.ReadBonuses(scope);
+            });
             return scope;
         }
 
@@ -195,8 +199,6 @@ namespace Game.Tests
             _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"b-9\",\"bonusType\":\"Migration\"}]}");
             using (var scope = await LogIn(GameFeatureString.Migration))
             {
-                await scope.Resolve<IUserBonusService>().Refresh();
-
                 var arena = ArenaIsUp(scope);
 
                 var welcome = Shown<MigrationWelcomePopup>(arena);
@@ -217,8 +219,6 @@ namespace Game.Tests
             _server.Store("user_bonuses", "{\"bonuses\":[]}");
             using (var scope = await LogIn(GameFeatureString.Migration))
             {
-                await scope.Resolve<IUserBonusService>().Refresh();
-
                 var arena = ArenaIsUp(scope);
                 _app.Host.Idle();
                 _app.Host.Idle();

@@ -72,8 +72,6 @@ namespace Game.Tests
         [Fact]
         public async Task The_pages_store_bonus_shows_its_coins_and_a_tap_collects_them_with_the_coins_flying()
         {
-            // The player's bonuses, as the program refreshes them (the daily treat, the inbox, ...).
-            await _session.Resolve<BRITEVEX.UserBonuses.API.IUserBonusService>().Refresh();
             // The page asks for the bonus's art on its first visit, and shows the bonus once the art is at hand.
             var visit = OpenPaymentPage();
             var page = Shown<PaymentPageFaceliftPopup>();

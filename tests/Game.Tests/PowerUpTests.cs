@@ -82,7 +82,8 @@ namespace Game.Tests
 
             Assert.True(state.Data.IsEmpty);
             Assert.True(state.Data.IsFeatureEnabled);
-            Assert.Empty(_server.RequestsTo("user_bonuses"));
+            // The sign-in's read only.
+            Assert.Single(_server.RequestsTo("user_bonuses"));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Arena.Login;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
@@ -79,7 +80,11 @@ namespace Game.Tests
                 b.RegisterType<SaveGameFeaturesExtender>();
             });
             await new TaskResultNodeChain(scope.Resolve<GetGameFeaturesExtender>(), scope.Resolve<SaveGameFeaturesExtender>()).Execute();
-            _app.Host.Run(() => scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>()));
+            await _app.Host.Run(() =>
+            {
+                scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>());
+                return StartupLogin.ReadBonuses(scope);
+            });
             return _session = scope;
         }
 
@@ -167,14 +172,13 @@ namespace Game.Tests
         [Fact]
         public async Task The_reward_popup_shows_the_coins_and_collect_takes_them_from_the_server()
         {
-            var session = await LogIn();
             _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"b-1\",\"bonusType\":\"RewardedVideo\",\"bonusInfo\":{\"amount\":12500}}]}");
             _server.Store("user_bonuses/b-1/collect", "{\"balance\":112500}");
             var coins = new List<CoinsFlyAnimationSettings>();
             _subscriptions.Add(_app.Resolve<IEventBusSubscriber>().Subscribe<CoinsFlyAnimationSettings>("BRITEVEX.Arena:Coins", "StartCoinsAnimation", coins.Add));
-            var root = session.Resolve<IModulesOrchestrator>().RootViewContext.View;
 
-            await session.Resolve<IUserBonusService>().Refresh();
+            var session = await LogIn();
+            var root = session.Resolve<IModulesOrchestrator>().RootViewContext.View;
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => root.Children.Count == 1));
             var popup = _app.Host.Run(() => root.Children[0]);

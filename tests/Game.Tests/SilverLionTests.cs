@@ -9,7 +9,6 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.SilverLion.View.AdditionalResources;
 using BRITEVEX.SilverLion.View.Game;
 using BRITEVEX.SilverLion.View.Popup;
-using BRITEVEX.UserBonuses.API;
 using Server;
 using SF.Common.View;
 using SF.Common.View.Communication;
@@ -31,7 +30,7 @@ namespace Game.Tests
         private readonly string _root = Path.Combine(Path.GetTempPath(), "silverlion-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
-        private readonly ILifetimeScope _session;
+        private ILifetimeScope _session;
 
         public SilverLionTests()
         {
@@ -40,15 +39,15 @@ namespace Game.Tests
             _server.Store("user_bonuses/sl-1/collect", "{\"skuUnitResults\":[]}");
             _server.Store("taps_game/play", "{}");
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SilverLionV2).GetAwaiter().GetResult();
         }
 
-        /// <summary>The bonuses refreshed bring a tap game bonus; its offer popup, once shown.</summary>
+        private void LogIn() => _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SilverLionV2).GetAwaiter().GetResult();
+
+        /// <summary>The player's bonuses, read at the sign-in, bring a tap game bonus; its offer popup, once shown.</summary>
         private TriggerSilverLionGamePopup Offered()
         {
-            FeatureLogin.WaitForFrame(_app);
             _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"sl-1\",\"bonusType\":\"SilverLionTapGameV2\",\"bonusInfo\":{\"guid\":\"game-7\"}}]}");
-            _app.Host.Run(() => _session.Resolve<IUserBonusService>().Refresh());
+            LogIn();
             var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
             TriggerSilverLionGamePopup popup = null;
             FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<TriggerSilverLionGamePopup>(root))) != null);
@@ -91,10 +90,10 @@ namespace Game.Tests
             const string skus = "{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Center\":[],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}";
             _server.Store("taps_game/finish", "{\"Coins\":1200,\"SkuRewards\":" + skus + ",\"PremiumRoundInfo\":{\"Jackpot\":2000,\"SkuRewards\":" + skus +
                 ",\"Tiles\":{\"Left\":[1],\"Center\":[],\"Right\":[2]},\"CoinsUpTo\":9000}}");
+            var popup = Offered();
             var flown = new System.Collections.Concurrent.ConcurrentQueue<double>();
             using var coins = _session.Resolve<EventBus.IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>(
                 "BRITEVEX.Arena:Coins", "StartCoinsAnimation", p => flown.Enqueue(p.CoinsDecreaseDelta));
-            var popup = Offered();
             _app.Host.Run(() => popup._btn_start.Tap());
             var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
             SilverLionTapGameView game = null;
@@ -127,6 +126,7 @@ namespace Game.Tests
         public void APremiumRoundTheRecoveryNamesIsPlayedAgainOnItsPremiumBoardOnceTheInAppsAreShown()
         {
             _server.Store("taps_game/play", Round);
+            LogIn();
             var bus = _session.Resolve<EventBus.IEventBusService>();
 
             // The taps service's recovery notice names the premium round; the in-apps shown after login start it.
@@ -164,6 +164,7 @@ namespace Game.Tests
             const string tiles = "{\"Left\":[1],\"Center\":[],\"Right\":[2]}";
             var transition = "{\"RoundRewards\":{\"Coins\":500,\"SkuRewards\":" + skus + ",\"Tiles\":" + tiles + "}," +
                 "\"PremiumRoundInfo\":{\"Jackpot\":2000,\"SkuRewards\":" + skus + ",\"Tiles\":" + tiles + ",\"CoinsUpTo\":9000}}";
+            LogIn();
             var bus = _session.Resolve<EventBus.IEventBusService>();
             var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
             SilverLionTapGameView game = null;

@@ -692,7 +692,7 @@ namespace Game.Tests
                 "\"bonusInfo\":{\"collectiblesAlbumId\":7,\"collectiblesSetId\":70,\"collectiblesAlbumRunNumber\":2}," +
                 "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":250000}}]}]}");
             ReadFeatures(GameFeatureString.SlotoCardsSetAlbumCompletionViaBonus);
-            // The player's bonuses loaded, as the bonus screens load them (nothing at the start does).
+            // The player's bonuses read again (the sign-in's read came before this bonus), as the bonus screens read them.
             _app.Host.Run(() => _session.Resolve<BRITEVEX.UserBonuses.API.IUserBonusService>().Refresh()).GetAwaiter().GetResult();
             var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
 

@@ -5,7 +5,6 @@ using Autofac;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Settings;
 using BRITEVEX.Segmentation.API;
-using BRITEVEX.UserBonuses.API;
 using BRITEVEX.WelcomeBonus.API.Model;
 using Server;
 using Xunit;
@@ -78,6 +77,7 @@ namespace Game.Tests
         {
             _server.Enqueue("createWelcomeBonus", 409, "{}");
             _server.Store("isWelcomeBonusEligible", eligible);
+            ServerHasTheBonus();
 
             using (var scope = await LogInCreatingTheBonus())
             {
@@ -86,7 +86,7 @@ namespace Game.Tests
                 Assert.Equal(collected, GamerSettings.WelcomeBonusCollected.Value);
                 var ask = Assert.Single(_server.RequestsTo("isWelcomeBonusEligible"));
                 Assert.Equal(("GET", "user_id=7&session_id=s-1"), (ask.Method, ask.Query.TrimStart('?')));
-                Assert.Empty(_server.RequestsTo("user_bonuses"));
+                Assert.Empty(_server.RequestsTo(CollectPath));
                 Assert.Equal(0, scope.Resolve<IBalanceProvider>().Balance.RealBalance);
             }
         }
@@ -99,11 +99,9 @@ namespace Game.Tests
             using (var scope = await FeatureLogin.LogIn(_app, _server))
             {
                 var balance = scope.Resolve<IBalanceProvider>().Balance;
-                balance.SetRealBalance(1000);
-                await scope.Resolve<IUserBonusService>().Refresh();
 
-                FeatureLogin.WaitUntil(() => balance.RealBalance > 1000);
-                Assert.Equal(1500, balance.RealBalance);
+                FeatureLogin.WaitUntil(() => balance.RealBalance > 0);
+                Assert.Equal(500, balance.RealBalance);
                 Assert.Equal(500, scope.Resolve<IWelcomeBonusSettings>().GetWelcomeBonusValue());
                 Assert.Empty(_server.RequestsTo("createWelcomeBonus"));
                 Assert.False(GamerSettings.WelcomeBonusCollected.HasValue);
