@@ -67,6 +67,8 @@ namespace Game.Tests
             WhammyMinigameRewardScreenView reward = null;
             FeatureLogin.WaitUntil(() => (reward = _app.Host.Run(() => FeatureLogin.Find<WhammyMinigameRewardScreenView>(root))) != null);
             Assert.Equal(1, _app.Host.Run(() => FeatureLogin.Find<WhammyMinigameMainScreenItemView>(reward._itemHolder).Id));
+            // The stop is sent as the reward screen opens, and not awaited by it.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/wg-3/1000").Count > 0);
             Assert.Single(_server.RequestsTo("bonusgame/game/wg-3/1000"));
 
             _app.Host.Run(() => reward._collectBtn.Tap());
