@@ -8,7 +8,8 @@
 // InScopeOf that type is one per child, and is the one its services resolve to there); the values given to it go to its constructor as their declared types (a
 // configuration given registers its values in the child's scope, for the children below it too); it is
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
-// presenter (cancelled when it is disposed before it completes; left running when its parent removed it with
+// presenter (ended with no result, the result's default, when it is disposed before it completes: the features' flows
+// awaiting a child check Completed after the await; left running when its parent removed it with
 // RemoveChild / TryRemoveChild, so that a step awaiting it or chained on it is not run). Scheduler is the one the presentation was started on
 // (the game thread's); HasChild tells whether a child of a type is running. OnException ends it with a failure of its
 // work; a failure is logged.
@@ -244,9 +245,9 @@ namespace BRITEVEX.Viper
             }
             finally
             {
-                // Disposed before it completed (not removed by its parent): whoever waits for it learns it ended without a result.
+                // Disposed before it completed (not removed by its parent): whoever waits for it goes on with no result.
                 if (!_removed)
-                    _completion.TrySetCanceled();
+                    _completion.TrySetResult(null);
                 if (_scopeEndsAfterCompleting && _scope != null)
                     Task.Factory.StartNew(_scope.Dispose, CancellationToken.None, TaskCreationOptions.None, Scheduler);
                 else

@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using BRITEVEX.FeatureInfo.FeatureInfoLoading.Presenter;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.Presenter;
@@ -17,16 +16,10 @@ namespace BRITEVEX.FeatureInfo.Common.Bootstrap
 
         private async void Run()
         {
-            try
-            {
-                if (await AddChild<FeatureInfoLoadingPresenter>().ObserveWithResult())
-                    await AddChild<FeatureInfoPresenter>().Observe();
-                Complete();
-            }
-            catch (OperationCanceledException)
-            {
-                // Disposed before it ended.
-            }
+            // A child disposed with this presenter ends with no result: nothing more is shown once it is disposed.
+            if (await AddChild<FeatureInfoLoadingPresenter>().ObserveWithResult() && !Completed)
+                await AddChild<FeatureInfoPresenter>().Observe();
+            Complete();
         }
 
         protected override void OnDispose()
