@@ -361,6 +361,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWinPopupOpenWhenAMachineOpensIsTakenDownUncollectedAndTheGameGoesOn()
+        {
+            // The tournaments' presentation is made again for the machine: the open win popup ends with it, its reward not collected.
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
+            _server.Enqueue("clans/public/v2/clans", 200, "{\"clans\":[{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}]}");
+            _server.Push("messaging", "{\"id\":\"w-4\",\"type\":\"clans.tournaments.win\",\"payload\":{\"rank\":1,\"bundleId\":\"b-1\"," +
+                "\"coinsAmount\":50000,\"assetId\":\"t-assets\",\"rewardId\":\"r-4\",\"tournamentId\":\"t-1\",\"clansGroupId\":\"g-1\",\"clanId\":\"clan-7\"}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) != null);
+
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.InGame);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
+            // The game goes on in the same session (a failure escaping to the game's frame restarts the game).
+            System.Threading.Thread.Sleep(500);
+            Assert.NotNull(_app.Host.Run(() => _session.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")));
+            Assert.Empty(_server.RequestsTo("clans_tournaments/group/g-1/collect"));
+        }
+
+        [Fact]
         public void AnArenaOpenedOnAnUncollectedRewardWithoutACustomPrizeImageShowsTheWinPopupWithTheBundlesSkuImage()
         {
             // The clan's tournament comes with its reward still to collect, whose assets give no custom prize picture:
