@@ -66,6 +66,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFlagsLoadedAtSignInReachTheirListenersOnTheGamesThread()
+        {
+            var announcedOn = new BlockingCollection<System.Threading.Thread>();
+            IDisposable subscription = null;
+            SignInAsAGuest(new[] { GameFeature.PiggyBank }, new GameFeatureString[0], () => subscription = _app.Resolve<IEventBusSubscriber>()
+                .Subscribe<SegmentationProfile>("General", "FeaturesReady", _ => announcedOn.Add(System.Threading.Thread.CurrentThread)));
+
+            using (subscription)
+            {
+                Assert.True(announcedOn.TryTake(out var thread, 15000));
+                Assert.Same(Android.OS.Looper.MainLooper.Thread, thread);
+            }
+        }
+
+        [Fact]
         public void TheLobbysAdventuresComponentOpensTheMapAskedOnTheBus()
         {
             _server.Store("adventures/missions", "[{\"id\":5,\"typeId\":1,\"name\":\"Island\",\"timeToFinish\":3600,\"started\":true," +

@@ -20,7 +20,10 @@ namespace SF.Common.Utils.TaskResultNode
         internal void ShareResults(ConcurrentDictionary<string, object> results) => _results = results;
     }
 
-    /// <summary>Runs steps one after another over one set of results, as a flow chains its steps.</summary>
+    /// <summary>
+    /// Runs steps one after another over one set of results, as a flow chains its steps: each on the thread the flow
+    /// runs on (the login's steps on the game's thread, where the saved flags reach their listeners).
+    /// </summary>
     public class TaskResultNodeChain
     {
         private readonly TaskResultNodeBase[] _nodes;
@@ -36,7 +39,7 @@ namespace SF.Common.Utils.TaskResultNode
             foreach (var node in _nodes)
             {
                 node.ShareResults(results);
-                await node.Execute().ConfigureAwait(false);
+                await node.Execute();
             }
             return results;
         }
