@@ -251,11 +251,15 @@ namespace Game.Tests
                 var widget = ShowWidget("{\"ttl\":1500,\"limited\":true}");
                 var promo = session.Resolve<ITrophiesPromoStorage>();
                 var timer = _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(widget, "timerTxt"));
+                System.Threading.Thread endedOn = null;
+                promo.IsActive.ValueChanged += active => endedOn = active ? null : System.Threading.Thread.CurrentThread;
                 Assert.True(promo.IsActive.Value);
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => timer.TextRenderer.Text) == "00:00:01");
 
                 FeatureLogin.WaitUntil(() => !promo.IsActive.Value);
                 Assert.Equal("00:00:00", _app.Host.Run(() => timer.TextRenderer.Text));
+                // The promo's end (the widget's promo taken down) is the game's work, on its thread.
+                Assert.Same(Android.OS.Looper.MainLooper.Thread, endedOn);
             }
         }
 

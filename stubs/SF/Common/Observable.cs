@@ -46,11 +46,15 @@ namespace SF.Common
         private static Task StopIfCancelled(CancellationToken token) =>
             token.IsCancellationRequested ? new TaskCompletionSource<bool>().Task : Task.CompletedTask;
 
+        /// <summary>The given scheduler, else the caller's: the synchronization context it runs on (the game's thread), if any.</summary>
+        private static TaskScheduler Callers(TaskScheduler scheduler) =>
+            scheduler ?? (SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Current);
+
         /// <summary>Runs a step on the given scheduler (on the caller's when none is given), while the token allows it (the flow stops once it is cancelled).</summary>
         private static Task<TResult> OnScheduler<TResult>(Func<Task<TResult>> step, CancellationToken token, TaskScheduler scheduler)
         {
             return Task.Factory.StartNew(() => token.IsCancellationRequested ? new TaskCompletionSource<TResult>().Task : step(),
-                CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current).Unwrap();
+                CancellationToken.None, TaskCreationOptions.None, Callers(scheduler)).Unwrap();
         }
 
         /// <summary>Lets the task run on without waiting for it; a failure (other than a cancellation) is logged, not lost.</summary>
@@ -296,7 +300,7 @@ namespace SF.Common
             {
                 if (!token.IsCancellationRequested)
                     last(result);
-            }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current);
+            }, CancellationToken.None, TaskCreationOptions.None, Callers(scheduler));
             await StopIfCancelled(token);
             return Monosyne.Unit.Nothing;
         }
@@ -310,7 +314,7 @@ namespace SF.Common
             {
                 if (!token.IsCancellationRequested)
                     last();
-            }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current);
+            }, CancellationToken.None, TaskCreationOptions.None, Callers(scheduler));
             await StopIfCancelled(token);
             return Monosyne.Unit.Nothing;
         }
