@@ -125,7 +125,11 @@ namespace Game.Tests
 
             var popups = _app.Resolve<ServicePopupsStandIn>();
             FeatureLogin.WaitUntil(() => popups.Requests.Count == 1);
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BaccaratGameView>(Machine)) == null);
+            // The game it was shown on closes. The server still offers the game as ready, so the program fetches it
+            // again and opens it anew, as after every finished game.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !Machine().FindByType<BaccaratGameView>().Contains(game)));
+            var again = WaitFor<BaccaratGameView>(Machine);
+            Assert.NotSame(game, again);
         }
 
         [Fact]
