@@ -59,21 +59,29 @@ namespace Game.Tests
 
         private T Find<T>(ContainerNode node) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(node));
 
-        /// <summary>Whether the session's messenger has a handler for the message type.</summary>
-        private bool Listens(string messageType)
+        /// <summary>The rally's pushes.</summary>
+        private static readonly string[] Pushes = { "levelRush.v2.started", "levelRush.v2.succeed" };
+
+        /// <summary>The session messenger's handlers of the message type.</summary>
+        private object[] Listeners(string messageType)
         {
             var messenger = _session.Resolve<BRITEVEX.Messaging.ISlotomaniaMessagingService>().Messenger;
             var sets = (System.Collections.IDictionary)messenger.GetType()
                 .GetField("_subscriptionSets", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(messenger);
-            try { return sets[messageType] is System.Collections.IEnumerable handlers && handlers.Cast<object>().Any(); }
-            catch (InvalidOperationException) { return false; }
+            try { return sets[messageType] is System.Collections.IEnumerable handlers ? handlers.Cast<object>().ToArray() : new object[0]; }
+            catch (InvalidOperationException) { return new object[0]; }
         }
 
-        /// <summary>Signs in a player with the rally; a machine's screen gets ready, which starts the rally's monitoring.</summary>
+        /// <summary>Signs in a player with the rally; a machine's screen gets ready, and the rally's monitoring of the lobby
+        /// gives way to one of the machine's screen. It hears the rally's pushes once it has subscribed (a message pushed
+        /// before is not replayed to it).</summary>
         private void SignInAtAMachine()
         {
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LevelRushRally).GetAwaiter().GetResult();
+            FeatureLogin.WaitUntil(() => Pushes.All(type => Listeners(type).Any()));
+            var lobbys = Pushes.SelectMany(Listeners).ToList();
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.MachineReady);
+            FeatureLogin.WaitUntil(() => Pushes.All(type => Listeners(type).Except(lobbys).Any()));
         }
 
         [Fact]
@@ -193,8 +201,6 @@ namespace Game.Tests
             _server.Store("level_rush/v2/challenge", Challenge(2, 3600));
             _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"lrr-1\",\"bonusType\":\"LevelRushRallyChallenge\",\"bonusInfo\":{\"levelRushRallyChallengeId\":\"cfg-1\"}}]}");
             SignInAtAMachine();
-            // The rally hears its pushes once its monitoring has subscribed (a message pushed before is not replayed to it).
-            FeatureLogin.WaitUntil(() => Listens("levelRush.v2.succeed"));
 
             _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.v2.succeed\",\"payload\":{\"levelUpChallengeId\":\"ch-1\"," +
                 "\"configurationId\":\"cfg-1\",\"lastMilestoneIndex\":2,\"milestoneIndex\":2,\"rewards\":[]}}");
@@ -207,6 +213,9 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => succeeded._popupScene.StateMachine.ActiveState?.Id) == "popupDisappear");
             _app.Host.Run(() => SceneEvents.Raise(succeeded._popupScene, "finishedPopupDisappear"));
             FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeSucceedView>(Screen) == null);
+            // The push is heard once: no second succeeded popup follows.
+            _app.Host.Idle(500);
+            Assert.Null(Find<LevelRushRallyChallengeSucceedView>(Screen));
             Assert.Empty(_server.RequestsTo("user_bonuses/lrr-1/collect"));
             Assert.Empty(_server.RequestsTo("level_rush/v2/grabAndGo"));
         }

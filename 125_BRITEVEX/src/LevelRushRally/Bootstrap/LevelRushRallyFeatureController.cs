@@ -57,10 +57,14 @@ namespace BRITEVEX.LevelRushRally.Bootstrap
         }
         
         /// <summary>
-        /// Each change builds a new monitoring root and overwrites the field without disposing the
-        /// previous one, so only the latest is disposed in OnDispose.
+        /// Each change replaces the monitoring root: the previous one is disposed first, so a push is
+        /// heard by one monitoring only.
         /// </summary>
-        private void OnViewContextReady() => AddMonitoring(_observableViewContext.ViewContext);
+        private void OnViewContextReady()
+        {
+            RemoveMonitoring();
+            AddMonitoring(_observableViewContext.ViewContext);
+        }
 
         private void AddMonitoring(SF.Common.UI.IViewContext viewContext)
         {
