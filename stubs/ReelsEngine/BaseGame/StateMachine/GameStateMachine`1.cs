@@ -4,7 +4,7 @@
 // way); its response is pushed to the response holder and leads to Stopping (the reels stop on it), Stop, RegularSpin and back to
 // Idle. Each transition plays the animation the components set on it (built from the response it fires on) at once, as
 // there is nothing to render, then raises Finished; a state's subscribers hear it exited and entered with the responses.
-// The request is made on the way from BeginMakeRequest to MakeRequest, which is entered with its response.
+// The request is made on the way from BeginMakeRequest to MakeRequest (on the game loop's next turn), which is entered with its response.
 // A response that starts a bonus game, a scatter game or free (gift) spins leads from Stop to their states (Bonus, Scatter,
 // BeginFreeSpins), free spins are spun one after another from FreeSpin, and the last leads to EndOfFreeSpins. A respin machine's
 // response that starts respins leads from Stopping to its respin states, whose respins are requested one after another until
@@ -376,6 +376,9 @@ namespace ReelsEngine.BaseGame.StateMachine
 
         private async void Request(ISpinRequestor<T> spinRequestor = null, ResponseTransition<T> transition = null)
         {
+            // The engine's machine runs on the game's loop: the request is made on its next turn, once all that hears the
+            // spin (SpinStarted's publisher among them) has run, so an answer back at once is not handled before them.
+            await Task.Yield();
             T response;
             try
             {
