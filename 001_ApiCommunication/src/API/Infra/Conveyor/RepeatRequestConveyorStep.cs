@@ -93,6 +93,12 @@ namespace ApiCommunication.API.Infra.Conveyor
         }
         catch (Exception)
         {
+          // A failed answer carries its failure (and what the server said) back to the caller; a
+          // call that threw has no answer, so its exception goes on.
+          if (response == null)
+          {
+            throw;
+          }
           result = response;
           break;
         }
