@@ -41,6 +41,7 @@ namespace ApiCommunication.API.Infra.Conveyor
       }
       catch (AppException)
       {
+        throw;
       }
       // A step that returns null also lands here and surfaces as NoResponseException.
       return apiResponse != null ? apiResponse.GetResult().Data : throw new NoResponseException("Improper conveyor step implementation");
@@ -56,6 +57,7 @@ namespace ApiCommunication.API.Infra.Conveyor
       }
       catch (AppException)
       {
+        throw;
       }
       return apiResponse != null ? apiResponse.GetResult() : throw new NoResponseException("Improper conveyor step implementation");
     }
@@ -69,6 +71,7 @@ namespace ApiCommunication.API.Infra.Conveyor
       }
       catch (AppException)
       {
+        throw;
       }
       return apiResponse != null ? apiResponse.GetResult() : throw new NoResponseException("Improper conveyor step implementation");
     }
