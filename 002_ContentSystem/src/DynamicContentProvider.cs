@@ -47,8 +47,8 @@ namespace ContentSystem
 
 		public bool Unload(string key)
 		{
-			if (_contentProvider.Unload(key))
-				return true;
+			if (_contentProvider.Contains(key))
+				return _contentProvider.Unload(key);
 
 			var contentNode = GetInternal(key, false);
 			if (contentNode != null)
@@ -112,7 +112,7 @@ namespace ContentSystem
 				// Lookup goes only through the runtime map, so keys from the fixed provider never
 				// reach here.
 				var contentNode = GetInternal(path, true);
-				if (contentNode.IsUsed)
+				if (contentNode.IsUsed || (withChildren && contentNode.Traverse().Any(n => n.IsUsed)))
 					throw new ContentException($"Trying to unregister ContentNode[{path}] while it is still being used");
 
 				// With children the whole subtree is dropped from the map; without, the children
