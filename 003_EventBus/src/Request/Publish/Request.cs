@@ -23,6 +23,7 @@ namespace EventBus.Request.Publish
         private readonly string _topic;
         private readonly List<IDisposable> _subscribes = new List<IDisposable>();
         private CancellationTokenRegistration _outerCancellationTokenRegistration;
+        private readonly object _stateLock = new object();
         private bool _isDisposed;
 
         public Request(
@@ -42,12 +43,11 @@ namespace EventBus.Request.Publish
             _exceptionNotification = exceptionNotification;
             _disposeRequesterNotification = disposeRequesterNotification;
             _disposeResponderNotification = disposeResponderNotification;
-            // If the token is already cancelled, Register calls Dispose immediately, before
-            // Subscribe runs. The responder is notified, but the later subscriptions are never
-            // removed.
-            _outerCancellationTokenRegistration = cancellationToken.Register(Dispose);
-            
             Subscribe();
+            
+            // If the token is already cancelled, Register calls Dispose immediately, after
+            // Subscribe has run. The responder is notified and the subscriptions are removed.
+            _outerCancellationTokenRegistration = cancellationToken.Register(Dispose);
         }
 
         public bool IsCompleted { get; private set; }
@@ -59,12 +59,16 @@ namespace EventBus.Request.Publish
         public void Dispose()
         {
             // After a successful result, Dispose is a no-op and sends nothing to the responder.
-            if (_isDisposed || IsCompleted)
-                return;
+            lock (_stateLock)
+            {
+                if (_isDisposed || IsCompleted)
+                    return;
+
+                _isDisposed = true;
+            }
             
             _outerCancellationTokenRegistration.Dispose();
             
-            _isDisposed = true;
             // Cancellation completes the Task with default(TResponse) instead of cancelling it,
             // and IsCanceled is what tells the two cases apart.
             _taskCompletionSource.SetResult(default(TResponse));
@@ -90,10 +94,13 @@ namespace EventBus.Request.Publish
 
         private void SetResult(TResponse result)
         {
-            if (_isDisposed)
-                return;
+            lock (_stateLock)
+            {
+                if (_isDisposed)
+                    return;
 
-            IsCompleted = true;
+                IsCompleted = true;
+            }
             _outerCancellationTokenRegistration.Dispose();
             Unsubscribe();
             
@@ -112,9 +119,15 @@ namespace EventBus.Request.Publish
 
         private void SetException(string exceptionText)
         {
+            lock (_stateLock)
+            {
+                if (_isDisposed || IsCompleted)
+                    return;
+
+                _isDisposed = true;
+            }
             _outerCancellationTokenRegistration.Dispose();
             
-            _isDisposed = true;
             Unsubscribe();
             _taskCompletionSource.SetException(new EventBusResponseException(exceptionText));
         }
