@@ -381,7 +381,7 @@ namespace Facebook.XA
         {
             var shareDialog = new Com.Facebook.Share.Widget.ShareDialog(_activity);
             var linkContent = new Com.Facebook.Share.Model.ShareLinkContent.Builder()
-                .SetContentTitle(caption)
+                .SetContentTitle(title)
                 .SetContentDescription(description)
                 .SetImageUrl(Android.Net.Uri.Parse(imageUrl))
                 .SetContentUrl(Android.Net.Uri.Parse(objectUrl))
