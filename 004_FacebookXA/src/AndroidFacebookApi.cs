@@ -146,7 +146,7 @@ namespace Facebook.XA
                 var jsonFriends = (DataWrapperDto<List<FriendDto>>)JsonConvert.DeserializeObject(dto.Item2.RawResponse, typeof(DataWrapperDto<List<FriendDto>>));
                 // Both a cursor and a "next" link are required to continue. On the last page Graph
                 // may still return a cursor, and following it alone would loop.
-                if (jsonFriends != null && jsonFriends.paging != null && jsonFriends.paging != null &&
+                if (jsonFriends != null && jsonFriends.paging != null && jsonFriends.paging.cursors != null &&
                     !string.IsNullOrWhiteSpace(jsonFriends.paging.cursors.after) &&
                     !string.IsNullOrWhiteSpace(jsonFriends.paging.next))
                 {
