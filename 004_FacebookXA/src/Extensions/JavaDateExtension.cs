@@ -9,7 +9,7 @@ namespace Facebook.XA.Extensions
         {
             var baseDt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // https://stackoverflow.com/a/22770364
-            var baseMs = DateTime.MaxValue.Ticks / 10 - baseDt.Ticks / TimeSpan.TicksPerMillisecond;
+            var baseMs = DateTime.MaxValue.Ticks / TimeSpan.TicksPerMillisecond - baseDt.Ticks / TimeSpan.TicksPerMillisecond;
             var ms = date.Time;
             return ms > baseMs ? DateTime.MaxValue : baseDt.AddMilliseconds(ms);
         }
