@@ -49,7 +49,15 @@ namespace Messaging
 			if (Interlocked.CompareExchange(ref _firstSubscriptionStarted, 1, 0) == 0)
 			{
 				Log.Info(Logging.Category, "Subscribe to and replay all WebSocket messages on first subscriber");
-				await _underlyingMessenger.Subscribe(OnMessageReceived, MessageReplayMode.ReplayAll);
+				try
+				{
+					await _underlyingMessenger.Subscribe(OnMessageReceived, MessageReplayMode.ReplayAll);
+				}
+				catch
+				{
+					_firstSubscriptionStarted = 0;
+					throw;
+				}
 				_initializedTcs.SetResult(true);
 			}
 
@@ -96,14 +104,14 @@ namespace Messaging
 							// Moves everything except the newest message across untouched, so with
 							// five queued only the fifth is offered to the handler and the first
 							// four stay queued.
-							while (unhandledMessages.Count > 1)
+							foreach (var queuedMessage in unhandledMessages.Take(unhandledMessages.Count - 1))
 							{
-								newUnhandledMessages.Enqueue(unhandledMessages.Dequeue());
+								newUnhandledMessages.Enqueue(queuedMessage);
 							}
 
 							if (unhandledMessages.Count > 0)
 							{
-								ParsedRawMessage<TRawMessage, TRawPayload> unhandledMessage = unhandledMessages.Dequeue();
+								ParsedRawMessage<TRawMessage, TRawPayload> unhandledMessage = unhandledMessages.Last();
 								if (!await TryHandleUnhandledMessageAsync(asyncHandler, unhandledMessage))
 								{
 									newUnhandledMessages.Enqueue(unhandledMessage);
@@ -146,9 +154,9 @@ namespace Messaging
 		public void Unsubscribe<TPayload>(Func<Message<TPayload>, Task<bool>> asyncHandler)
 		{
 			CheckDisposed();
-			// Target is null for a static method handler, so logging here throws for one.
+			// Target is null for a static method handler, so the declaring type is logged for one.
 			Log.Info(Logging.Category,
-				"Unsubscribing " + asyncHandler.Target.GetType().Name + "." + asyncHandler.GetMethodInfo().Name);
+				"Unsubscribing " + (asyncHandler.Target != null ? asyncHandler.Target.GetType() : asyncHandler.GetMethodInfo().DeclaringType).Name + "." + asyncHandler.GetMethodInfo().Name);
 
 			// Removes the handler from every key it was registered under. ToArray snapshots
 			// matches so the set is not modified while being enumerated.
