@@ -9,7 +9,7 @@ namespace System.Net
     /// </summary>
     public class HeaderCollection : IEnumerable<KeyValuePair<string, string>>
     {
-        private readonly Dictionary<string, string> _inner = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> _inner = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         public ICollection<string> AllKeys
         {
