@@ -85,13 +85,24 @@ namespace ArtEngine.Base.ArtEngine.Exec
             // then the runtime field "X" of that value; segments past the second are ignored.
             string[] properties = _property.Split(new[] { '.' });
             string saveId = ModifyName(_saveAs, context.Message);
-            var result = NodeFunctions.DefaultFunctions.PropertyMaps[key].GetPropertyHolder(properties[0]).GetObject(tryRes);
-
-            if (properties.Length > 1)
+            object result;
+            try
             {
-                // Only public or non-public fields found by GetRuntimeField are reached here, not
-                // properties, and a missing field name throws.
-                result = result.GetType().GetRuntimeField(properties[1]).GetValue(result);
+                result = NodeFunctions.DefaultFunctions.PropertyMaps[key].GetPropertyHolder(properties[0]).GetObject(tryRes);
+
+                if (properties.Length > 1)
+                {
+                    // Only public or non-public fields found by GetRuntimeField are reached here, not
+                    // properties, and a missing field name ends the exec without saving.
+                    result = result.GetType().GetRuntimeField(properties[1]).GetValue(result);
+                }
+            }
+            catch (Exception e)
+            {
+                Sender.SendCrashLog(this.ToString(), e);
+                context.Ended(context, this);
+
+                return;
             }
 
             _builder.Save(saveId, result);
