@@ -89,8 +89,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
             var messages = new List<IDataMessage>();
             GenerateMessages(context, list, messages);
 
-            // An unknown animation type returns without calling Ended, so the context is never
-            // finished by this exec.
+            // An unknown animation type runs no item and ends the context right away.
             switch (_animType)
             {
                 case DefaultAnimationType:
@@ -100,6 +99,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
                     Next(context, _executor, messages, 0);
                     break;
                 default:
+                    context.Ended(context, this);
                     return;
             }
         }
