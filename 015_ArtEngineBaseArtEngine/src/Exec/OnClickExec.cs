@@ -62,8 +62,12 @@ namespace ArtEngine.Base.ArtEngine.Exec
             base.OnExec(context);
 
             WidgetNode res = await GetResource<WidgetNode>(_resId, context.Message);
-            // A missing widget returns without ending the context.
-            if (res == null) return;
+            // A missing widget ends the context and returns.
+            if (res == null)
+            {
+                context.Ended(context, this);
+                return;
+            }
 
             // Starts as an empty delegate so the handler added below can reference the variable
             // and later unsubscribe the combined delegate.
