@@ -140,12 +140,12 @@ namespace ArtEngine.Base.ArtEngine.Exec
 
         private void EndOpenArtExec(AnimationContext context, AbstractNode node, ConfigPopup popup, IViewContext lockContext, OperationResult<SharingPopupResult> result)
         {
-            // The cancel path publishes the event itself, then returns to this method. As a
-            // result, a cancelled popup that is not sent back to the lobby can publish the event
-            // twice.
+            // The cancel path publishes the event and releases the popup and lock itself, so this
+            // method stops after it.
             if (result.IsCancelled)
             {
                 IsCancel(context, node, popup, lockContext, result);
+                return;
             }
 
             // ToLower uses the current culture; "none" has no letters that change between
