@@ -21,12 +21,6 @@ namespace ArtEngine.Base.ArtEngine.Exec
         private readonly string _to;
         private readonly string _duration;
         private readonly string _sizeString;
-        /// <summary>
-        /// Held in fields so that Interpolation can reach them; they are overwritten on each
-        /// CreateAction.
-        /// </summary>
-        private ProgressBarNode _bar;
-        private float _size;
 
         public ProgressBarInterpolatorExec(string condition, string resId, string fromValue, string toValue, string duration, string size, ExecInitContext initContext) : base(initContext)
         {
@@ -45,9 +39,9 @@ namespace ArtEngine.Base.ArtEngine.Exec
                 return new EmptyIntervalAction(0);
             }
 
-            _bar = await GetResource<ProgressBarNode>(_resId, context.Message);
+            var bar = await GetResource<ProgressBarNode>(_resId, context.Message);
 
-            if (_bar == null)
+            if (bar == null)
             {
                 return new EmptyIntervalAction(0);
             }
@@ -57,20 +51,21 @@ namespace ArtEngine.Base.ArtEngine.Exec
             var from = float.Parse(ModifyName(_from, context.Message), CultureInfo.InvariantCulture.NumberFormat);
             var to = float.Parse(ModifyName(_to, context.Message), CultureInfo.InvariantCulture.NumberFormat);
             var duration = float.Parse(ModifyName(_duration, context.Message), CultureInfo.InvariantCulture.NumberFormat);
-            _size = float.Parse(ModifyName(_sizeString, context.Message), CultureInfo.InvariantCulture.NumberFormat);
+            var size = float.Parse(ModifyName(_sizeString, context.Message), CultureInfo.InvariantCulture.NumberFormat);
 
-            return new InterpolateIntervalAction<float>().WithParameters(duration, from, to, Interpolation);
+            return new InterpolateIntervalAction<float>().WithParameters(duration, from, to, (fromProgress, toProgress, amount) => Interpolation(bar, size, fromProgress, toProgress, amount));
         }
 
         /// <summary>
         /// Called on every tick with amount from 0 to 1, for example from 0, to 10 and amount 0.3
-        /// gives 3. The bar's range is fixed at 0 to _size.
+        /// gives 3. The bar's range is fixed at 0 to size. Each run drives the bar and size that
+        /// its own CreateAction resolved.
         /// </summary>
-        private float Interpolation(float fromProgress, float toProgress, float amount)
+        private static float Interpolation(ProgressBarNode bar, float size, float fromProgress, float toProgress, float amount)
         {
             var value =  MathHelper.LinearInterpolation(fromProgress, toProgress, amount);
 
-            _bar.Numeric.SetValues(0, value, _size);
+            bar.Numeric.SetValues(0, value, size);
             return value;
         }
 
