@@ -69,9 +69,23 @@ namespace ArtEngine.Base.ArtEngine.Exec
                 return;
             }
 
-            // _requestArgs must hold a JSON object; an array or bad JSON throws here, outside the
-            // try block, inside an async void method.
-            var dictionary = DeserializeObject(_requestArgs);
+            // _requestArgs must hold a JSON object; an array or bad JSON is logged and plays the
+            // error animation.
+            Dictionary<string, object> dictionary;
+            try
+            {
+                dictionary = DeserializeObject(_requestArgs);
+            }
+            catch (Exception e)
+            {
+                Log.Error(LogCategory.Feature, "Invalid request args for Topic:" + _topic + " Event:" + _eventName + ".", e);
+                if (!_isWait)
+                {
+                    context.Ended(context, this);
+                }
+                StartErrorAnimation(context);
+                return;
+            }
 
             var dto = new UniversalEventBusDto();
             dto.Deserialize(dictionary);
