@@ -84,7 +84,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
 
             // The subscription is made before publishing, so a reply sent synchronously during
             // Publish is not missed.
-            var subscriber = service.Subscribe<TResult>(topic, subscribeEvent, taskCompleteSource.SetResult);
+            var subscriber = service.Subscribe<TResult>(topic, subscribeEvent, r => { taskCompleteSource.TrySetResult(r); });
 
             service.Publish(topic, requestEvent, inputModel);
 
@@ -95,8 +95,8 @@ namespace ArtEngine.Base.ArtEngine.Exec
             {
                 result = await taskCompleteSource.Task;
             }
-            // Unsubscribes only after the wait finishes; a second reply before this point would
-            // make SetResult throw.
+            // Unsubscribes only after the wait finishes; a second reply before this point is
+            // ignored.
             subscriber.Dispose();
             return result;
         }
