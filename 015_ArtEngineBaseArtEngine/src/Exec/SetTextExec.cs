@@ -68,6 +68,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
 
             // Single mode changes only the resolved node; the node is read when the action runs.
             if (!_multi) return new ChangeTextAction(text, () => res);
+            if (res == null) return new EmptyIntervalAction();
             if (_multilineTextNode)
             {
                 // Multi mode gathers every node under the root sharing the resolved node's id.
