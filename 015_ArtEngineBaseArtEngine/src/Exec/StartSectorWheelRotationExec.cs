@@ -93,8 +93,8 @@ namespace ArtEngine.Base.ArtEngine.Exec
             }
             else
             {
-                // On this branch the new wheel field is not set, so the save below stores whatever
-                // the field already holds.
+                // On this branch the field takes the stored wheel, so the save below keeps it.
+                _sectorWheelRotationAnimation = animation;
                 animation.StartWheel(_wheelSpinDirection);
             }
             
