@@ -185,7 +185,7 @@ namespace ArtEngine.Base.ArtEngine.Implementation
 
                     _resStorage[item["resId"].Str()] = res;
                 }
-                catch (Exception ex)
+                catch (Exception ex) when (!(ex is OperationCanceledException && token.IsCancellationRequested))
                 {
                     var exceptionArt = new ArtEngineException(
                         $"Resource: No Found Resource with name:{path}. ex:{ex}");
