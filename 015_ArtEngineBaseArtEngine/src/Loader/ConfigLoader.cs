@@ -266,7 +266,7 @@ namespace ArtEngine.Base.ArtEngine.Loader {
 
                 if (constantsMain.ContainsKey(constantName)) {
                     Log.Debug("We have conflict of Art:const - " + constantName + " in " + configPath);
-                    return;
+                    continue;
                 }
 
                 constantsMain.Add(constantJson.Key, constantJson.Value);
