@@ -6,6 +6,13 @@ namespace ArtEngine.Base.ArtEngine.StateMachine {
     public class Transition {
         public readonly State State;
 
+        public Transition() {
+        }
+
+        public Transition(State state) {
+            State = state;
+        }
+
         public virtual bool IsActive() {
             return true;
         }
