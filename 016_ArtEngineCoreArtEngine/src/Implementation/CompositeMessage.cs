@@ -19,7 +19,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation
 
         public bool TryGetMessage<T>(string key, out T value)
         {
-            foreach (var dataMessage in Messages)
+            foreach (var dataMessage in Messages ?? new List<IDataMessage>())
             {
                 // Null entries are skipped. A message that holds the key with the wrong type
                 // returns false, so the search moves on to later messages.
