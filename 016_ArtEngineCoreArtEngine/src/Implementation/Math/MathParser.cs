@@ -179,7 +179,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation.Math
                 // operator.
                 if (null == action)
                 {
-                    action = UpdateAction(sb.ToString(), ref from, ch, to);
+                    action = UpdateAction(data, ref from, ch, to);
                 }
 
                 //value holds the result from the loaded function
@@ -260,8 +260,9 @@ namespace ArtEngine.Core.ArtEngine.Implementation.Math
             }
             int i = from;
             var c = ch;
-            for (; ((ValidAction(c, from)) == null) && (i < item.Length) && (item[from].ToString() == ")"); c = item[i++].ToString()) { }
-            from = (ValidAction(c, from)) == null ? i : i > from ? i - 1 : from;
+            for (; ((ValidAction(item, i)) == null) && (i < item.Length) && (item[i].ToString() != ")"); c = item[i++].ToString()) { }
+            c = ValidAction(item, i) ?? c;
+            from = (ValidAction(item, i)) == null ? i : i + c.Length;
             return c;
         }
 
