@@ -18,6 +18,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation
     {
         readonly IRenvatraMessagingService _messagingService;
         readonly List<IDisposable> _subscriptions;
+        private volatile int _loadGeneration;
         private Action<string, string, Dictionary<string,object>> _broadcastMessage;
         public MessengerManagerBase(IRenvatraMessagingService messagingService)
         {
@@ -38,14 +39,25 @@ namespace ArtEngine.Core.ArtEngine.Implementation
             {
                 return;
             }
+            var generation = _loadGeneration;
             foreach (var featureInfo in loadedFeatures)
             {
+                if (token.IsCancellationRequested || generation != _loadGeneration)
+                {
+                    return;
+                }
                 // Each entry must hold both "messageType" and "featureId", or the dictionary
                 // indexer throws.
                 var messageType = featureInfo["messageType"].Str();
                 var featureId = featureInfo["featureId"].Str();
                 
-                _subscriptions.Add(await CreateSubscribe(featureId, messageType));
+                var subscription = await CreateSubscribe(featureId, messageType);
+                if (token.IsCancellationRequested || generation != _loadGeneration)
+                {
+                    subscription.Dispose();
+                    return;
+                }
+                _subscriptions.Add(subscription);
             }
         }
 
@@ -76,6 +88,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation
 
         public void Dispose()
         {
+            _loadGeneration++;
             _subscriptions.DisposeAll();
             // Clearing after disposal means a second Dispose does nothing.
             _subscriptions.Clear();
