@@ -48,7 +48,7 @@ namespace ArtEngine.Core.ArtEngine
             // Splits on dots that are neither escaped nor inside an operator's parentheses, drops
             // blank segments, then unescapes "\." to ".". Example: "a.where(x => <x.b> > 1).c"
             // gives "a", "where(x => <x.b> > 1)", "c".
-            return  Regex.Split(path, @"(?<!\([^\.\)]+|\\)\.").Where(x => !string.IsNullOrWhiteSpace(x)).Select(x => x.Replace(@"\.", ".")).ToArray();
+            return  Regex.Split(path, @"(?<!\([^\)]+|\\)\.").Where(x => !string.IsNullOrWhiteSpace(x)).Select(x => x.Replace(@"\.", ".")).ToArray();
         }
 
         public static bool LinqParse<T>(string path, out T value, IDataMessage source)
@@ -207,7 +207,7 @@ namespace ArtEngine.Core.ArtEngine
 
                 // Each "<path>" is replaced by its resolved value in quotes; an unresolved path is
                 // left as written.
-                foreach (var m in Regex.Matches(condition, @"\<(.*)\>"))
+                foreach (var m in Regex.Matches(condition, @"\<(.*?)\>"))
                 {
                     Object selectorValue;
                     if (LinqParse(((Match)m).Groups[1].Value, out selectorValue, nestedMessage))
@@ -227,7 +227,9 @@ namespace ArtEngine.Core.ArtEngine
                 try
                 {
                     var variables = new HashSet<string>();
-                    // Each distinct quoted literal is replaced by its first-seen ordinal, so equal
+                    var ordinal = 0;
+                    // Each distinct quoted literal is replaced by its own number, one not already used
+                    // as a number in the condition, so equal
                     // strings become equal numbers. Example: "'a' == 'a'" becomes "1 == 1" and
                     // "'a' == 'b'" becomes "1 == 2".
                     foreach (var m in Regex.Matches(condition, @"'.*?'"))
@@ -235,7 +237,10 @@ namespace ArtEngine.Core.ArtEngine
                         if (!variables.Contains(((Match) m).Value))
                         {
                             variables.Add(((Match) m).Value);
-                            condition = condition.Replace(((Match) m).Value, variables.Count.ToString());
+                            do
+                                ordinal++;
+                            while (Regex.IsMatch(condition, @"(?<![\w\.\,])" + ordinal + @"(?![\w\.\,])"));
+                            condition = condition.Replace(((Match) m).Value, ordinal.ToString());
                         }
                     }
 
