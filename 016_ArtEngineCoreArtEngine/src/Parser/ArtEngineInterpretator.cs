@@ -202,7 +202,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
         public const int CH_DOLLAR_SIGN = 36; // $
         public const int CH_PERCENT_SIGN = 37; // %
         public const int APOSTROPHE = 39; // '
-        public const int CH_BACKSLASH = 93; // \
+        public const int CH_BACKSLASH = 92; // \
         public const int CH_CARAT = 94; // ^
         public const int UNDERSCORE = 95; // _
         public const int CH_ACCENT = 96; // `
