@@ -53,10 +53,10 @@ namespace ArtEngine.Core.ArtEngine.Parser
             _debugger = new ParserDebugger();
             _scopeGlobe = new Dictionary<string, Func<object, object, object>>() {
                 { "pi", (callee, x) => Math.PI },
-                { "exp", (callee, x) => Math.Exp((float)x)},
-                { "sin", (callee, x) => Math.Sin((float)x)},
-                { "sqrt", (callee, x) => Math.Sqrt((float)x)},
-                { "abs", (callee, x) => Math.Abs((float)x)},
+                { "exp", (callee, x) => Math.Exp(ToFloatArg(x))},
+                { "sin", (callee, x) => Math.Sin(ToFloatArg(x))},
+                { "sqrt", (callee, x) => Math.Sqrt(ToFloatArg(x))},
+                { "abs", (callee, x) => Math.Abs(ToFloatArg(x))},
                 { "$F1[", (callee, x) => $"1-{x?.ToString()}-1"},
                 { "$F2[", (callee, x) => $"2-{x?.ToString()}-2"},
                 { "$F3[", (callee, x) => $"3-{x?.ToString()}-3"},
@@ -82,6 +82,13 @@ namespace ArtEngine.Core.ArtEngine.Parser
             // Items and the searched value are compared through Str() on both sides, so 1 and "1"
             // match when their strings are equal.
             return enumerble.Select(o => o.Str()).Contains(data[1].Str());
+        }
+
+        private static float ToFloatArg(object x)
+        {
+            var a = x as object[];
+            var value = a != null && a.Length > 0 ? a[a.Length - 1] : x;
+            return Convert.ToSingle(value, CultureUS);
         }
 
         public List<Token> GetTokens()
@@ -244,9 +251,9 @@ namespace ArtEngine.Core.ArtEngine.Parser
             var formatterFunctionName = ResolveId((KLeaf)node.children[0]);
             var formatterArg = EvalNode(node.children[1]);
 
-            // The formatter takes its argument as the callee and null as x, so "$F1[" applied to 5
+            // The formatter takes its argument as both the callee and x, so "$F1[" applied to 5
             // gives "1-5-1".
-            return ((Func<object, object, object>)formatterFunctionName).Invoke(formatterArg, null);
+            return ((Func<object, object, object>)formatterFunctionName).Invoke(formatterArg, formatterArg);
         }
 
         private object EvalMemberAccess(object thisEx, RuleNode node)
@@ -315,8 +322,8 @@ namespace ArtEngine.Core.ArtEngine.Parser
                 case "COUNT":
                     return TryFindInTree(thisEx);
                 case "COUNTIF":
-                    // The direct object[] cast throws when the receiver is not an object[].
-                    return FilterArray((object[])thisEx, (RuleNode)args.First()).Length;
+                    // The receiver must be enumerable, such as a JsonArray or a WHERE result.
+                    return FilterArray(thisEx, (RuleNode)args.First()).Length;
                 case "Select":
                 case "SelectMany":
                     return SelectFromArray(thisEx, (RuleNode)args.First());
@@ -347,13 +354,13 @@ namespace ArtEngine.Core.ArtEngine.Parser
         }
 
         /// <summary>
-        /// The predicate result must be a bool and the source must be a JsonArray, or the casts
+        /// The predicate result must be a bool and the source must be enumerable, or the casts
         /// throw.
         /// </summary>
         private object[] FilterArray(object arr, RuleNode lambda)
         {
             var result = new List<object>();
-            foreach (var token in ((JsonArray)arr))
+            foreach (var token in ((IEnumerable)arr))
             {
                 if ((bool)EvalLambda(lambda, new[] { token }))
                     result.Add(token);
@@ -378,6 +385,8 @@ namespace ArtEngine.Core.ArtEngine.Parser
                         var arr = r as IJsonArray;
                         if (arr != null)
                             result.AddRange(arr);
+                        else if (r is object[])
+                            result.AddRange((object[])r);
                         else
                             result.Add(r);
                     }
