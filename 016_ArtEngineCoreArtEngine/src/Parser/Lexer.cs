@@ -108,6 +108,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
 		private void Reset(string input)
 		{
 			_readerPos = 0;
+			_isInlineExpression = 0;
 			_input = input;
 			_tokens = new List<Token>();
 		}
@@ -131,10 +132,9 @@ namespace ArtEngine.Core.ArtEngine.Parser
 				return null;
 			}
 				
-			// Encodes the whole string as ASCII on every peek. Each non-ASCII char becomes one
-			// byte, so indexes still line up with the string, but the per-call cost grows with the
-			// input length.
-			return (int)Encoding.ASCII.GetBytes(_input)[_readerPos + increment];
+			// Reads the char code directly, so indexes line up with the string and non-ASCII
+			// chars keep their own codes.
+			return (int)_input[_readerPos + increment];
 		}
 
 		private bool Match(int code)
@@ -301,7 +301,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
 		{
 			NextChar();
 
-			Token t = StartToken(TokenType.T_TEXT);
+			Token t = new Token(TokenType.T_TEXT, _readerPos, _readerPos);
 
 			ContinueStringToken(t, endCode);
 
@@ -481,7 +481,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
 					{ new []{0x25}, TokenType.T_REMAINDER },//%
 					{ new []{0x3C}, TokenType.T_LT },                   //<     
 					{ new []{0x3C, 0x3D}, TokenType.T_EQLT },           //<=    
-					{ new []{0x3D}, TokenType.T_EQLT },                 //=
+					{ new []{0x3D}, TokenType.T_EQ },                   //=
 					{ new []{0x3E}, TokenType.T_GT },                   //>
 					{ new []{0x3E, 0x3D }, TokenType.T_EQGT },          //>=
 					{ new []{ 0x28 }, TokenType.T_LP },                 //(
