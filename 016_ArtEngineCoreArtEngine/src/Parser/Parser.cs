@@ -409,11 +409,11 @@ namespace ArtEngine.Core.ArtEngine.Parser
 			// Если унарный минус
 			else if (Match(TokenType.T_SUB))
 			{
-				// The '-' is consumed. If no number follows, the node is left empty and no error
-				// is raised, so "-x" parses to an empty value followed by x.
+				// The '-' is consumed. If no number, name or group follows, the node is left empty
+				// and no error is raised.
 				Next();
 
-				if (MatchAny(new[] { TokenType.T_INT, TokenType.T_NUM }))
+				if (MatchAny(new[] { TokenType.T_INT, TokenType.T_NUM, TokenType.T_NAME, TokenType.T_LP }))
 				{
 					root.Add(Negative());
 				}
@@ -578,7 +578,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
 				}
 
 				// Если это имя
-				if (MatchAny(new[] { TokenType.MEMBER_ACCESS, TokenType.T_RP }))
+				if (MatchAny(new[] { TokenType.MEMBER_ACCESS, TokenType.T_RP, TokenType.COMMA, TokenType.T_LP }))
 				{
 					return IdentefierTail(name);
 				}
