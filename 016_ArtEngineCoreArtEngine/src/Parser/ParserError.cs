@@ -12,6 +12,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
 		public string message;
 
 		public ParserError(int row, int col, string message)
+			: base(message)
 		{
 			this.row = row;
 			this.col = col;
