@@ -145,10 +145,9 @@ namespace ArtEngine.Core.ArtEngine.Parser
             }
             else
             {
-                // Fallback for an unregistered number. Formatting rule with "+" calls ToString,
-                // which is not an override here, so this prints the type name rather than
-                // recursing.
-                result = "<!" + rule + "!>";
+                // Fallback for an unregistered number. The type name is formatted instead of rule,
+                // since ToString calls back into this method and would recurse.
+                result = "<!" + rule.GetType() + "!>";
             }
 
             return result;
@@ -157,7 +156,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
         /// <summary>
         /// Преобразует текстовое представление.
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             return RuleToString(this); 
         }
