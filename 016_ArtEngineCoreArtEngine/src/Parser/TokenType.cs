@@ -126,6 +126,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
                 {EOL.IndexToken, "$"},
                 {INVALID.IndexToken, "<!>"},
                 {T_SPACE.IndexToken, " "},
+                {ESCAPE.IndexToken, "<escape>"},
                 {T_TEXT.IndexToken, "<txt>"},
                 {T_INT.IndexToken, "<int>"},
                 {T_NUM.IndexToken, "<num>"},
@@ -169,8 +170,7 @@ namespace ArtEngine.Core.ArtEngine.Parser
         /// </summary>
         public string StrToken(Token token)
         {
-            // Calls ToString on the kind. Through a TokenType-typed reference this binds to the
-            // hiding method below and yields the mapped text.
+            // Calls ToString on the kind, which yields the mapped text.
             return token.kind.ToString();
         }
 
@@ -199,15 +199,15 @@ namespace ArtEngine.Core.ArtEngine.Parser
         /// </summary>
         public string TokenToString(TokenType token)
         {
-            // Unknown numbers go to "<!" + token + "!>"; that concatenation uses object.ToString,
-            // because the method below hides rather than overrides it, so there is no recursion.
-            return TokenToStr.ContainsKey(token.IndexToken) ? TokenToStr[token.IndexToken] : "<!" + token + "!>";
+            // Unknown numbers go to "<!" + type name + "!>"; token itself is not formatted, since
+            // ToString calls back into this method and would recurse.
+            return TokenToStr.ContainsKey(token.IndexToken) ? TokenToStr[token.IndexToken] : "<!" + token.GetType() + "!>";
         }
 
         /// <summary>
         /// Строковое представление типа.
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             return TokenToString(this);
         }
