@@ -61,10 +61,10 @@ namespace ArtEngine.Core.ArtEngine.Utils
                 list.Add(ConvertFromJson(jArray[i]));
             }
 
-            // A null item would throw here on GetType.
+            // A null item is recorded as object, so the list stays object[].
             var types = new List<Type>();
 
-            types.AddRange(list.Select(item => item.GetType()).ToList());  //add all types contained from the array to the types list
+            types.AddRange(list.Select(item => item == null ? typeof(object) : item.GetType()).ToList());  //add all types contained from the array to the types list
 
             var distinct = types.Distinct().ToList();                  //eliminate duplicate types
             // When every item has one type listed in _arrayConverters, a typed array such as
@@ -76,9 +76,9 @@ namespace ArtEngine.Core.ArtEngine.Utils
                 if (_arrayConverters.TryGetValue(type, out converter))
                 {
                     // The object[] cast works for string[] through array covariance, but int[],
-                    // bool[] and other value-type arrays are not object[] and throw
-                    // InvalidCastException.
-                    return (object[])converter(list.ToArray());         //convert the container array items to an array of the contained type
+                    // bool[] and other value-type arrays are not object[], so those lists
+                    // stay object[].
+                    return converter(list.ToArray()) as object[] ?? list.ToArray();         //convert the container array items to an array of the contained type
                 }
             }
             return list.ToArray();
