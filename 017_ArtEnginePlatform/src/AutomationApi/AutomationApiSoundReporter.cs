@@ -38,9 +38,8 @@ public class AutomationApiSoundReporter : IAutomationApiHandler {
             }
         }
 
-        // This assignment replaces the text built by the first loop, so only the remembered set is
-        // reported.
-        result = "--------------------------------- \n";
+        // The separator is appended to the text built by the first loop, followed by the remembered set.
+        result += "--------------------------------- \n";
         foreach (var soundPlayerNode in _collection) {
             if (soundPlayerNode.Player.State == PlayerState.Paused || soundPlayerNode.Player.State == PlayerState.Play) {
                 var pathName = GetPathName(soundPlayerNode);
@@ -51,8 +50,8 @@ public class AutomationApiSoundReporter : IAutomationApiHandler {
             }
         }
 
-        // Never true after the separator assignment above.
-        if (result == string.Empty) {
+        // True when neither loop reported a player.
+        if (result == "--------------------------------- \n") {
             result = "sound(pause) is empty \n";
         }
 
