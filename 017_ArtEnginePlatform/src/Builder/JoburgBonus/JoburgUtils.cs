@@ -15,9 +15,8 @@ namespace ArtEngine.Platform.Builder.JoburgBonus
         internal static Multiplier[] GetMultipliersForRound(JoburgCombination[] combinations, JoburgPrizes info, int maxMultiplierByRound)
         {
             var multipliers = new Multiplier[maxMultiplierByRound + 1];
-            // The second condition is always true once Type equals "END_GAME", so this matches the
-            // first END_GAME combination.
-            var clownId = combinations.First(c => c.Rewards.Any(r => r.Type == "END_GAME" && r.Type != "VALUE_MODIFIER")).CombinationId;
+            // The clown is the first combination with an END_GAME reward whose value is 0.
+            var clownId = combinations.First(c => c.Rewards.Any(r => r.Type == "END_GAME" && r.Value == 0)).CombinationId;
             var m0 = new Multiplier {Id = maxMultiplierByRound, Value = 0, CombinationIdId = clownId};
             m0.State = info.SimpleValues.NextCombinations.Contains(clownId) ? "default" : "dim";
             multipliers[maxMultiplierByRound] = m0;
@@ -44,7 +43,7 @@ namespace ArtEngine.Platform.Builder.JoburgBonus
         }
 
         /// <summary>
-        /// Unlike the selection in GetMultipliersForRound, this one also requires a value of 0.
+        /// Like the selection in GetMultipliersForRound, this one requires a value of 0.
         /// </summary>
         internal static int ClownId(JoburgCombination[] combinations)
         {
