@@ -80,17 +80,23 @@ namespace ArtEngine.Platform.Controller
             // The guid must be set before the engine starts so that rewards published during the
             // round match it.
             _activeBonusGuid = data.ArtEngineBonusDto.GameUid;
-            // The await returns only when the engine request completes, which ends the bonus
-            // round.
-            await _eventBusService.PublishRequest<UnitSerializable>(ArtEngineTopic, "AwaitInitializeEngine", initData).Task;
-            // Disposal is skipped if this controller was torn down while awaiting.
-            if (this.IsAlive())
+            try
             {
-                _eventBusService.SerializeAndPublish(ArtEngineTopic, "DisposeEngine", initData.Id);
+                // The await returns only when the engine request completes, which ends the bonus
+                // round.
+                await _eventBusService.PublishRequest<UnitSerializable>(ArtEngineTopic, "AwaitInitializeEngine", initData).Task;
             }
+            finally
+            {
+                // Disposal is skipped if this controller was torn down while awaiting.
+                if (this.IsAlive())
+                {
+                    _eventBusService.SerializeAndPublish(ArtEngineTopic, "DisposeEngine", initData.Id);
+                }
 
-            // Clearing the guid makes later reward events find no key and do nothing.
-            _activeBonusGuid = string.Empty;
+                // Clearing the guid makes later reward events find no key and do nothing.
+                _activeBonusGuid = string.Empty;
+            }
             return UnitSerializable.Nothing;
         }
 
