@@ -79,10 +79,16 @@ namespace ArtEngine.Platform.Implementation
                 using (var lockedContext = await _observableViewContext.ViewContext.CreateChild().Lock(token))
                 {
                     var overlayToken = _overlayFactory.Show(lockedContext);
-                    await _engine.Init(resourceTag, path, _canvas, token, startEngine, failEngine);
-                    // The overlay is hidden once Init returns. That can be before the
-                    // InitArtEngine animation completes, because that wait happens below.
-                    overlayToken.Dispose();
+                    try
+                    {
+                        await _engine.Init(resourceTag, path, _canvas, token, startEngine, failEngine);
+                    }
+                    finally
+                    {
+                        // The overlay is hidden once Init returns. That can be before the
+                        // InitArtEngine animation completes, because that wait happens below.
+                        overlayToken.Dispose();
+                    }
                 }
             }
             else
