@@ -40,9 +40,15 @@ namespace ArtEngine.Platform.Implementation
         
         /// <summary>
         /// Key is (ResourceTag, ResourcePath); two engines with the same tag but different paths
-        /// are kept apart, and re-initialising an existing pair replaces the entry.
+        /// are kept apart, and re-initialising an existing pair disposes its engine and replaces the
+        /// entry.
         /// </summary>
         private readonly Dictionary<KeyValuePair<string, string>, ArtEngineMain> _engines;
+        /// <summary>
+        /// The linked token each engine was initialised with; the engine's animations keep using it,
+        /// so it is disposed together with the engine.
+        /// </summary>
+        private readonly Dictionary<KeyValuePair<string, string>, CancellationTokenSource> _engineTokens;
         private readonly IEventBusService _eventBusService;
         private IObservableViewContext _observableViewContext;
         private IOverlayFactory _overlayFactory;
@@ -58,6 +64,7 @@ namespace ArtEngine.Platform.Implementation
             _artEngineCoreFunc = artEngineCoreFunc;
             _subscriptions = new List<IDisposable>();
             _engines = new Dictionary<KeyValuePair<string, string>, ArtEngineMain>();
+            _engineTokens = new Dictionary<KeyValuePair<string, string>, CancellationTokenSource>();
             _engineKey = engineKey;
         }
 
@@ -274,11 +281,28 @@ namespace ArtEngine.Platform.Implementation
 
             var artEngineMain = new ArtEngineMain(_eventBusService, _observableViewContext, _overlayFactory, _artEngineCoreFunc.Invoke());
             artEngineMain.Initialize(_canvas);
+            if (_engines.TryGetValue(identifier, out var previousEngine))
+            {
+                previousEngine.DisposeAnimations();
+                previousEngine.Dispose();
+                ReleaseEngineToken(identifier);
+            }
             _engines[identifier] = artEngineMain;
             // The linked token cancels initialisation either when this host is disposed or when
             // the requester cancels.
+            var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(_disposeToken, token);
+            _engineTokens[identifier] = linkedTokenSource;
             await artEngineMain.InitEngine(identifier, new Dictionary<string, object>(initArtEngineDto.Message),
-                CancellationTokenSource.CreateLinkedTokenSource(_disposeToken, token).Token);
+                linkedTokenSource.Token);
+        }
+
+        private void ReleaseEngineToken(KeyValuePair<string, string> identifier)
+        {
+            if (_engineTokens.TryGetValue(identifier, out var tokenSource))
+            {
+                _engineTokens.Remove(identifier);
+                tokenSource.Dispose();
+            }
         }
 
         private void DisposeEngine(ArtEngineIdDto identifierDto)
@@ -312,6 +336,7 @@ namespace ArtEngine.Platform.Implementation
             // Animations are disposed before the engine itself.
             main.DisposeAnimations();
             main.Dispose();
+            ReleaseEngineToken(findKey);
         }
 
         private KeyValuePair<string, string> ConvertToIdentifier(ArtEngineIdDto identifierDto)
@@ -342,6 +367,11 @@ namespace ArtEngine.Platform.Implementation
                 artEngineMain.Value.Dispose();
             }
             _engines.Clear(); 
+            foreach (var tokenSource in _engineTokens.Values)
+            {
+                tokenSource.Dispose();
+            }
+            _engineTokens.Clear();
         }
 
     }
