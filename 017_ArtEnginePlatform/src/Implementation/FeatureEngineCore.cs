@@ -57,11 +57,13 @@ namespace ArtEngine.Platform.Implementation
             if (flowContainer.FeatureEngineCollections.IsNullOrEmpty())
             {
                 Completed(flowContainer, null, message, action);
+                return;
             }
 
             for (var i = 0; i < flowContainer.FeatureEngineCollections.Count; i++)
             {
                 var container = flowContainer.FeatureEngineCollections[i];
+                var completeNow = false;
                 try
                 {
                     var animationManager = _artEngine.AnimationManager;
@@ -87,7 +89,7 @@ namespace ArtEngine.Platform.Implementation
                             container.DataMessage);
                         Log.Info(LogCategory.Machine, "FeatureEngine:Idle, FeatureId: " + container.FeatureId +
                                                       ", AnimId: " + container.AnimId + ", _trigger: " + container.Trigger);
-                        Completed(flowContainer, container, message, action);
+                        completeNow = true;
                     }
                 }
                 catch (Exception exception)
@@ -104,6 +106,11 @@ namespace ArtEngine.Platform.Implementation
                     
                     Completed(flowContainer, container, message, action);
                 }
+
+                if (completeNow)
+                {
+                    Completed(flowContainer, container, message, action);
+                }
             }
         }
 
@@ -116,7 +123,7 @@ namespace ArtEngine.Platform.Implementation
             IDataMessage message, Action action)
         {
             _completedList.Add(featureEngineContainer);
-            if (_completedList.Count >= flowContainer.FeatureEngineCollections.Count)
+            if (_completedList.Count >= (flowContainer.FeatureEngineCollections?.Count ?? 0))
             {
                 _completedList.Clear();
                 OnRun(flowContainer.Collection, message, action);
