@@ -121,15 +121,15 @@ namespace MailRu.Browser
         }
 
         /// <summary>
-        /// Fits the dialog to 90% of the shorter screen side at a 1.5 aspect ratio and centres it.
-        /// For example, 1000x800 gives height 720, width 1080, and left is clamped from -40 to 0.
+        /// Fits the dialog to 90% of the limiting screen side at a 1.5 aspect ratio and centres it.
+        /// For example, 1000x800 gives width 900, height 600, left 50 and top 100.
         /// </summary>
         private void SetBounds( IBrowserDialog browserDialog )
         {
             float width;
             float height;
             var size = browserDialog.MaxSize;
-            if ( size.Width > size.Height )
+            if ( size.Width > size.Height * AspectRatio )
             {
                 height = size.Height * BrowserToScreenRatio;
                 width = height * AspectRatio;
