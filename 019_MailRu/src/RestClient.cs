@@ -74,10 +74,10 @@ namespace MailRu
 
                 try
                 {
-                    Log.Trace($"Send GET request via URL {url}.");
+                    Log.Trace($"Send GET request via URL {url?.Split('?')[0]}.");
                     response = await client.GetAsync(url).ConfigureAwait(false);
-                    // The body is read before the status check so error responses still reach the
-                    // trace log.
+                    // The body is read before the status check so the length of error responses
+                    // still reaches the trace log.
                     responseContent = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 }
                 catch (HttpRequestException e)
@@ -88,7 +88,7 @@ namespace MailRu
 
                 try
                 {
-                    Log.Trace("Received content: " + responseContent);
+                    Log.Trace($"Received content of length {responseContent?.Length}.");
                     response.EnsureSuccessStatusCode();
                     return responseContent;
                 }
