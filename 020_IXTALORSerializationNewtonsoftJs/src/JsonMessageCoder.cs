@@ -65,9 +65,12 @@ namespace IXTALOR.Serialization.NewtonsoftJson
                         return JObject.Load(reader).ToString(Formatting.None);
                     case JsonToken.String:
                         return (string)reader.Value;
+                    case JsonToken.StartArray:
+                        // Arrays have no value, so they give null; the whole array is read past.
+                        reader.Skip();
+                        return null;
                     default:
-                        // Numbers and booleans become their text form; null stays null. Arrays
-                        // have no value, so they also give null.
+                        // Numbers and booleans become their text form; null stays null.
                         return reader.Value?.ToString();
                 }
             }
