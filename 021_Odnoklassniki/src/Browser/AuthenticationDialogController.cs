@@ -58,10 +58,20 @@ namespace Odnoklassniki.Browser
                 return;
             }
 
-            var parameters = QueryParamsParser.ParseQueryParameters(url);
-            var code = parameters["code"];
-            var loginUrl = _uriResolver.Login(code);
-            var result = await _httpClient.SendPostRequest<Dictionary<string, string>>(loginUrl);
+            Dictionary<string, string> result;
+            try
+            {
+                var parameters = QueryParamsParser.ParseQueryParameters(url);
+                var code = parameters["code"];
+                var loginUrl = _uriResolver.Login(code);
+                result = await _httpClient.SendPostRequest<Dictionary<string, string>>(loginUrl);
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Could not exchange the code for tokens.");
+                SetException(ex as OdnoklassnikiException ?? new OdnoklassnikiBrowserException("Could not exchange the code for tokens.", ex));
+                return;
+            }
 
             // All three keys must be present; a partial response falls through to the error
             // branches.
