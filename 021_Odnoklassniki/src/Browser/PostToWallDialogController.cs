@@ -43,7 +43,7 @@ namespace Odnoklassniki.Browser
 
             // Substring test only; if "result" is missing the indexer throws and the base handler
             // fails the task.
-            if (!url.Contains("type"))
+            if (!url.Contains("type") && !url.Contains("error"))
             {
                 return;
             }
