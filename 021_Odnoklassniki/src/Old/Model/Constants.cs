@@ -15,8 +15,8 @@ namespace Odnoklassniki.Old.Model
         public static readonly Permission[] Permissions = { Permission.AppInvite, Permission.GetEmail, Permission.GroupContent, Permission.PhotoContent, Permission.ValuableAccess, Permission.VideoContent, Permission.LongAccessToken };
         /// <summary>
         /// Format template: doubled braces are literal braces, {0} takes the text and {1} takes the
-        /// URL; the values are inserted without escaping.
+        /// URL; the caller escapes the values for JSON.
         /// </summary>
-        public static readonly string PostToWallAttachment = "{{\"media\":[{{\"type\":\"text\",\"text\":\"{0}\"}},{{\"type\":\"link\",\"url\":\"{1}\"}}]}}]}}";
+        public static readonly string PostToWallAttachment = "{{\"media\":[{{\"type\":\"text\",\"text\":\"{0}\"}},{{\"type\":\"link\",\"url\":\"{1}\"}}]}}";
     }
 }
