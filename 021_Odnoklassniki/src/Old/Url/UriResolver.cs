@@ -66,14 +66,13 @@ namespace Odnoklassniki.Old.Url
         }
 
         /// <summary>
-        /// The attachment is the formatted JSON, ASCII-encoded and then Base64-encoded, and the
+        /// The attachment is the formatted JSON, UTF-8-encoded and then Base64-encoded, and the
         /// same string is used for both the parameter and the signature.
         /// </summary>
         public string GetPostToWallUrl(string text, string url)
         {
-            // ASCII encoding turns any character outside ASCII in the text or URL into a question
-            // mark.
-            var attachment = System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(string.Format(Model.Constants.PostToWallAttachment, text, url)));
+            // UTF-8 encoding keeps any character outside ASCII in the text or URL intact.
+            var attachment = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(string.Format(Model.Constants.PostToWallAttachment, EscapeJson(text), EscapeJson(url))));
             return new UrlBuilder(Model.Constants.ConnectUrl + "/dk")
                 .WithParam("st.cmd", "WidgetMediatopicPost")
                 .WithParam("st.app", _settings.AppId)
@@ -160,6 +159,11 @@ namespace Odnoklassniki.Old.Url
                 .WithParam("refresh_token", sessionRefreshToken)
                 .WithParam("client_secret", _settings.PrivateKey)
                 .Build();
+        }
+
+        private static string EscapeJson(string value)
+        {
+            return value == null ? value : value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }
