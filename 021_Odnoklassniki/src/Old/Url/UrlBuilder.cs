@@ -9,7 +9,7 @@ namespace Odnoklassniki.Old.Url
     /// </summary>
     internal class UrlBuilder
     {
-        private const string Comma = "%2C%";
+        private const string Comma = "%2C";
         private const string ParamKeyValueSeparator = "=";
         private const string ParamsSeparator = "&";
         private const string UrlAndQuerySeparator = "?";
