@@ -47,30 +47,30 @@ namespace Odnoklassniki
         {
             if (IsSessionExpired() == false) return _authorizedApi.GetCurrentUser();
 
-            // OnlyOnRanToCompletion cancels the continuation if refresh fails, so the returned
-            // task ends cancelled rather than carrying the refresh exception.
-            return RefreshSession().ContinueWith(_ => _authorizedApi.GetCurrentUser(), TaskContinuationOptions.OnlyOnRanToCompletion).Unwrap();
+            // GetResult rethrows a refresh failure inside the continuation, so the returned
+            // task carries the refresh exception.
+            return RefreshSession().ContinueWith(t => { t.GetAwaiter().GetResult(); return _authorizedApi.GetCurrentUser(); }).Unwrap();
         }
 
         public Task<Api.Model.Friend[]> GetFriends()
         {
             if (IsSessionExpired() == false) return _authorizedApi.GetFriends();
 
-            return RefreshSession().ContinueWith(_ => _authorizedApi.GetFriends(), TaskContinuationOptions.OnlyOnRanToCompletion).Unwrap();
+            return RefreshSession().ContinueWith(t => { t.GetAwaiter().GetResult(); return _authorizedApi.GetFriends(); }).Unwrap();
         }
 
         public Task<Api.Model.Friend[]> GetInAppFriends()
         {
             if (IsSessionExpired() == false) return _authorizedApi.GetInAppFriends();
 
-            return RefreshSession().ContinueWith(_ => _authorizedApi.GetInAppFriends(), TaskContinuationOptions.OnlyOnRanToCompletion).Unwrap();
+            return RefreshSession().ContinueWith(t => { t.GetAwaiter().GetResult(); return _authorizedApi.GetInAppFriends(); }).Unwrap();
         }
 
         public Task<Api.Model.Friend[]> GetOnlineFriends()
         {
             if (IsSessionExpired() == false) return _authorizedApi.GetOnlineFriends();
 
-            return RefreshSession().ContinueWith(_ => _authorizedApi.GetOnlineFriends(), TaskContinuationOptions.OnlyOnRanToCompletion).Unwrap();
+            return RefreshSession().ContinueWith(t => { t.GetAwaiter().GetResult(); return _authorizedApi.GetOnlineFriends(); }).Unwrap();
         }
 
         public Task<Api.Model.IIdentifiedUser[]> InviteFriendsViaDialog()
@@ -78,7 +78,7 @@ namespace Odnoklassniki
             if (IsSessionExpired() == false)
                 return _authorizedApi.InviteFriendsViaDialog();
 
-            return RefreshSession().ContinueWith(_ => _authorizedApi.InviteFriendsViaDialog(), TaskContinuationOptions.OnlyOnRanToCompletion).Unwrap();
+            return RefreshSession().ContinueWith(t => { t.GetAwaiter().GetResult(); return _authorizedApi.InviteFriendsViaDialog(); }).Unwrap();
         }
 
         public Task PostToUserWallViaDialog(Api.Model.Post postConfiguration)
@@ -86,7 +86,7 @@ namespace Odnoklassniki
             if (IsSessionExpired() == false)
                 return _authorizedApi.PostToUserWallViaDialog(postConfiguration);
 
-            return RefreshSession().ContinueWith(_ => _authorizedApi.PostToUserWallViaDialog(postConfiguration), TaskContinuationOptions.OnlyOnRanToCompletion).Unwrap();
+            return RefreshSession().ContinueWith(t => { t.GetAwaiter().GetResult(); return _authorizedApi.PostToUserWallViaDialog(postConfiguration); }).Unwrap();
         }
 
         /// <summary>
