@@ -96,7 +96,16 @@ namespace Game.Tests
             var started = Read<StartCampaignDto>(@"{""campaign"":{""ids"":{""id"":""c2""}}}").ToStartCampaignInfo();
             Assert.Equal("c2", started.Id);
             Assert.Null(started.MissionsContainer.FlowType);
-            Assert.Null(started.MissionsContainer.Missions);
+            Assert.Empty(started.MissionsContainer.Missions);
+        }
+
+        [Fact]
+        public void A_reward_without_a_bundle_maps_with_no_bundle()
+        {
+            var collected = Read<CollectRewardDto>(@"{""reward"":{""id"":""r3"",""status"":""CREATED"",""type"":""BONUS""}}").CollectRewardToRewardInfo();
+
+            Assert.Equal(("r3", RewardStatuses.Created), (collected.Id, collected.Status));
+            Assert.Null(collected.Bundle);
         }
 
         [Fact]

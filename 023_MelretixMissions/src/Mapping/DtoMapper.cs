@@ -102,8 +102,8 @@ namespace Melretix.Missions.Mapping
         }
 
         /// <summary>
-        /// Expects a non-null bundle; callers pass the reward's bundle unchecked, so a reward
-        /// without one throws NullReferenceException here.
+        /// Expects a non-null bundle; ToRewardInfo leaves Bundle null for a reward without one
+        /// rather than calling this.
         /// </summary>
         private static RewardBundle ConvertToRewardBundle(BundleInfoDto bundleInfoDto)
         {
@@ -243,7 +243,7 @@ namespace Melretix.Missions.Mapping
                 Id      = rewardDto.id,
                 Status  = rewardDto.status,
                 Type    = rewardDto.type,
-                Bundle  = ConvertToRewardBundle(rewardDto.bundleInfo)
+                Bundle  = rewardDto.bundleInfo != null ? ConvertToRewardBundle(rewardDto.bundleInfo) : null
             };
         }
 
@@ -298,7 +298,7 @@ namespace Melretix.Missions.Mapping
                 MissionsContainer           = new CampaignMissionsContainer
                 {
                     FlowType                = campaignInfoDto.missionsContainer?.flowType,
-                    Missions                = campaignInfoDto.missionsContainer?.missionsSequenceContainer.Map(ToMissionState)
+                    Missions                = (campaignInfoDto.missionsContainer?.missionsSequenceContainer).Map(ToMissionState)
                 }
             };
         }
