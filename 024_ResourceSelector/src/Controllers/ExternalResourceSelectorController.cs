@@ -134,7 +134,14 @@ namespace ResourceSelector.Controllers
             // threads, because it must be released on the thread environment's target context and
             // not on whatever thread the downloads finished on.
             var tabIndicator = _overlayFactory.Show(viewContext);
-            await UpdateResources(selectedAssetTag, resourceSelectorPopupController.Result);
+            try
+            {
+                await UpdateResources(selectedAssetTag, resourceSelectorPopupController.Result);
+            }
+            catch (Exception exception)
+            {
+                Log.Error(LogCategory.Feature, $"Can't update resources for AssetTag '{selectedAssetTag}'.", exception);
+            }
 
             await _threadEnvironment.To(false);
             tabIndicator.Dispose();
@@ -155,7 +162,7 @@ namespace ResourceSelector.Controllers
             {
                 // The bundle is looked up by package id before either update.
                 // UpdateBundleRepositoryPackage then reads its Resources, so a missing bundle
-                // fails there.
+                // is logged and skipped there.
                 var resourceBundle =
                     _bundleRepository.Get<RemoteResourceBundle<string, RemoteAssetsPackage>>(
                         resourceSelectorPackageModel.Id);
@@ -210,7 +217,7 @@ namespace ResourceSelector.Controllers
         {
             // This finds the entry whose BundleId equals the selected id. When ids repeat, only
             // the first match is patched.
-            var package = resourceBundle.Resources.FirstOrDefault(p => p.BundleId == resourceSelectorPackageModel.Id);
+            var package = resourceBundle?.Resources.FirstOrDefault(p => p.BundleId == resourceSelectorPackageModel.Id);
 
             if (package == null)
             {
