@@ -106,16 +106,16 @@ namespace ResourceSelector.Controllers
             }
 
             // Links the request's cancellation with this controller's disposal, so either one
-            // stops the selector. The linked source is never disposed here.
-            var mergedToken = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken, cancellationToken).Token;
-            
-            
-            // Awaits until the child controller completes, so the request's reply is sent only
-            // after the selector closes.
-            await _controllerFactory.CreateAndAddController<T, Monosyne.Unit>(this, _overlayFactory, initializeAction,
-                viewContext: _observableViewContext.ViewContext.IsLocked
-                    ? _observableViewContext.ViewContext.CreateChild()
-                    : _observableViewContext.ViewContext, cancellationToken: mergedToken);
+            // stops the selector. The linked source is disposed once the selector closes.
+            using (var mergedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken, cancellationToken))
+            {
+                // Awaits until the child controller completes, so the request's reply is sent only
+                // after the selector closes.
+                await _controllerFactory.CreateAndAddController<T, Monosyne.Unit>(this, _overlayFactory, initializeAction,
+                    viewContext: _observableViewContext.ViewContext.IsLocked
+                        ? _observableViewContext.ViewContext.CreateChild()
+                        : _observableViewContext.ViewContext, cancellationToken: mergedTokenSource.Token);
+            }
 
             return UnitSerializable.Nothing;
         }
