@@ -100,7 +100,15 @@ namespace ResourceSelector.Controllers
             // The overlay covers the lookup and is disposed only after the switch back to the
             // thread environment, so view work stays on that thread.
             var completionSource = _overlayFactory.Show(viewContext);
-            var artifactInfosModel = await _artifactoryService.GetArtifactInfos(_artifactoryPackageId);
+            var artifactInfosModel = ArtifactModel.Empty;
+            try
+            {
+                artifactInfosModel = await _artifactoryService.GetArtifactInfos(_artifactoryPackageId);
+            }
+            catch (Exception e)
+            {
+                Log.Warn(LogCategory.Feature, $"Can't get artifacts: {e}");
+            }
 
             await SwitchContext.To(_threadEnvironment);
             completionSource.Dispose();
@@ -143,7 +151,8 @@ namespace ResourceSelector.Controllers
             // First throws if no artifact matches, but every popup item was built from these same
             // results.
             var artifactItemModel = artifactInfosModel.Results.First(model =>
-                model.Properties.Version == selectedItem.Version && model.Properties.Locale == selectedItem.Locale);
+                model.Properties.Version == selectedItem.Version && model.Properties.Locale == selectedItem.Locale
+                && model.Created == selectedItem.Created);
 
             Complete(artifactItemModel);
         }
