@@ -76,8 +76,8 @@ namespace ResourceSelector.View.Popup.SimpleSelector
         }
 
         /// <summary>
-        /// Call after WithItems, since it invalidates _dataModel. Matching is a case-sensitive
-        /// substring test, so "1.2" also checks "1.20" if that comes first.
+        /// Call after WithItems, since it invalidates _dataModel. Matching prefers an exact,
+        /// case-sensitive name and otherwise falls back to a case-sensitive substring test.
         /// </summary>
         public SelectorPopup<T> WithSelectedItem(string itemName)
         {
@@ -86,7 +86,8 @@ namespace ResourceSelector.View.Popup.SimpleSelector
 
                 UnSelectAll();
 
-                var item = _filteredItems.FirstOrDefault(selectable => selectable.Data.Name.Contains(itemName));
+                var item = _filteredItems.FirstOrDefault(selectable => selectable.Data.Name == itemName)
+                           ?? _filteredItems.FirstOrDefault(selectable => selectable.Data.Name.Contains(itemName));
                 if (item == null)
                 {
                     Log.Warn(LogCategory.Machine, $"Can't make item '{itemName}' selected, it's absent in list.");
