@@ -183,7 +183,7 @@ namespace BRITEVEX.AdventuresJackpot.Controller
         {
             // Empty means the repository has no data for the active instance, so the panel is not
             // shown.
-            return info != CommunalJackpotModel.Empty;
+            return info != null && info != CommunalJackpotModel.Empty;
         }
 
         private Task<CommunalJackpotModel> GetJackpotInfo()
