@@ -244,6 +244,7 @@ namespace BRITEVEX.AdventuresJackpot.Controller
             if (!result)
             {
                 Log.Error(LogCategory.Feature, "AdventuresJackpot: Wheel customization error!");
+                Complete(false);
             }
             return result;
         }
