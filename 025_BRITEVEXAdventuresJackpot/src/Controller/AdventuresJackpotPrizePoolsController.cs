@@ -25,7 +25,7 @@ namespace BRITEVEX.AdventuresJackpot.Controller
         {
             _prizePoolRepository = prizePoolRepository;
             _communalJackpotService = communalJackpotService;
-            // This subscription is made here and is never removed in OnDispose.
+            // This subscription is made here and is removed in OnDispose.
             _prizePoolRepository.PrizePoolDataExpired += OnPrizePoolDataExpired;
         }
 
@@ -43,13 +43,20 @@ namespace BRITEVEX.AdventuresJackpot.Controller
 
         private async Task InitPrizePools()
         {
-            var jackpotsInfo = await _communalJackpotService.GetJackpotInfo("QUEST_JP");
-            // The await can outlive the controller, so a result that arrives after it stops is
-            // dropped without touching the repository or the service event.
-            if(!IsControllerAlive)
-                return;
-            HandlePrizePoolsData(jackpotsInfo);
-            SubscribeOnEvents();
+            try
+            {
+                var jackpotsInfo = await _communalJackpotService.GetJackpotInfo("QUEST_JP");
+                // The await can outlive the controller, so a result that arrives after it stops is
+                // dropped without touching the repository or the service event.
+                if(!IsControllerAlive)
+                    return;
+                HandlePrizePoolsData(jackpotsInfo);
+                SubscribeOnEvents();
+            }
+            catch (System.Exception e)
+            {
+                Log.Error(LogCategory.Feature, "AdventuresJackpot: Failed to get jackpot info: " + e);
+            }
         }
 
         private void SubscribeOnEvents()
@@ -80,6 +87,7 @@ namespace BRITEVEX.AdventuresJackpot.Controller
         protected override void OnStop() {}
         protected override void OnDispose() {
             _communalJackpotService.PrizePoolsUpdatedAction -= HandlePrizePoolsUpdate;
+            _prizePoolRepository.PrizePoolDataExpired -= OnPrizePoolDataExpired;
         }
     }
 }
