@@ -56,8 +56,8 @@ namespace BRITEVEX.AdventuresJackpot.Controller
 
         protected override void OnStart()
         {
-            // This chain has no Finally step. If loading or presenter creation fails, Complete is
-            // never called from here.
+            // This chain has no Finally step. If loading or presenter creation fails, the checks
+            // below complete the controller with false.
             Observable.FromAsync(LoadResources)
                 .ThenIf(AreResourcesLoaded, CreatePresenter, null, StopToken)
                 .ThenIf(IsPresenterCreated, InitPresenter, false, StopToken)
@@ -69,6 +69,7 @@ namespace BRITEVEX.AdventuresJackpot.Controller
             if (!result)
             {
                 Log.Error(LogCategory.Feature,"AdventuresJackpot: Jackpot win resources not loaded");
+                Complete(false);
             }
             return result;
         }
@@ -86,6 +87,10 @@ namespace BRITEVEX.AdventuresJackpot.Controller
         private bool IsPresenterCreated(AdventuresJackpotWinJackpotPresenter presenter)
         {
             _jackpotWinPresenter = presenter;
+            if (!IsPresenterValid)
+            {
+                Complete(false);
+            }
             return IsPresenterValid;
         }
 
