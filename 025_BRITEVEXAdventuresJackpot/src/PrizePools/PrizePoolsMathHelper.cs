@@ -30,7 +30,7 @@ namespace BRITEVEX.AdventuresJackpot.PrizePools
         {
             // At an exact period boundary Ceiling would not advance, so the flag counts the next
             // period; the modulo there is 0, so the value stays continuous.
-            var flag = (elapsed > 0 && Convert.ToInt32(elapsed % PeriodNormalizationMilliseconds) == 0) ? 1 : 0;
+            var flag = (elapsed > 0 && elapsed % PeriodNormalizationMilliseconds == 0) ? 1 : 0;
             var rest = 1 - coefficient;
             var periods = Convert.ToInt32(Math.Ceiling((elapsed / PeriodNormalizationMilliseconds)) + flag);
             var previousPeriodsSum = GetGoalProgressForPeriods(periods - 1);
