@@ -79,15 +79,16 @@ namespace BRITEVEX.Authentication.Login.Api
                 {nameof(sessionToken), sessionToken}
             };
             // The address is rebuilt on every call because the query parameters change. The field
-            // is overwritten on each call, so concurrent calls share it.
-            _meRpc = new RpcAddress(_loginServiceCommunicator, 
+            // is overwritten on each call, but each call sends its own local address.
+            var meRpc = new RpcAddress(_loginServiceCommunicator, 
                 "me", 
                 RequestPlacement.Query,
                 HttpMethod.Get,
                 parameters: parameters);
+            _meRpc = meRpc;
 
             return _requestConveyor.MakeRawRequest<MeResponse>(
-                _meRpc,
+                meRpc,
                 () => new object(),
                 new RequestExecutionParams(false, true),
                 createQuery: JsonConvert.SerializeObject
