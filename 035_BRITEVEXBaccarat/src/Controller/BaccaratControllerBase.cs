@@ -66,7 +66,7 @@ namespace BRITEVEX.Baccarat.Controller
         {
             // An empty model means there is no round to show, so the view is disposed at once
             // instead of being shown.
-            if(GameModel != BaccaratGameModel.Empty)
+            if(model != BaccaratGameModel.Empty)
             {
                 // Local functions are kept in variables so the exact same delegates can be
                 // unsubscribed after the popup closes.
