@@ -125,11 +125,17 @@ namespace BRITEVEX.Baccarat.Controller
         protected override async void OnStart()
         {
             base.OnStart();
-            _subscriptions.Add(
+            var updateSubscription =
                 await _messagingService.Messenger.Subscribe<GameUpdateDto>(
                     BaccaratMessagingType,
                     OnUpdateReceived,
-                    replayMode: global::Messaging.MessageReplayMode.LastReceived));
+                    replayMode: global::Messaging.MessageReplayMode.LastReceived);
+            if (!IsControllerAlive)
+            {
+                updateSubscription.Dispose();
+                return;
+            }
+            _subscriptions.Add(updateSubscription);
             // Each await may outlive the controller, so liveness is checked again before the state
             // is touched.
             if (IsControllerAlive)
