@@ -31,6 +31,10 @@ namespace BRITEVEX.Baccarat.UI.View
         /// view by itself.
         /// </summary>
         private bool _showCoinAnimation;
+        /// <summary>
+        /// Set when DoClose starts, so a second call while the view is hiding returns early.
+        /// </summary>
+        private bool _isClosing;
 
         #endregion
 
@@ -139,12 +143,13 @@ namespace BRITEVEX.Baccarat.UI.View
 
         /// <summary>
         /// This can run twice, once from the close button and once after the coin animation. The
-        /// IsDisposed check stops a second close after the first has finished.
+        /// _isClosing check stops a second close while the first is hiding, and IsDisposed one after.
         /// </summary>
         public override async void DoClose(Unit result)
         {
-            if (IsDisposed)
+            if (IsDisposed || _isClosing)
                 return;
+            _isClosing = true;
             
             // The base close runs only after the "hide" animation has finished, so the view is not
             // torn down while it is still hiding.
