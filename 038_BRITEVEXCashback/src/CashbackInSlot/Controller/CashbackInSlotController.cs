@@ -76,10 +76,16 @@ namespace BRITEVEX.Cashback.CashbackInSlot.Controller
             Task<CashbackStatusesModel> getCashbackStatusTask = _cashbackDataService.GetCashbackStatus(GameId);
             await Task.WhenAll(createCashbackPanelTask, getCashbackStatusTask);
 
-            // The controller may have been stopped while awaiting. Returning here leaves cleanup
-            // to OnStop and avoids touching a removed panel.
+            // The controller may have been stopped while awaiting. OnStop has already run, so a
+            // panel created during the wait is torn down here before returning.
             if (!IsControllerAlive)
             {
+                if (createCashbackPanelTask.Result != null)
+                {
+                    _cashbackPanel = createCashbackPanelTask.Result;
+                    RemoveCashbackPanel();
+                }
+
                 return;
             }
 
