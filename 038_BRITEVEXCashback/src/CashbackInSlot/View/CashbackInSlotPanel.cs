@@ -325,6 +325,7 @@ namespace BRITEVEX.Cashback.CashbackInSlot.View
                 {
                     iconTimer = new GameTimer(1000, base.FramePulse, GameTimer.TimerMode.Loop);
                     iconTimer.Elapsed += OnTimerTick;
+                    iconTimer.Start();
                 }
             }
             else
@@ -336,10 +337,11 @@ namespace BRITEVEX.Cashback.CashbackInSlot.View
 
         private void OnTimerTick()
         {
-            // Negative once the end time passes; the label formats that span each tick, and the
+            // Negative once the end time passes; the label then shows zero each tick, and the
             // zeroing below repeats on every later tick until the timer is disposed.
             var remainingTime = endTime - DateTime.UtcNow;
-            var timeString = remainingTime.ToString(@"hh\:mm\:ss");
+            var shownTime = remainingTime > TimeSpan.Zero ? remainingTime : TimeSpan.Zero;
+            var timeString = string.Format(@"{0:00}:{1:mm\:ss}", (int)shownTime.TotalHours, shownTime);
             _timerNumTxt.TextLineRenderer.Text = timeString;
             // At expiry only the payback and golden bonus balances are cleared, since those are
             // the only types with an expiry; the regular cashback balance is left as is.
