@@ -24,6 +24,12 @@ namespace BRITEVEX.ClansChallenges.API.Model
         }
         public async Task CacheRewardsAssets(long?[] assetList)
         {
+            // Failed or cancelled requests are dropped so they can be requested again.
+            foreach (var failedId in _customAssetsToUrlTasks.Where(pair => pair.Value.IsFaulted || pair.Value.IsCanceled).Select(pair => pair.Key).ToList())
+            {
+                _customAssetsToUrlTasks.Remove(failedId);
+            }
+
             // Null ids are dropped and duplicates removed before any request is made.
             foreach (var assetId in assetList.Where(asset => asset.HasValue).Select(asset => asset.Value).Distinct())
             {
@@ -36,8 +42,7 @@ namespace BRITEVEX.ClansChallenges.API.Model
                 }
             }
  
-            // Awaits all cached tasks, older ones too, so a failed earlier request also faults
-            // this call.
+            // Awaits all cached tasks, older ones too; earlier failed requests were dropped above.
             await Task.WhenAll(_customAssetsToUrlTasks.Values);
         }
 
@@ -61,7 +66,7 @@ namespace BRITEVEX.ClansChallenges.API.Model
             {
                 // Result blocks if the task is still running, so CacheRewardsAssets is expected to
                 // be awaited first.
-                if (_customAssetsToUrlTasks.TryGetValue(assetId.Value, out var imageUrlTask) && !string.IsNullOrEmpty(imageUrlTask.Result))
+                if (_customAssetsToUrlTasks.TryGetValue(assetId.Value, out var imageUrlTask) && !imageUrlTask.IsFaulted && !imageUrlTask.IsCanceled && !string.IsNullOrEmpty(imageUrlTask.Result))
                 {
                     Log.Info($"Custom image for reward with assetId:{assetId.Value}. Is OK. Using custom image");
                     return imageUrlTask.Result;
