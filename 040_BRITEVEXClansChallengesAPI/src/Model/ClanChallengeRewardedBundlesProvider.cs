@@ -33,6 +33,12 @@ namespace BRITEVEX.ClansChallenges.API.Model
                 return Task.CompletedTask;
             }
 
+            // Failed or cancelled builds are dropped so they can be built again.
+            foreach (var failedId in _cachedBundleModels.Where(pair => pair.Value.IsFaulted || pair.Value.IsCanceled).Select(pair => pair.Key).ToList())
+            {
+                _cachedBundleModels.Remove(failedId);
+            }
+
             foreach (var reward in challengeRewardListDto.Where(reward => reward.rewardResponse != null && !string.IsNullOrEmpty(reward.rewardId)))
             {
                 if (!_cachedBundleModels.ContainsKey(reward.rewardId))
@@ -43,8 +49,8 @@ namespace BRITEVEX.ClansChallenges.API.Model
                 }
             }
 
-            // Waits on every cached task, including ones from earlier calls, so callers that await
-            // this can read any cached bundle synchronously.
+            // Waits on every cached task, including ones from earlier calls (failed ones were dropped
+            // above), so callers that await this can read any cached bundle synchronously.
             return Task.WhenAll(_cachedBundleModels.Values);
         }
 
@@ -66,6 +72,13 @@ namespace BRITEVEX.ClansChallenges.API.Model
             if (!bundleModelTask.IsCompleted)
             {
                 Log.Error($"Caching Task for rewardId={rewardId} is not completed! Probably CacheRewardedBundles not awaited before call! Returning BundleModel.Empty");
+                return BundleModel.Empty;
+            }
+
+            if (bundleModelTask.IsFaulted || bundleModelTask.IsCanceled)
+            {
+                Log.Error($"Caching Task for rewardId={rewardId} did not succeed. Returning BundleModel.Empty");
+                _cachedBundleModels.Remove(rewardId);
                 return BundleModel.Empty;
             }
 
