@@ -122,11 +122,11 @@ namespace BRITEVEX.ClansMascot.Character.Bootstrap
 		        .As<IGetFullMascotCharacterHolderCommand>();
 		    builder.RegisterType<ClansMascotMainView>()
 		        .ExternallyOwned();
-		    // InstancePerLifetimeScope lets every presenter in one presentation share the same
+		    // Scoping to the root presenter lets every presenter in one presentation share the same
 		    // main view.
 		    builder.Register(c => c.CreateView<ClansMascotMainView>())
 		        .As<IClansMascotMainView>()
-		        .InstancePerLifetimeScope();
+		        .InScopeOf(typeof(ClansMascotFlowRootPresenter));
 		    builder.RegisterType<ClansMascotTimerPresenter>();
 		    builder.RegisterType<ClansMascotTimerView>()
 		        .ExternallyOwned();
