@@ -81,7 +81,7 @@ namespace BRITEVEX.ClansMascot.Character.ItemList.Model
 
         public void SetTryItButtonState()
         {
-            if (_tryItButtonState != ClansMascotTryItButtonState.None)
+            if (_tryItButtonState != ClansMascotTryItButtonState.TryIt)
             {
                 _tryItButtonState = ClansMascotTryItButtonState.TryIt;
                 TryItButtonChanged.Invoke(_tryItButtonState);
