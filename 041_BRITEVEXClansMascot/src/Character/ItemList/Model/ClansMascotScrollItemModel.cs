@@ -100,9 +100,9 @@ namespace BRITEVEX.ClansMascot.Character.ItemList.Model
         private bool IsShowBasicProgress => !IsBasicCompleted && (_parent == null || _parent.IsBasicCompleted);
 
         /// <summary>
-        /// Uses exact equality, so progress past the goal does not count as complete.
+        /// Progress at or past the goal counts as complete.
         /// </summary>
-        private bool IsBasicCompleted => BasicProgress == BasicGoal;
+        private bool IsBasicCompleted => BasicProgress >= BasicGoal;
         
         public bool IsBonusItem => _basicItemModel.IsBonusItem;
 
