@@ -408,10 +408,12 @@ namespace BRITEVEX.ClansMascot.Character.ItemList.View
             
             // The views are created against the item's asset id and this item's token, so
             // disposing the item cancels creation.
+            var requestedModel = _model;
             var items = await _skuIconFactory.CreateManyWithViewAsync<ClansMascotItemRewardView, BundleSkuUnitModel>(_model.BundleSkuUnitModels, _model.AssetId, _cancellationTokenSource.Token);
-            // This view may have been disposed while the icons were being created. In that case
-            // the new views belong to nobody, so they are disposed here and nothing is attached.
-            if (_cancellationToken.IsCancellationRequested)
+            // This view may have been disposed or bound to another model while the icons were being
+            // created. In that case the new views belong to nobody, so they are disposed here and
+            // nothing is attached.
+            if (_cancellationToken.IsCancellationRequested || !ReferenceEquals(requestedModel, _model))
             {
                 items?.Each(view => view.DisposeIfNotNull());
                 return;
