@@ -57,6 +57,11 @@ namespace BRITEVEX.ClansMascot.Character.ItemReceivedRestoring
 			var bundle = await BuildBundle( _parameters.BundleId );
 			if ( Completed )
 				return;
+			if ( bundle == null || bundle == Bundles.API.Model.BundleModel.Empty )
+			{
+				Complete();
+				return;
+			}
 
 			var context = BuildShowItemContext( bundle );
 			Log.Info( "Start showing flow for rewardId" + _parameters.RewardId );
@@ -74,8 +79,8 @@ namespace BRITEVEX.ClansMascot.Character.ItemReceivedRestoring
 			// Only the requested id is asked for, and the result is matched by id again so an
 			// unrelated cached entry is never used.
 			var bundleModel = ( await _bundlesService.GetBundlesListWithCache( new[] { bundleId } ) ).FirstOrDefault( b => b.Id == bundleId );
-			// A missing or empty bundle is logged but still returned, so the popup context may
-			// receive null or BundleModel.Empty.
+			// A missing or empty bundle is logged but still returned; the caller then skips
+			// the reward without showing the popup.
 			if ( bundleModel == null || bundleModel == Bundles.API.Model.BundleModel.Empty )
 				Log.Error( $"Can not build BundleModel for bundleId:{bundleId}. Skipping reward." );
 			return bundleModel;
