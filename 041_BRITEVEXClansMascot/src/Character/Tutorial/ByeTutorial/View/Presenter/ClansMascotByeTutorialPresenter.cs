@@ -101,10 +101,10 @@ namespace BRITEVEX.ClansMascot.Character.Tutorial.ByeTutorial.View.Presenter
             }
 
             if (_viewContextProvider.TryGet(_mascotContext.ViewContextId, out var viewContext)) {
-                // This branch returns without calling Complete, so the presenter stays open until
-                // disposed.
+                // This branch completes the flow at once without showing the popup.
                 if (viewContext == null || !viewContext.IsAlive) {
                     Log.Error("View context is null or not alive.");
+                    Complete(MascotFlowResult.Completed);
                     return;
                 }
 
