@@ -43,10 +43,10 @@ namespace BRITEVEX.ClansMascot.Character.Tutorial.Interactor {
             return _tutorialService.ProcessStep(introTutorialName);
         }
         /// <summary>
-        /// The intro counts as passed when no step is stored (None) or the stored step is beyond
+        /// The intro counts as passed when no step is stored (Unknown) or the stored step is beyond
         /// IntroThree, which depends on the enum values being ordered.
         /// </summary>
-        public bool IsIntroPartPassed => GetCurrentStepPosition() == MascotIntroTutorialStep.None ||
+        public bool IsIntroPartPassed => GetCurrentStepPosition() == MascotIntroTutorialStep.Unknown ||
                                         GetCurrentStepPosition() > IntroTutorialSteps.Last();
     }
 }
