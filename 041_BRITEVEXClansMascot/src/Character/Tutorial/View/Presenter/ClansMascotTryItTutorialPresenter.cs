@@ -73,10 +73,19 @@ namespace BRITEVEX.ClansMascot.Character.Tutorial.View.Presenter {
             // the shared second step; otherwise it starts at the first step. The tasks are not
             // awaited, so OnInitialize returns before the steps run.
             if (CanShowExtendTooltip)
-                ShowBoughtTutorialTooltip();
+                RunTutorialSteps(ShowBoughtTutorialTooltip);
             else
-                ShowTryItTutorialFistStep();
+                RunTutorialSteps(ShowTryItTutorialFistStep);
             return Task.CompletedTask;
+        }
+        private async Task RunTutorialSteps(Func<Task> steps) {
+            try {
+                await steps();
+            } catch (Exception e) {
+                Log.Info("TryIt tutorial stopped: " + e);
+                if (!Completed)
+                    Complete();
+            }
         }
         private async Task ShowBoughtTutorialTooltip() {
             _mainHolder.DrawOrder = int.MaxValue;
@@ -89,7 +98,7 @@ namespace BRITEVEX.ClansMascot.Character.Tutorial.View.Presenter {
             if (Completed)
                 return;
             ReturnMascotToMainPopup();
-            ShowTryItTutorialSecondStep();
+            await ShowTryItTutorialSecondStep();
         }
         /// <summary>
         /// The mascot is moved on the next frame rather than at once, so the fade node given by the
@@ -105,7 +114,7 @@ namespace BRITEVEX.ClansMascot.Character.Tutorial.View.Presenter {
                                                             MoveMascotAction);
             if (Completed)
                 return;
-            ShowTryItTutorialSecondStep();
+            await ShowTryItTutorialSecondStep();
         }
         private async Task ShowTryItTutorialSecondStep() {
             _mainHolder.DrawOrder = int.MaxValue;
