@@ -63,10 +63,11 @@ namespace BRITEVEX.ClansMascot.Character.View
         public WidgetNode MascotTouchArea => _maskotWidget;
 
         /// <summary>
-        /// Only the main view is reset here; the background keeps whatever state it was last given.
+        /// The background and the main view are both reset to the simple state.
         /// </summary>
         public void SetDefaultViewState()
         {
+            MascotBg_MascotBgSimple();
             MainView_MascotSimple();
         }
         
