@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions;
@@ -69,7 +70,7 @@ namespace BRITEVEX.ClansMascot.Character.View.Presenter
 
             // The bar is filled before the view joins the holder, so it never appears with stale
             // values.
-            UpdateProgressBar();
+            OnChallengeModelUpdated();
             _progressHolder.AddChild(_progressView.GetView);
             _progressView.ProgressBtnClicked += OnProgressBtnClicked;
             // Subscribed only after the view exists, because the handler writes to it.
@@ -81,9 +82,16 @@ namespace BRITEVEX.ClansMascot.Character.View.Presenter
             _progressView?.ShowArrow();
         }
 
-        private void OnChallengeModelUpdated()
+        private async void OnChallengeModelUpdated()
         {
-            UpdateProgressBar();
+            try
+            {
+                await UpdateProgressBar();
+            }
+            catch (Exception e)
+            {
+                Log.Error($"UpdateProgressBar failed: {e}");
+            }
         }
 
         /// <summary>
@@ -139,15 +147,30 @@ namespace BRITEVEX.ClansMascot.Character.View.Presenter
             // Set before the await so a second update arriving during loading does not request the
             // same item again.
             _itemId = newItemId;
-            var itemView = await _itemViewFactory.CreateAsync(_itemId, DisposeToken);
-            // The item view loads asynchronously; if the presenter completed in the meantime the
-            // icon is not added.
-            if (Completed || itemView == null)
+            try
             {
-                return;
-            }
+                var itemView = await _itemViewFactory.CreateAsync(_itemId, DisposeToken);
+                // The item view loads asynchronously; if the presenter completed in the meantime the
+                // icon is not added.
+                if (Completed || itemView == null)
+                {
+                    if (_itemId == newItemId)
+                    {
+                        _itemId = string.Empty;
+                    }
+                    return;
+                }
 
-            _progressView.AddItemIcon(itemView.GetView);
+                _progressView.AddItemIcon(itemView.GetView);
+            }
+            catch
+            {
+                if (_itemId == newItemId)
+                {
+                    _itemId = string.Empty;
+                }
+                throw;
+            }
         }
 
         private void OnProgressBtnClicked()
