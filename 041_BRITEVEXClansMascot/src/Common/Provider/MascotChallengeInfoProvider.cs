@@ -24,9 +24,11 @@ namespace BRITEVEX.ClansMascot.Common.Provider
 
         /// <summary>
         /// One pending or finished challenge request is shared until the cache token changes,
-        /// whatever clanId or challengeId later calls pass.
+        /// as long as later calls pass the same clanId and challengeId.
         /// </summary>
         private Task<ChallengeFullModel> _cache;
+        private string _cacheClanId;
+        private string _cacheChallengeId;
 
         public async Task<bool> UpdateMascotChallengeModel(string clanId, string cacheToken, CancellationToken stopToken)
         {
@@ -78,13 +80,15 @@ namespace BRITEVEX.ClansMascot.Common.Provider
         
         private Task<ChallengeFullModel> GetChallengeModelTask(string clanId, string challengeId)
         {
-            if (_cache != null && !_cache.IsFaulted)
+            if (_cache != null && !_cache.IsFaulted && _cacheClanId == clanId && _cacheChallengeId == challengeId)
             {
                 return _cache;
             }
 
             var newTask = _service.GetFullChallenge(clanId, challengeId);
             _cache = newTask;
+            _cacheClanId = clanId;
+            _cacheChallengeId = challengeId;
             return newTask;
         }
         
