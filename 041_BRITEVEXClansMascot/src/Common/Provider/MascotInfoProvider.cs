@@ -43,6 +43,8 @@ namespace BRITEVEX.ClansMascot.Common.Provider
         /// session.
         /// </summary>
         private Task<ClansMascotInfoModel> _cache;
+
+        private string _cacheClanId;
         
         /// <summary>
         /// Each call makes a fresh token, so going through the overlay always drops the cache and
@@ -107,10 +109,10 @@ namespace BRITEVEX.ClansMascot.Common.Provider
         
         private Task<ClansMascotInfoModel> GetMascotInfoTask(string clanId)
         {
-            // A faulted request is dropped and retried. After a request completes, later calls
-            // read storage for the given clanId instead of the cached result, so a different clan
-            // in the same session gets whatever storage holds.
-            if (_cache != null && !_cache.IsFaulted)
+            // A faulted request, or one made for a different clanId, is dropped and a new one is
+            // made. After a request completes, later calls for the same clanId read storage
+            // instead of the cached result.
+            if (_cache != null && !_cache.IsFaulted && _cacheClanId == clanId)
             {
                 if (_cache.IsCompleted)
                 {
@@ -123,6 +125,7 @@ namespace BRITEVEX.ClansMascot.Common.Provider
 
             var newTask = _service.GetMascotInfo(clanId);
             _cache = newTask;
+            _cacheClanId = clanId;
             return newTask;
         }
 
