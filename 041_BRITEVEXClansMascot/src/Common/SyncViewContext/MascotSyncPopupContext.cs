@@ -45,9 +45,10 @@ namespace BRITEVEX.ClansMascot.Common.SyncViewContext
 
             // Each call replaces the previous source, so only the latest waiter is completed by
             // events; an earlier waiter finishes only through its own stop token.
-            _tcs = new TaskCompletionSource<bool>();
+            var tcs = new TaskCompletionSource<bool>();
+            _tcs = tcs;
             // Cancellation completes the wait with false rather than throwing.
-            stopToken.Register(() => _tcs.TrySetResult(false));
+            stopToken.Register(() => tcs.TrySetResult(false));
 
             return _tcs.Task;
         }
