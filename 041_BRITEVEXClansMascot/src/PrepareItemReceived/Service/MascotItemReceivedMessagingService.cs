@@ -27,6 +27,8 @@ namespace BRITEVEX.ClansMascot.PrepareItemReceived.Service
         [CanBeNull]
         private IDisposable _popupReceivedSubscription;
 
+        private volatile bool _disposed;
+
         /// <inheritdoc />
         public event Action<MascotItemMessagingModel> MessageReceived = b => { };
 
@@ -44,7 +46,13 @@ namespace BRITEVEX.ClansMascot.PrepareItemReceived.Service
 
         private async void Subscribe()
         {
-            _popupReceivedSubscription = await _messagingService.Messenger.Subscribe<MascotItemMessagingDto>(ReceivedMessageType, OnMessageReceived);
+            IDisposable subscription = await _messagingService.Messenger.Subscribe<MascotItemMessagingDto>(ReceivedMessageType, OnMessageReceived);
+            if (_disposed)
+            {
+                subscription?.Dispose();
+                return;
+            }
+            _popupReceivedSubscription = subscription;
         }
 
         [NotNull]
@@ -100,6 +108,7 @@ namespace BRITEVEX.ClansMascot.PrepareItemReceived.Service
 
         public void Dispose()
         {
+            _disposed = true;
             (_popupReceivedSubscription)?.Dispose();
             _popupReceivedSubscription = null;
         }
