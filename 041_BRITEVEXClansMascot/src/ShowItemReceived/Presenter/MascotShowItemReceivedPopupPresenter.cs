@@ -84,8 +84,11 @@ namespace BRITEVEX.ClansMascot.ShowItemReceived.Presenter
             // All three tasks must finish before the view is used, because PreparePopup needs both
             // the character presenter and the icons.
             await Task.WhenAll(getIconsTask, addCharacterPresenterTask, createAndInitPopupViewTask);
+            _skuItems = getIconsTask.Result;
             if (Completed)
             {
+                DisposeSkuItems();
+                createAndInitPopupViewTask.Result?.Dispose();
                 return;
             }
             // A null view means creation failed or was cancelled by DisposeToken, so the flow ends
@@ -97,7 +100,6 @@ namespace BRITEVEX.ClansMascot.ShowItemReceived.Presenter
                 return;
             }
             _popup = createAndInitPopupViewTask.Result;
-            _skuItems = getIconsTask.Result;
             if (_itemReceivedContext.StopToken.IsCancellationRequested)
             {
                 Log.Info("Mascot item flow canceled by token.");
@@ -247,7 +249,7 @@ namespace BRITEVEX.ClansMascot.ShowItemReceived.Presenter
             }
             // The overlay is shown only if the presenter was not disposed during the animation;
             // OnDispose releases it.
-            _overlay = _overlayFactory.Show(_mascotSyncPopupContext.ViewContext);
+            _overlay = _overlayFactory.Show(GetViewContext());
         }
 
         private void OnClaimClicked()
