@@ -58,6 +58,7 @@ namespace BRITEVEX.ClansMascot.ShowXPReceived.Presenter
             // Disposal during the parallel setup may already have completed this presenter.
             if (Completed)
             {
+                createAndInitPopupViewTask.Result?.Dispose();
                 return;
             }
 
