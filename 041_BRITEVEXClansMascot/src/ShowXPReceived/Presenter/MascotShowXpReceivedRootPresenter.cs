@@ -28,9 +28,15 @@ namespace BRITEVEX.ClansMascot.ShowXPReceived.Presenter
 
             await Task.WhenAll(isAssetsLoadedTask, isMascotInfoLoadedTask);
 
-            // On any failure this returns without calling Complete.
-            if (Completed || !isAssetsLoadedTask.Result || !isMascotInfoLoadedTask.Result)
+            // On any failure this completes without showing the popup.
+            if (Completed)
             {
+                return;
+            }
+
+            if (!isAssetsLoadedTask.Result || !isMascotInfoLoadedTask.Result)
+            {
+                Complete();
                 return;
             }
 
