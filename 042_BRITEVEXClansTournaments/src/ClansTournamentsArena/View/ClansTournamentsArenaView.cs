@@ -156,6 +156,8 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.View
         /// </summary>
         private void SetRewardState(TournamentsClanRewardScrollViewData ownRewardData)
         {
+            _plusSymbol.Hidden = true;
+            _skusImageHolder.Hidden = true;
             var bottomImage = ownRewardData.CustomBottomImageUrl;
             // A custom image wins even when SKU images or coins are also present.
             if (!string.IsNullOrEmpty(bottomImage))
