@@ -110,6 +110,8 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.View.Scroll
 
         private void SetRewardState(TournamentsClanRewardScrollViewData itemRewardData)
         {
+            _plusSymbol.Hidden = true;
+            _skusImageHolder.Hidden = true;
             // Reward display priority: custom bottom image, then first item image, then coins
             // text, then points only. Only the first non-empty source is shown; for example, a
             // reward with both a custom image and coins shows just the image.
@@ -154,8 +156,8 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.View.Scroll
         
         private void ShowClanPointsWithSkuImageState(string skuImage)
         {
-            // These nodes are only made visible here and are never hidden again in this class, so
-            // they stay visible if a recycled row gets another reward kind.
+            // These nodes are only made visible here; SetRewardState hides them again first, so
+            // they do not stay visible if a recycled row gets another reward kind.
             _plusSymbol.Hidden = false;
             _skusImageHolder.Hidden = false;
         
