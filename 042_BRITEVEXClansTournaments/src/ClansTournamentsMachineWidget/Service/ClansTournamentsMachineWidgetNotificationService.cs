@@ -24,6 +24,10 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Service
 
         private IDisposable _receivedSubscription;
 
+        private readonly object _subscriptionLock = new object();
+
+        private bool _disposed;
+
         private const string ReceivedMessage = "clans.tournaments.rank.changed";
 
         private const string TournamentLogger = "ClansTournamentsMachineWidgetNotificationService";
@@ -36,14 +40,30 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Service
             _messagingService = messagingService;
             _gameThreadEnvironment = game.GameThreadEnvironment;
             // The call is not awaited, so the subscription finishes later. Messages sent before
-            // then are missed, and Dispose does nothing while the handle is still null.
+            // then are missed, and a handle that arrives after Dispose is released at once.
             Subscribe();
         }
 
         private async Task Subscribe()
         {
-            _receivedSubscription = await _messagingService.Messenger
-                .Subscribe<ClansTournamentsMachineWidgetMessageDto>(ReceivedMessage, OnMessageReceived);
+            try
+            {
+                var subscription = await _messagingService.Messenger
+                    .Subscribe<ClansTournamentsMachineWidgetMessageDto>(ReceivedMessage, OnMessageReceived);
+                lock (_subscriptionLock)
+                {
+                    if (!_disposed)
+                    {
+                        _receivedSubscription = subscription;
+                        return;
+                    }
+                }
+                subscription?.Dispose();
+            }
+            catch (Exception e)
+            {
+                Log.Error($"Subscribe failed, message = {ReceivedMessage}, error = {e}");
+            }
         }
 
         private async Task OnMessageReceived(global::Messaging.Message<ClansTournamentsMachineWidgetMessageDto> message)
@@ -63,7 +83,14 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Service
 
         public void Dispose()
         {
-            _receivedSubscription?.Dispose();
+            IDisposable subscription;
+            lock (_subscriptionLock)
+            {
+                _disposed = true;
+                subscription = _receivedSubscription;
+                _receivedSubscription = null;
+            }
+            subscription?.Dispose();
         }
     }
 }
