@@ -67,6 +67,8 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.View
         
         public event Action HideTooltipAnimationEnded = () => { };
 
+        private bool _hideTooltipFilterAdded;
+
         public ClansTournamentsMachineWidgetView(ContainerNode node,
             Monosyne.Content.IHierarchicContentManager contentManager, IWebImageLoader webImageLoader)
             : base(node, contentManager)
@@ -132,9 +134,11 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.View
             _tooltipTxt1.TextLineRenderer.Text = _tooltipTxt1_eventHasEnded.TextLineRenderer.Text;
             _tooltipTxt2.TextLineRenderer.Text = _tooltipTxt2_betterLuck.TextLineRenderer.Text;
             ShowMachineWidgetNotification();
-            // The filter is added on every call and never removed, so each later call adds another
-            // listener. Every "tooltipHideEvent" then raises HideTooltipAnimationEnded, which the
-            // presenter uses to remove the widget.
+            // The filter is added on the first call only and never removed. Every "tooltipHideEvent"
+            // then raises HideTooltipAnimationEnded, which the presenter uses to remove the widget.
+            if (_hideTooltipFilterAdded)
+                return;
+            _hideTooltipFilterAdded = true;
             _widgetTooltip.EventFilters.Add(new EventFilterByEventName("tooltipHideEvent", () =>
             {
                 HideTooltipAnimationEnded();
