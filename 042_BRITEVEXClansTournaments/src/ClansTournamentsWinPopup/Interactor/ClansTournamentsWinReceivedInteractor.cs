@@ -66,8 +66,17 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Interactor
 			var clanInfoTask = _tournamentsWinClanInfoCommand.Execute(messageModel.ClanId, _stopToken);
 			var imagesTask = _winImageLoadInteractor.LoadImages(messageModel.AssetId, messageModel.BundleId, _stopToken);
 			// All three loads run in parallel; a fault in any of them surfaces from this await
-			// inside an async void handler.
-			await Task.WhenAll(loadWinAssetsTask, imagesTask, clanInfoTask);
+			// and resolves the handle with false.
+			try
+			{
+				await Task.WhenAll(loadWinAssetsTask, imagesTask, clanInfoTask);
+			}
+			catch (Exception e)
+			{
+				Log.Error($"MessageViewModel can not be created, loading failed: {e.Message}");
+				messageModel.MessageHandle.TrySetResult(false);
+				return;
+			}
 			Log.Info($"Assets, reward images, clanInfo,  is loaded, message = {messageModel.MessageId}");
 			// Cancellation is checked after the loads, because the interactor may have been
 			// disposed while they ran.
