@@ -73,11 +73,14 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service
     {
       string messageId = message.MessageId;
       ClansTournamentsWinNotificationsService.Log.Info("MessageReceived event, message id=" + messageId);
-      if (this.IsAlreadyProcessed(messageId))
+      lock (this._lockObject)
       {
-        ClansTournamentsWinNotificationsService.Log.Warn("Message with ID:" + messageId + " already processed. Skipping.");
-        // Returning true for a duplicate marks it as handled, so it is not redelivered.
-        return true;
+        if (this.IsAlreadyProcessed(messageId))
+        {
+          ClansTournamentsWinNotificationsService.Log.Warn("Message with ID:" + messageId + " already processed. Skipping.");
+          // Returning true for a duplicate marks it as handled, so it is not redelivered.
+          return true;
+        }
       }
       TaskCompletionSource<bool> handlingCompletion = new TaskCompletionSource<bool>();
       ClansTournamentsWinMessageModel model = this._modelBuilder.BuildMessageModel(message.Payload, handlingCompletion, messageId);
@@ -89,14 +92,23 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service
         return true;
       }
       // The id is recorded before the handler runs, so a redelivery during handling is skipped.
-      this._handledMessageIds.Add(messageId);
+      lock (this._lockObject)
+      {
+        if (this.IsAlreadyProcessed(messageId))
+        {
+          ClansTournamentsWinNotificationsService.Log.Warn("Message with ID:" + messageId + " already processed. Skipping.");
+          return true;
+        }
+        this._handledMessageIds.Add(messageId);
+      }
       // Listeners run on the game thread, because they drive UI.
       await SwitchContext.To(this._gameThreadEnvironment, false);
       // Unsubscribed meanwhile (its listener is gone, so nothing would complete the handle, and the messenger would wait
       // for it forever): the message is left unhandled, for the next subscriber.
       if (!this._subscribed)
       {
-        this._handledMessageIds.Remove(messageId);
+        lock (this._lockObject)
+          this._handledMessageIds.Remove(messageId);
         return false;
       }
       ClansTournamentsWinNotificationsService.Log.Info("Sending event MessageReceived(model), message id=" + messageId);
