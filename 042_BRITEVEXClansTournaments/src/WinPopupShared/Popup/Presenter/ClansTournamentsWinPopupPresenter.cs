@@ -95,16 +95,17 @@ namespace BRITEVEX.ClansTournaments.WinPopupShared.Popup.Presenter
             Complete(_isRewardCollected);
         }
 
-        private Task ShowPopup()
+        private async Task ShowPopup()
         {
             Log.Info($"Triggering Show Popup. _showingType={_showingType}. rewardId={RewardId}. _viewContext.IsLocked={_viewContext.IsLocked}. _viewContext.IsAlive={_viewContext.IsAlive}");
             
             // Showing stops either when the caller cancels or when this presenter is disposed.
-            var fullCancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(_popupExternalCancellationToken, DisposeToken);
-
-            return _showingType == WinPopupShowingType.Modal
-                ? _viewContext.ShowModal(_view, fullCancellationTokenSource.Token)
-                : _viewContext.Show(_view, fullCancellationTokenSource.Token);
+            using (var fullCancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(_popupExternalCancellationToken, DisposeToken))
+            {
+                await (_showingType == WinPopupShowingType.Modal
+                    ? _viewContext.ShowModal(_view, fullCancellationTokenSource.Token)
+                    : _viewContext.Show(_view, fullCancellationTokenSource.Token));
+            }
         }
         
         private void SubscribeOnCollectButton()
