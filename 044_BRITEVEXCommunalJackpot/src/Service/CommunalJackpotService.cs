@@ -77,6 +77,7 @@ namespace BRITEVEX.CommunalJackpot.Service
 
             if (DisposeToken.IsCancellationRequested)
             {
+                prizePoolsUpdateSubscription.DisposeIfNotNull();
                 miniGameAvailableSubscription.DisposeIfNotNull();
                 return;
             }
