@@ -129,9 +129,8 @@ namespace BRITEVEX.CrashHandler
                 }
                 else
                 {
-                    // The window has expired. The start is cleared rather than set to now, so the
-                    // next error opens a new window.
-                    crashMeasureTimeStart = default(DateTime);
+                    // The window has expired. This error opens a new window.
+                    crashMeasureTimeStart = DateTime.Now;
                     crashCount = 0;
                 }
             }
