@@ -49,6 +49,7 @@ namespace BRITEVEX.DoubleMgap.Controller
 			// caller from waiting forever.
 			if (!this.IsControllerAlive)
 			{
+				view?.DisposeIfNotNull();
 				Complete(Unit.Nothing);
 				return;
 			}
