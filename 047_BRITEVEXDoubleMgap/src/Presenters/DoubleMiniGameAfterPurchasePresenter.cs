@@ -314,8 +314,6 @@ namespace BRITEVEX.DoubleMgap.Presenters
 
         private void OnCollectClicked()
         {
-            // Adds OnButtonClicked to BtnClicked again on top of the handler added in Subscribe.
-            View.BtnClicked += OnButtonClicked;
             View.BtnDisable = true;
             View.ShareDisabled = true;
 
@@ -456,9 +454,9 @@ namespace BRITEVEX.DoubleMgap.Presenters
 
         private void ShowShareCheckBox()
         {
-            // The checkbox is shown only while sharing has not been activated.
-            View.ShareVisible = !_isSharingAvailable;
-            View.ShareFreeCoinsVisible = !_isSharingAvailable;
+            // The checkbox is shown only once sharing has been activated.
+            View.ShareVisible = _isSharingAvailable;
+            View.ShareFreeCoinsVisible = _isSharingAvailable;
         }
 
         /// <summary>
