@@ -116,8 +116,8 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
                     return null;
                 }
 
-                // Logged only; CreateSprite returns null for a null stream, so null may still be
-                // cached when saveToCache is set.
+                // Logged only; CreateSprite returns null for a null stream, and a null sprite is
+                // not cached.
                 if (stream == null)
                 {
                     Log.Error($"Stream for image '{url}' were not loaded.");
@@ -129,11 +129,16 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
                     Log.Error($"Sprite for image '{url}' were not created.");
                 }
                 
-                if (saveToCache)
+                if (saveToCache && sprite != null)
                 {
-                    // TryAdd keeps the first sprite for a url, and a null sprite can be stored
-                    // here too.
-                    _cachedImages.TryAdd(url, sprite);
+                    // GetOrAdd keeps the first sprite for a url; a duplicate is disposed and the
+                    // stored one is returned instead.
+                    var storedSprite = _cachedImages.GetOrAdd(url, sprite);
+                    if (storedSprite != sprite)
+                    {
+                        sprite.Dispose();
+                        sprite = storedSprite;
+                    }
                 }
 
                 return sprite;
