@@ -117,8 +117,8 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Recovery
         }
 
         /// <summary>
-        /// Queues every supported game whose type contains "Slotohotel", once any recoverable type
-        /// also contains it. Games already queued and hero 10 are skipped, so a repeated event adds
+        /// Queues every supported game whose type contains "Slotohotel" and is itself listed as a
+        /// recoverable type. Games already queued and hero 10 are skipped, so a repeated event adds
         /// no duplicates.
         /// </summary>
         private void OnRecoveryAvailable(
@@ -129,7 +129,7 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Recovery
             var potentialRecoverableMiniGames = _settings
                 .SupportedHeroMiniGames
                 .Where(gameConfig => gameConfig.GameType.Contains("Slotohotel"))
-                .Where(gameConfig => types.RecoverableTypes.Any(type => type.Contains("Slotohotel")))
+                .Where(gameConfig => types.RecoverableTypes.Any(type => type == gameConfig.GameType))
                 .Where(gameConfig => !_gamesToRecover.Contains(gameConfig))
                 .Where(gameConfig => gameConfig.HeroId != 10)
                 .ToArray();
@@ -148,7 +148,7 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Recovery
             
             Log.Info($"Game to recovery: {_gamesToRecover.Count}");
 
-            // Called without awaiting; exceptions from the started task are not observed here.
+            // Called without awaiting; exceptions are logged inside the started task.
             TryStartRecovery();
         }
 
@@ -173,27 +173,37 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Recovery
 
             _recoveryInProgress = true;
 
-            using (var lockedContext = await _observableViewContext.ViewContext.Lock())
+            try
             {
-                // Games enqueued while an earlier one is playing are picked up by this same loop.
-                while (_gamesToRecover.Count > 0)
+                using (var lockedContext = await _observableViewContext.ViewContext.Lock())
                 {
-                    Log.Info("RecoverGame");
-
-                    if (!_gamesToRecover.TryDequeue(out HeroGameConfig config))
+                    // Games enqueued while an earlier one is playing are picked up by this same
+                    // loop.
+                    while (_gamesToRecover.Count > 0)
                     {
-                        await Task.Yield();
-                        continue;
-                    }
+                        Log.Info("RecoverGame");
 
-                    // Games are played one after another, each awaited before the next is
-                    // dequeued.
-                    await PlayElevatorMiniGame(config, lockedContext.Id);
+                        if (!_gamesToRecover.TryDequeue(out HeroGameConfig config))
+                        {
+                            await Task.Yield();
+                            continue;
+                        }
+
+                        // Games are played one after another, each awaited before the next is
+                        // dequeued.
+                        await PlayElevatorMiniGame(config, lockedContext.Id);
+                    }
                 }
             }
-
-            // Not reset if a play throws, which would keep later attempts returning early.
-            _recoveryInProgress = false;
+            catch (Exception e)
+            {
+                Log.Error("Recovery error", e);
+            }
+            finally
+            {
+                // Reset even if a play throws, so later attempts can still run.
+                _recoveryInProgress = false;
+            }
         }
         
         private Task PlayElevatorMiniGame(HeroGameConfig heroGameConfig, string viewContextId)
