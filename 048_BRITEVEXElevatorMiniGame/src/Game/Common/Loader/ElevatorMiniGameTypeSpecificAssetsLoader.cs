@@ -75,7 +75,8 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Common.Loader
             {
                 // Waits for the earlier attempt before deciding to reuse it or retry, so two loads
                 // never run at once from this path.
-                var result = await _loadAssetsPerHeroTask;
+                var pendingTask = _loadAssetsPerHeroTask;
+                var result = await pendingTask;
 
                 // After disposal no retry is started.
                 if (_disposeToken.IsCancellationRequested)
@@ -89,8 +90,11 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Common.Loader
                     return result;
                 }
 
-                Log.Info("DynamicAssetsPerHero preloading failed. Retry.");
-                _loadAssetsPerHeroTask = LoadDynamicAssetsPerGameAssetKeyInternal(gameInfo);
+                if (_loadAssetsPerHeroTask == pendingTask)
+                {
+                    Log.Info("DynamicAssetsPerHero preloading failed. Retry.");
+                    _loadAssetsPerHeroTask = LoadDynamicAssetsPerGameAssetKeyInternal(gameInfo);
+                }
             }
 
             return await _loadAssetsPerHeroTask;
@@ -133,6 +137,11 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Common.Loader
                 await LoadThemeBgAssets(assetKeyPerGame, stopToken);
                 await LoadEndGameAssets(assetKeyPerGame, stopToken);
                 await LoadPopupsAssets(assetKeyPerGame, stopToken);
+
+                if (stopToken.IsCancellationRequested)
+                {
+                    return false;
+                }
             }
             catch (Exception exn)
             {
