@@ -115,11 +115,9 @@ namespace BRITEVEX.ElevatorMiniGame.Game.HoldOnScreen.Presenter
         {
             // The error presenter gets a child view context, so it is shown over this screen;
             // after it closes this presenter completes with Nothing.
-            using(var errorPresenterContext = _viewContext.CreateChild())
-            {
-                var errorPresenter = AddChild<ErrorPresenter, IViewContext, Exception>(errorPresenterContext).Observe();
-                errorPresenter.Then(() => { Complete(ElevatorMiniGameActionResult.Nothing); }, DisposeToken);
-            }
+            var errorPresenterContext = _viewContext.CreateChild();
+            var errorPresenter = AddChild<ErrorPresenter, IViewContext, Exception>(errorPresenterContext, exception).Observe();
+            errorPresenter.Then(() => { errorPresenterContext.Dispose(); Complete(ElevatorMiniGameActionResult.Nothing); }, DisposeToken);
         }
     }
 }
