@@ -70,7 +70,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Loading.Presenter
 
         private void ShowError(Exception exception)
         {
-            AddChild<ErrorPresenter, Exception>()
+            AddChild<ErrorPresenter, Exception>(exception)
                 .Observe()
                 .Then(() =>
                 {
