@@ -77,12 +77,11 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Presenter
         /// </summary>
         private void ShowError(Exception exception)
         {
-            using (var errorViewContext = _viewContext.CreateChild())
-            {
-                AddChild<ErrorPresenter, IViewContext, Exception>(errorViewContext)
-                    .Observe()
-                    .Then(() => { Complete(ElevatorMiniGameActionResult.Nothing); }, DisposeToken);
-            }
+            var errorViewContext = _viewContext.CreateChild();
+            _subcriptions.Add(errorViewContext);
+            AddChild<ErrorPresenter, IViewContext, Exception>(errorViewContext, exception)
+                .Observe()
+                .Then(() => { Complete(ElevatorMiniGameActionResult.Nothing); }, DisposeToken);
         }
 
         private void Unsubscribe()
