@@ -116,11 +116,13 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.Level
         {
             int newIndex = gameState.Level;
             
-            // All three start together. The glow lookup reads the visible items as they stand,
-            // before the scroll has moved.
+            // The scroll and the arrow start together. The glow lookup waits for the scroll, so it
+            // reads the visible items after the scroll has moved.
             Task task0 = ScrollToTheNextFloor(newIndex);
 
             Task task1 = UpdateArrow(newIndex);
+
+            await task0;
                 
             Task task2 = UpdateFloorRadiance(newIndex);
                 
