@@ -91,7 +91,8 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter
             // so picks can't arrive mid-animation.
             if (_interactor.ShouldRestoreGameFlow())
             {
-                RestoreGameFlow();
+                Observable.FromAsync(RestoreGameFlow)
+                          .Catch(ShowError, Unit.Nothing, DisposeToken);
             }
             else
             {
@@ -307,17 +308,19 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter
         }
 
         /// <summary>
-        /// The exception parameter is not forwarded, and a null is passed to the error presenter.
-        /// When the error popup closes, the whole mini-game completes.
+        /// The exception, if any, is passed to the error presenter. When the error popup closes,
+        /// the whole mini-game completes.
         /// </summary>
         private void ShowError(Exception exception = null)
         {
-            using (var viewContext = _viewContext.CreateChild())
-            {
-                AddChild<ErrorPresenter, IViewContext, Exception>(viewContext, null)
-                    .Observe()
-                    .Then(() => { Complete(); }, DisposeToken);
-            }
+            var viewContext = _viewContext.CreateChild();
+            AddChild<ErrorPresenter, IViewContext, Exception>(viewContext, exception)
+                .Observe()
+                .Then(() =>
+                {
+                    viewContext.Dispose();
+                    Complete();
+                }, DisposeToken);
         }
 
         /// <summary>
