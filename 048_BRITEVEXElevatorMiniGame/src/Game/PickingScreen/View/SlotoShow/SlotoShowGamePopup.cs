@@ -217,12 +217,12 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow
         }
 
         /// <summary>
-        /// This unsubscribes without touching the flag. If Enable runs after this while the flag is
-        /// still true, it skips subscribing and the button stays dead.
+        /// This unsubscribes and clears the flag, so a later Enable subscribes again.
         /// </summary>
         public void DeinitializeGrabAndGo()
         {
             _btnGrabNGo.Clicked -= OnGrabAndGoClicked;
+            _hasGrabnGoSubscription = false;
         }
 
         /// <summary>
