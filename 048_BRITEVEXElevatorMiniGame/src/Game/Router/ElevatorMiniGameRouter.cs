@@ -43,11 +43,12 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Router
 
         protected override Task OnInitialize()
         {
-            // Errors are swallowed so the router still completes and still releases the view
-            // context on failure.
+            // Errors are logged and swallowed so the router still completes and still releases
+            // the view context on failure.
             PlayGame(_gameInfo)
                 .Catch(ex =>
                         {
+                            Log.Warn("Mini-game flow failed: " + ex);
                         }, Unit.Nothing, DisposeToken)
                 .Then(_ => Complete(), DisposeToken)
                 .Finally(ReleaseViewContext);
@@ -62,9 +63,9 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Router
 
         private Task<Unit> PlayGame(ElevatorMiniGameInfo gameInfo)
         {
-            // The Play and Grab modes start fresh; every other mode goes through the restore path
-            // with the recovery popup.
-            return gameInfo.PlayMode == ElevatorMiniGamePlayMode.Play || gameInfo.PlayMode == ElevatorMiniGamePlayMode.Grab
+            // The Play mode starts fresh; every other mode goes through the restore path, which
+            // may show the recovery popup.
+            return gameInfo.PlayMode == ElevatorMiniGamePlayMode.Play
                        ? Play()
                        : Restore();
         }
