@@ -47,10 +47,10 @@ namespace BRITEVEX.ElevatorMiniGame.Root.Router
                 return Task.FromResult(Monosyne.Unit.Nothing);
             }
 
-            // Flow exceptions are swallowed here so Complete still runs after either success or
-            // failure.
+            // Flow exceptions are logged and swallowed here so Complete still runs after either
+            // success or failure.
             PlayByFlow(_parameters.MiniGameContext)
-                    .Catch(ex => { }, Unit.Nothing, DisposeToken)
+                    .Catch(ex => { Log.Error($"Mini-game flow failed: {ex}"); }, Unit.Nothing, DisposeToken)
                         .Then(Complete, DisposeToken);
 
             return Task.FromResult(Monosyne.Unit.Nothing);
