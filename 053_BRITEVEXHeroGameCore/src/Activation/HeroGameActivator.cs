@@ -71,8 +71,9 @@ namespace BRITEVEX.HeroGameCore.Activation
 				_heroGameAnalytics.TrackPuzzleMiniGameActivation(activationSource, externalGameInfo.GameType);
 				return externalGameInfo;
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				Log.Error($"{heroId} activation failed: {e}");
 				return null;
 			}
 		}
