@@ -41,7 +41,7 @@ namespace BRITEVEX.HeroGameCore.Common.ModelBuilder
 
             return new ExternalGameInfo(
                 heroInfo.Power.powerUpActivationData.gameUid,
-                heroInfo.Power.configuration.gameType,
+                heroInfo.Power.configuration?.gameType ?? string.Empty,
                 externalGameClientInfo);
         }
 
