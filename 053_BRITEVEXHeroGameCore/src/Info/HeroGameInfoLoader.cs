@@ -60,6 +60,9 @@ namespace BRITEVEX.HeroGameCore.Info
                 return Task.FromResult<HeroGameInfo>(null);
             }
 
+            if (_disposeToken.IsCancellationRequested)
+                return Task.FromResult<HeroGameInfo>(null);
+
             // The id filter runs on the full list, so one cached load serves many lookups; a hero
             // missing from the list gives null.
             return LoadHeroGamesInfo(useCache).Then(x => GetHeroGameInfoByHeroId(x, heroId), _disposeToken.Token);
@@ -72,6 +75,9 @@ namespace BRITEVEX.HeroGameCore.Info
                 Log.Warn($"Worng heroId: {albumId}");
                 return Task.FromResult<HeroGameInfo>(null);
             }
+
+            if (_disposeToken.IsCancellationRequested)
+                return Task.FromResult<HeroGameInfo>(null);
 
             return LoadHeroGamesInfo(useCache).Then(x => GetHeroGameInfoByAlbumId(x, albumId), _disposeToken.Token);
         }
