@@ -57,20 +57,19 @@ namespace BRITEVEX.IOS.Facebook
         public DateTime TokenExpirationTime => GetFacebookInstance().TokenExpirationTime;
 
         /// <summary>
-        /// Handlers go to whichever client is current at subscribe time. If the choice changes
-        /// before removal, remove targets the other client and the first subscription stays
-        /// attached.
+        /// Handlers go to whichever client is current at subscribe time and are removed from both,
+        /// so a change of the chosen client before removal leaves no subscription behind.
         /// </summary>
         public event Func<Task> DialogOpened
         {
             add => GetFacebookInstance().DialogOpened += value;
-            remove => GetFacebookInstance().DialogOpened -= value;
+            remove { _facebook.DialogOpened -= value; _limitedFacebook.DialogOpened -= value; }
         }
 
         public event Func<Task> DialogClosed
         {
             add => GetFacebookInstance().DialogClosed += value;
-            remove => GetFacebookInstance().DialogClosed -= value;
+            remove { _facebook.DialogClosed -= value; _limitedFacebook.DialogClosed -= value; }
         }
 
         /// <summary>
