@@ -102,9 +102,13 @@ namespace BRITEVEX.InApp.ClanBanner.Provider
                 var presenter = await _presenterFactory.CreateWithViewWithParamAsync<ClanImageBannerPresenter, ClanImageBannerView, UserMessageModel>(model, stopToken);
                 if (stopToken.IsCancellationRequested)
                 {
-                    // The view just created would otherwise be left undisposed once cancellation
+                    // The views created so far would otherwise be left undisposed once cancellation
                     // is noticed.
                     presenter?.Content?.Dispose(); // Destroy Views here!
+                    foreach (var created in presenters)
+                    {
+                        created.Content?.Dispose();
+                    }
                     return Array.Empty<IClanBannerPresenter>();
                 }
                 
