@@ -95,7 +95,8 @@ namespace BRITEVEX.InGameStore.Controller
         private void OnInitInGameStore(InGameStoreInitDto initDto)
         {
             // The new controller is added as a child so it follows this controller's lifecycle.
-            // The field keeps only the latest one for later removal.
+            // A store already attached is removed first, so the field holds the only one.
+            TryToRemoveExistStoreController();
             _controller = _storesControllers[initDto.StoreId].Invoke(_controllerContext, ViewContext);
 
             AddController(_controller);
