@@ -250,12 +250,14 @@ namespace BRITEVEX.InGameStore.Controller
                     // The request is kept with the subscriptions so it can be cleaned up with the
                     // controller if it is still pending.
                     duplicatesInfo = await duplicatesInfoRequest.Task;
+                    _subscriptions.Remove(duplicatesInfoRequest);
 
-                    // A null answer returns without an error popup, so the box is opened but its
+                    // A null answer shows an error popup and returns, so the box is opened but its
                     // contents are never shown.
                     if (duplicatesInfo == null)
                     {
                         Log.Error(LogCategory.Feature, "Can not get duplicates info.");
+                        await ShowErrorPopup(shouldBackToLobby: true, popupBody: AppResources.SomethingWentWrong);
                         return;
                     }
 
@@ -264,6 +266,10 @@ namespace BRITEVEX.InGameStore.Controller
                 catch (Exception ex)
                 {
                     Log.Error(LogCategory.Feature, "Can not get duplicates info.", ex);
+                    if (IsControllerAlive)
+                    {
+                        await ShowErrorPopup(shouldBackToLobby: true, popupBody: AppResources.SomethingWentWrong);
+                    }
                     return;
                 }
             }
