@@ -65,6 +65,7 @@ namespace BRITEVEX.InGameStore.Controller {
         protected IStoreModel _storeModel;
         protected StorePopupBase _storePopup;
         private string _storeId;
+        private bool _isCreatingPopup = false;
 
         protected StoreControllerBase(
             IEventBusService eventBusService,
@@ -178,11 +179,16 @@ namespace BRITEVEX.InGameStore.Controller {
         /// a closing event.
         /// </summary>
         protected virtual async void ShowInGameStore() {
-            if (_storePopup != null && !_storePopup.IsDisposed) {
+            if ((_storePopup != null && !_storePopup.IsDisposed) || _isCreatingPopup) {
                 return;
             }
             if (IsControllerAlive && _resourcesLoaded && (_storeModel != null)) {
-                _storePopup = await CreateStorePopup();
+                _isCreatingPopup = true;
+                try {
+                    _storePopup = await CreateStorePopup();
+                } finally {
+                    _isCreatingPopup = false;
+                }
                 if (_storePopup != null) {
                     _storePopup.Back += CloseStorePopup;
                     _storePopup.PurchaseButtonClicked += StorePopupOnPurchaseButtonClicked;
