@@ -74,7 +74,15 @@ namespace BRITEVEX.InGameStore.Controller {
                 var request = _eventBusService.PublishRequest<WildItemRewardsDto>("BRITEVEX.PetBook", "GetWildItemRewards");
                 _subscriptions.Add(request);
 
-                var wildItemRewardsDto = await request.Task;
+                WildItemRewardsDto wildItemRewardsDto;
+                try
+                {
+                    wildItemRewardsDto = await request.Task;
+                }
+                finally
+                {
+                    _subscriptions.Remove(request);
+                }
                 // Only the first reward is used. Errors, including a null Rewards, are logged and
                 // give an empty list, never an exception.
                 if (request.IsCompleted) {
