@@ -57,8 +57,11 @@ namespace BRITEVEX.InGameStore.View.SlotoHeroesStore
 
             // Removing before adding keeps exactly one handler even though UpdateState runs many
             // times.
-            _buyButtonNode.TouchEvent -= OnClick;
-            _buyButtonNode.TouchEvent += OnClick;
+            if (_buyButtonNode != null)
+            {
+                _buyButtonNode.TouchEvent -= OnClick;
+                _buyButtonNode.TouchEvent += OnClick;
+            }
         }
 
         private void OnClick(WidgetNode node, AbstractTouchEvent touchEvent)
