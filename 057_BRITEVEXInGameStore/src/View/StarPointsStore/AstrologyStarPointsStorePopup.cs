@@ -218,8 +218,8 @@ namespace BRITEVEX.InGameStore.View.StarPointsStore
 
         protected override async void OnGameManiaGemsButtonTouch(WidgetNode node, AbstractTouchEvent e)
         {
-            // Unlike the FunTime handler, this branch tests for TouchEvent rather than TapEvent.
-            if (e is TouchEvent)
+            // Like the FunTime handler, this branch tests for TapEvent.
+            if (e is TapEvent)
             {
                 SubscribeGameManiaConfirmationDialogButtons();
                 GemsButtonClicked(EvroTecPurchaseTypeEnum.GameManiaGems, AstrologyStoreConstants.GameManiaConfirmGemsDialogue, AstrologyStoreConstants.GameManiaGemsButtonId);
