@@ -46,6 +46,7 @@ namespace BRITEVEX.LevelRushRally.View.Arena
 
         private LevelRushRallyArenaMilestoneViewContent _milestonePreview;
         private IDisposable _finishedPreviewEventSub;
+        private IDisposable _finishedArenaIntroAppearEventSub;
 
         #region Constructors
 
@@ -103,6 +104,7 @@ namespace BRITEVEX.LevelRushRally.View.Arena
             {
                 this.FramePulse.FramePulsate -= OnFramePulsate;
                 this.UnsubscribeFromFinishedPreviewEvent();
+                this._finishedArenaIntroAppearEventSub?.Dispose();
                 this.DetachFromParent();
             }
 
@@ -172,7 +174,8 @@ namespace BRITEVEX.LevelRushRally.View.Arena
 
             // on finish children appearing
             this._finishedArenaIntroAppearEventFilter.OnEvent += FinishArenaIntroAppear;
-            this._finishedArenaIntroAppearEventFilter.Subscribe("finishedArenaIntroAppear", null, this._mainScene);
+            this._finishedArenaIntroAppearEventSub?.Dispose();
+            this._finishedArenaIntroAppearEventSub = this._finishedArenaIntroAppearEventFilter.Subscribe("finishedArenaIntroAppear", null, this._mainScene);
 
             this.MainScene_ArenaIntroAppear();
 
