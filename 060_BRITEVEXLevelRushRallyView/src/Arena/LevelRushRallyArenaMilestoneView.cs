@@ -141,8 +141,8 @@ namespace BRITEVEX.LevelRushRally.View.Arena
 
 
         /// <summary>
-        /// The icon is created only when the pointer is first needed. On hide, it is detached
-        /// without disposal and the reference is dropped.
+        /// The icon is created only when the pointer is first needed. On hide, it is detached,
+        /// disposed and the reference is dropped.
         /// </summary>
         void UpdateBallinkoIndicationState() {
             if (ViewData.ShowBallinkoPointer && (_ballinkoIcon == null))
@@ -155,6 +155,7 @@ namespace BRITEVEX.LevelRushRally.View.Arena
             if (!ViewData.ShowBallinkoPointer && (_ballinkoIcon != null))
             {
                 _balinkoItemHolder.RemoveChild(_ballinkoIcon, ComponentRemoveMode.DoNotDispose);
+                _ballinkoIcon.Dispose();
                 _ballinkoIcon = null;
                 return;
             }
