@@ -58,7 +58,7 @@ namespace BRITEVEX.Localization.PluralText.CardinalRules
 				return PluralCategory.One;
 			}
 
-			if (target.IsEqual(0) || trc100.IsEqual(2) || trc100.IsEqual(3) || trc100.IsEqual(4) || trc100.IsEqual(5)
+			if (target.IsEqual(0) || trc100.IsEqual(1) || trc100.IsEqual(2) || trc100.IsEqual(3) || trc100.IsEqual(4) || trc100.IsEqual(5)
 				|| trc100.IsEqual(6) || trc100.IsEqual(7) || trc100.IsEqual(8) || trc100.IsEqual(9) || trc100.IsEqual(10)
 				|| trc100.IsEqual(11) || trc100.IsEqual(12) || trc100.IsEqual(13) || trc100.IsEqual(14)
 				|| trc100.IsEqual(15) || trc100.IsEqual(16) || trc100.IsEqual(17) || trc100.IsEqual(18)
