@@ -738,7 +738,7 @@ namespace BRITEVEX.Machine.SSFF
 
         /// <summary>
         /// A replayed bonus always sends a start request, which is the literal true here. Its
-        /// preloader result goes back through Redirect.
+        /// preloader result goes back through RedirectBonusPreloaderResult.
         /// </summary>
         private async Task ProcessReplayBonus(BonusGameController.ReplayBonusResult result)
         {
@@ -766,7 +766,8 @@ namespace BRITEVEX.Machine.SSFF
             }
 
             Log.Info("Run WaitForResult in SlotRootController.Process(BonusGameController.ReplayBonusResult result)");
-            _controllerBase.WaitForResult(bonusPreloaderController.PreloaderResult, Redirect);
+            _controllerBase.WaitForResult(bonusPreloaderController.PreloaderResult,
+                RedirectBonusPreloaderResult);
         }
 
         #endregion
