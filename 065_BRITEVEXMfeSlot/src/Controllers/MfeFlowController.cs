@@ -191,10 +191,10 @@ namespace BRITEVEX.MfeSlot.Controllers
 
         private async void StartValidationFlow()
         {
-            // When the machine fetch fails, UpdateMfeMachine has already completed the flow, but
-            // the download controller is still built below with a null view model.
+            // When the machine fetch fails, UpdateMfeMachine has already completed the flow, so
+            // no download controller is built.
             await UpdateMfeMachine();
-            if (!IsControllerAlive) { return; }
+            if (!IsControllerAlive || _gameIconViewModel == null) { return; }
 
             // Unlike the launch controller, this one is built without the view context.
             _downloadController = _controllerFactory.CreateEx<MfeSlotDownloadController>()
