@@ -120,8 +120,15 @@ namespace BRITEVEX.MfeSlot.Controllers
         /// </summary>
         private async Task StartResourceDownload()
         {
-            if (await ConnectionNotAvailable() || !IsControllerAlive)
+            var connectionNotAvailable = await ConnectionNotAvailable();
+            if (!IsControllerAlive)
             {
+                return;
+            }
+
+            if (connectionNotAvailable)
+            {
+                _eventBusPublisher.PublishSimple("MfeSlotFlow", "MfeSlotDownloadInterrupted");
                 return;
             }
             
@@ -158,7 +165,7 @@ namespace BRITEVEX.MfeSlot.Controllers
                 Logger.Debug("Resource already exists for MFE " + _gameIconViewModel.GameModel.GameId.ToString());
                 HandleTapOnDownloaded();
             }
-            else if (status.IsPending || status.IsDelayed || status.IsInQueue)
+            else if (status.IsPending || status.IsDelayed || status.IsInQueue || !status.IsDownloaded)
             {
                 await HandleTapOnPendingOrDelayed(_gameIconViewModel);
             }
