@@ -101,6 +101,7 @@ namespace BRITEVEX.MfeSlot.Controllers
 
         protected override void OnDispose()
         {
+            _observableViewContext.ViewContextChanged -= RestoreMfeFlow;
             _subscriptions.DisposeAll();
             DisposeMfeFlow();
         }
@@ -196,11 +197,14 @@ namespace BRITEVEX.MfeSlot.Controllers
 
         private MfeSlotSocketDto TryGetMfeSlotSocketDtoByMachineId(int machineId)
         {
-            // Only the queue head is checked. A match for another machine further back is not
-            // found, and the head is left in place.
-            if (_messageQueue.Count > 0 && _messageQueue.Peek().MachineId == machineId)
+            // The first queued message for this machine is taken out; the others keep their order.
+            var match = _messageQueue.FirstOrDefault(m => m.MachineId == machineId);
+            if (match != null)
             {
-                return _messageQueue.Dequeue();
+                var rest = _messageQueue.Where(m => !ReferenceEquals(m, match)).ToList();
+                _messageQueue.Clear();
+                rest.ForEach(_messageQueue.Enqueue);
+                return match;
             }
 
             return null;
