@@ -50,7 +50,9 @@ namespace BRITEVEX.Migration.Base.Controller
             // event callback; its returned task is not awaited.
             _threadEnvironment.MarshalAsync(() =>
             {
-                CheckMigrationIntroduction(viewContext);
+                CheckMigrationIntroduction(viewContext).ContinueWith(
+                    t => Log.Error("Check migration introduction failed: " + t.Exception),
+                    System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
             });
         }
         
