@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.Logging;
+using BRITEVEX.Authentication.Connect.Exceptions;
 using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Model;
 using BRITEVEX.Authentication.OneConnect.Connect.Flow;
@@ -55,9 +56,20 @@ namespace BRITEVEX.Mobile.Authentication.Adapter.OneConnect.Flow
 
             token.ThrowIfCancellationRequested();
             Log.Debug(LogCategory.Social, "Connect authenticated standalone user with OneConnect account.");
-            // Unlike the other networks, link failures are not caught here, so an already linked
-            // account ends the whole sign-in.
-            await _connectFlow.Connect(token);
+            // As for the other networks, an already linked guest skips the merge and the sign-in
+            // continues via OneConnect.
+            try
+            {
+                await _connectFlow.Connect(token);
+            }
+            catch (ConnectedToAnotherAccountException)
+            {
+                Log.Info(LogCategory.Social, "Standalone user is already connected to another OneConnect account. Merge with standalone account won't occur.");
+            }
+            catch (ReachedConnectLimitException)
+            {
+                Log.Info(LogCategory.Social, "Standalone user is already connected to another Social account. Merge with standalone account won't occur.");
+            }
 
             // Checked again in case the caller cancelled during the link.
             token.ThrowIfCancellationRequested();
