@@ -202,15 +202,15 @@ namespace BRITEVEX.Mobile.Login.Controller
 				action => _executionStrategies.ExecuteOnException<ConsentRequiredException>(
 					action,
 					OnAgeConsentsRequired),
-				action => _executionStrategies.ExecuteOnException<Exception>(
-					action,
-					ShowLoginScreenOnRecoverableError),
 				action => _executionStrategies.RetryIfNoInternetWithReconnectPopup(
 					action,
 					ViewContext,
 					StopToken),
 				action => _executionStrategies.IgnoreCancellation(
 					action),
+				action => _executionStrategies.ExecuteOnException<Exception>(
+					action,
+					ShowLoginScreenOnRecoverableError),
 				action => _executionStrategies.ExecuteOnRecoverableException(
 					action,
 					ShowLoginScreenOnRecoverableError));
@@ -235,7 +235,7 @@ namespace BRITEVEX.Mobile.Login.Controller
 			// the login screen.
 			if ((await this.CreateAndAddController<AgeConsentRequiredController, Unit>(_controllerFactory, OverlayFactory)).IsCompleted)
 			{
-				LoginExecStrategy.Run(() => ProcessLoginScreenMode(Mode));
+				await LoginExecStrategy.Run(() => ProcessLoginScreenMode(Mode));
 			}
 			else
 			{
