@@ -126,8 +126,9 @@ namespace BRITEVEX.Mobile.SocialLogin.Mailru.Controller
             }
             catch (SocialNetworkLoginException)
             {
-                // Caught first so the broader SocialNetworkException handler below does not log it
-                // as a failure.
+                // Caught first and logged as a failure ahead of the broader SocialNetworkException
+                // handler below.
+                _analytics.LogEvent(MailruLoginEvents.LoadingLoginFailedEvent());
                 throw;
             }
             catch (SocialNetworkException ex)
