@@ -74,31 +74,35 @@ namespace BRITEVEX.Network
 
             HttpResponse<T> response = null;
 
-            // A null response means another attempt is needed; the loop has no attempt limit, so
-            // repeated network changes keep a GET retrying.
-            while (response == null)
+            try
             {
-                // A fresh linked source per attempt joins the network-change token with the
-                // caller's token, and it is disposed after each attempt.
-                using (var cts = CancellationTokenSource.CreateLinkedTokenSource(networkChangeTokenSrc.Token, token))
+                // A null response means another attempt is needed; the loop has no attempt limit, so
+                // repeated network changes keep a GET retrying.
+                while (response == null)
                 {
-                    response = await getResponse(request, cts.Token, configureClient).ConfigureAwait(false);
-                    // Only GETs are reissued after a network change; other methods return whatever
-                    // the cancelled attempt produced.
-                    if (request.Method == Core.Http.HttpMethod.Get && networkChangeTokenSrc.IsCancellationRequested)
+                    // A fresh linked source per attempt joins the network-change token with the
+                    // caller's token, and it is disposed after each attempt.
+                    using (var cts = CancellationTokenSource.CreateLinkedTokenSource(networkChangeTokenSrc.Token, token))
                     {
-                        response = null;
-                        // A cancelled source cannot be reset, so a new one is made; the handler's
-                        // captured variable then points to it and the next change cancels the new
-                        // attempt.
-                        networkChangeTokenSrc = new CancellationTokenSource();
+                        response = await getResponse(request, cts.Token, configureClient).ConfigureAwait(false);
+                        // Only GETs are reissued after a network change; other methods return whatever
+                        // the cancelled attempt produced.
+                        if (request.Method == Core.Http.HttpMethod.Get && networkChangeTokenSrc.IsCancellationRequested)
+                        {
+                            response = null;
+                            // A cancelled source cannot be reset, so a new one is made; the handler's
+                            // captured variable then points to it and the next change cancels the new
+                            // attempt.
+                            networkChangeTokenSrc = new CancellationTokenSource();
+                        }
                     }
                 }
             }
-
-            // Unsubscribes only after the loop ends; if the awaited call throws, this line is
-            // skipped and the handler stays subscribed.
-            _networkStatusMonitor.InfoChanged -= networkChangeDelegate;
+            finally
+            {
+                // Unsubscribes once the loop ends or the awaited call throws.
+                _networkStatusMonitor.InfoChanged -= networkChangeDelegate;
+            }
 
             return response;
         }
