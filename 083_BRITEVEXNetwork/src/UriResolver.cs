@@ -147,9 +147,9 @@ namespace BRITEVEX.Network
             }
             catch (Exception)
             {
-                // Formatting an empty format string yields empty, so on failure AssetsMapPath
-                // becomes just "/".
-                AssetsMapPath = string.Format("", ResPath, downloadAssetsSettings.RemoteAssetsVersion, assetsLocaleReader.AssetsLocale) + "/";
+                // On failure, fall back to the unlocalized map template with {0} resolution and
+                // {1} asset version.
+                AssetsMapPath = string.Format(dynamicConfig.Get<string>("stage_data:assets_map_path"), ResPath, downloadAssetsSettings.RemoteAssetsVersion) + "/";
             }
 
         }
