@@ -61,8 +61,15 @@ namespace BRITEVEX.NewsFeed.Cache
             finally
             {
                 // The entry is removed after every await, success or failure, so a failed load is
-                // retried on the next call. This removal happens outside the lock.
-                _spriteSheetLoads.Remove(url);
+                // retried on the next call. This removal happens under the lock, and only for this load.
+                lock (_lockObj)
+                {
+                    Task<SpriteFrameSheet> currentLoad;
+                    if (_spriteSheetLoads.TryGetValue(url, out currentLoad) && currentLoad == spriteSheetLoad)
+                    {
+                        _spriteSheetLoads.Remove(url);
+                    }
+                }
             }
         }
         
