@@ -76,6 +76,7 @@ namespace BRITEVEX.NewsFeed.Controller
         private INewsFeedScrollable[]                        _scrollables;
         private NewsFeedItemModelBase[]                      _scrollItems;
         private bool                                         _wasUserAction;
+        private CancellationTokenRegistration                _popupCancellationRegistration;
 
         public NewsFeedPopupController(
             NewsFeedPopupControllerParameters parameters, IUIFactory uiFactory,
@@ -120,10 +121,10 @@ namespace BRITEVEX.NewsFeed.Controller
             // Logs a failed load if the controller is stopped while the popup is still being
             // created; the registration is disposed once creation ends so a later stop is not
             // counted as a failure.
-            var popupCancellationRegistration = StopToken.Register(()
+            _popupCancellationRegistration = StopToken.Register(()
                 => LogFailedPopupLoad(NewsFeedFailReason.CreationStopped));
             await CreateAndShowPopup();
-            popupCancellationRegistration.Dispose();
+            _popupCancellationRegistration.Dispose();
 
             // Runs only after the popup is shown and closed; if a restart has already completed
             // the controller, that earlier result is the one the root controller sees.
@@ -166,7 +167,6 @@ namespace BRITEVEX.NewsFeed.Controller
 
                 if (!await PreparePopup())
                 {
-                    LogFailedPopupLoad(NewsFeedFailReason.PopupFailed);
                     return;
                 }
 
@@ -175,6 +175,7 @@ namespace BRITEVEX.NewsFeed.Controller
 
             // Reached only when every preparation step succeeded, so DeInitialize can rely on the
             // presenters, the handlers and the popup being set.
+            _popupCancellationRegistration.Dispose();
             try
             {
                 await ShowPopup(inputDataCollection);
@@ -276,7 +277,8 @@ namespace BRITEVEX.NewsFeed.Controller
 
             if (!assetsResult)
             {
-                LogFailedPopupLoad(NewsFeedFailReason.AssetsFailed);
+                if (!StopToken.IsCancellationRequested)
+                    LogFailedPopupLoad(NewsFeedFailReason.AssetsFailed);
                 return false;
             }
 
@@ -293,11 +295,15 @@ namespace BRITEVEX.NewsFeed.Controller
             {
                 if (!result)
                     Log.Error(LogCategory.Feature, "Can't initialize NewsFeedPopup. It will not be shown.");
+                if (!result && !StopToken.IsCancellationRequested)
+                    LogFailedPopupLoad(NewsFeedFailReason.PopupFailed);
                 
                 return false;
             }
             
             _popup = popup;
+            if (_popup == null)
+                LogFailedPopupLoad(NewsFeedFailReason.PopupFailed);
             return _popup != null;
         }
 
