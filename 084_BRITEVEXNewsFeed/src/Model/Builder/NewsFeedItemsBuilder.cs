@@ -52,9 +52,9 @@ namespace BRITEVEX.NewsFeed.Model.Builder
                 {
                     item = await dataItem.AcceptBuilder(this, i, stopToken);
                 }
-                catch (TaskCanceledException)
+                catch (System.OperationCanceledException)
                 {
-                    // A TaskCanceledException stops the whole loop. Items built so far are still
+                    // A cancellation stops the whole loop. Items built so far are still
                     // marked and returned.
                     break;
                 }
