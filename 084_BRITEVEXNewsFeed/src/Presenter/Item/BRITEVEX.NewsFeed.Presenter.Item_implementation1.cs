@@ -22,6 +22,7 @@ namespace BRITEVEX.NewsFeed.Presenter.Item
 		protected override void OnViewDispose()
 		{
 			base.View.ModelUpdated -= this.OnModelUpdated;
+			this._itemsAvailabilityMonitor.NewAvailableItemIndex -= this.OnNewAvailableItemIndex;
 			base.OnViewDispose();
 		}
 
