@@ -71,7 +71,13 @@ namespace BRITEVEX.NewsFeed.Presenter.Item
             }
 
             // Every model update starts from the closed layout, so a reused view never shows the
-            // previous item's open panel.
+            // previous item's open panel. An open panel on a focused model is closed here; an
+            // unfocused one is animated closed by UpdateFocus.
+            if (_isOpen && _currentModel.InFocus)
+            {
+                _isOpen = false;
+                SendResumeAutoScrollEvent();
+            }
             SetClosedReadMore();
 
             View.Show();
