@@ -155,8 +155,9 @@ namespace BRITEVEX.NewsFeed.Presenter.Item
             View.SetMutedSoundIcon(!IsSoundEnabled);
             _currentPlayer.Volume = IsSoundEnabled ? 1 : 0;
 
-            // A new player always starts from the beginning, so the finished flag is reset.
+            // A new player always starts from the beginning, so the finished and replay flags are reset.
             _currentModel.Finished = false;
+            _isReadyToReplay = false;
                 
             Play();
             Subscribe();
