@@ -47,11 +47,11 @@ namespace BRITEVEX.NewsFeed.Presenter
             View.AddBackgroundScroll(_tableNode);
             AddInApps(items);
 
-            // Starts at row 0 before any page change is requested.
-            _tableNode.ContentOffset = new Vector2D(0, _tableNode.RowVisualPos(0));
             // Centres a row in the visible strip: with a strip 400 high and a row 300 high, the
             // offset is -50.
             _offset = new Vector2D(0, -((View.BackgroundScrollSize.Height - _tableNode.RowHeight(0)) / 2));
+            // Starts at row 0 before any page change is requested.
+            _tableNode.ContentOffset = new Vector2D(0, _tableNode.RowVisualPos(0)) + _offset;
         }
 
         protected override void ScrollToPage(int index, bool ease = true)
