@@ -49,6 +49,8 @@ namespace BRITEVEX.NewsFeed.View
         /// </summary>
         public override void Dispose()
         {
+            Disposing?.Invoke();
+
             _imageNode.Dispose();
 
             base.Dispose();
