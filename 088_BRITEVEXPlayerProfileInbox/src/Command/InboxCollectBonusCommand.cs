@@ -89,7 +89,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Command
                         new BonusCollectedItemParams
                         {
                             SkuId = response.BonusSkuId,
-                            Result = response.SkuUnitResults[0].RewardResult.Result.ToString()
+                            Result = response.SkuUnitResults.FirstOrDefault()?.RewardResult?.Result.ToString()
                         }
                     });
                 
