@@ -112,7 +112,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
         result = await _paymentFlow.BuyWithSecondCurrencyInViewContext(viewContext, model.PageAttributeId, 
                                                                        model.Cost, 
                                                                        TransactionSourceType.InboxExtendGiftCards, 
-                                                                       CurrencyId.Coins,
+                                                                       CurrencyId.Gems,
                                                                        waitForClosingWindow: true,
                                                                        shouldRestartGame: true);
       }
