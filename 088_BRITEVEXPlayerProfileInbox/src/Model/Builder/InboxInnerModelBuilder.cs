@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Monosyne.Ext;
 using SF.Common.Model;
 using BRITEVEX.Bonuses.API.Model;
@@ -74,8 +75,13 @@ namespace BRITEVEX.PlayerProfile.Inbox.Model.Builder
                     GetBonusMessage(bonus, giftsInfo.messageTemplate));
             }
           
-            // Only the first SKU unit decides the bonus kind, so a bonus with no SKU units throws
-            // here.
+            // Only the first SKU unit decides the bonus kind; a bonus with no SKU units gets the
+            // regular model.
+            if (!bonus.SkuUnits.Any())
+            {
+                return new InboxBonusInnerModel(bonus);
+            }
+
             var skuId = bonus.SkuUnits[0].skuId;
             if (skuId == SkuId.GameManiaDownload)
             {
