@@ -86,9 +86,9 @@ namespace BRITEVEX.PlayerProfile.Inbox.Model
       if (promoCodeData != null)
       {
         object obj = await this._commandProxy.Execute("PromoCodesEventBusTopic", "GetPromoCodeModels", (object) promoCodeData.promocodesInfo);
-        // A result of any other type becomes null here, and the Count in BuildModel's log line
-        // would then throw.
-        this._promoCodesCache = obj as List<PromoCodeModel>;
+        // A result of any other type falls back to an empty list, so the Count in BuildModel's log
+        // line stays valid.
+        this._promoCodesCache = obj as List<PromoCodeModel> ?? new List<PromoCodeModel>();
         if (stopToken.IsCancellationRequested)
           return;
       }
@@ -191,7 +191,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Model
         PaymentPageTemplateGetPageResponseDto paymentPageExtendGiftsDto = data.GetData<PaymentPageTemplateGetPageResponseDto>("payment-page-template");
         // The command runs even with a null payload; the null check comes after it.
         PaymentPageTemplateModel paymentPageTemplateModel = await this._commandProxy.Execute("PaymentPageTopic", "GetPaymentPageTemplateModel", (object) paymentPageExtendGiftsDto) as PaymentPageTemplateModel;
-        if (stopToken.IsCancellationRequested || paymentPageExtendGiftsDto == null)
+        if (stopToken.IsCancellationRequested || paymentPageExtendGiftsDto == null || paymentPageTemplateModel == null)
         {
           InboxModelProvider.Log.Info("InboxPageView hasn't been created, controller is not alive.", (Exception) null);
           return (InboxExtendGiftsModel) null;
