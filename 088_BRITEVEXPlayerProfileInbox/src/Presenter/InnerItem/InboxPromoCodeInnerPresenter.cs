@@ -48,7 +48,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Presenter.InnerItem
         if (expireIn <= TimeSpan.Zero)
           timerView.TimerFinished();
         else if (expireIn >= TimeSpan.FromDays(1.0))
-          timerView.SetTimerDaysText((int) expireIn.TotalDays + 1);
+          timerView.SetTimerDaysText((int) Math.Ceiling(expireIn.TotalDays));
         else
           timerView.SetTimerText(expireIn.ToString("hh\\:mm\\:ss"));
       }));
