@@ -183,11 +183,13 @@ namespace BRITEVEX.PlayerProfile.Inbox.View.Collect
 		public BitmapTextNode _txttxtCollectAllBtn;
 
         /// <summary>
-        /// The inner table exists only after CreateInnerScroll has run, which is why a null check
-        /// is used before disposing it.
+        /// The countdown timer is stopped first, so no tick reaches a disposed row. The inner table
+        /// exists only after CreateInnerScroll has run, which is why a null check is used before
+        /// disposing it.
         /// </summary>
         public override void Dispose()
         {
+            StopTimer();
             _innerItemsTableNode.DisposeIfNotNull();
             base.Dispose();
         }
@@ -562,6 +564,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.View.Collect
 			if (_gameTimer == null)
 			{
 				_gameTimer = new GameTimer(1000, GameTimer.TimerMode.Repeat);
+				_gameTimer.Start();
 			}
 			else
 			{
