@@ -98,9 +98,8 @@ namespace ArtEngine.Base.ArtEngine.Exec
         private async Task<object> RequestWithResult<TResult>(AnimationContext context)
         {
             var taskCompleteSource = new TaskCompletionSource<TResult>();
-            // SetResult throws if the task was already completed by cancellation and a late event
-            // then arrives.
-            Action<TResult> responseCallback = (response) => { taskCompleteSource.SetResult(response); };
+            // A late event after cancellation already completed the task is ignored.
+            Action<TResult> responseCallback = (response) => { taskCompleteSource.TrySetResult(response); };
             TResult result;
             using (_eventBusSubscriber.Subscribe<TResult>(_topicName, _waitEvent, responseCallback))
             {

@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.EventBus
             var taskCompleteSource = new TaskCompletionSource<TResult>();
             // The subscription is made before publishing so that a reply sent at once is not
             // missed.
-            var subscriber = service.Subscribe<TResult>(topic, subscribeEvent, taskCompleteSource.SetResult);
+            var subscriber = service.Subscribe<TResult>(topic, subscribeEvent, r => { taskCompleteSource.TrySetResult(r); });
             service.Publish(topic, requestEvent, inputModel);
             TResult result;
             using (token.Register(() =>
@@ -27,8 +27,8 @@ namespace BRITEVEX.Machines.EventBus
             {
                 result = await taskCompleteSource.Task;
             }
-            // A second reply after the first one would throw inside SetResult, so the subscription
-            // is removed once the result is in.
+            // The subscription is removed once the result is in; a reply before that, or after a
+            // cancel, is ignored.
             subscriber.Dispose();
 
             return result;
