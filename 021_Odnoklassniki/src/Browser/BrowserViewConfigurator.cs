@@ -19,7 +19,7 @@ namespace Odnoklassniki.Browser
         }
 
         /// <summary>
-        /// Sizes the dialog from the shorter screen side: a 1000x800 area with ratio 0.8 and aspect
+        /// Sizes the dialog from the limiting screen side: a 1000x800 area with ratio 0.8 and aspect
         /// 1.25 gives height 640, width 800, left 100, top 80.
         /// </summary>
         private void SetBrowserBounds(IBrowserDialog browserDialog)
@@ -30,7 +30,7 @@ namespace Odnoklassniki.Browser
 
             float height;
             float width;
-            if (screenWidth > screenHeight)
+            if (screenWidth > screenHeight * _viewSettings.AspectRatio)
             {
                 height = screenHeight * _viewSettings.BrowserScreenToRatio;
                 width = height * _viewSettings.AspectRatio;
@@ -40,8 +40,6 @@ namespace Odnoklassniki.Browser
                 width = screenWidth * _viewSettings.BrowserScreenToRatio;
                 height = width / _viewSettings.AspectRatio;
             }
-            // Offsets are clamped at zero, so a dialog larger than the screen is pinned at the
-            // top-left rather than centered.
             var left = (screenWidth - width) / 2;
             var top = (screenHeight - height) / 2;
             browserDialog.Bounds = new Rectangle(

@@ -31,10 +31,10 @@ namespace Vkontakte.Browser
             float width;
             float height;
 
-            // The shorter side is scaled by the ratio and the other side follows the aspect ratio.
+            // The limiting side is scaled by the ratio and the other side follows the aspect ratio.
             // For example, with a 1000x600 maximum, 0.9 and 1.5, the size is 810x540 at offset
             // 95,30.
-            if (maxWidth > maxHeight)
+            if (maxWidth > maxHeight * _viewSettings.AspectRatio)
             {
                 height = maxHeight * _viewSettings.BrowserScreenToRatio;
                 width = height * _viewSettings.AspectRatio;
@@ -48,8 +48,6 @@ namespace Vkontakte.Browser
             var left = (maxWidth - width) / 2;
             var top = (maxHeight - height) / 2;
 
-            // A derived width can exceed the maximum, which makes the offset negative, so the
-            // offset is clamped to zero.
             browserDialog.Bounds = new Rectangle(Math.Max(left, 0), Math.Max(top, 0), width, height);
         }
     }
