@@ -144,7 +144,14 @@ namespace ResourceSelector.Controllers
       // block ends, so the overlay is disposed on the thread environment's context.
       using (_overlayFactory.Show(viewContext))
       {
-        await UpdateResources(operationResult.Result);
+        try
+        {
+          await UpdateResources(operationResult.Result);
+        }
+        catch (System.Exception exception)
+        {
+          Log.Error(LogCategory.Feature, $"Can't update resources for slot '{_slotId}'.", exception);
+        }
         await Monosyne.Threading.SwitchContext.To(_threadEnvironment, false);
       }
 
@@ -216,7 +223,7 @@ namespace ResourceSelector.Controllers
     private bool UpdateBundleRepositoryPackage(ResourceSelectorPackageModel resourceSelectorPackageModel, RemoteResourceBundle<string, RemoteAssetsPackage> resourceBundle)
     {
       var remoteAssetsPackage =
-        resourceBundle.Resources
+        resourceBundle?.Resources
           .FirstOrDefault(package => package.BundleId == resourceSelectorPackageModel.Id);
       if (remoteAssetsPackage == null)
       {
