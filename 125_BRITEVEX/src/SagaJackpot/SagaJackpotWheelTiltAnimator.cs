@@ -145,12 +145,12 @@ namespace BRITEVEX.SagaJackpot
 
         private float GetAccelerationValue()
         {
-            return GetRelativeAverageSpeed() / _accelerationDuration * MilisecondsInSecond;
+            return _accelerationDuration == 0 ? 0 : GetRelativeAverageSpeed() / _accelerationDuration * MilisecondsInSecond;
         }
 
         private float GetBrakingValue()
         {
-            return GetRelativeAverageSpeed() / _brakingDuration * MilisecondsInSecond;
+            return _brakingDuration == 0 ? 0 : GetRelativeAverageSpeed() / _brakingDuration * MilisecondsInSecond;
         }
 
         private float GetMaximalSpeedDuration()

@@ -35,8 +35,7 @@ namespace BRITEVEX.SagaJackpot.Controller
 		{
 			_prizePoolRepository = prizePoolRepository;
 			_communalJackpotService = communalJackpotService;
-			// Subscribed in the constructor, so an expiry reloads pools, but OnDispose never
-			// unsubscribes it.
+			// Subscribed in the constructor, so an expiry reloads pools; OnDispose unsubscribes it.
 			_prizePoolRepository.PrizePoolDataExpired += OnPrizePoolDataExpired;
 			_eventBusService = eventBusService;
 		}
@@ -134,6 +133,7 @@ namespace BRITEVEX.SagaJackpot.Controller
 		protected override void OnDispose()
 		{
 			_communalJackpotService.PrizePoolsUpdatedAction -= HandlePrizePoolsUpdate;
+			_prizePoolRepository.PrizePoolDataExpired -= OnPrizePoolDataExpired;
 			_subscription.DisposeIfNotNull();
 		}
 	}

@@ -16,7 +16,7 @@ namespace BRITEVEX.SagaJackpot.PrizePools
         {
             // At an exact multiple of 60 s, Ceiling stops advancing, so one period is added to
             // keep the count moving.
-            int shouldBeAddedPeriodWhilePassingFullTimeInSecond = elapsed > 0 && Convert.ToInt32(elapsed % PeriodDuration) == 0 ? 1 : 0;
+            int shouldBeAddedPeriodWhilePassingFullTimeInSecond = elapsed > 0 && elapsed % PeriodDuration == 0 ? 1 : 0;
             double afterBeatValue = 1 - coefficient;
             int increasingPeriodsCount = Convert.ToInt32(Math.Ceiling(elapsed / PeriodDuration)) + shouldBeAddedPeriodWhilePassingFullTimeInSecond;
             double progressForPeriods = GetGoalProgressForPeriods(increasingPeriodsCount - 1);
