@@ -126,11 +126,11 @@ namespace BRITEVEX.ClansMascot.Character.Bootstrap
             // CreateView below is what builds it for the interface.
             builder.RegisterType<ClansMascotMainView>()
                 .ExternallyOwned();
-            // InstancePerLifetimeScope lets every presenter in one presentation see the same main
+            // Scoping to the root presenter lets every presenter in one presentation see the same main
             // view instead of each creating its own.
             builder.Register(c => c.CreateView<ClansMascotMainView>())
                 .As<IClansMascotMainView>()
-                .InstancePerLifetimeScope();
+                .InScopeOf(typeof(ClansMascotFlowRootPresenter));
             builder.RegisterType<ClansMascotTimerPresenter>();
             builder.RegisterType<ClansMascotTimerView>()
                 .ExternallyOwned();

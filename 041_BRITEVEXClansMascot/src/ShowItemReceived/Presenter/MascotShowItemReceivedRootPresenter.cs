@@ -20,8 +20,14 @@ namespace BRITEVEX.ClansMascot.ShowItemReceived.Presenter
         protected override async Task OnInitialize()
         {
             var isLoaded = await _assetsInteractor.LoadMascotItemReceivedAssets(DisposeToken);
-            if (Completed || !isLoaded)
+            if (Completed)
             {
+                return;
+            }
+
+            if (!isLoaded)
+            {
+                Complete();
                 return;
             }
             // The presenter completes only after the popup flow has finished.

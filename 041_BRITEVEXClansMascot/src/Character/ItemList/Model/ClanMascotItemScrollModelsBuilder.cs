@@ -166,7 +166,7 @@ namespace BRITEVEX.ClansMascot.Character.ItemList.Model
                     ClansMascotItemScrollHeaderState.AllCompleted,
                     headerTexts[ClansMascotItemScrollHeaderState.AllCompleted]);
             }
-            else if (models.Count(model => model.BasicGoal == model.BasicProgress) == models.Count)
+            else if (models.Count(model => model.BasicProgress >= model.BasicGoal) == models.Count)
             {
                 headerModel = new ClansMascotHeaderModel(
                     ClansMascotItemScrollHeaderState.OnlyBasicCompleted,

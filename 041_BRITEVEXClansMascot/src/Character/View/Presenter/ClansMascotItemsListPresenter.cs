@@ -278,7 +278,7 @@ namespace BRITEVEX.ClansMascot.Character.View.Presenter
         }
 
         /// <summary>
-        /// Returns the index of the first item whose basic progress differs from its goal; falls
+        /// Returns the index of the first item whose basic progress is below its goal; falls
         /// back to 0 when all are done or the list is empty, e.g. models [header, done, 3/5] give
         /// 2.
         /// </summary>
@@ -286,7 +286,7 @@ namespace BRITEVEX.ClansMascot.Character.View.Presenter
         {
             for (var i = 0; i < models.Length; i++)
             {
-                if (models[i] is ClansMascotScrollItemModel model && model.BasicGoal != model.BasicProgress)
+                if (models[i] is ClansMascotScrollItemModel model && model.BasicProgress < model.BasicGoal)
                 {
                     return i;
                 }
