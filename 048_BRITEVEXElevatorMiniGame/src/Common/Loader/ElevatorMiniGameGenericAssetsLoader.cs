@@ -51,7 +51,7 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Loader
 
         /// <summary>
         /// The first call starts the load. Later calls wait for it and retry only when it returned
-        /// false. Concurrent callers after a failure may each start a retry.
+        /// false. Concurrent callers after a failure share one retry.
         /// </summary>
         public async Task<bool> LoadDynamicAssetsGeneric()
         {
@@ -62,7 +62,8 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Loader
             }
             else
             {
-                var loaded = await _loadAssetsGenericTask;
+                var pendingTask = _loadAssetsGenericTask;
+                var loaded = await pendingTask;
                 // After dispose the result is reported as false, even if the load had succeeded.
                 if (_disposeToken.IsCancellationRequested)
                 {
@@ -75,9 +76,12 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Loader
                     return loaded;
                 }
                 
-                Log.Info("DynamicAssetsGeneric preloading failed. Retry.");
+                if (_loadAssetsGenericTask == pendingTask)
+                {
+                    Log.Info("DynamicAssetsGeneric preloading failed. Retry.");
 
-                _loadAssetsGenericTask = LoadDynamicAssetsGenericInternal();
+                    _loadAssetsGenericTask = LoadDynamicAssetsGenericInternal();
+                }
             }
 
             return await _loadAssetsGenericTask;
@@ -111,6 +115,11 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Loader
                 // Both reward sets come from the same asset key, split by name prefix.
                 await LoadPickZoneRewardAssets(assetKeyPrizes, stopToken);
                 await LoadInventoryRewardAssets(assetKeyPrizes, stopToken);
+
+                if (stopToken.IsCancellationRequested)
+                {
+                    return false;
+                }
             }
             catch(System.Exception e)
             {

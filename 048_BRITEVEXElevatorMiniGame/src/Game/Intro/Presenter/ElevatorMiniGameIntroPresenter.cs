@@ -126,15 +126,15 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Intro.Presenter
 
         private void ShowError(Exception exception)
         {
-            // The child view context is disposed when this block exits, while the error presenter
-            // may still be waiting to be dismissed, so its lifetime rests on the presenter
-            // framework.
-            using (var errorContext = _viewContext.CreateChild())
-            {
-                AddChild<ErrorPresenter, IViewContext, Exception>(errorContext, exception)
-                    .Observe()
-                    .Then(() => Complete(false), DisposeToken);
-            }
+            // The child view context is disposed once the error presenter is dismissed.
+            var errorContext = _viewContext.CreateChild();
+            AddChild<ErrorPresenter, IViewContext, Exception>(errorContext, exception)
+                .Observe()
+                .Then(() =>
+                {
+                    errorContext.Dispose();
+                    Complete(false);
+                }, DisposeToken);
         }
 
         private void Subscribe()
