@@ -158,6 +158,10 @@ namespace BRITEVEX.InGameStore.Controller
             {
                 Log.Error(LogCategory.Feature, "Exception on LootBox opening.", e);
             }
+            finally
+            {
+                _subscriptions.Remove(request);
+            }
 
             return lootBoxContentDto;
         }

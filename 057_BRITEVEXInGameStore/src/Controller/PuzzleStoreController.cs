@@ -335,12 +335,14 @@ namespace BRITEVEX.InGameStore.Controller
                     _subscriptions.Add(duplicatesInfoRequest);
 
                     duplicateDto = await duplicatesInfoRequest.Task;
+                    _subscriptions.Remove(duplicatesInfoRequest);
 
                     if (duplicateDto == null)
                     {
                         Log.Error(LogCategory.Feature, "Can not get duplicates info.");
-                        // Any failure here, including an exception, ends the purchase without an
+                        // Any failure here, including an exception, ends the purchase with the
                         // error popup and without showing the box.
+                        await ShowErrorPopup(true, AppResources.SomethingWentWrong);
                         return;
                     }
 
@@ -352,6 +354,10 @@ namespace BRITEVEX.InGameStore.Controller
                 catch(Exception ex)
                 {
                     Log.Error(LogCategory.Feature, "Can not get duplicates info.", ex);
+                    if (IsControllerAlive)
+                    {
+                        await ShowErrorPopup(true, AppResources.SomethingWentWrong);
+                    }
                     return;
                 }
             }

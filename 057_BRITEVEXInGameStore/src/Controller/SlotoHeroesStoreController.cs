@@ -328,14 +328,15 @@ namespace BRITEVEX.InGameStore.Controller
                     request = _eventBusService.PublishRequest<DuplicatesInfoDto>("BRITEVEX.PetBook", "GetDuplicates");
                 _subscriptions.Add(request);
 
-                // A null reply is logged and the flow stops without an error popup, so the player
-                // sees no opened box; an exception from the request ends the same way through the
-                // catch below.
+                // A null reply shows the error popup and the flow stops; an exception from the
+                // request ends the same way through the catch below.
                 duplicatesInfo = await request.Task;
+                _subscriptions.Remove(request);
                 
                 if (duplicatesInfo == null)
                 {
                     Log.Error(LogCategory.Feature, "Can not get duplicates info.");
+                    await ShowErrorPopup(true, AppResources.SomethingWentWrong);
                     return;
                 }
                 if (!IsControllerAlive)
@@ -346,6 +347,10 @@ namespace BRITEVEX.InGameStore.Controller
             catch (Exception e)
             {
                 Log.Error(LogCategory.Feature, "Can not get duplicates info.", e);
+                if (IsControllerAlive)
+                {
+                    await ShowErrorPopup(true, AppResources.SomethingWentWrong);
+                }
                 return;
             }
 
