@@ -134,10 +134,11 @@ namespace BRITEVEX.LevelRushRally.View.ChallengeSucceed
         public Task<Unit> PlayClose()
         {
             var tcs = new TaskCompletionSource<Unit>();
+            IDisposable disappearSubscription = null;
 
             // on finish popup disappearing
             this._finishedDisappearEventFilter.OnEvent += FinishDisappear;
-            this._finishedDisappearEventFilter.Subscribe("finishedPopupDisappear", null, this._popupScene);
+            disappearSubscription = this._finishedDisappearEventFilter.Subscribe("finishedPopupDisappear", null, this._popupScene);
 
             this.PopupScene_PopupDisappear();
             this._milestoneView?.MilestonePH_PopupCompletedDisappear();
@@ -147,6 +148,7 @@ namespace BRITEVEX.LevelRushRally.View.ChallengeSucceed
                 // Detaches itself so the shared filter does not complete an old task on a later
                 // close.
                 this._finishedDisappearEventFilter.OnEvent -= FinishDisappear;
+                disappearSubscription?.Dispose();
                 tcs.TrySetResult(Unit.Nothing);
             }
 

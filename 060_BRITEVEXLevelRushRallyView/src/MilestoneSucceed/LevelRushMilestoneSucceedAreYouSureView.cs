@@ -75,17 +75,19 @@ namespace BRITEVEX.LevelRushRally.View.MilestoneSucceed
         {
             var tcs = new TaskCompletionSource<Facebook.Common.Unit>();
             Action onAppeared = null;
+            IDisposable appearSubscription = null;
             // The handler removes itself on first fire so a later appear event cannot try to
             // complete the same task again.
             onAppeared = () =>
             {
                 _appearEventFilter.OnEvent -= onAppeared;
+                appearSubscription?.Dispose();
                 tcs.TrySetResult(Facebook.Common.Unit.Nothing);
             };
             // Subscribe before posting "popupAppear", otherwise a fast animation could finish
             // before anyone listens.
             _appearEventFilter.OnEvent += onAppeared;
-            _appearEventFilter.Subscribe("finishedPopupAppear", null, _popupState);
+            appearSubscription = _appearEventFilter.Subscribe("finishedPopupAppear", null, _popupState);
             PopupState_PopupAppear();
             return tcs.Task;
         }

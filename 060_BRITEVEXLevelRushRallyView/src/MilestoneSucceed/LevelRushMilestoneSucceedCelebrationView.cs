@@ -62,16 +62,18 @@ namespace BRITEVEX.LevelRushRally.View.MilestoneSucceed
         {
             var tcs = new TaskCompletionSource<Unit>();
             Action onAppeared = null;
+            IDisposable appearSubscription = null;
             // Self-unsubscribing keeps a repeated appear event from touching the finished task.
             onAppeared = () =>
             {
                 _appearEventFilter.OnEvent -= onAppeared;
+                appearSubscription?.Dispose();
                 tcs.TrySetResult(Unit.Nothing);
             };
             // Listening starts before the appear event is posted so the finish event is not
             // missed.
             _appearEventFilter.OnEvent += onAppeared;
-            _appearEventFilter.Subscribe("finishedPopupAppear", null, _popupState);
+            appearSubscription = _appearEventFilter.Subscribe("finishedPopupAppear", null, _popupState);
             PopupState_PopupAppear();
             return tcs.Task;
         }

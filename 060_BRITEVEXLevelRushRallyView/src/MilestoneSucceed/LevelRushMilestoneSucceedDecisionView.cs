@@ -65,15 +65,17 @@ namespace BRITEVEX.LevelRushRally.View.MilestoneSucceed
         {
             var tcs = new TaskCompletionSource<Unit>();
             Action onAppeared = null;
+            IDisposable appearSubscription = null;
             // The handler detaches itself on the first event so the task is completed once.
             onAppeared = () =>
             {
                 _appearEventFilter.OnEvent -= onAppeared;
+                appearSubscription?.Dispose();
                 tcs.TrySetResult(Unit.Nothing);
             };
             // Subscribing before posting "popupAppear" keeps the finish event from firing unheard.
             _appearEventFilter.OnEvent += onAppeared;
-            _appearEventFilter.Subscribe("finishedPopupAppear", null, _popupState);
+            appearSubscription = _appearEventFilter.Subscribe("finishedPopupAppear", null, _popupState);
             PopupState_PopupAppear();
             return tcs.Task;
         }
