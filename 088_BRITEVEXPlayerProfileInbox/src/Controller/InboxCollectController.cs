@@ -814,10 +814,10 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
                     {
                         new BonusCollectedItemParams
                         {
-                            // This reads only the first SKU unit and throws if the response has no
-                            // units.
+                            // This reads only the first SKU unit; a response with no units or no
+                            // reward result gives a null Result.
                             SkuId = collectResult.BonusSkuId,
-                            Result = collectResult.SkuUnitResults[0].RewardResult.Result.ToString()
+                            Result = collectResult.SkuUnitResults.FirstOrDefault()?.RewardResult?.Result.ToString()
                         }
                     });
 

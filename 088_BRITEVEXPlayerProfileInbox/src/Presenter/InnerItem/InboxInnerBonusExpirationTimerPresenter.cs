@@ -61,7 +61,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Presenter.InnerItem
                 if (ttl >= TimeSpan.FromDays(MinDaysShowingTimerTextAsDays))
                 {
                     // Whole days are rounded up; for example 3 days 5 hours left shows as 4.
-                    timerView.SetTimerDaysText((int)ttl.TotalDays + 1);
+                    timerView.SetTimerDaysText((int)Math.Ceiling(ttl.TotalDays));
                     return;
                 }
                 // Below three days, hours are shown in total rather than mod 24; for example 50 h

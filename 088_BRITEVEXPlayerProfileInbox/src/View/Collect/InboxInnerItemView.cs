@@ -234,6 +234,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.View.Collect
 			if(_gameTimer == null)
 			{
 				_gameTimer = new GameTimer(1000, GameTimer.TimerMode.FromNow);
+				_gameTimer.Start();
 			}
 			else
 			{
