@@ -73,6 +73,13 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APoolsTickerJustPastAMinuteGoesOnFromItsValueAtTheMinute()
+        {
+            // A minute brings a pool that starts at half of its 1000 goal to 750; 0.3 ms later it has barely moved on.
+            Assert.InRange(PrizePoolsMathHelper.GetApproximatedTickerValue(60000.3, 1000, 0.5), 750d, 751d);
+        }
+
+        [Fact]
         public void AnAdventureRoomsSlotGetsTheJackpotPanelWithItsPools()
         {
             var slot = OpenAdventureRoomSlot();

@@ -84,6 +84,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_default_math_computes_a_bracketed_group_followed_by_an_operator()
+        {
+            var math = _app.Resolve<IArtEngineMath>();
+            var message = new Message(new Dictionary<string, object> { { "name", "Ann" }, { "n", 16 } });
+
+            Assert.Equal("Ann: 40", math.ModifyName("{name}: $M[({n} + 4) * 2]", message));
+        }
+
+        [Fact]
+        public void The_parser_math_calls_its_math_functions_in_M_blocks()
+        {
+            var math = Math(ArtEngineCoreModule.ParserMathVersion);
+
+            Assert.Equal("Ann: 5", math.ModifyName("{name}: $M[sqrt(16) + 1]", Player()));
+        }
+
+        [Fact]
         public async Task Pushed_feature_messages_are_routed_into_the_engine_and_acknowledged()
         {
             var routed = new BlockingCollection<(string type, string feature, Dictionary<string, object> data)>();

@@ -168,6 +168,17 @@ namespace Game.Tests
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"inner started\"}",
                     "{\"type\":\"waitEvent\",\"topicName\":\"Test.Art\",\"waitEvent\":\"Released\",\"resultType\":\"string\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"inner ended\"}") + "]}]}");
+            // A loop whose animation type is neither parallel nor series (a typo), before a step that says the script went on.
+            Write("Art/Typo/conf.json", Conf(Trigger("InitArtEngine", "typo"),
+                Anim("typo",
+                    "{\"type\":\"loop\",\"animType\":\"paralel\",\"list\":\"[1,2]\",\"anim\":[" +
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"item {value}\"}]}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"after the loop\"}")));
+            // A package whose sub-file declares again a constant of the main file, then constants of its own.
+            Write("Art/Consts/conf.json", "{\"Components\":[{\"name\":\"art\",\"const\":{\"title\":\"Quest\"},\"triggers\":[" + Trigger("InitArtEngine", "greet") +
+                "],\"anims\":[" + Anim("greet", "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"{title} {who} {where}\"}") + "]}," +
+                "{\"LoadConfig\":\"more.json\"}]}");
+            Write("Art/Consts/more.json", "{\"Components\":[{\"name\":\"art\",\"const\":{\"title\":\"Other\",\"who\":\"Bo\",\"where\":\"home\"}}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -350,6 +361,29 @@ namespace Game.Tests
             Assert.Equal("prize 1 20", Heard());
             Assert.Equal("prize 2 30", Heard());
             Await(played);
+        }
+
+        [Fact]
+        public void A_loop_of_an_unknown_animation_type_plays_no_item_and_its_script_goes_on()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "typo", ResourcePath = "Art/Typo/conf.json" };
+
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task));
+
+            Assert.Equal("after the loop", Heard());
+        }
+
+        [Fact]
+        public void A_sub_files_constants_join_the_main_files_past_a_name_both_declare()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "consts", ResourcePath = "Art/Consts/conf.json" };
+
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task));
+
+            // The main file's title wins; the sub-file's other constants are still there.
+            Assert.Equal("Quest Bo home", Heard());
         }
 
         [Fact]

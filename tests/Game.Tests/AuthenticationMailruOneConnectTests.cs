@@ -90,6 +90,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task A_guest_whose_links_are_used_up_still_signs_in_with_OneConnect()
+        {
+            await _app.Resolve<IOneConnect>().Authenticate();
+            _server.Login.ConnectLimit = 0;
+
+            var session = await _app.Resolve<IOneConnectAuthenticationFlow>().Authenticate();
+
+            // The link is refused, so no merge: the sign-in goes on through OneConnect.
+            Assert.Single(_server.RequestsTo("oneconnect/connect/mobile"));
+            Assert.Single(_server.RequestsTo("oneconnect/register/mobile"));
+            Assert.Equal(session.SessionToken, _app.Resolve<ISessionTokenProvider>().SessionToken);
+            Assert.Same(LoginMode.OneConnect, _app.Resolve<ILastRegistrationModeProvider>().LastRegistrationMode);
+        }
+
+        [Fact]
         public async Task A_network_token_the_network_did_not_give_that_player_is_refused()
         {
             await _app.Resolve<ILoginToMailruCommand>().Login();

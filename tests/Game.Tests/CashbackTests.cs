@@ -63,6 +63,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APaybackEndingInMoreThanADayShowsAllItsHoursInTheCountdown()
+        {
+            _server.Store("users/v2/status", Status("Payback", "{\"type\":\"Payback\",\"expireIn\":90000000,\"balance\":700}"));
+
+            var panel = OpenInSlot(42);
+
+            _app.Host.Run(() => Assert.StartsWith("24:59:5", panel._timerNumTxt.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void ThePaybackCountdownRunsOutAndTheStatusIsReadAgainAtItsEnd()
+        {
+            _server.Store("users/v2/status", Status("Payback", "{\"type\":\"Payback\",\"expireIn\":1500,\"balance\":700}"));
+
+            OpenInSlot(42);
+
+            // The countdown ticks every second; once it has run out the panel asks for the status again.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("users/v2/status").Count >= 2);
+        }
+
+        [Fact]
         public void AFailedStatusShowsNoPanel()
         {
             // Nothing stored: the stand-in answers 404, which the conveyor does not retry (no call outlives the test).

@@ -78,6 +78,26 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Two clans' mascots asked for under one cache token each report their own clan's challenge: the second clan's
+        /// mascot and challenge are read for it, not taken from the first clan's.
+        /// </summary>
+        [Fact]
+        public void TwoClansAskedUnderOneCacheTokenEachReportTheirOwnChallenge()
+        {
+            StoreChallenge("\"challengeStartsInMillis\":60000");
+            _server.Store("clans_mascot/clan/clan-8", "{\"tutorialTypePrefix\":\"mascot_\",\"assetId\":\"m-assets\"," +
+                "\"items\":[{\"activeId\":\"hat-1\",\"states\":[{\"id\":\"hat-1\",\"type\":\"Basic\"},{\"id\":\"hat-2\",\"type\":\"Basic\"}]}]," +
+                "\"mascotChallenge\":{\"challengeId\":\"ch-8\",\"itemConfigs\":[{\"milestoneId\":1,\"itemId\":\"hat-2\"}]}}");
+            _server.Store("clan_challenges/v2/clan/clan-8/challenges/ch-8", "{\"challengeId\":\"ch-8\",\"feature\":\"Mascot\",\"position\":1," +
+                "\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20,\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":10,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
+
+            var first = AskStatus("token-15");
+            var second = AskStatus("token-15", "clan-8");
+
+            Assert.Equal(("1_BeforeStart", "2_Progress"), (first.ChallengeState, second.ChallengeState));
+        }
+
+        /// <summary>
         /// With the mascot's intro on its bye step, a running challenge's mascot is offered to previewing clans, and once the
         /// challenge is over the mascot is in its bye-bye state.
         /// </summary>
@@ -516,7 +536,7 @@ namespace Game.Tests
                 ",\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":10,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
         }
 
-        private MascotStatus AskStatus(string cacheToken)
+        private MascotStatus AskStatus(string cacheToken, string clanId = "clan-7")
         {
             MascotStatus status = null;
             FeatureLogin.WaitUntil(() =>
@@ -524,7 +544,7 @@ namespace Game.Tests
                 try
                 {
                     status = _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<MascotStatus>("BRITEVEX.ClansMascot", "GetMascotStatus",
-                        new Request(new Dictionary<string, object> { ["ClanId"] = "clan-7", ["CacheToken"] = cacheToken })).Task).GetAwaiter().GetResult();
+                        new Request(new Dictionary<string, object> { ["ClanId"] = clanId, ["CacheToken"] = cacheToken })).Task).GetAwaiter().GetResult();
                     return true;
                 }
                 catch (EventBusNoSubscribersException)

@@ -106,6 +106,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task A_hero_activated_without_a_power_configuration_still_answers_its_game()
+        {
+            ServerHeroes(Hero(10, 3));
+            _server.Store("activateHero", "{\"heroes\":[{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":86400000,\"power\":{" +
+                "\"powerUpActivationData\":{\"gameUid\":\"game-78\",\"clientInfo\":{\"configLabel\":\"hotel\"}}}}]}");
+            var proxy = await SignInAndRegister();
+
+            var game = (ExternalGameInfo)await proxy.Execute(Topic, "HeroGameActivate", new ActivateHeroParameters(10, "inbox"));
+
+            Assert.Equal(("game-78", string.Empty), (game.GameId, game.GameType));
+            Assert.Null(game.ClientInfo);
+        }
+
+        [Fact]
         public async Task A_hero_of_a_feature_the_player_lacks_is_not_activated()
         {
             var proxy = await SignInAndRegister();

@@ -38,6 +38,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_message_coder_decodes_the_fields_after_an_array_in_a_text_field()
+        {
+            using (var app = TestApp.Start())
+            {
+                var decoded = (Envelope)app.Resolve<IMessageCoder<string>>().Decode("{\"kind\":\"gift\",\"body\":[\"x\",\"y\"],\"seq\":6}", typeof(Envelope));
+
+                Assert.Null(decoded.body);
+                Assert.Equal(6, decoded.seq);
+            }
+        }
+
+        [Fact]
         public void The_message_coder_reports_bad_input_as_MessageCoderException()
         {
             using (var app = TestApp.Start())

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Messaging;
+using Messaging.Errors;
 using Server;
 using Xunit;
 
@@ -104,6 +105,19 @@ namespace Game.Tests
             var got = new List<string>();
             await _messenger.Subscribe<Dictionary<string, string>>(m => { got.Add(m.Payload["not"]); return Task.FromResult(true); }, "count", MessageReplayMode.ReplayAll);
             Assert.Equal(new[] { "a number" }, got);
+        }
+
+        [Fact]
+        public async Task A_replay_last_whose_newest_payload_does_not_convert_keeps_the_waiting_messages()
+        {
+            await ReceiveBeforeAnySubscriber(Frame("g1", "gift", "{\"coins\":1}"), Frame("g2", "gift", "{\"coins\":2}"));
+
+            await Assert.ThrowsAsync<MessageConvertException>(() =>
+                _messenger.Subscribe<int>(m => Task.FromResult(true), "gift", MessageReplayMode.ReplayLast));
+
+            var got = new List<int>();
+            await _messenger.Subscribe<GiftDto>(m => { got.Add(m.Payload.coins); return Task.FromResult(true); }, "gift", MessageReplayMode.ReplayAll);
+            Assert.Equal(new[] { 1, 2 }, got);
         }
 
         /// <summary>

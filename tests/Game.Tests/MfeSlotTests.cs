@@ -127,6 +127,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATryStartFindsItsOfferQueuedBehindAnotherMachines()
+        {
+            StoreMachine(41);
+            StoreMachine(42);
+            _server.Push("messaging", Offer(41, "g-3", "LAUNCHED"));
+            _server.Push("messaging", Offer(42, "g-1", "LAUNCHED"));
+            _app.Host.Idle(500);
+
+            _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>("BRITEVEX.MfeSlot", "MfeSlotTryStart",
+                new TryStart { MachineId = 42, LaunchSource = 26 }));
+
+            // Machine 42's offer is found behind 41's, at once, and its flow runs.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("mfe/42").Count == 1, 5000);
+        }
+
+        [Fact]
         public void AQueuedOfferIsStartedOnTheNextChangeOfTheScreen()
         {
             StoreMachine(42);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Autofac;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Dto;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Inbox.View.Collect;
 using BRITEVEX.PlayerProfile.View;
@@ -129,6 +130,52 @@ namespace Game.Tests
             var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body);
             Assert.Contains("page_attribute_id=46", buy);
             Assert.Contains("cost=20", buy);
+        }
+
+        [Fact]
+        public void More_gift_cards_are_paid_for_in_gems()
+        {
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"coupons-full\",\"data\":{\"aggregate\":[" +
+                "{\"createdDate\":1,\"groupId\":5,\"token\":\"g1\",\"typeId\":24,\"quantity\":1}]}}," +
+                "{\"service\":{\"code\":0},\"source\":\"payment-page-template\",\"data\":{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\"," +
+                "\"options\":[{\"optionId\":31,\"pageAttributeId\":46,\"cost\":20,\"currencyId\":2,\"mainBenefits\":[{\"data\":{\"delta\":3}}]}]}]}]}}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            var view = Open();
+            InboxGroupItemView group = null;
+            FeatureLogin.WaitUntil(() => (group = _app.Host.Run(() => view.FindByType<InboxGroupItemView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => group._giftCardBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("second_currency/buy").Any());
+            var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body);
+            Assert.Contains("currency_id=" + (int)BRITEVEX.Payments.API.Model.CurrencyId.Gems, buy);
+        }
+
+        [Fact]
+        public void A_bonus_without_sku_units_is_listed_in_its_group()
+        {
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"bonus-frontend-full\",\"data\":{\"aggregate\":[" +
+                "{\"bonusId\":\"b1\",\"bonusType\":\"COMPENSATION\",\"isAvailableToCollect\":false,\"skuUnits\":[]}]}}]}");
+            var view = Open();
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view.FindByType<InboxGroupItemView>().Any()));
+        }
+
+        [Fact]
+        public void A_bonus_whose_collect_answer_lists_no_units_is_still_announced_as_collected()
+        {
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"bonus-frontend-full\",\"data\":{\"aggregate\":[" +
+                "{\"bonusId\":\"b1\",\"bonusType\":\"COMPENSATION\",\"isAvailableToCollect\":false,\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}}]}]}}]}");
+            _server.Store("user_bonuses/b1/collect", "{\"skuUnitResults\":[]}");
+            var announced = 0;
+            using (_session.Resolve<IEventBusService>().Subscribe<BonusCollectedItemParams[]>("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected", _ => announced++))
+            {
+                var gift = FirstGift(Open());
+
+                _app.Host.Run(() => gift._collectBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => announced > 0);
+            }
         }
 
         [Fact]
