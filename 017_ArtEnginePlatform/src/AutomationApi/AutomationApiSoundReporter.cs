@@ -26,6 +26,7 @@ public class AutomationApiSoundReporter : IAutomationApiHandler {
     public string HandleRequestData(string data) {
         // Reads the scene tree, so it must run on the game thread.
         Guard.EnsureThread(Guard.ThreadType.Game);
+        const string separator = "--------------------------------- \n";
         string result = string.Empty;
         foreach (var soundPlayerNode in _viewContext.ViewContext.View.Root.FindByType<SoundPlayerNode>()) {
             if (soundPlayerNode.Player.State == PlayerState.Paused || soundPlayerNode.Player.State == PlayerState.Play) {
@@ -39,7 +40,7 @@ public class AutomationApiSoundReporter : IAutomationApiHandler {
         }
 
         // The separator is appended to the text built by the first loop, followed by the remembered set.
-        result += "--------------------------------- \n";
+        result += separator;
         foreach (var soundPlayerNode in _collection) {
             if (soundPlayerNode.Player.State == PlayerState.Paused || soundPlayerNode.Player.State == PlayerState.Play) {
                 var pathName = GetPathName(soundPlayerNode);
@@ -51,7 +52,7 @@ public class AutomationApiSoundReporter : IAutomationApiHandler {
         }
 
         // True when neither loop reported a player.
-        if (result == "--------------------------------- \n") {
+        if (result == separator) {
             result = "sound(pause) is empty \n";
         }
 

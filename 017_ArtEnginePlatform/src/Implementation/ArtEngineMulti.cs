@@ -283,9 +283,7 @@ namespace ArtEngine.Platform.Implementation
             artEngineMain.Initialize(_canvas);
             if (_engines.TryGetValue(identifier, out var previousEngine))
             {
-                previousEngine.DisposeAnimations();
-                previousEngine.Dispose();
-                ReleaseEngineToken(identifier);
+                DisposeEngine(identifier, previousEngine);
             }
             _engines[identifier] = artEngineMain;
             // The linked token cancels initialisation either when this host is disposed or when
@@ -296,8 +294,13 @@ namespace ArtEngine.Platform.Implementation
                 linkedTokenSource.Token);
         }
 
-        private void ReleaseEngineToken(KeyValuePair<string, string> identifier)
+        /// <summary>
+        /// Animations are disposed before the engine itself, then the token it was initialised with.
+        /// </summary>
+        private void DisposeEngine(KeyValuePair<string, string> identifier, ArtEngineMain main)
         {
+            main.DisposeAnimations();
+            main.Dispose();
             if (_engineTokens.TryGetValue(identifier, out var tokenSource))
             {
                 _engineTokens.Remove(identifier);
@@ -333,10 +336,7 @@ namespace ArtEngine.Platform.Implementation
             // it is being torn down.
             _engines.Remove(findKey);
 
-            // Animations are disposed before the engine itself.
-            main.DisposeAnimations();
-            main.Dispose();
-            ReleaseEngineToken(findKey);
+            DisposeEngine(findKey, main);
         }
 
         private KeyValuePair<string, string> ConvertToIdentifier(ArtEngineIdDto identifierDto)
@@ -367,10 +367,7 @@ namespace ArtEngine.Platform.Implementation
                 artEngineMain.Value.Dispose();
             }
             _engines.Clear(); 
-            foreach (var tokenSource in _engineTokens.Values)
-            {
-                tokenSource.Dispose();
-            }
+            _engineTokens.Values.DisposeAll();
             _engineTokens.Clear();
         }
 

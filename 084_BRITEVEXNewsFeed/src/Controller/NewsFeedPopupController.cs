@@ -294,9 +294,11 @@ namespace BRITEVEX.NewsFeed.Controller
             if (StopToken.IsCancellationRequested || !result)
             {
                 if (!result)
+                {
                     Log.Error(LogCategory.Feature, "Can't initialize NewsFeedPopup. It will not be shown.");
-                if (!result && !StopToken.IsCancellationRequested)
-                    LogFailedPopupLoad(NewsFeedFailReason.PopupFailed);
+                    if (!StopToken.IsCancellationRequested)
+                        LogFailedPopupLoad(NewsFeedFailReason.PopupFailed);
+                }
                 
                 return false;
             }

@@ -26,8 +26,6 @@ namespace BRITEVEX.Authentication.Login.Api
         private readonly RefreshRequestFactory _refreshRequestFactory;
         
         private readonly IServerCommunicator _loginServiceCommunicator;
-        
-        private RpcAddress _meRpc;
 
         public LoginServiceApi(
             IServerCommunicatorBuilder communicatorBuilder,
@@ -78,14 +76,13 @@ namespace BRITEVEX.Authentication.Login.Api
             {
                 {nameof(sessionToken), sessionToken}
             };
-            // The address is rebuilt on every call because the query parameters change. The field
-            // is overwritten on each call, but each call sends its own local address.
+            // The address is rebuilt on every call because the query parameters change, and each
+            // call sends its own.
             var meRpc = new RpcAddress(_loginServiceCommunicator, 
                 "me", 
                 RequestPlacement.Query,
                 HttpMethod.Get,
                 parameters: parameters);
-            _meRpc = meRpc;
 
             return _requestConveyor.MakeRawRequest<MeResponse>(
                 meRpc,

@@ -147,6 +147,7 @@ namespace BRITEVEX.ClansMascot.Character.View.Presenter
             // Set before the await so a second update arriving during loading does not request the
             // same item again.
             _itemId = newItemId;
+            var isIconAdded = false;
             try
             {
                 var itemView = await _itemViewFactory.CreateAsync(_itemId, DisposeToken);
@@ -154,22 +155,20 @@ namespace BRITEVEX.ClansMascot.Character.View.Presenter
                 // icon is not added.
                 if (Completed || itemView == null)
                 {
-                    if (_itemId == newItemId)
-                    {
-                        _itemId = string.Empty;
-                    }
                     return;
                 }
 
                 _progressView.AddItemIcon(itemView.GetView);
+                isIconAdded = true;
             }
-            catch
+            finally
             {
-                if (_itemId == newItemId)
+                // An icon that was not added, whether the load failed or came back empty, is
+                // requested again on the next update.
+                if (!isIconAdded && _itemId == newItemId)
                 {
                     _itemId = string.Empty;
                 }
-                throw;
             }
         }
 
