@@ -410,16 +410,15 @@ namespace BRITEVEX.PlayerProfile.Stash.View
 
         /// <summary>
         /// Shows a web-loaded image in a slot by putting it into the "dynamic" state and placing
-        /// one shared WebImageNode under the slot's dynamicHolder.
+        /// that slot's own WebImageNode under the slot's dynamicHolder.
         /// </summary>
         public void SetCustomItem( string url, ControlNode node )
         {
             node.StateMachine.SendEvent( new ParamEvent<string>( "dynamic" ) );
-            // A single WebImageNode is created lazily and reused on every call. Each call only
-            // changes its Url.
-            _webImageNode = _webImageNode ?? new WebImageNode( _sceneObject.Game, _webImageLoader, true );
-
             var dynamicHolder = node.FindById<ContainerNode>( $"dynamicHolder" );
+            // Each holder gets its own WebImageNode, created lazily and reused on later calls for
+            // the same holder. Each call only changes its Url.
+            _webImageNode = dynamicHolder.Children.OfType<WebImageNode>().FirstOrDefault() ?? new WebImageNode( _sceneObject.Game, _webImageLoader, true );
             var starterCase = node.FindById<BitmapTextNode>( "txtStarterCase" );
             var starterCaseStartercase = node.FindById<BitmapTextNode>( "txtStarterCase_startercase" );
             // The visible caption is copied from the hidden text node under "options". The text
