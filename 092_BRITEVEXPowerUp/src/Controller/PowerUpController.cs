@@ -105,11 +105,21 @@ namespace BRITEVEX.PowerUp.Controller
         /// </summary>
         protected override async void OnStart()
         {
-            _subscriptions.Add(await _messagingService.Messenger.Subscribe<PowerUpNotificationDto>(_configuration.NotificationMessageType, OnNotificationMessage));
-            if (!IsControllerAlive) return;
+            var notificationSubscription = await _messagingService.Messenger.Subscribe<PowerUpNotificationDto>(_configuration.NotificationMessageType, OnNotificationMessage);
+            if (!IsControllerAlive)
+            {
+                notificationSubscription?.Dispose();
+                return;
+            }
+            _subscriptions.Add(notificationSubscription);
 
-            _subscriptions.Add(await _messagingService.Messenger.Subscribe<object>(_configuration.ProgressMessageType, OnProgressMessage));
-            if (!IsControllerAlive) return;
+            var progressSubscription = await _messagingService.Messenger.Subscribe<object>(_configuration.ProgressMessageType, OnProgressMessage);
+            if (!IsControllerAlive)
+            {
+                progressSubscription?.Dispose();
+                return;
+            }
+            _subscriptions.Add(progressSubscription);
 
             await UpdateData();
         }
