@@ -46,6 +46,10 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor {
                 func => this._executionStrategies.ReturnOnRecoverableException(func, null)
             ).Build();
 
+            if (gameApiState == null) {
+                return null;
+            }
+
             // The selected card comes from the play reply, and the Selected flag marks which card
             // was revealed.
             var selectedItem = 
