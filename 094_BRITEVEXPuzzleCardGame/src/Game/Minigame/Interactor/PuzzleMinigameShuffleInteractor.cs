@@ -75,7 +75,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor
 
             // A response without selected items leaves the storage empty instead of building a
             // diff from it.
-            var results = gameData.selectedItems != null
+            var results = gameData?.selectedItems != null
                 ? SelectResults(_stateBuilder.BuildFromDiff(gameData))
                 : new List<PuzzleGamePickResult>();
             _storage.SetNotCompletedItems(results);
