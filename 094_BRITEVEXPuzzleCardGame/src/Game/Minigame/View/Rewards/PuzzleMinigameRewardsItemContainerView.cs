@@ -55,6 +55,8 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.View.Rewards
             // Children are removed on every dispose path, before base cleanup, so the reward view
             // leaves the holder.
             _benefitHolder.RemoveAllChildren();
+            if (disposing)
+                _view.Dispose();
             base.Dispose(disposing);
         } 
         
