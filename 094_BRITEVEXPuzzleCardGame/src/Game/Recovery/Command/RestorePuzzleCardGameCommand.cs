@@ -49,10 +49,10 @@ namespace BRITEVEX.PuzzleCardGame.Game.Recovery.Command
 
         public async Task<Unit> Execute(IViewContext viewContext, string gameType, CancellationToken cancellationToken)
         {
-            _overlayToken = _overlayFactory.Show(viewContext);
+            var overlayToken = _overlayFactory.Show(viewContext);
             var gameIds = await GetGameIds(gameType, cancellationToken)
                 .Catch((Exception ex) => { }, new string[0], cancellationToken)
-                .Finally(() => HideOverlay());
+                .Finally(() => overlayToken?.Dispose());
 
             // Null or empty ids mean nothing to restore.
             if(cancellationToken.IsCancellationRequested || gameIds == null || !gameIds.Any()) return Unit.Nothing;
