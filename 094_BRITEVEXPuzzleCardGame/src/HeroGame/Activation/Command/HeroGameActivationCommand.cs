@@ -28,10 +28,11 @@ namespace BRITEVEX.PuzzleCardGame.HeroGame.Activation.Command
                                                   CancellationToken stopToken)
         {
             // The overlay is shown before activation and hidden on both success and failure.
+            HideOverlay();
             _overlayToken = _overlayFactory.Show(viewContext);
 
-            // A second call during a running activation replaces the stored overlay token, so only
-            // the latest overlay is hidden by this command.
+            // A second call during a running activation hides the previous overlay before showing
+            // a new one, so no overlay is left without a stored token.
             return _heroGameActivator.Activate(heroId, activationSource, stopToken)
                                      .Then(HandleActivation, stopToken)
                                      .Catch(OnError, null, stopToken);
