@@ -69,6 +69,7 @@ namespace BRITEVEX.PuzzleCardGame.HeroGame.Activation.Interactor
             _heroGameType = _heroGameTypeMap.GetGameTypeByHero(_heroId);
             // Cancelling the stop token unsubscribes from game messages and disposes this
             // registration.
+            _stopActivationTokenRegistration.Dispose();
             _stopActivationTokenRegistration = stopToken.Register(StopActivation);
             
             // The subscription is made before the hero is activated, so a game message arriving
