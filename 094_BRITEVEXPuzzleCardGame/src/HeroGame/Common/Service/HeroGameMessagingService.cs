@@ -20,8 +20,12 @@ namespace BRITEVEX.PuzzleCardGame.HeroGame.Common.Service
         public void Dispose()
         {
             // If disposed before the subscription completes, the token is still null and the later
-            // subscription stays open.
-            _subscriptionToken?.Dispose();
+            // subscription is released as soon as it completes.
+            lock (_disposeLock)
+            {
+                _disposed = true;
+                _subscriptionToken?.Dispose();
+            }
         }
 
         private async void Subscribe()
@@ -29,7 +33,12 @@ namespace BRITEVEX.PuzzleCardGame.HeroGame.Common.Service
             var receiveGameSub =
                 await _messagingService.Messenger.Subscribe<PuzzleGameActivationDto>(ExternalGameShinyReceivedMessageType, OnHeroesGameReceived);
 
-            _subscriptionToken = new CompositeDisposable(receiveGameSub);
+            lock (_disposeLock)
+            {
+                _subscriptionToken = new CompositeDisposable(receiveGameSub);
+                if (_disposed)
+                    _subscriptionToken.Dispose();
+            }
         }
 
         private Task OnHeroesGameReceived(Message<PuzzleGameActivationDto> arg)
@@ -47,6 +56,8 @@ namespace BRITEVEX.PuzzleCardGame.HeroGame.Common.Service
 
         private readonly IRenvatraMessagingService _messagingService;
         private IDisposable _subscriptionToken;
+        private readonly object _disposeLock = new object();
+        private bool _disposed;
 
         public event Action<PuzzleGameActivationDto> GameReceived = _ => { };
         private const string ExternalGameShinyReceivedMessageType = "external-games.shinyHero.created";
