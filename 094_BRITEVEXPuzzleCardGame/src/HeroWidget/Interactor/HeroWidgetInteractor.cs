@@ -100,12 +100,18 @@ namespace BRITEVEX.PuzzleCardGame.HeroWidget.Interactor
                 using (var lockedContext = await viewContext.Lock(stopToken))
                 {
                     _register.Register(lockedContext);
-                    var param = new ElevatorMiniGamePlayParameters(
-                        lockedContext.Id, _heroInfo.Id, string.Empty, ActivationSource,
-                        ElevatorMiniGamePlayMode.Restore);
-                    await _commandProxy.Execute(
-                        "BRITEVEX.ElevatorMiniGame", "ShowElevatorMiniGame", param);
-                    _register.Unregister(lockedContext);
+                    try
+                    {
+                        var param = new ElevatorMiniGamePlayParameters(
+                            lockedContext.Id, _heroInfo.Id, string.Empty, ActivationSource,
+                            ElevatorMiniGamePlayMode.Restore);
+                        await _commandProxy.Execute(
+                            "BRITEVEX.ElevatorMiniGame", "ShowElevatorMiniGame", param);
+                    }
+                    finally
+                    {
+                        _register.Unregister(lockedContext);
+                    }
                 }
             }
             else
