@@ -134,7 +134,7 @@ namespace BRITEVEX.QuickBuyOffer.Controller
             if (CanSendRequestNow(triggerType))
             {
                 // Sends the most recent stored trigger, which may differ from the one just added.
-                // The call is not awaited, so a failure inside it goes unobserved here.
+                // The call is not awaited. A failed request is logged inside it.
                 var lastTrigger = _triggersStorage.GetLast();
                 TriggerAndShowOfferIfPossible(lastTrigger);
             }
@@ -295,7 +295,16 @@ namespace BRITEVEX.QuickBuyOffer.Controller
         {
             if (quickBuyActiveOffer.OfferTypeId != PersonalOfferType.QuickBuy)
             {
-                var sendingResult = await SendTriggerRequest(triggerType);
+                bool sendingResult;
+                try
+                {
+                    sendingResult = await SendTriggerRequest(triggerType);
+                }
+                catch (Exception e)
+                {
+                    Log.Error($"Trigger {triggerType} request failed: {e}");
+                    return;
+                }
                 // The controller may have stopped while the request was in flight. The offer is
                 // read back from the service instead of from the response.
                 if (IsControllerAlive && sendingResult && _personalOffersService.TryGetActiveOfferByType(PersonalOfferType.QuickBuy, out quickBuyActiveOffer))
