@@ -96,6 +96,8 @@ namespace BRITEVEX.QuickBuyOffer.Controller
             if (!IsControllerAlive || _panelPresenter == null)
             {
                 Log.Error("QuickBuyOfferPanelController is not alive or Quick Buy Offer panel could not be created.");
+                _panelPresenter?.Dispose();
+                _panelPresenter = null;
                 SendRemoveViewEvent();
                 return;
             }
