@@ -112,8 +112,12 @@ namespace BRITEVEX.QuickBuyOffer.Controller
 		{
 			_observableViewContext.ViewContextChanged -= OnViewContextChanged;
 			_subscribtions.DisposeAll();
-			// Clears the map without stopping or disposing the timers it holds, unlike
-			// StopTimeTracking.
+			// Stops and disposes the timers it holds, like StopTimeTracking, then clears the map.
+			foreach (var activeTimer in _activeTimers.Values)
+			{
+				activeTimer.StopCheck();
+				activeTimer.Dispose();
+			}
 			_activeTimers.Clear();
 		}
 
