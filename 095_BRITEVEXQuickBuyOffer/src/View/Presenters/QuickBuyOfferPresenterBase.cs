@@ -116,6 +116,8 @@ namespace BRITEVEX.QuickBuyOffer.View.Presenters
 
     private void InitTimer(DateTime endTime)
     {
+      _offerTimer.Expire -= OnExpired;
+      _offerTimer.Tick -= OnTick;
       _offerTimer.Expire += OnExpired;
       _offerTimer.Tick += OnTick;
       _offerTimer.ResetAndStart(endTime);
