@@ -236,12 +236,17 @@ namespace BRITEVEX.RewardedVideos.Controller
                 return false;
             }
 
-            // Only Agree can return true, and only if the IDFA prompt that follows succeeds;
-            // Disagree still reports false.
+            // Only Agree can return true, and only if the decision was saved and the IDFA prompt
+            // that follows succeeds; Disagree still reports false.
             if (showPopupResult.Result == PersonalizedAdsPopupResult.Agree)
             {
-                await SendPolicyDecision(true);
-                return await RequestShowIdfa();
+                bool saved = await UpdatePersonalizedAds(true, true, true, DisposeToken);
+                if (saved)
+                {
+                    _analytics.TrackPrivacyPolicyUpdate(true);
+                }
+
+                return await RequestShowIdfa() && saved;
             }
 
             if (showPopupResult.Result == PersonalizedAdsPopupResult.Disagree)
