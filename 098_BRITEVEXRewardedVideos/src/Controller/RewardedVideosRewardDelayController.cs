@@ -70,16 +70,17 @@ namespace BRITEVEX.RewardedVideos.Controller
                 return;
             
             Log.Info("Waiting for reward to be created");
-            _cancellationSource = new CancellationTokenSource();
+            var cancellationSource = new CancellationTokenSource();
+            _cancellationSource = cancellationSource;
             // The overlay stays up for the whole wait and the popup, and is removed when the using
             // block exits.
             using (OverlayFactory.Show(ViewContext))
             {
                 try
                 {
-                    await Task.Delay(_rewardDelay, _cancellationSource.Token);
+                    await Task.Delay(_rewardDelay, cancellationSource.Token);
                     // This check covers a cancel that lands after the delay has already completed.
-                    if (!_cancellationSource.IsCancellationRequested)
+                    if (!cancellationSource.IsCancellationRequested)
                     {
                         await ShowDelayPopup();
                     }
@@ -92,8 +93,9 @@ namespace BRITEVEX.RewardedVideos.Controller
                 {
                     // Clearing the field makes a later reward-popup event a no-op instead of
                     // cancelling a disposed source.
-                    _cancellationSource.Dispose();
-                    _cancellationSource = null;
+                    cancellationSource.Dispose();
+                    if (_cancellationSource == cancellationSource)
+                        _cancellationSource = null;
                 }
             }
         }
