@@ -44,12 +44,17 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.Command
                 KillPresentation(feature, featureTask);
             });
 
-            // Completes when the popup finishes on its own or after KillPresentation disposes it.
-            await featureTask;
-
-            // Unregister so a later stop of the parent does not touch an already finished
-            // presentation.
-            stopTokenSubscription.Dispose();
+            try
+            {
+                // Completes when the popup finishes on its own or after KillPresentation disposes it.
+                await featureTask;
+            }
+            finally
+            {
+                // Unregister so a later stop of the parent does not touch an already finished
+                // presentation.
+                stopTokenSubscription.Dispose();
+            }
             Log.Info("SlotoCardsWallAskScreen closed.");
         }
 
