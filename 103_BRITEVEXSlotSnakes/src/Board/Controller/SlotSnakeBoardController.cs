@@ -146,8 +146,14 @@ namespace BRITEVEX.SlotSnakes.Board.Controller
         // The board view is attached to the tickable object only for the length of the move, so it
         // is ticked only while the animation runs.
         _snakeTickableObject.AddChild(_boardView);
-        await _pawnAnimation.RunPawn(model, OnOneCellPassed);
-        _snakeTickableObject.RemoveChild(_boardView);
+        try
+        {
+          await _pawnAnimation.RunPawn(model, OnOneCellPassed);
+        }
+        finally
+        {
+          _snakeTickableObject.RemoveChild(_boardView);
+        }
         // Cleared only after a completed run, so a cancelled run leaves the move pending for
         // UpdateModelByDelayedData.
         _pawnUpdatedData = null;
@@ -231,6 +237,7 @@ namespace BRITEVEX.SlotSnakes.Board.Controller
       _boardAnimation?.Clean();
 
       _qmSaveTooltip?.Dispose();
+      _qmSaveTooltip = null;
       UpdateModelByDelayedData();
     }
 
@@ -374,14 +381,18 @@ namespace BRITEVEX.SlotSnakes.Board.Controller
     }
 
     /// <summary>
-    /// In the slot, only the latest upgrade is kept; ShowLevelUp later animates it and writes it
-    /// into the model.
+    /// In the slot, only the latest upgrade is kept for animation; an earlier one on another cell is
+    /// written into the model first. ShowLevelUp later animates it and writes it into the model.
     /// </summary>
     private void OnQMarkLevelChanged(SlotSnakeQmarkLevelChangedData qmarkData)
     {
       var qMarkModel = qmarkData.questionMark;
       if (_userPlacing.InSlot)
       {
+        if (_upgradedQMark != null && _upgradedQMark.position != qMarkModel.position)
+        {
+          UpdateBoardModelByMark(_upgradedQMark);
+        }
         _upgradedQMark = qMarkModel;
       }
       else
@@ -431,8 +442,8 @@ namespace BRITEVEX.SlotSnakes.Board.Controller
         UpdateBoardModelByMark(data.questionMark);
         if (_userPlacing.InSlot)
         {
-          _pawnAnimation.UpdatePawnPosition(_boardModel.PawnPosition);
-          _qmarkAnimation.ShowLevelUpImmediately(data.questionMark.position, data.questionMark.level, DisposeToken);
+          _pawnAnimation?.UpdatePawnPosition(_boardModel.PawnPosition);
+          _qmarkAnimation?.ShowLevelUpImmediately(data.questionMark.position, data.questionMark.level, DisposeToken);
         }
       }
     }
@@ -450,6 +461,8 @@ namespace BRITEVEX.SlotSnakes.Board.Controller
         if (qmarkModel == null)
         {
           Logger.Error("There are no qmark in model with this position");
+          _upgradedQMark = null;
+          _eventBusService.Publish(EventBusContractsTopics.SMSlotSnakesTopic, SlotSnakeEventBusEvents.QMarkLevelUpShown, true);
           return;
         }
         _pawnAnimation.UpdatePawnPosition(_boardModel.PawnPosition);
