@@ -65,6 +65,7 @@ namespace BRITEVEX.SlotSnakes.Board.View.Board
             if (stopToken.IsCancellationRequested)
             {
                 Logger.Info("Creating of background was interrupted");
+                cellView.DisposeIfNotNull();
                 return Size.Empty;
             }
             if (cellView == null)
