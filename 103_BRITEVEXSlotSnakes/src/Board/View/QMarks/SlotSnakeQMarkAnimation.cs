@@ -106,6 +106,7 @@ namespace BRITEVEX.SlotSnakes.Board.View.QMarks
             if (!_cachedQMarksViews.IsNullOrEmpty())
             {
                 _cachedQMarksViews.DisposeAll();
+                _cachedQMarksViews.Clear();
             }
             
             var qMarkViews = new List<SlotSnakeQMarkView>();
@@ -114,10 +115,14 @@ namespace BRITEVEX.SlotSnakes.Board.View.QMarks
             {
                 var qMarkView = await CreateQMarkView(token);
 
-                // On cancellation the views built so far are dropped and the pool keeps its
-                // disposed views.
+                // On cancellation the views built so far are disposed and the pool stays empty.
                 if (token.IsCancellationRequested)
                 {
+                    if (qMarkView != null)
+                    {
+                        qMarkViews.Add(qMarkView);
+                    }
+                    qMarkViews.DisposeAll();
                     return;
                 }
                 
@@ -208,10 +213,16 @@ namespace BRITEVEX.SlotSnakes.Board.View.QMarks
         }
 
         /// <summary>
-        /// Disposes only the shown tiles; pooled views are not disposed here.
+        /// Disposes the shown tiles and the pooled views.
         /// </summary>
         public void Dispose()
         {
+            if (!_cachedQMarksViews.IsNullOrEmpty())
+            {
+                _cachedQMarksViews.DisposeAll();
+                _cachedQMarksViews.Clear();
+            }
+
             if (!_qMarksViews.IsNullOrEmpty())
             {
                 _qMarksViews.Values.DisposeAll();
@@ -233,11 +244,14 @@ namespace BRITEVEX.SlotSnakes.Board.View.QMarks
                 _cachedQMarksViews.Remove(qMarkView);
             }
 
-            // Checked after the view is taken, so on cancellation that view is neither pooled nor
-            // shown.
+            // Checked after the view is taken, so on cancellation that view goes back to the pool.
             if (token.IsCancellationRequested)
             {
-                return;
+                if (qMarkView != null)
+                {
+                    _cachedQMarksViews.Add(qMarkView);
+                }
+                token.ThrowIfCancellationRequested();
             }
 
             _qMarksViews.Add(boardPosition, qMarkView);
