@@ -204,19 +204,25 @@ namespace BRITEVEX.SlotSnakes.Controllers
                 return;
             }
 
-            _startAnimationTimestamp = DateTime.UtcNow.ToUnixTimeTotalMilliseconds();
+            var startAnimationTimestamp = DateTime.UtcNow.ToUnixTimeTotalMilliseconds();
+            _startAnimationTimestamp = startAnimationTimestamp;
 
             // Holds the shared view lock for the whole sequence, so no other view flow can run at
             // the same time. The reward views get the same context.
             using (var context = await _observableViewContext.ViewContext.Lock())
             {
+                if (!IsControllerAlive)
+                {
+                    return;
+                }
+
                 _snakeTickableObject.Active = true; //Start view correct functioning
 
                 _slotSnakeTimerController.SetTimerToZero();
 
                 // Example: if the lock was taken 31 000 ms after the timestamp, 31 000 ≥ 30 000,
                 // so the animations are skipped.
-                if (DateTime.UtcNow.ToUnixTimeTotalMilliseconds() - _startAnimationTimestamp >= TimeoutForForceUpdate)
+                if (DateTime.UtcNow.ToUnixTimeTotalMilliseconds() - startAnimationTimestamp >= TimeoutForForceUpdate)
                 {
                     ForceFlowUpdate();
                     return;
@@ -282,7 +288,17 @@ namespace BRITEVEX.SlotSnakes.Controllers
                         await _slotSnakeRewardController.ShowFinishBoardReward(context);
                     }
 
+                    if (!IsControllerAlive)
+                    {
+                        return;
+                    }
+
                     await _slotSnakeBoardController.UpdateViewByNewBoard(_newBoardData);
+                    if (!IsControllerAlive)
+                    {
+                        return;
+                    }
+
                     // The board becomes current only after its view has been updated.
                     _currentBoardData = _newBoardData;
                     _newBoardData = null;
