@@ -134,6 +134,7 @@ namespace BRITEVEX.SlotSnakes.Dice.Controller
 		{
 			// Linked to StopToken so that stopping the controller also cancels the wait for the
 			// pack.
+			_dicesViewTokenSource?.Dispose();
 			_dicesViewTokenSource = CancellationTokenSource.CreateLinkedTokenSource(StopToken);
 			var isDicesResourceReady = await _remoteAssetsHandler.RequestAndWait(DicesPackId, _dicesViewTokenSource.Token);
 			// The controller can stop during the await; nothing should be created after that.
@@ -231,21 +232,21 @@ namespace BRITEVEX.SlotSnakes.Dice.Controller
 		}
 
 		/// <summary>
-		/// Only views that still have a parent are disposed here.
+		/// Views that still have a parent are detached; both views are disposed here.
 		/// </summary>
 		protected override void OnDispose()
 		{
 			if (_dicesView != null && _dicesView.Parent != null)
 			{
 				(_dicesView.Parent as ContainerNode)?.RemoveChild(_dicesView);
-				_dicesView.DisposeIfNotNull();
 			}
+			_dicesView.DisposeIfNotNull();
 			
 			if (_shadowView != null && _shadowView.Parent != null)
 			{
 				(_shadowView.Parent as ContainerNode)?.RemoveChild(_shadowView);
-				_shadowView.DisposeIfNotNull();
 			}
+			_shadowView.DisposeIfNotNull();
 		}
 		
 		[Conditional("DEV_BUILD")]
@@ -266,12 +267,14 @@ namespace BRITEVEX.SlotSnakes.Dice.Controller
 			if (_dicesView != null && _dicesView.Parent != null)
 			{
 				(_dicesView.Parent as ContainerNode)?.RemoveChild(_dicesView);
+				_dicesView.DisposeIfNotNull();
 				_dicesView = null;
 			}
 			
 			if (_shadowView != null && _shadowView.Parent != null)
 			{
 				(_shadowView.Parent as ContainerNode)?.RemoveChild(_shadowView);
+				_shadowView.DisposeIfNotNull();
 				_shadowView = null;
 			}
 		}
