@@ -147,6 +147,9 @@ namespace BRITEVEX.SlotSnakes.DiceTimer.Controller
 		protected override void OnStop()
 		{
 			UpdateTimeOnView = false;
+			foreach (var token in _busTokens)
+				token.Dispose();
+			_busTokens.Clear();
 			// Assumes StartTimer has run, which OnStart ensures.
 			_secondsTicker.Stop();
 			_secondsTicker.Elapsed -= OnTick;
@@ -154,7 +157,7 @@ namespace BRITEVEX.SlotSnakes.DiceTimer.Controller
 
 		protected override void OnDispose()
 		{
-			if (_timerView != null && _timerView.Parent != null)
+			if (_timerView != null)
 			{
 				(_timerView.Parent as ContainerNode)?.RemoveChild(_timerView);
 				_timerView.DisposeIfNotNull();
@@ -181,7 +184,15 @@ namespace BRITEVEX.SlotSnakes.DiceTimer.Controller
 			if(_resourceLoaded)
 				return true; // loaded earlier
 			_tokenSource = CancellationTokenSource.CreateLinkedTokenSource(StopToken);
-			_resourceLoaded = await _remoteAssetsHandler.RequestAndWait(TimerPackId, _tokenSource.Token);
+			var tokenSource = _tokenSource;
+			try
+			{
+				_resourceLoaded = await _remoteAssetsHandler.RequestAndWait(TimerPackId, tokenSource.Token);
+			}
+			finally
+			{
+				tokenSource.Dispose();
+			}
 			if (!_resourceLoaded)
 			{
 				Logger.Error("Resources for Timer were not loaded");
