@@ -21,6 +21,8 @@ namespace BRITEVEX.SlotSnakes.QMSaveTooltip
 
         private SlotSnakeQMSaveTooltipView _qmTooltipView;
         private GameTimer _timerForHiding;
+        private bool _isCreatingView;
+        private bool _isShown;
 
         private static readonly Logger Logger = LogManager.Default.GetLogger(nameof(SlotSnakeQMSaveTooltip));
 
@@ -66,24 +68,38 @@ namespace BRITEVEX.SlotSnakes.QMSaveTooltip
         {
             _timerForHiding.Stop();
 
-            if (_qmTooltipView == null)
+            // The view is kept for the next show, so its hide animation can play out.
+            if (_qmTooltipView == null || !_isShown)
             {
                 return;
             }
 
             _qmTooltipView.Tooltip_Hide();
-            _qmTooltipView = null;
+            _isShown = false;
         }
 
         /// <summary>
-        /// Async void: the view is created once and reused. Two quick calls before creation
-        /// finishes can each create a view.
+        /// Async void: the view is created once and reused. A call made while creation is still
+        /// in progress does not create another view.
         /// </summary>
         private async void CreateTooltip(CancellationToken token)
         {
             if (_qmTooltipView == null)
             {
-                _qmTooltipView = await _uiFactory.CreateAndInitializeAsync<SlotSnakeQMSaveTooltipView>(token);
+                if (_isCreatingView)
+                {
+                    return;
+                }
+
+                _isCreatingView = true;
+                try
+                {
+                    _qmTooltipView = await _uiFactory.CreateAndInitializeAsync<SlotSnakeQMSaveTooltipView>(token);
+                }
+                finally
+                {
+                    _isCreatingView = false;
+                }
                 if (_qmTooltipView == null)
                 {
                     Logger.Error("Showing SlotSnakeQMSaveTooltipView was failed");
@@ -99,6 +115,7 @@ namespace BRITEVEX.SlotSnakes.QMSaveTooltip
             {
                 _timerForHiding.Start();
                 _qmTooltipView.Tooltip_Show();
+                _isShown = true;
             }
         }
 
@@ -107,8 +124,7 @@ namespace BRITEVEX.SlotSnakes.QMSaveTooltip
             _timerForHiding.Elapsed -= OnTick;
             _timerForHiding = null;
 
-            // A view that was hidden has already been released by HideTooltip, so only a view
-            // still attached is detached here.
+            // The view, shown or hidden, stays attached until here.
             if (_qmTooltipView?.Parent != null)
             {
                 (_qmTooltipView.Parent as ContainerNode)?.RemoveChild(_qmTooltipView);
