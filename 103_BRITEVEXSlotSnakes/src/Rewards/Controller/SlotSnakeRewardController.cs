@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
@@ -160,6 +161,7 @@ namespace BRITEVEX.SlotSnakes.Rewards.Controller
 
             // The list is cleared only after the view and presenter exist, so a failed creation
             // keeps the prizes for a later attempt.
+            rewardAmount = _boardRewards.Sum();
             _boardRewards.Clear();
             presenter.UpdateRewardAmount(rewardAmount);
 
@@ -231,11 +233,11 @@ namespace BRITEVEX.SlotSnakes.Rewards.Controller
                 switch (poolReward.id)
                 {
                     case QmarkCoinsRewardId:
-                        _qMarkRewards.Add(Convert.ToDouble(poolReward.amount));
+                        _qMarkRewards.Add(Convert.ToDouble(poolReward.amount, CultureInfo.InvariantCulture));
                         break;
 
                     case BoardCoinsRewardId:
-                        _boardRewards.Add(Convert.ToDouble(poolReward.amount));
+                        _boardRewards.Add(Convert.ToDouble(poolReward.amount, CultureInfo.InvariantCulture));
                         break;
 
                     case FSRewardId:
