@@ -19,8 +19,8 @@ namespace BRITEVEX.SocialLift.Api.Models.BonusGame
                 Logger.Log(LogLevel.Error, "Social Bonus game type is invalid");
                 return SocialBonusPlayModel.Empty;
             }
-            // dto.data is converted to a string to test for content, so data must be non-null.
-            if (string.IsNullOrEmpty(dto.data.ToString()))
+            // dto.data is converted to a string to test for content; null data counts as empty.
+            if (string.IsNullOrEmpty(dto.data?.ToString()))
             {
                 Logger.Log(LogLevel.Error, "Social Bonus game data is invalid");
                 return SocialBonusPlayModel.Empty;
