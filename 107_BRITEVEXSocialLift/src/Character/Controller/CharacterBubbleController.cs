@@ -17,7 +17,7 @@ namespace BRITEVEX.SocialLift.Character.Controller
     /// </summary>
     public class CharacterBubbleController : ControllerBase
     {
-        private Logger Log => XLog.LogManager.Default.GetLogger(nameof(CharactersController));
+        private Logger Log => XLog.LogManager.Default.GetLogger(nameof(CharacterBubbleController));
         private readonly ISocialLiftInactiveStateService _inactiveStateService;
         private readonly ICharacterPresenterReadOnlyRepository _characterRepository;
         
