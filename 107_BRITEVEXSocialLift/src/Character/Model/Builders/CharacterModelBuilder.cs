@@ -27,8 +27,8 @@ namespace BRITEVEX.SocialLift.Character.Model.Builders
             _position = oldModel.Position;
             _isNewCharacter = oldModel.IsNewCharacter;
             _isOwnCharacter = oldModel.IsOwnCharacter;
-            // The on-fire level is not copied from the old model, so it is 0 unless
-            // WithOnFireLevel is called.
+            // The on-fire level is copied from the old model.
+            _onFireLevel = oldModel.OnFireLevel;
             _direction = oldModel.Direction;
         }
         
