@@ -28,6 +28,7 @@ namespace BRITEVEX.SocialLift.Character.View
         {
             // Detached first so repeated Move calls never leave two Animate handlers attached.
             _framePulse.FramePulsate -= Animate;
+            _completion?.TrySetResult();
             _modifer = 0;
             _from = from;
             _to = to;
