@@ -130,9 +130,9 @@ namespace BRITEVEX.SocialLift.Controller
             if (parsedLaunchSource == SocialLiftLaunchSource.None)
             {
                 Log.Error(LogCategory.Feature, "Launch source is incorrect!");
-                // This only completes the choice task early. The flow below still runs with the
-                // None source, and the later TrySetResult has no effect.
+                // The choice task is completed with Unknown and the room flow does not run.
                 _userChoiceSource.TrySetResult(SocialLiftRoomUserChoice.Unknown);
+                return;
             }
 
             _launchSource = parsedLaunchSource;
@@ -300,9 +300,9 @@ namespace BRITEVEX.SocialLift.Controller
                     Log.Error($"Change room canceled by timeout of user join and user profile. Oops popup will be shown.");
                     if (IsControllerAlive)
                         await _openOopsPopupCommand.Execute(this);
-                    // A timeout here returns Unknown, not CloseSocialLift, so the root does not
-                    // close the launch controller.
-                    return SocialLiftRoomUserChoice.Unknown;
+                    // A timeout here returns CloseSocialLift, so the root closes the launch
+                    // controller.
+                    return SocialLiftRoomUserChoice.CloseSocialLift;
                 }
             }
             catch (TaskCanceledException)
