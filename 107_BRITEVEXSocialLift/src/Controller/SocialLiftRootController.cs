@@ -71,7 +71,9 @@ namespace BRITEVEX.SocialLift.Controller
             if (parsedLaunchSource == SocialLiftLaunchSource.None)
             {
                 Log.Error(LogCategory.Feature, $"Launch source: {openRoomDto.LaunchSource} is incorrect!");
-                return HandleRoomClosing(SocialLiftRoomUserChoice.Unknown, openRoomDto.MachineId);
+                var invalidSourceResult = HandleRoomClosing(SocialLiftRoomUserChoice.Unknown, openRoomDto.MachineId);
+                _isSocialLiftActive = false;
+                return invalidSourceResult;
             }
 
             // The launch controller is kept between requests, for example after PlayMachineGame.
@@ -92,7 +94,9 @@ namespace BRITEVEX.SocialLift.Controller
             if (!IsControllerAlive || _launchController == null)
             {
                 Log.Error(LogCategory.Feature, $"_launchController is null");
-                return HandleRoomClosing(SocialLiftRoomUserChoice.Unknown, openRoomDto.MachineId);
+                var noControllerResult = HandleRoomClosing(SocialLiftRoomUserChoice.Unknown, openRoomDto.MachineId);
+                _isSocialLiftActive = false;
+                return noControllerResult;
             }
             
             // Read before closing, because CloseLaunchController sets the field to null.
