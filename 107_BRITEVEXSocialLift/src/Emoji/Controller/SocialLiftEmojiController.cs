@@ -103,15 +103,18 @@ namespace BRITEVEX.SocialLift.Emoji.Controller
         /// </summary>
         private async void ShowEmojiRoomButton(SocialLiftEmojiPanelOwner emojiPanelOwner)
         {
-            _initTokenSource = new CancellationTokenSource();
+            CloseEmojiPanel();
+            var tokenSource = _initTokenSource = new CancellationTokenSource();
 
-            _emojiPanelPresenter = await CreateEmojiPresenter(emojiPanelOwner, _initTokenSource.Token);
+            var presenter = await CreateEmojiPresenter(emojiPanelOwner, tokenSource.Token);
             // The controller may have been disposed or the panel closed while assets loaded; the
             // check stops the panel being filled after teardown.
-            if (!IsControllerAlive || _initTokenSource.IsCancellationRequested)
+            if (!IsControllerAlive || tokenSource.IsCancellationRequested)
             {
+                presenter?.Dispose();
                 return;
             }
+            _emojiPanelPresenter = presenter;
             
             if (_emojiPanelPresenter == null)
             {
@@ -121,8 +124,8 @@ namespace BRITEVEX.SocialLift.Emoji.Controller
             
             // The presenter is stored before the models exist, so CloseEmojiPanel can dispose it
             // even if it runs while the icons are still loading.
-            scrollItemViewModels = await CreateModels(_initTokenSource.Token);
-            if (!IsControllerAlive || _initTokenSource.IsCancellationRequested)
+            scrollItemViewModels = await CreateModels(tokenSource.Token);
+            if (!IsControllerAlive || tokenSource.IsCancellationRequested)
             {
                 return;
             }
@@ -148,6 +151,7 @@ namespace BRITEVEX.SocialLift.Emoji.Controller
             // creation; the caller logs only the second case as a missing presenter.
             if (!IsControllerAlive || view == null) 
             {
+                view?.Dispose();
                 return null;
             }
             
@@ -157,6 +161,7 @@ namespace BRITEVEX.SocialLift.Emoji.Controller
             {
                 Log.Error(LogCategory.Feature | LogCategory.Api,
                     $"Social lift emoji panel holder for emojiPanelOwner == {emojiPanelOwner} is absent");
+                view.Dispose();
                 return null;
             }
 
