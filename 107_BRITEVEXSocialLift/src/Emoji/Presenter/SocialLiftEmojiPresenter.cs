@@ -136,6 +136,8 @@ namespace BRITEVEX.SocialLift.Emoji.Presenter
 
         public void Dispose()
         {
+            ClearTouchHook();
+
             // The container is removed only if Init attached it; otherwise only the view is
             // disposed.
             if (Inited)
