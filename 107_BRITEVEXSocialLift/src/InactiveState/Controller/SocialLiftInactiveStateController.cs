@@ -77,7 +77,7 @@ namespace BRITEVEX.SocialLift.InactiveState.Controller
             _socialLiftObservableViewContext = socialLiftObservableViewContext;
             _inactiveStateService = parameter.InactiveService;
 
-            // The timer is a one-shot (NoRepeat) and nothing in this class starts it.
+            // The timer is a one-shot (NoRepeat); it is started in OnStart and restarted on each tick.
             InitTimer(parameter.UserInactiveIntervalMs);
         }
 
@@ -103,10 +103,13 @@ namespace BRITEVEX.SocialLift.InactiveState.Controller
 
             _inactiveStateService.UserInactive += OnUserInactive;
             _inactiveStateService.UserLeft += OnUserLeft;
+
+            _inactiveStateTimer.Start();
         }
 
         private async Task InitPresenter()
         {
+            _inactiveStateView.DisposeIfNotNull();
             _inactiveStateView = await GetView(StopToken, ViewContext);
 
             if (_inactiveStateView == null)
@@ -134,6 +137,8 @@ namespace BRITEVEX.SocialLift.InactiveState.Controller
 
         protected override void OnStop()
         {
+            _inactiveStateTimer.Stop();
+
             if (_subscriptions != null)
             {
                 _subscriptions.DisposeAll();
@@ -156,6 +161,7 @@ namespace BRITEVEX.SocialLift.InactiveState.Controller
 
         private async void OnInactiveStateTimerElapsed()
         {
+            _inactiveStateTimer.Start();
             // The user counts as active if the context is locked by another popup, a bonus game is
             // running, or a spin happened since the last tick.
             if (_socialLiftObservableViewContext.GetVieWContext().IsLocked || _isMiniGame || _isSpinOccurred)
@@ -267,9 +273,12 @@ namespace BRITEVEX.SocialLift.InactiveState.Controller
 
         private async void OnUserInactive(SocialLiftUserInactiveModel model)
         {
-            // Each warning builds a new view and presenter, replacing the references to any
-            // previous ones.
-            await InitPresenter();
+            // A warning reuses an existing presenter; otherwise it builds a new view and presenter,
+            // disposing any previous view.
+            if (_presenter == null)
+            {
+                await InitPresenter();
+            }
 
             if (_presenter == null)
             {
