@@ -155,7 +155,7 @@ namespace BRITEVEX.SocialLift.Launch
             // back.
             if (result != null && result.Result == 1)
             {
-                var currentContestId = _tournamaniaService.GetContestForGame(startSocialLiftDto.machineId);
+                var currentContestId = _tournamaniaService.GetContestForGame(result.MachineId);
 
                 var model = _gamesProvider.GamesRepository.GetById(result.MachineId);
                 // The launch source of the repository model is overwritten before the switch, so
