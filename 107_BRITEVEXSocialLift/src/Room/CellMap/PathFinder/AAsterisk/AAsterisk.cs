@@ -70,12 +70,12 @@ namespace BRITEVEX.SocialLift.Room.CellMap.PathFinder.AAsterisk
         }
 
         /// <summary>
-        /// Manhattan distance, which can overestimate when diagonal steps cost 1: from (0,0) to
-        /// (2,2) it gives 4 though two moves suffice, so the path may not be the shortest.
+        /// Chebyshev distance, which never overestimates when diagonal steps cost 1: from (0,0) to
+        /// (2,2) it gives 2, matching the two moves needed, so the path found is a shortest one.
         /// </summary>
         private int GetHeuristicPathLength(CellPosition from, CellPosition to)
         {
-            return Math.Abs(from.RowId - to.RowId) + Math.Abs(from.ColumnId - to.ColumnId);
+            return Math.Max(Math.Abs(from.RowId - to.RowId), Math.Abs(from.ColumnId - to.ColumnId));
         }
 
         private IsometricCell[] GetPathForNode(PathNode pathNode, IsometricCell[][] grid)
