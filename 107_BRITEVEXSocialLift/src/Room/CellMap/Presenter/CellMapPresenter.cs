@@ -127,8 +127,8 @@ namespace BRITEVEX.SocialLift.Room.CellMap.Presenter
             var result = _isometricUtils.IsometricToCartesian(pointPosition, GridAreaCenterX);
             // Row comes from the cartesian Y and column from X, the reverse of the builder's use
             // of X and Y, so the two must change together.
-            var x = ((int)result.Y) / CellSideSize;
-            var y = ((int)result.X) / CellSideSize;
+            var x = (int)Math.Floor(result.Y / CellSideSize);
+            var y = (int)Math.Floor(result.X / CellSideSize);
 
             // Columns are checked against the row count too, which holds because the grid is
             // always square.
