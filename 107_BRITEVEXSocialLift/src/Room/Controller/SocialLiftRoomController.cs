@@ -245,7 +245,7 @@ namespace BRITEVEX.SocialLift.Room.Controller
             // Only the character group passes an explicit timeout of CharacterLoadTimeoutSec (60
             // seconds); the other groups use the handler's default.
             var downloadCharacterTask = _assetsHandler.RequestAndWait("social_lift_characters", StopToken, CharacterLoadTimeoutSec);
-            await downloadCharacterTask;
+            await Task.WhenAny(downloadCharacterTask);
 
             if (!IsControllerAlive)
             {
@@ -436,7 +436,12 @@ namespace BRITEVEX.SocialLift.Room.Controller
                         autoNestedPositioning: true,
                         args: _roomService.RoomModel.ProgressType,
                         token: DisposeToken);
-                    
+
+                    if (!IsControllerAlive || roomProgress == null)
+                    {
+                        return null;
+                    }
+
                     popup.SetProgressView(roomProgress);
 
                     var presenter = _presenterFactory.Create<SocialRoomProgressPresenter, SocialRoomProgressView>(roomProgress);
@@ -534,7 +539,7 @@ namespace BRITEVEX.SocialLift.Room.Controller
         /// </summary>
         private void OnCloseRoom()
         {
-            if (!IsOwnUserPlayingMachine)
+            if (RoomModel == null || !IsOwnUserPlayingMachine)
             {
                 SetUserChoiceAndUnsubscribe(SocialLiftCharacterResult.CloseSocialLift);
             }
