@@ -15,8 +15,8 @@ namespace BRITEVEX.SocialLift.Room.Progress.Controller
         private readonly ISocialLiftRoomService _roomService;
         private readonly SocialRoomProgressPresenter _presenter;
         /// <summary>
-        /// This flag is set once and never cleared in this class. From then on, every progress
-        /// update is postponed.
+        /// This flag is set when the room restarts and cleared when it opens again. Meanwhile,
+        /// every progress update is postponed.
         /// </summary>
         private bool _roomRestarting;
         private CompositeDisposable _compositeDisposable;
@@ -54,6 +54,7 @@ namespace BRITEVEX.SocialLift.Room.Progress.Controller
 
         private void OnRoomOpened()
         {
+            _roomRestarting = false;
             // A postponed update is replayed once when the room opens and then cleared. This
             // compares by reference against the shared Empty instance.
             if (_postponedModel != SocialLiftRoomProgressModel.Empty)
