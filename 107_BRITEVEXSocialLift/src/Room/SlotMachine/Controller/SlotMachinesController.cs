@@ -140,10 +140,12 @@ namespace BRITEVEX.SocialLift.Room.SlotMachine.Controller
 
             CellContent cell = _roomService.RoomModel.GetUserPositionContent(userId);
 
-            // A user sitting down only takes that one machine, so a full refresh is not needed. A
+            // A user sitting down may have left another machine, so every machine is recomputed
+            // and the taken one is disabled. A
             // move elsewhere can free any machine, so every machine is recomputed.
             if (cell.ContentType == CellContentType.SlotMachine)
             {
+                UpdateMachinesView();
                 _machinePresenters[cell.Id].DisableMachine();
             }
             else
@@ -162,7 +164,7 @@ namespace BRITEVEX.SocialLift.Room.SlotMachine.Controller
             // again.
             CellContent cell = _roomService.RoomModel.GetCellContent(characterModel.Position);
 
-            if (cell.ContentType == CellContentType.SlotMachine)
+            if (cell.ContentType == CellContentType.SlotMachine && !IsOwnCharacterOccupiedMachine())
             {
                 _machinePresenters[cell.Id].EnableMachine();
             }
@@ -238,8 +240,6 @@ namespace BRITEVEX.SocialLift.Room.SlotMachine.Controller
                     presenter.SelectMachine();
 
                     presenter.DisableMachine();
-                    CellPosition pos = _roomService.RoomModel.GetSlotMachineCell(machineId);
-                    await _roomService.ChangeCurrentUserPosition(pos, base.DisposeToken);
                 }
                 else
                 {
@@ -247,6 +247,9 @@ namespace BRITEVEX.SocialLift.Room.SlotMachine.Controller
                     presenter.DisableMachine();
                 }
             }
+
+            CellPosition pos = _roomService.RoomModel.GetSlotMachineCell(machineId);
+            await _roomService.ChangeCurrentUserPosition(pos, base.DisposeToken);
         }
 
         private void UnselectAllMachines()
