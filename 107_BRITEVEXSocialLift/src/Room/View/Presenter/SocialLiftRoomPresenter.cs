@@ -77,13 +77,14 @@ namespace BRITEVEX.SocialLift.Room.View.Presenter
         }
 
         /// <summary>
-        /// ChangeRoomClicked is not detached here, so it may stay attached after disposal.
+        /// ChangeRoomClicked is detached here as well, whether or not it is currently attached.
         /// </summary>
         protected override void OnViewDispose()
         {
             base.OnViewDispose();
 
             View.CloseClicked -= OnCloseClicked;
+            View.ChangeRoomClicked -= OnChangeRoomClicked;
             View.InfoScreenClicked -= OnInfoScreenClicked;
         }
         
