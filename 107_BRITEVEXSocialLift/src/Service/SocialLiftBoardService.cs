@@ -77,7 +77,7 @@ namespace BRITEVEX.SocialLift.Service
             // A payload of any other type is ignored silently.
             if (dto is SocialLiftFreeSpinStartedDto compactDto)
             {
-                _gameThreadEnvironment.MarshalAsync(() => FreeSpinStarted(new SlotSnakeFreeSpinStartedData
+                _gameThreadEnvironment.MarshalAsync(() => FreeSpinStarted?.Invoke(new SlotSnakeFreeSpinStartedData
                 {
                     isFreeSpinsStarted = compactDto.freeSpinsStarted
                 }));
