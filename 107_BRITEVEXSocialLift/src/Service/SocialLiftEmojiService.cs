@@ -87,8 +87,8 @@ namespace BRITEVEX.SocialLift.Service
         {
             // When the feature is off, Initialize returns before storing ixtalorService. SendEmoji
             // then only logs and completes.
-            _isAvailable = _featureProvider.IsFeatureIdEnabled(GameFeatureString.SocialLiftEmoji);
-            if (!_isAvailable)
+            _isAvailable = false;
+            if (!_featureProvider.IsFeatureIdEnabled(GameFeatureString.SocialLiftEmoji))
             {
                 return;
             }
@@ -108,6 +108,7 @@ namespace BRITEVEX.SocialLift.Service
             }
             
             _configModel = configModel;
+            _isAvailable = true;
 
             // The service is stored only after the config is ready. SendEmoji checks it for null,
             // so sending stays disabled unless setup fully succeeds.
