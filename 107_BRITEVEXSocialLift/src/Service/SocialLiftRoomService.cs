@@ -193,9 +193,9 @@ namespace BRITEVEX.SocialLift.Service
             {
                 return;
             }
-            // Unlike the other handlers, this event is raised on the calling thread, not
-            // marshalled to the game thread.
-            UserPositionIsOccupied(positionOccupiedModel);
+            // Like the other handlers, this event is raised on the game thread, not on the
+            // calling thread.
+            _gameThreadEnvironment.MarshalAsync(() => UserPositionIsOccupied(positionOccupiedModel));
             Log.Info(LogCategory.Feature, $"UserPositionIsOccupied. Position: " +
                                           $"{positionOccupiedModel.Position.RowId},{positionOccupiedModel.Position.ColumnId}.");
         }
