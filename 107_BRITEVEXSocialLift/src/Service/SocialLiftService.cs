@@ -327,11 +327,20 @@ namespace BRITEVEX.SocialLift.Service
     /// </summary>
     private void OnIxtalorDisconnected()
     {
-      _matched = false;
-      Log.Info("OnIxtalorDisconnected");
+      var service = _ixtalorService;
+      _gameThreadEnvironment.MarshalAsync(() =>
+      {
+        if (service == null || service != _ixtalorService)
+        {
+          return;
+        }
 
-      DisposeServices();
-      DisposeIxtalorService();
+        _matched = false;
+        Log.Info("OnIxtalorDisconnected");
+
+        DisposeServices();
+        DisposeIxtalorService();
+      });
     }
 
     /// <summary>
