@@ -96,11 +96,12 @@ namespace BRITEVEX.Trophies.MainPanel.Interactor
             // e.g. bet 50 with minimum 100 gives false.
             var eligibility = _machineInfoStorage.CurrentBet.Value >= _machineInfoStorage.MachineInfo.MinBetAmount;
 
-            TrophiesViewData = await _viewDataBuilder.Build(stateModel, assetModels, eligibility, rewards);
+            var viewData = await _viewDataBuilder.Build(stateModel, assetModels, eligibility, rewards);
 
-            // View data is already replaced at this point, so a cancel here leaves new view data
-            // beside the old status and progress.
+            // A cancel here leaves the previous view data, status and progress untouched.
             if (stopToken.IsCancellationRequested) return false;
+
+            TrophiesViewData = viewData;
 
             MachineStatus = stateModel.Status;
             // Progress reads as earned over total, e.g. 3 earned of 10 gives "3/10".
