@@ -91,7 +91,7 @@ namespace BRITEVEX.Trophies.MainPanel.Presenter
         private string GetDescription()
         {
             // Locked Silver and Gold show the locked text of the tier below; other tiers and
-            // states fall through to DescriptionResource.
+            // states fall through to DescriptionResource, or to empty text when it holds an image URL.
             if (_viewData.State == TrophiesState.Locked)
             {
                 switch(_viewData.TrophiesType)
@@ -102,7 +102,7 @@ namespace BRITEVEX.Trophies.MainPanel.Presenter
                         return _view.TrophiesLockedSilver;
                 }
             }
-            return _viewData.DescriptionResource;
+            return _viewData.UseImg ? string.Empty : _viewData.DescriptionResource;
         }
     }
 }
