@@ -284,7 +284,19 @@ namespace BRITEVEX.Trophies.MainPanel.Presenter
                 RemoveChild(childPresenter);
             }
             
-            await _mainPanelInteractor.Refresh(DisposeToken);
+            try
+            {
+                await _mainPanelInteractor.Refresh(DisposeToken);
+            }
+            catch (Exception) when (DisposeToken.IsCancellationRequested)
+            {
+                return;
+            }
+            catch (Exception exception)
+            {
+                ShowError(exception);
+                return;
+            }
 
             // The panel may have closed while the refresh was awaited. In that case the view is
             // left alone.
