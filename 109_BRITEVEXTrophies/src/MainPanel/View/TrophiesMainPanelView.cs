@@ -309,8 +309,8 @@ namespace BRITEVEX.Trophies.MainPanel.View
         }
 
         /// <summary>
-        /// The state and type must be set before the timer, because the timer shows only for a
-        /// locked purple trophy. The date and purple counter are always written; which one is
+        /// The state and type must be set before the timer, because the timer shows only for an
+        /// available purple trophy. The date and purple counter are always written; which one is
         /// visible is chosen in SetState.
         /// </summary>
         public void SetSelectedTrophyInfo(TrophiesPanelViewData viewData)
@@ -468,11 +468,11 @@ namespace BRITEVEX.Trophies.MainPanel.View
         }
 
         /// <summary>
-        /// The countdown is shown only for a locked purple trophy and hidden in every other case.
+        /// The countdown is shown only for an available purple trophy and hidden in every other case.
         /// </summary>
         private void SetTimer(TrophiesState state, Api.Model.TrophiesType type)
         {
-            if (state == TrophiesState.Locked && type == Api.Model.TrophiesType.Purple)
+            if (state == TrophiesState.Available && type == Api.Model.TrophiesType.Purple)
             {
                 Timer_ShowTimer();
             }
