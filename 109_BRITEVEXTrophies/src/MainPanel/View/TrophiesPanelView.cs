@@ -28,6 +28,8 @@ namespace BRITEVEX.Trophies.MainPanel.View
 
         private int _trophyId;
 
+        private bool _hasDynamicImage;
+
         public int TrophyId
         {
             get { return _trophyId; }
@@ -92,11 +94,16 @@ namespace BRITEVEX.Trophies.MainPanel.View
                 UnlockType_Unique();
             }
 
-            // The web image loads only for completed trophies; other states keep whatever image
-            // the scene shows by default.
+            // The web image loads only for completed trophies; other states drop any loaded web
+            // image.
             if (model.State == TrophiesState.Completed)
             {
                 _setupTrophiesDynamicImageCommand.Setup(model.ImageUrl, SetupDynamicImage);
+            }
+            else if (_hasDynamicImage)
+            {
+                _trophyImage.RemoveAllChildren();
+                _hasDynamicImage = false;
             }
 
             // The count badge appears only for Collect trophies with a positive count; null or 0
@@ -225,6 +232,7 @@ namespace BRITEVEX.Trophies.MainPanel.View
         {
             _trophyImage.RemoveAllChildren();
             _trophyImage.AddChild(image);
+            _hasDynamicImage = true;
         }
 
         public void CloseAnimation()
