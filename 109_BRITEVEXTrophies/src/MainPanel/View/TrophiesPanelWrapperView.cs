@@ -56,10 +56,11 @@ namespace BRITEVEX.Trophies.MainPanel.View
             {
                 var view = _uiFactory.CreateAndInitialize<TrophiesPanelView>();
 
-                // Checked after creation, so on cancel the newly created view is never added or
-                // tracked, and the row stays part filled.
+                // Checked after creation, so on cancel the newly created view is disposed instead of
+                // being added or tracked, and the row stays part filled.
                 if (_token.IsCancellationRequested)
                 {
+                    view.Dispose();
                     return;
                 }
 
