@@ -297,13 +297,16 @@ namespace BRITEVEX.Trophies.Widget.View
 		/// <summary>
 		/// Saves the current draw order and lifts the widget to TopDrawOrder so the upgrade
 		/// animation draws above its neighbours. OnHideWidgetStatusChangedNotification restores the
-		/// saved value. If a second upgrade arrives before the tooltip closes, it saves 999 as the
-		/// value to restore.
+		/// saved value. If a second upgrade arrives before the tooltip closes, the earlier saved
+		/// value is kept.
 		/// </summary>
 		private async void ShowWidgetStatusChangedNotification(TrophiesStatus trophiesStatus)
 		{
-			_drawOrder = DrawOrder;
-			DrawOrder = 999;
+			if (DrawOrder != TopDrawOrder)
+			{
+				_drawOrder = DrawOrder;
+			}
+			DrawOrder = TopDrawOrder;
 			// Waits for the "start" transition before switching the tier, so the new medal appears
 			// under cover of the transition and not before it.
 			await _widgetAnimTransition.PostStateMachineEventAsync("start");
@@ -466,17 +469,17 @@ namespace BRITEVEX.Trophies.Widget.View
 		}
 
 		/// <summary>
-		/// Chooses which tracker to complete from the current flags, not from which tooltip is
-		/// actually open. The tutorial wins over the special trophy, and either wins over the
-		/// ineligibility tracker. A tracker that is not shown is ignored by Hide.
+		/// Chooses which tracker to complete from which tooltip is actually open. The tutorial is
+		/// checked before the special trophy, and either before the ineligibility tracker. A
+		/// tracker that is not shown is ignored by Hide.
 		/// </summary>
 		private void OnHideWidgetEligibleNotification()
 		{
-			if (_hasTutorial)
+			if (_tutorialTooltip.IsShown)
 			{
 				_tutorialTooltip.Hide();
 			}
-			else if (_hasPurple)
+			else if (_purpleTooltip.IsShown)
 			{
 				_purpleTooltip.Hide();
 			}
