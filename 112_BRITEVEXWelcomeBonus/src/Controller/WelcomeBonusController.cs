@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Core;
 using Core.Utils;
@@ -54,7 +55,14 @@ namespace BRITEVEX.WelcomeBonus.Controller
                 // eligible, the flag stays false and the next start tries again.
                 if (!welcomeBonusCollected)
                 {
-                    welcomeBonusCollected = !await _welcomeBonusService.IsWelcomeBonusEligible();
+                    try
+                    {
+                        welcomeBonusCollected = !await _welcomeBonusService.IsWelcomeBonusEligible();
+                    }
+                    catch (Exception)
+                    {
+                        welcomeBonusCollected = false;
+                    }
                 }
 
                 _gamerSettings.WelcomeBonusCollected.Value = welcomeBonusCollected;
