@@ -35,6 +35,7 @@ namespace BRITEVEX.WheelOfStarsV2.Bootstrap
         /// games already recovered.
         /// </summary>
         private bool _recoveryAvailable;
+        private bool _recoveryInProgress;
 
 
         public WOSRecoveryController(IEventBusService eventBusService, IObservableViewContext observableViewContext, IOpenWOSCommand openWOSCommand, IWOSApi wosApi)
@@ -114,23 +115,31 @@ namespace BRITEVEX.WheelOfStarsV2.Bootstrap
         {
             // All three conditions must hold; if the view context cannot show yet, the flag stays
             // set and the next arena load tries again.
-            if (_viewContextReady && _recoveryAvailable && _observableViewContext.CanViewContextShow)
+            if (_viewContextReady && _recoveryAvailable && !_recoveryInProgress && _observableViewContext.CanViewContextShow)
             {
-                // Holding the view context lock keeps other modules from showing UI while
-                // recovered games open one after another.
-                using (var lockedContext = await _observableViewContext.ViewContext.Lock(DisposeToken))
+                _recoveryInProgress = true;
+                try
                 {
-                    var gamesToRecover = await _wosApi.GetGamesToRecover();
-
-                    foreach (var gamesRecovery in gamesToRecover)
+                    // Holding the view context lock keeps other modules from showing UI while
+                    // recovered games open one after another.
+                    using (var lockedContext = await _observableViewContext.ViewContext.Lock(DisposeToken))
                     {
-                        // Games are opened in sequence, each awaited before the next; an empty
-                        // array opens nothing but still clears the flag.
-                        await _openWOSCommand.Execute(new WOSContext(lockedContext, gamesRecovery.collectionId, true, false));
-                    }
-                }
+                        var gamesToRecover = await _wosApi.GetGamesToRecover();
 
-                _recoveryAvailable = false;
+                        foreach (var gamesRecovery in gamesToRecover)
+                        {
+                            // Games are opened in sequence, each awaited before the next; an empty
+                            // array opens nothing but still clears the flag.
+                            await _openWOSCommand.Execute(new WOSContext(lockedContext, gamesRecovery.collectionId, true, false));
+                        }
+                    }
+
+                    _recoveryAvailable = false;
+                }
+                finally
+                {
+                    _recoveryInProgress = false;
+                }
             }
         }
     }
