@@ -69,10 +69,16 @@ namespace BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.Info.Component
             OnVideoWasShown = null;
         }
 
-        private void OnInfoButtonClickHandler()
+        private async void OnInfoButtonClickHandler()
         {
             _analytics.LogInfoButtonClicked();
-            ShowVideo();
+            try
+            {
+                await ShowVideo();
+            }
+            catch (OperationCanceledException)
+            {
+            }
         }
 
         /// <summary>
@@ -84,8 +90,14 @@ namespace BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.Info.Component
             var showFeatureInfoParams = new ShowFeatureInfoParams(_interactor.GetInfoVideoUrl(), 
                 true, true, _disposeToken, _viewContext);
             OnVideoShouldBeShown();
-            await _commandProxy.Execute("FeatureInfo", "ShowFeatureInfoVideo", showFeatureInfoParams);
-            OnVideoWasShown();
+            try
+            {
+                await _commandProxy.Execute("FeatureInfo", "ShowFeatureInfoVideo", showFeatureInfoParams);
+            }
+            finally
+            {
+                OnVideoWasShown?.Invoke();
+            }
             {
                 return Unit.Nothing;
             }
