@@ -490,6 +490,7 @@ namespace BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.Presenter
                 ChangeAmount(cardView, cardData, amount);
                 _cardSelectionEventAggregator.CardDeSelected.Raise(cardData);
             }
+            TryDisableCard(cardView, cardData);
             // This runs even when nothing changed, so removing the last selected card turns the
             // filter off and disables its button.
             UpdateShowOnlySelectedButtonState();
