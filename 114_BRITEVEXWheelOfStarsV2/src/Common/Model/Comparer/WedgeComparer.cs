@@ -29,11 +29,15 @@ namespace BRITEVEX.WheelOfStarsV2.Common.Model.Comparer
         }
 
         /// <summary>
-        /// Hashing uses the object's own hash, not the fields that Equals compares.
+        /// Hashing uses the reward count and backend index that Equals compares; the multiplier is left out
+        /// because Equals matches it within a tolerance.
         /// </summary>
         public int GetHashCode(WedgeModel obj)
         {
-            return obj.GetHashCode();
+            unchecked
+            {
+                return (obj.Rewards.Length * 397) ^ obj.BackendIndex.GetHashCode();
+            }
         }
     }
 }
