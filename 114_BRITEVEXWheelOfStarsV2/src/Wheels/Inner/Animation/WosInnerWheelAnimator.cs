@@ -44,6 +44,7 @@ namespace BRITEVEX.WheelOfStarsV2.Wheels.Inner.Animation
             {
                 // Called only on the first completed frame, because the subscriber is removed once
                 // the awaited task continues.
+                _node.TransformModel.Position = _tween.CurrentValue;
                 _completionSource.SetResult(true);
             }
             else
@@ -272,6 +273,7 @@ namespace BRITEVEX.WheelOfStarsV2.Wheels.Inner.Animation
             var targetNode = _wosInnerWheelView.GetRootNode(winWegdeIndex);
 
             var interObject = _intermediaryView as UIControlV3;
+            _moveNode = interObject;
             interObject.DrawOrder = 999;
             currentTopRoot.AddChild(interObject);
             _intermediaryView.SetPosition(targetNode);
@@ -281,8 +283,7 @@ namespace BRITEVEX.WheelOfStarsV2.Wheels.Inner.Animation
         }
 
         /// <summary>
-        /// Only works after ShowWinningWadgeAnimation has set the move node; SetWinningState does
-        /// not set it.
+        /// Only works after ShowWinningWadgeAnimation or SetWinningState has set the move node.
         /// </summary>
         public Task<Unit> HideMoveNode()
         {
