@@ -93,8 +93,9 @@ namespace BRITEVEX.WheelOfStarsV2.Wheels.Outer.Component
                 return await UpdateWheel(wheelModel, stopToken);
             }
 
-            // Unlike the hide handler this one is never removed until Dispose, so each call adds
-            // another subscription and a refreshed slice may be updated more than once.
+            // Unlike the hide handler this one is never removed until Dispose; it is removed before
+            // being added so repeated calls keep a single subscription.
+            _wosOuterWheelView.OnWadgeShouldBeRefreshed -= RefreshWadgeData;
             _wosOuterWheelView.OnWadgeShouldBeRefreshed += RefreshWadgeData;
             var arr = diffWheel.Wedges.Select(x => x.ViewIndex).ToArray();
             await _wosOuterWheelView.TransitionAnimation(arr);
