@@ -137,7 +137,7 @@ namespace Vkontakte.Browser
 
         private void OnNavigationFailed()
         {
-            var message = $"Browser navigation to URL {_view.Control.Url} failed.";
+            var message = $"Browser navigation to URL {RemoveUrlParameters(_view.Control.Url)} failed.";
             Log.Error(message);
             SetException(new VkontakteBrowserException("Failed to navigate to URL."));
         }
