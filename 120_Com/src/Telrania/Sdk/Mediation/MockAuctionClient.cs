@@ -49,7 +49,7 @@ namespace Com.Telrania.Sdk.Mediation
 			// Allocates using the runtime type, so a managed subclass maps to its own Java class
 			// before the ()V constructor runs.
 			SetHandle (
-					_members.InstanceMethods.StartCreateInstance ("()V", ((object) this).GetType (), null),
+					_members.InstanceMethods.StartCreateInstance ("()V", ((object) this).GetType (), null).Handle,
 					JniHandleOwnership.TransferLocalRef);
 			_members.InstanceMethods.FinishCreateInstance ("()V", this, null);
 		}
