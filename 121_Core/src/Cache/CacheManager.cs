@@ -152,8 +152,9 @@ namespace Core.Cache
                 Log.Trace($"File \"{hash}\" removed from cache");
                 return null;
             }
+            Stream stream = null;
             try {
-                var stream = _cacheDirectory.File(hash).Open(XFileMode.Read);
+                stream = _cacheDirectory.File(hash).Open(XFileMode.Read);
                 Log.Debug($"Verify file \"{hash}\" for storing in cache");
                 // Reads the last 4 bytes, so a file shorter than 4 bytes cannot pass.
                 stream.Seek(-4, SeekOrigin.End);
@@ -178,6 +179,7 @@ namespace Core.Cache
                 RemoveFile(hash);
             }
             catch (IOException e) {
+                stream?.Dispose();
                 Log.Warn("Failed to verify file", e);
             }
             return null;
@@ -206,6 +208,10 @@ namespace Core.Cache
         {
             try {
                 var path = _cacheDirectory.File(hash);
+                // A new file gets a fresh creation time, which ShouldUpdate relies on.
+                if (path.Exists) {
+                    path.Delete();
+                }
                 var stream = path.Open(XFileMode.Write);
                 // Truncating keeps shorter new content from leaving old bytes after the new
                 // marker.
