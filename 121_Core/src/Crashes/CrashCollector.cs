@@ -179,7 +179,12 @@ namespace Core.Crashes
             // trace, so the crash parameters are read again.
             if (!sent) {
                 Log.Warn("CrashCollector direct send failed. Trying to send with normal workflow.");
-                SaveToFile(e, isCustom);
+                try {
+                    SaveToFile(e, isCustom);
+                }
+                catch (System.Exception exc) {
+                    OnInternalExceptionOccured(exc);
+                }
             }
         }
 
