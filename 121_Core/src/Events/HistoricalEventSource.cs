@@ -19,8 +19,9 @@ namespace Core.Events
             // inside a handler also replays the current raise.
             System.Threading.Interlocked.Increment(ref _previousCallsCount);
 
-            if (dlg != null)
-                dlg();
+            var handler = dlg;
+            if (handler != null)
+                handler();
         }
 
         public void Subscribe(Action action)
