@@ -464,14 +464,14 @@ namespace BRITEVEX.BoardGame.Controller
 
         /// <summary>
         /// Unsubscribes while the action runs, so repeated taps cannot start it twice. It
-        /// resubscribes once the action finishes.
+        /// resubscribes once the action finishes, if the controller is still alive.
         /// </summary>
         protected async void OnInfoButtonClicked()
         {
             _topPanel.InfoBtnClick -= OnInfoButtonClicked;
             BoardEventsListener.OnInfoButtonClicked();
             await ExecuteInfoButtonAction();
-            _topPanel.InfoBtnClick += OnInfoButtonClicked;
+            if (IsControllerAlive) _topPanel.InfoBtnClick += OnInfoButtonClicked;
         }
 
         protected override void OnDispose()
