@@ -98,7 +98,17 @@ namespace BRITEVEX.BoardGame.Controller
 				CompleteDefault();
 				return;
 			}
-			bool assetsLoaded = await _assetsHandler.RequestAndWait(_controllerParams.AssetsTag, StopToken);
+			bool assetsLoaded;
+			try
+			{
+				assetsLoaded = await _assetsHandler.RequestAndWait(_controllerParams.AssetsTag, StopToken);
+			}
+			catch (Exception e)
+			{
+				Log.Warn($"Moves received popup assets request failed: {e}");
+				CompleteDefault();
+				return;
+			}
 			if (!IsControllerAlive)
 			{
 				CompleteDefault();
@@ -114,9 +124,17 @@ namespace BRITEVEX.BoardGame.Controller
 			{
 				// The view context lock is held for the whole popup flow, so other popups wait
 				// until this one is done.
-				using (var viewContext = await ViewContext.Lock())
+				try
 				{
-					await HandleDiceReceivedPopupInternal(_controllerParams.Model, viewContext);
+					using (var viewContext = await ViewContext.Lock())
+					{
+						await HandleDiceReceivedPopupInternal(_controllerParams.Model, viewContext);
+					}
+				}
+				catch (Exception e)
+				{
+					Log.Warn($"Moves received popup flow failed: {e}");
+					CompleteDefault();
 				}
 				return;
 			}
