@@ -56,9 +56,8 @@ namespace BRITEVEX.BoardGame.Controller
 		{
 			ProgressPanel = CreateProgressPanel();
 			ProgressPanel.SetPosition(_screenSettings.LandscapeCoordinateSystem.GetLeftTop());
-			// nameof(TPanel) gives the literal "TPanel" for every subclass, not the concrete panel
-			// type name.
-			ProgressPanel.Id = nameof(TPanel);
+			// The id is the concrete panel type name of the subclass.
+			ProgressPanel.Id = typeof(TPanel).Name;
 		}
 
 		protected override void OnStart()
