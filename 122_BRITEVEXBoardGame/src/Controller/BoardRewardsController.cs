@@ -65,6 +65,7 @@ namespace BRITEVEX.BoardGame.Controller
 
 		private IDisposable _pollSubscriptionToken;
 		private string _pollId;
+		private bool _isStopped;
 
 		private const string PollsMessageId = "polls.assignment";
 
@@ -90,12 +91,14 @@ namespace BRITEVEX.BoardGame.Controller
 
 		/// <summary>
 		/// Fire-and-forget subscription. A poll message that arrives before the await finishes is
-		/// not captured, and OnStop may run while the token is still null.
+		/// not captured; a token that arrives after OnStop is disposed at once.
 		/// </summary>
 		protected override async void OnInitialize()
 		{
 			_pollSubscriptionToken =
 				await _messagingService.Messenger.Subscribe<PollPayloadDto>(PollMessageHandler, PollsMessageId);
+			if (_isStopped)
+				_pollSubscriptionToken.DisposeIfNotNull();
 		}
 
 		/// <summary>
@@ -212,6 +215,7 @@ namespace BRITEVEX.BoardGame.Controller
 
 		protected override void OnStop()
 		{
+			_isStopped = true;
 			_pollSubscriptionToken.DisposeIfNotNull();
 		}
 
