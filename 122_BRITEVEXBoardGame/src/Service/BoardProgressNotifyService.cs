@@ -25,6 +25,7 @@ namespace BRITEVEX.BoardGame.Service {
         private IDisposable _progressSubscription;
         private readonly List<BoardMessageHandler<BoardProgressMessageModel>> _subscribers = new List<BoardMessageHandler<BoardProgressMessageModel>>();
         private readonly object _subscriptionLock = new object();
+        private bool _disposed;
 
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(BoardProgressNotifyService));
 
@@ -64,7 +65,14 @@ namespace BRITEVEX.BoardGame.Service {
         /// </summary>
         private async void SubscribeForProgressMessages() {
             Log.Info("Subscribe on Board progress messages");
-            _progressSubscription = await _messagingService.Messenger.Subscribe<BoardProgressMessageDto>(GoalProgressMessage, OnProgressUpdated, replayMode: MessageReplayMode.InitialLatest);
+            var subscription = await _messagingService.Messenger.Subscribe<BoardProgressMessageDto>(GoalProgressMessage, OnProgressUpdated, replayMode: MessageReplayMode.InitialLatest);
+            lock (_subscriptionLock) {
+                if (!_disposed) {
+                    _progressSubscription = subscription;
+                    return;
+                }
+            }
+            subscription.DisposeIfNotNull();
         }
 
         private Task OnProgressUpdated(global::Messaging.Message<BoardProgressMessageDto> progressMessage) {
@@ -80,7 +88,7 @@ namespace BRITEVEX.BoardGame.Service {
                     // Handlers run inside the lock, so a handler that subscribes or disposes on
                     // another thread waits until the dispatch ends.
                     lock (_subscriptionLock) {
-                        _subscribers.Where(s => s.BoardType == progressModel.BoardType).Each(s => s.Handle(progressModel));
+                        _subscribers.Where(s => s.BoardType == progressModel.BoardType).ToList().ForEach(s => s.Handle(progressModel));
                     }
                 }
             }
@@ -92,6 +100,9 @@ namespace BRITEVEX.BoardGame.Service {
         /// Only the messenger subscription is released; registered handlers stay in the list.
         /// </summary>
         public void Dispose() {
+            lock (_subscriptionLock) {
+                _disposed = true;
+            }
             _progressSubscription.DisposeIfNotNull();
         }
     }
