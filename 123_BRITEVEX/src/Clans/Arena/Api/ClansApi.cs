@@ -260,9 +260,9 @@ namespace BRITEVEX.Clans.Arena.Api
         public Task<FoundClansDto> FindClansIds(string phrase, int offset)
         {
             var searchPerform = $"clans/?offset={offset}";
-            // The search phrase is added to the query unescaped, and an empty phrase lists clans
+            // The search phrase is added to the query escaped, and an empty phrase lists clans
             // from the offset only.
-            var rpcMethodName = string.IsNullOrEmpty(phrase) ? searchPerform : $"{searchPerform}&search={phrase}";
+            var rpcMethodName = string.IsNullOrEmpty(phrase) ? searchPerform : $"{searchPerform}&search={System.Uri.EscapeDataString(phrase)}";
 
             var rpcAddress = new RpcAddress(ServerCommunicator.ClansMatching, rpcMethodName)
                                  .WithNoCache();
