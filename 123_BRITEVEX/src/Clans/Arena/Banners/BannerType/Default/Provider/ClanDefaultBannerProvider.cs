@@ -67,9 +67,10 @@ namespace BRITEVEX.Clans.Arena.Banners.BannerType.Default.Provider
 			var bannerPresenter = await _presenterFactory
 				.CreateWithViewWithParamAsync<ClanDefaultBannerPresenter, ClanDefaultBannerView, ClanDefaultBannerModel>(new ClanDefaultBannerModel(imageUrl), stopToken);
 			
-			// Cancellation during creation can leave a built presenter that is not returned here.
+			// Cancellation during creation can leave a built presenter; its view is disposed rather than returned.
 			if (bannerPresenter == null || stopToken.IsCancellationRequested)
 			{
+				bannerPresenter?.Content?.Dispose();
 				return Array.Empty<IClanBannerPresenter>();
 			}
 			
