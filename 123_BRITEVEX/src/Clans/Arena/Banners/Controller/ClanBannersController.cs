@@ -101,8 +101,8 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 				return;
 			}
 
-			// OnStart can run again after OnStop, which removes the view; the presenter reference
-			// stays non-null, so the presenter is built only on the first start.
+			// OnStart can run again after OnStop, which removes the view and clears the presenter
+			// reference, so the presenter is built on every start.
 			if (_clanLobbyBannersPresenter == null)
 			{
 				await CreateAndAddBannersPresenter();
@@ -132,7 +132,8 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 		{
 			var banners = await GetBanners();
 
-			if (!IsControllerAlive)
+			// OnStop clears the presenter, so a stopped controller has none to show banners on.
+			if (!IsControllerAlive || _clanLobbyBannersPresenter == null)
 			{
 				// Banners fetched after the controller stopped are never shown, so their content
 				// is disposed here.
@@ -166,9 +167,14 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 			if (banners.IsNullOrEmpty())
 			{
 				banners = await GetDefaultBanners();
+
+				if (!IsControllerAlive)
+				{
+					return Array.Empty<IClanBannerPresenter>();
+				}
 			}
 
-			_clanLobbyBannersPresenter.HideBannerLoadingAnimation();
+			_clanLobbyBannersPresenter?.HideBannerLoadingAnimation();
 
 			// SelectBanners runs even when the default provider also returned nothing, giving an
 			// empty array.
@@ -190,12 +196,30 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 				gettingBannerTasks.Add(provider.GetBanners(_parameters.ClanId, StopToken));
 			}
 
-			// All providers are queried in parallel; a single faulted task makes this await throw
-			// and no banners are shown.
-			await Task.WhenAll(gettingBannerTasks);
+			// All providers are queried in parallel; a faulted task is logged and only the
+			// providers that completed contribute banners.
+			try
+			{
+				await Task.WhenAll(gettingBannerTasks);
+			}
+			catch (Exception e)
+			{
+				Log.Info(LogCategory.Application | LogCategory.Init, $"Clans: Clan banners request failed: {e}");
+			}
 
 			if (!IsControllerAlive)
 			{
+				foreach (var task in gettingBannerTasks)
+				{
+					if (task.Status == TaskStatus.RanToCompletion && task.Result != null)
+					{
+						foreach (var banner in task.Result)
+						{
+							banner?.Content?.Dispose();
+						}
+					}
+				}
+
 				return Array.Empty<IClanBannerPresenter>();
 			}
 
@@ -204,7 +228,7 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 			foreach (var task in gettingBannerTasks)
 			{
 				// Providers may return null or empty arrays; both are skipped.
-				if (!task.Result.IsNullOrEmpty())
+				if (task.Status == TaskStatus.RanToCompletion && !task.Result.IsNullOrEmpty())
 				{
 					banners.AddRange(task.Result);
 				}
@@ -215,10 +239,29 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 
 		private async Task<IClanBannerPresenter[]> GetDefaultBanners()
 		{
-			var banners = await _clanDefaultBannerProvider.GetBanners(_parameters.ClanId, StopToken);
+			IClanBannerPresenter[] banners;
+
+			try
+			{
+				banners = await _clanDefaultBannerProvider.GetBanners(_parameters.ClanId, StopToken);
+			}
+			catch (Exception e)
+			{
+				Log.Info(LogCategory.Application | LogCategory.Init, $"Clans: Default Clan banner request failed: {e}");
+
+				return Array.Empty<IClanBannerPresenter>();
+			}
 
 			if (!IsControllerAlive)
 			{
+				if (banners != null)
+				{
+					foreach (var banner in banners)
+					{
+						banner?.Content?.Dispose();
+					}
+				}
+
 				return Array.Empty<IClanBannerPresenter>();
 			}
 
@@ -340,6 +383,9 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 			{
 				_parameters.ArenaBannersHolder.RemoveChild(_clanBannersView, ComponentRemoveMode.Dispose);
 			}
+
+			_clanBannersView = null;
+			_clanLobbyBannersPresenter = null;
 		}
 
 		private void RemoveBannerProviders()
@@ -357,8 +403,10 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 
 		protected override void OnStop()
 		{
-			// Only the view is torn down on stop; provider and expiry subscriptions stay until
-			// dispose, so events after a stop are filtered by IsControllerAlive.
+			// Provider and expiry subscriptions are removed on stop and made again on the next
+			// start, and the view is torn down.
+			_clanBannerProviders.Each(provider => provider.BannersUpdated -= GetAndShowBanners);
+			_bannerExpirationMonitor.BannerExpired -= GetAndShowBanners;
 			RemoveClanLobbyBannersPresenter();
 		}
 
