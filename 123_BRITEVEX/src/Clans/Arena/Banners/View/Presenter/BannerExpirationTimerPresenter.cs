@@ -61,8 +61,7 @@ namespace BRITEVEX.Clans.Arena.Banners.View.Presenter
         }
 
         /// <summary>
-        /// The text is still written after HideTimer, so an expired timer can show a negative span
-        /// while it is hidden.
+        /// The text is not written after HideTimer, so an expired timer never shows a negative span.
         /// </summary>
         private void UpdateTimerText()
         {
@@ -70,6 +69,7 @@ namespace BRITEVEX.Clans.Arena.Banners.View.Presenter
             if (timespan.TotalSeconds < 0 || _stopToken.IsCancellationRequested)
             {
                 HideTimer();
+                return;
             }
             var textValue = TimeFormatter.FormatTimeToEnd(timespan.Ticks, View.TimerTextResolver);
             View.UpdateText(textValue);
