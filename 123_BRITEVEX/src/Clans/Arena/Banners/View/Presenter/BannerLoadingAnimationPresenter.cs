@@ -16,6 +16,7 @@ namespace BRITEVEX.Clans.Arena.Banners.View.Presenter
         private readonly IUIFactory _uiFactory;
         
         private AbstractNode _loadingAnimation;
+        private bool _isShowRequested;
 		
         public BannerLoadingAnimationPresenter(PresenterParameters parameters, CancellationToken stopToken, IUIFactory uiFactory) 
             : base(parameters)
@@ -27,13 +28,14 @@ namespace BRITEVEX.Clans.Arena.Banners.View.Presenter
         /// <summary>
         /// async void: the caller cannot await this, and the spinner is created only once and then
         /// reused. Because Show runs without being awaited, Hide can run before creation finishes,
-        /// and the spinner is then added afterward.
+        /// so the spinner is added afterward only if Hide has not been called in between.
         /// </summary>
         public async void Show()
         {
+            _isShowRequested = true;
             _loadingAnimation ??= await _uiFactory.CreateAndInitializeAsync<RegularLoadingIndicator>(_stopToken);
             
-            if(_loadingAnimation == null || _stopToken.IsCancellationRequested) return;
+            if(_loadingAnimation == null || _stopToken.IsCancellationRequested || !_isShowRequested) return;
             // Show may be called again while the spinner is visible; this check stops it from
             // being added twice.
             if (View.BannerContainersHolder.Children.Any(children => children == _loadingAnimation)) return;
@@ -48,6 +50,7 @@ namespace BRITEVEX.Clans.Arena.Banners.View.Presenter
 
         public void Hide()
         {
+            _isShowRequested = false;
             if(_loadingAnimation == null || _stopToken.IsCancellationRequested) return;
             
             View.BannerContainersHolder.RemoveChild(_loadingAnimation);
