@@ -150,9 +150,13 @@ namespace BRITEVEX.Clans.Arena.Banners.View.Presenter
             }
             
             // While a banner is being shown, only the newest set is kept; an earlier pending set
-            // is dropped without its content being disposed.
+            // is dropped and its content disposed.
             if (!_bannerContainerPresenter.CanShowBanner)
             {
+                if (_updatedBanners != null && _updatedBanners != banners)
+                {
+                    _updatedBanners.Each(banner => banner?.Content?.Dispose());
+                }
                 _updatedBanners = banners;
                 return;
             }
