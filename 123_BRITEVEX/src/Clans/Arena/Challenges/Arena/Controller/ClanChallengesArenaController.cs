@@ -125,14 +125,24 @@ namespace BRITEVEX.Clans.Arena.Challenges.Arena.Controller
         protected override async void OnStart()
         {
             bool success = await PrepareClanModel();
-            if (!IsControllerAlive || !success)
+            if (!IsControllerAlive)
+            {
+                return;
+            }
+
+            if (!success)
             {
                 Complete(ChallengeArenaResult.Empty);
                 return;
             }
 
             var arenaView = await PrepareArenaView();
-            if (!IsControllerAlive || arenaView == null)
+            if (!IsControllerAlive)
+            {
+                return;
+            }
+
+            if (arenaView == null)
             {
                 Complete(ChallengeArenaResult.Empty);
                 return;
@@ -358,8 +368,8 @@ namespace BRITEVEX.Clans.Arena.Challenges.Arena.Controller
                 return;
             }
             
-            await CollectReward(_challengeFullModel.GetFinalReward());
-            if (!IsControllerAlive)
+            BundleModel finalRewardResult = await CollectReward(_challengeFullModel.GetFinalReward());
+            if (!IsControllerAlive || finalRewardResult == BundleModel.Empty)
             {
                 return;
             }
