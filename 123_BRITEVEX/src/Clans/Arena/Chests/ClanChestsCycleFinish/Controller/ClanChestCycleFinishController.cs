@@ -274,6 +274,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
     
     private async Task ShowCollectFailedPopup(GenericErrorPopup errorPopup) {
       if (!IsControllerAlive) {
+        errorPopup.Dispose();
         return;
       }
       
@@ -313,10 +314,10 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
     }
 
     /// <summary>
-    /// Result is read only after the fault check. It blocks if the task is still running, which
-    /// cannot happen after LoadAssets was awaited.
+    /// Result is read only after the task ran to completion, so it never blocks; a load still
+    /// in flight counts as not loaded.
     /// </summary>
-    private bool IsAssetsLoaded => _loadAssetsTask != null && !_loadAssetsTask.IsFaulted && _loadAssetsTask.Result;
+    private bool IsAssetsLoaded => _loadAssetsTask != null && _loadAssetsTask.Status == TaskStatus.RanToCompletion && _loadAssetsTask.Result;
 
     protected override void OnStop() {
       Unsubscribe();
