@@ -37,6 +37,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Service
         private readonly IChestCycleFinishMessageBundleService _bundleService;
 
         private IDisposable _subscriptionToken;
+        private bool _disposed;
 
         private readonly List<ClanChestsCycleFinishModel> _messagingEventsCache = new List<ClanChestsCycleFinishModel>();
         private readonly List<string> _processedRewardIds = new List<string>();
@@ -50,7 +51,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Service
             _executionStrategies = executionStrategies;
             _bundleService = bundleService;
             // Not awaited: messages arriving before the subscription completes are not handled,
-            // and Dispose before then leaves the token null.
+            // and Dispose before then releases the token once it arrives.
             Subscribe();
         }
 
@@ -60,6 +61,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Service
             _subscriptionToken = await _messagingService.Messenger
                 .Subscribe<ClanChestsCycleFinishDto>(CycleFinishNotificationMessageType,
                     HandleNewMessage);
+            if (_disposed) _subscriptionToken?.Dispose();
             Log.Info("Message subscribed");
         }
 
@@ -189,6 +191,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Service
 
         public void Dispose()
         {
+            _disposed = true;
             _subscriptionToken?.Dispose();
         }
     }
