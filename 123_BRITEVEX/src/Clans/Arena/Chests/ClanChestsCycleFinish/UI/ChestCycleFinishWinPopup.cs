@@ -190,7 +190,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI
 
 		public void HideMultiChestClanPoints()
 		{
-			ChestUpgradeAnim_FadeOutUpgradeAnim();
+			ClanPointsAnim_HideClanPointsAnim();
 		}
 
 		public void UpdateCoinsRewardText(double reward)
