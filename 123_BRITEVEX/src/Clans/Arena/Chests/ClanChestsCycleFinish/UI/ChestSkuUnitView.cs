@@ -81,9 +81,11 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI
 
         public void SetText(string description)
         {
-            // Clears the first special line so text from an earlier special-SKU display does not
-            // stay beside the plain amount.
+            // Clears both special lines and shows the amount text so text from an earlier
+            // special-SKU display does not stay beside or replace the plain amount.
             _slotocardTextBitmapTextNode.ChangeText(string.Empty);
+            _slotocardStarsBitmapTextNode.ChangeText(string.Empty);
+            _bitmapTextNodeAmount.Hidden = false;
             _bitmapTextNodeAmount.ChangeText(description);
         }
     }
