@@ -84,7 +84,15 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.Controller
 		{
 			// Both loads run in parallel, and both are reused on later messages unless they
 			// faulted.
-			await Task.WhenAll(LoadAssets(), PrepareData());
+			try
+			{
+				await Task.WhenAll(LoadAssets(), PrepareData());
+			}
+			catch (Exception e)
+			{
+				Log.Error($"Clan eligibility assets or clan status could not be loaded: {e}");
+				return;
+			}
 
 			if (!IsControllerAlive)
 				return;
@@ -239,13 +247,14 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.Controller
 		/// <summary>
 		/// A load that completes with false counts as not loaded, just like a faulted one.
 		/// </summary>
-		private bool IsAssetsLoaded => _loadAssetsTask != null && !_loadAssetsTask.IsFaulted && _loadAssetsTask.Result;
+		private bool IsAssetsLoaded => _loadAssetsTask != null && _loadAssetsTask.Status == TaskStatus.RanToCompletion && _loadAssetsTask.Result;
 		/// <summary>
 		/// The Empty and WithError placeholder results do not count as prepared data, so no popup
 		/// is shown for them.
 		/// </summary>
-		private bool IsDataPrepared => _prepareClanStatusTask?.Result != null
+		private bool IsDataPrepared => _prepareClanStatusTask != null
 		                               && _prepareClanStatusTask.Status == TaskStatus.RanToCompletion
+		                               && _prepareClanStatusTask.Result != null
 		                               && !Equals(_prepareClanStatusTask.Result, UserClanStatusesModel.Empty)
 		                               && !Equals(_prepareClanStatusTask.Result, UserClanStatusesModel.WithError);
 
