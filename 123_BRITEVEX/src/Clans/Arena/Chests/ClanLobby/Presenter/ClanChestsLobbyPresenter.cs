@@ -151,11 +151,11 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanLobby.Presenter
 
         private void UpdateTimer()
         {
-            // The countdown is built once, so later SetData calls do not pick up a new cycle end
-            // and do not subscribe a second time.
+            // The countdown is rebuilt on each SetData call for the current cycle end; the earlier
+            // subscription is dropped first so it is not subscribed a second time.
             if (_timer != null)
             {
-                return;
+                View.FramePulsate -= PulseChanging;
             }
             
             var expireUtc = _clanChestsModel.CycleEndTimestampUtc.ToDateTime();
