@@ -184,6 +184,8 @@ namespace BRITEVEX.Clans.Arena.Chests.RewardPage.Controller
             if (!IsControllerAlive)
             {
                 bundlesImagesUrls.Each(image => image.DisposeIfNotNull());
+                popupTask.Result.DisposeIfNotNull();
+                chestItemPresentersTasks.Result.Each(presenter => presenter.ViewContainer.DisposeIfNotNull());
 
                 return;
             }
@@ -251,7 +253,10 @@ namespace BRITEVEX.Clans.Arena.Chests.RewardPage.Controller
             await Task.WhenAll(allItemTasks, allAssetTasks);
 
             if (!IsControllerAlive)
+            {
+                itemViewTasks.Each(task => task.Result.DisposeIfNotNull());
                 return Array.Empty<ClanRewardChestItemPresenter>();
+            }
 
             var result = new List<ClanRewardChestItemPresenter>(itemViewTasks.Count);
             for (int i = 0; i < itemViewTasks.Count; i++)
