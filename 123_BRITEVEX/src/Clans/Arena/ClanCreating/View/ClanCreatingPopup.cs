@@ -285,10 +285,20 @@ namespace BRITEVEX.Clans.Arena.ClanCreating.View
             _nameFieldZoom.EventFilters.Add(_zoomInEndEvent);
             _descriptionFieldContainer.EventFilters.Add(_zoomInEndEvent);
 
-            // These handlers are lambdas and are never detached, so the platform's SoftInput keeps
-            // referring to this popup after Dispose.
-            Game.Platform.SoftInput.ShowingKeyboard += () => _isKeyboardOpened = true;
-            Game.Platform.SoftInput.HidingKeyboard += () => _isKeyboardOpened = false;
+            // These handlers are detached in Dispose, so the platform's SoftInput does not keep
+            // referring to this popup afterwards.
+            Game.Platform.SoftInput.ShowingKeyboard += OnShowingKeyboard;
+            Game.Platform.SoftInput.HidingKeyboard += OnHidingKeyboard;
+        }
+
+        void OnShowingKeyboard()
+        {
+            _isKeyboardOpened = true;
+        }
+
+        void OnHidingKeyboard()
+        {
+            _isKeyboardOpened = false;
         }
 
         /// <summary>
@@ -553,6 +563,9 @@ namespace BRITEVEX.Clans.Arena.ClanCreating.View
 
                 _nameFieldZoom.EventFilters.Remove(_zoomInEndEvent);
                 _descriptionFieldContainer.EventFilters.Remove(_zoomInEndEvent);
+
+                Game.Platform.SoftInput.ShowingKeyboard -= OnShowingKeyboard;
+                Game.Platform.SoftInput.HidingKeyboard -= OnHidingKeyboard;
             }
 
             base.Dispose(disposing);
