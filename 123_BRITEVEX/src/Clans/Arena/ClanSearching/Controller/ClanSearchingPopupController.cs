@@ -76,6 +76,7 @@ namespace BRITEVEX.Clans.Arena.ClanSearching.Controller
 			// controller completes without ever showing the view.
 			if (_searchingClanPopup == null || !IsControllerAlive)
 			{
+				_searchingClanPopup?.Dispose();
 				Complete(ClanControllerResult.Closed);
 				return;
 			}
@@ -158,9 +159,11 @@ namespace BRITEVEX.Clans.Arena.ClanSearching.Controller
 					return ClanListModel.WithError;
 				}
 
-				// On no results the offset and the refresh button keep their previous state.
+				// On no results the offset is reset and the refresh button is hidden.
 				if (clanDtoList.clansIds.IsNullOrEmpty())
 				{
+					_nextSearchOffset = 0;
+					_searchingClanPopup.SetVisibilityRefreshButton(false);
 					return ClanListModel.Empty;
 				}
 
