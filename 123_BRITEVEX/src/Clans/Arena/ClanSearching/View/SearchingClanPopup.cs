@@ -29,6 +29,7 @@ namespace BRITEVEX.Clans.Arena.ClanSearching.View
         private ClanSearchingResult _clanSearchingResult;
         private bool _canRefreshEmptyList;
         private bool _isShowRefreshButton;
+        private bool _isKeyboardOpen;
 
         public event Action CloseClicked = () => { };
         public event Action BackButtonClicked = () => { };
@@ -105,7 +106,8 @@ namespace BRITEVEX.Clans.Arena.ClanSearching.View
 
         private void OnCancelBtnClicked()
         {
-            // Clearing the text also runs a search with empty text.
+            // The text-changed path is blocked here, so clearing runs the search only once below.
+            _canRefreshEmptyList = false;
             _searchTxt.EditableText.Text = string.Empty;
 
             SearchDone(SearchText);
@@ -113,7 +115,10 @@ namespace BRITEVEX.Clans.Arena.ClanSearching.View
 
         private void OnSearchBtnClicked()
         {
-            SearchDone(SearchText);
+            if (!_isKeyboardOpen)
+            {
+                SearchDone(SearchText);
+            }
             CloseKeyboard();
         }
 
@@ -274,12 +279,14 @@ namespace BRITEVEX.Clans.Arena.ClanSearching.View
         {
             // The hook is removed before it is added, so reopening the keyboard never registers it
             // twice.
+            _isKeyboardOpen = true;
             _touchHook.Remove();
             _touchHook.Add();
         }
 
         private void OnKeyboardClosed()
         {
+            _isKeyboardOpen = false;
             _touchHook.Remove();
         }
 
