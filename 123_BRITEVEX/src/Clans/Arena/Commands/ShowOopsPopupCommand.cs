@@ -50,6 +50,7 @@ namespace BRITEVEX.Clans.Arena.Commands
                     if (popup == null ||
                         stopToken.IsCancellationRequested)
                     {
+                        popup?.Dispose();
                         return;
                     }
 
