@@ -386,7 +386,12 @@ namespace BRITEVEX.Clans.Arena.Lobby.Controller
                 _mascotController.MascotCompleted -= OnMascotCompleted;
                 RemoveController(_mascotController);
                 _mascotController = null;
-                UpdateClanUserListView();
+                // The list is rebuilt only once it has been built, which means the presenter and
+                // the model are ready. Before that, the first build leaves the mascot row out.
+                if (!_shouldCenteringOwnerInScroll)
+                {
+                    UpdateClanUserListView();
+                }
             }
         }
 
