@@ -172,7 +172,10 @@ namespace BRITEVEX.Clans.Arena.Lobby.Controller
         {
             // Guards against a second status controller if OnStart runs again.
             if (_statusMessagesController != null)
+            {
+                _statusMessagesController.UserClanStatusChanged += UserClanStatusChanged;
                 return;
+            }
 
             _statusMessagesController = _controllerFactory.CreateEx<ClanStatusMessagesController>(null)
                 .WithContext(ViewContext)
@@ -223,7 +226,7 @@ namespace BRITEVEX.Clans.Arena.Lobby.Controller
         {
             var areYouSureResult = await ShowAreYouSurePopup();
             // A cancelled popup or No leaves the member in the clan.
-            if (!IsControllerAlive || !areYouSureResult.IsCompleted || areYouSureResult.Result == YesNoPopupResult.No)
+            if (!IsControllerAlive || !areYouSureResult.IsCompleted || areYouSureResult.Result != YesNoPopupResult.Yes)
                 return;
 
             Log.Info(LogCategory.Application | LogCategory.Feature, "Clans: Leave clan popup closed with result" + areYouSureResult.Result);
