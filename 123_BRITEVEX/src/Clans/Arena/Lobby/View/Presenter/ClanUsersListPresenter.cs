@@ -78,8 +78,7 @@ namespace BRITEVEX.Clans.Arena.Lobby.View.Presenter
 			_scrollModels = viewModels;
 			InitializeFromData(viewModels);
 			_clanUsersList.UpdateClanUserScrollData(_scrollModels);
-			// Row ids for centring count user rows only, so they match table rows only while no
-			// non-user item precedes them.
+			// Row ids for centring are positions in the full scroll model list, non-user items included.
 			var viewModelsArray = _scrollModels.Select(model => model as ClanUserViewModel).Where(model => model != null).ToArray();
 			SubscribeUsersView(viewModelsArray);
 
@@ -88,7 +87,7 @@ namespace BRITEVEX.Clans.Arena.Lobby.View.Presenter
 				var clanUserViewModel = viewModelsArray.FirstOrDefault(m => m.ClanUserModel.IsOwn);
 				if (clanUserViewModel != null)
 				{
-					var itemRowId = Array.IndexOf(viewModelsArray, clanUserViewModel);
+					var itemRowId = Array.IndexOf(_scrollModels, clanUserViewModel);
 					_clanUsersList.TryCenteringScrollByRowId(itemRowId);
 				}
 			}
@@ -157,14 +156,15 @@ namespace BRITEVEX.Clans.Arena.Lobby.View.Presenter
 		{
 			_actionButtonState = buttonState;
 
-			// In mascot mode the list changes only in _scrollModels; the table is not refreshed
-			// here, so the change shows on the next data update.
+			// In mascot mode the button is a scroll item, so the table is refreshed with the
+			// changed _scrollModels.
 			if (_userListState == ClanUserListStateEnum.Mascot)
 			{
 				View.HideStaticActionButton();
 				_scrollModels = buttonState == UserListActionButtonState.Hidden
 					? RemoveActionButtonModelFromScroll(_scrollModels)
 					: AddActionButtonToScroll(_scrollModels, buttonState);
+				_clanUsersList.UpdateClanUserScrollData(_scrollModels);
 				return;
 			}
 
