@@ -84,6 +84,12 @@ namespace BRITEVEX.Clans.Arena.Messages.Controller
             while (HasMessage)
             {
                 var message = GetMessage();
+                if (message.ClanStatusMessageType == ClanStatusMessageType.Unknown)
+                {
+                    Log.Error("Skipping Clan Status Message with unknown type.");
+                    ClanStatusMessagesService.RemoveMessage(message);
+                    continue;
+                }
                 var popupResult = await PrepareAndShowClanStatusPopup(message);
                 if (!IsControllerAlive || popupResult == ClanStatusPopupResult.Error)
                 {
@@ -127,7 +133,14 @@ namespace BRITEVEX.Clans.Arena.Messages.Controller
         protected async void OnMessageReceived()
         {
             ClanStatusMessagesService.MessageReceived -= OnMessageReceived;
-            await ProcessCachedMessages();
+            try
+            {
+                await ProcessCachedMessages();
+            }
+            catch (Exception e)
+            {
+                Log.Error($"Processing clan status messages failed: {e}");
+            }
             if (!IsControllerAlive) return;
             ResubscribeMessages();
         }
