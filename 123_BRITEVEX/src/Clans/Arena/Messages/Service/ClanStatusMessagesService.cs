@@ -57,6 +57,7 @@ namespace BRITEVEX.Clans.Arena.Messages.Service
         /// </summary>
         private readonly List<ClanStatusMessageModel> _messages = new List<ClanStatusMessageModel>();
         private IDisposable _subscriptionToken;
+        private int _subscriptionGeneration;
 
         public ClanStatusMessagesService(IRenvatraMessagingService messagingService, IClanDtoEnumConverter clanDtoEnumConverter,
             IClanLogoService logoService, IClansModelBuilder modelBuilder, IEventBusPublisher eventBus, IClanStatusMessagesApi clanStatusMessagesApi, IExecutionStrategies executionStrategies)
@@ -77,14 +78,20 @@ namespace BRITEVEX.Clans.Arena.Messages.Service
         }
 
         /// <summary>
-        /// This is async void, so the token is stored only once the subscription completes. A
-        /// Deinitialize that runs earlier finds the token null and leaves the later subscription
-        /// active.
+        /// This is async void, so the token is stored only once the subscription completes. If
+        /// Deinitialize runs earlier, the completed subscription is disposed at once.
         /// </summary>
         private async void Subscribe()
         {
-            _subscriptionToken = await _messagingService.Messenger.Subscribe<ClanStatusMessageDto>(
+            var generation = _subscriptionGeneration;
+            var token = await _messagingService.Messenger.Subscribe<ClanStatusMessageDto>(
                 ClanStatusMessage, HandleClanStatusMessage);
+            if (generation != _subscriptionGeneration)
+            {
+                token.DisposeIfNotNull();
+                return;
+            }
+            _subscriptionToken = token;
         }
 
         /// <summary>
@@ -211,7 +218,9 @@ namespace BRITEVEX.Clans.Arena.Messages.Service
         {
             Log.Info("Clans: Deinitialize ClanStatusMessagesService");
             // Safe to call more than once; Dispose routes here as well.
+            _subscriptionGeneration++;
             _subscriptionToken.DisposeIfNotNull();
+            _subscriptionToken = null;
         }
 
         public void Dispose()
