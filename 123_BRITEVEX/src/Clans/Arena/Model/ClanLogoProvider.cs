@@ -22,8 +22,8 @@ using XLog;
 namespace BRITEVEX.Clans.Arena.Model
 {
     /// <summary>
-    /// Downloads and caches small clan logo sprites keyed by logo id. Disposing it cancels nothing
-    /// in flight but frees completed sprites.
+    /// Downloads and caches small clan logo sprites keyed by logo id. Disposing it cancels loads
+    /// in flight and frees completed sprites.
     /// </summary>
     public class ClanLogoProvider : IClanLogoProvider, IDisposable
     {
@@ -71,7 +71,7 @@ namespace BRITEVEX.Clans.Arena.Model
             {
                 var logoModels = await _logoService.GetLogoModelList();
                 
-                if (logoModels.IsNullOrEmpty() || _cancellationTokenSource.Token.IsCancellationRequested)
+                if (logoModels.IsNullOrEmpty() || _cancellationTokenSource.IsCancellationRequested)
                 {
                     return;
                 }
@@ -108,8 +108,9 @@ namespace BRITEVEX.Clans.Arena.Model
 
             // Checked after the await because disposal can happen while the download is in
             // progress.
-            if (_cancellationTokenSource.Token.IsCancellationRequested)
+            if (_cancellationTokenSource.IsCancellationRequested)
             {
+                stream?.Dispose();
                 return null;
             }
             
@@ -124,12 +125,14 @@ namespace BRITEVEX.Clans.Arena.Model
             catch (Exception e)
             {
                 Log.Error(LogCategory.Feature | LogCategory.Api, "Clans: ClanLogoProvider: Logo image creating was finished with error", e);
+                stream?.Dispose();
                 return null;
             }
 
             if (texture2D == null)
             {
                 Log.Error(LogCategory.Feature | LogCategory.Api, "Clans: ClanLogoProvider: Logo image creating was finished with null result");
+                stream?.Dispose();
                 return null;
             }
             
@@ -146,9 +149,11 @@ namespace BRITEVEX.Clans.Arena.Model
 
         public void Dispose()
         {
-            // Disposing the source leaves pending tasks able to observe the token only through
-            // IsCancellationRequested. Sprites still loading at this point are not disposed by
-            // this loop.
+            // The source is cancelled before disposal so pending loads stop; they check the
+            // source's IsCancellationRequested, which stays safe after disposal. Sprites still
+            // loading at this point are not disposed by this loop.
+            if (!_cancellationTokenSource.IsCancellationRequested)
+                _cancellationTokenSource.Cancel();
             _cancellationTokenSource.Dispose();
 
             foreach (var logImage in _logoImages)
