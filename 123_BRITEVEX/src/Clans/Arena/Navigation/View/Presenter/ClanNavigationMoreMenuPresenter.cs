@@ -52,8 +52,11 @@ namespace BRITEVEX.Clans.Arena.Navigation.View.Presenter
       // early.
       _isMoreMenuShown = true;
       await View.ShowMoreMenu();
-      // The hook is attached only after the open animation finishes.
-      _touchHookForMoreMenu.Add();
+      // The hook is attached only after the open animation finishes, and only if the menu is still open.
+      if (_isMoreMenuShown)
+      {
+        _touchHookForMoreMenu.Add();
+      }
     }
 
     public void CloseMoreMenuIfNeed()
