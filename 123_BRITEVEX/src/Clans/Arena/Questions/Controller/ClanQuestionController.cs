@@ -82,7 +82,7 @@ namespace BRITEVEX.Clans.Arena.Questions.Controller
                 return;
             }
             
-            _contentHolder.AddChild(_popup);
+            _contentHolder?.AddChild(_popup);
         }
 
         private async Task<bool> LoadPopupResource()
@@ -171,7 +171,7 @@ namespace BRITEVEX.Clans.Arena.Questions.Controller
         {
             CancelExternalTokenSource();
             
-            _contentHolder.RemoveChild(_popup, Monosyne.Components.ComponentRemoveMode.Drop);
+            _contentHolder?.RemoveChild(_popup, Monosyne.Components.ComponentRemoveMode.Drop);
             _popup.DisposeIfNotNull();
             _popup = null;
             _contentHolder = null;
