@@ -107,11 +107,10 @@ namespace BRITEVEX.Clans.Arena.Service
             if (_cachedUserClanStatusesModel == UserClanStatusesModel.Empty ||
                 _cachedUserClanStatusesModel == UserClanStatusesModel.WithError)
             {
-                // A running or completed refresh is reused; a new one starts only when none exists
-                // or the last one faulted or was cancelled. A refresh that returned Error still
-                // counts as completed, so it is awaited again and the cache stays Empty.
-                if (_refreshUserClanStatusesTask == null || _refreshUserClanStatusesTask.IsFaulted ||
-                    _refreshUserClanStatusesTask.IsCanceled)
+                // A running refresh is reused; a new one starts when none exists or the last one
+                // has completed (successfully, with Error, faulted or cancelled), so an unusable
+                // cache is always retried.
+                if (_refreshUserClanStatusesTask == null || _refreshUserClanStatusesTask.IsCompleted)
                 {
                     _refreshUserClanStatusesTask = RefreshUserClanStatuses();
                 }
