@@ -98,7 +98,7 @@ namespace BRITEVEX.Clans.Arena.Service
 			var model = _modelBuilder.BuildCompactClanModel(
 				result,
 				clanUserList.Users,
-				logoModelList.Result
+				await logoModelList
 			);
 
 			return model;
