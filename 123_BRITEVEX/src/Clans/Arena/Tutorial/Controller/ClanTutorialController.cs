@@ -161,10 +161,14 @@ namespace BRITEVEX.Clans.Arena.Tutorial.Controller
                     Complete(Unit.Nothing);
                     return false;
                 }
-                // Reached when the controller died while waiting; results are dropped without an
+                // Reached when the controller died while waiting; results are disposed without an
                 // error popup.
                 if (IsControllerAlive.Not())
+                {
+                    createPopupTask.Result?.Dispose();
+                    getBackgroundImageTask.Result?.Dispose();
                     return false;
+                }
                 _popup = createPopupTask.Result;
                 // The presenter must exist before InitPaginator and the event subscriptions below.
                 var param = new ClanTutorialPresenterParameters(AsPopup);
@@ -191,7 +195,10 @@ namespace BRITEVEX.Clans.Arena.Tutorial.Controller
             {
                 pageImageStream = await _tutorialPagesProvider.GetPagesImageStream(index);
                 if (IsControllerAlive.Not())
+                {
+                    pageImageStream?.Dispose();
                     return;
+                }
             }
             if (pageImageStream.IsNull())
             {
