@@ -43,7 +43,7 @@ namespace BRITEVEX.Clans.Arena.Utils.Animation
 
 			// On the finishing tick the nodes are not moved again; they keep the last position
 			// computed before it.
-			if (_tween.State == TweenState.Finished)
+			if (_tween.State == TweenState.Stopped)
 				_completionSource.SetResult(Unit.Nothing);
 			else
 			{
