@@ -212,12 +212,12 @@ namespace BRITEVEX.SlotoCardsBingo.Bingo.Board.Presenter
             
             cellView.HideStarView(false);
 
-            // The counter resets only when the card zooming out was the latest one zoomed and not
-            // the first, so stacked older zooms may keep higher orders than a reset counter.
+            // The counter steps back only when the card zooming out was the latest one zoomed and not
+            // the first, so cards still zoomed keep orders below the next one handed out.
             int lastPriorityOrder = _highPriorityOrder - 1;
 
             if (cellView.DrawOrder == lastPriorityOrder && cellView.DrawOrder != DefaultHightPriorityOrder)
-                _highPriorityOrder = DefaultHightPriorityOrder;
+                _highPriorityOrder = lastPriorityOrder;
             
             cellView.DrawOrder = DefaultOrder;
         }
