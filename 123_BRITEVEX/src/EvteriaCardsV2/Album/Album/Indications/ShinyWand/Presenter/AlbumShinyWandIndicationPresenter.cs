@@ -56,6 +56,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Presenter
         /// later one.
         /// </summary>
         private readonly RepeatableCancellationTokenSource _showTollTipCts = new RepeatableCancellationTokenSource();
+        private CancellationTokenSource _tooltipCancellationSource;
 
 
         public AlbumShinyWandIndicationPresenter(
@@ -105,6 +106,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Presenter
                 this._viewContext.Dispose();
                 Unsubscribe();
                 UnsubscribeFromTouchEvent();
+                this._tooltipCancellationSource?.Dispose();
+                this._tooltipCancellationSource = null;
 
                 // Null when OnInitialize completed early, because then the view was never added.
                 if (this._indicationItem != null)
@@ -216,9 +219,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Presenter
                 // minutes gives "45:00" (minutes:seconds).
                 var timeSpan = TimeSpan.FromTicks(timeValue);
 
-                // At exactly one hour TotalHours is not above 1, so "mm:ss" shows "00:00" because
-                // the hour is dropped.
-                if (timeSpan.TotalHours > 1)
+                // From exactly one hour on, hours:minutes is used so the hour is never dropped.
+                if (timeSpan.TotalHours >= 1)
                 {
                     return string.Format("{0:d2}:{1:d2}", (int)timeSpan.TotalHours, timeSpan.Minutes);
                 }
@@ -270,6 +272,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Presenter
                 // The auto-hide stops either when the presenter is disposed or when the tooltip is
                 // hidden early by a touch.
                 var localCancellationSource = CancellationTokenSource.CreateLinkedTokenSource(this.DisposeToken, cancellationToken);
+                this._tooltipCancellationSource?.Dispose();
+                this._tooltipCancellationSource = localCancellationSource;
 
                 var localCancellationToken = localCancellationSource.Token;
                 _view.ShowTooltip();
@@ -283,6 +287,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Presenter
         {
             // Cancels the pending delay, so HideTooltip runs only once per showing.
             this._showTollTipCts.Cancel();
+            this._tooltipCancellationSource?.Dispose();
+            this._tooltipCancellationSource = null;
 
             this._view.HideTooltip();
             this.UnsubscribeFromTouchEvent();
