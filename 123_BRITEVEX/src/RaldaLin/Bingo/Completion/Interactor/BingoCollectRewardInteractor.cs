@@ -39,6 +39,7 @@ namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor
                                             IExecutionStrategies executionStrategies)
         {
             _cancellationTokenSource = new CancellationTokenSource();
+            DisposeToken = _cancellationTokenSource.Token;
             _bingoStorage = bingoStorage;
             _bingoRewardStorage = bingoRewardStorage;
             _userBonusService = userBonusService;
@@ -52,7 +53,7 @@ namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor
             _cancellationTokenSource.Dispose();
         }
 
-        private CancellationToken DisposeToken => _cancellationTokenSource.Token;
+        private CancellationToken DisposeToken { get; }
 
         public BingoBoardState Board => _bingoStorage.CurrentBoard;
 
@@ -95,7 +96,7 @@ namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor
             // when the balance is not.
             await _userBonusService.Refresh();
             // A disposed interactor returns false and leaves the balance as it is.
-            return DisposeToken.IsCancellationRequested ? false : UpdateBalance(results.ToArray());
+            return _cancellationTokenSource.IsCancellationRequested ? false : UpdateBalance(results.ToArray());
         }
 
         private bool UpdateBalance(CollectUserBonusResponse[] response)
