@@ -314,10 +314,16 @@ namespace BRITEVEX.SlotoCards.Album.UI
 
         private void SetBackgroundImageUrl()
         {
-            // A new handler is added on every call, so earlier handlers also run on later loads;
-            // each only clears _pendingLoad.
-            _backgroundImage.Loaded += b => { _pendingLoad = false; };
+            // The handler is detached before being attached, so only one is ever subscribed;
+            // it only clears _pendingLoad.
+            _backgroundImage.Loaded -= OnBackgroundLoaded;
+            _backgroundImage.Loaded += OnBackgroundLoaded;
             _backgroundImage.Url = _imageResolver.GetBackgroundOfAlbum(_albumModel.BackgroundAndCoverUrlTemplate);
+        }
+
+        private void OnBackgroundLoaded(bool loaded)
+        {
+            _pendingLoad = false;
         }
 
         private string GetBadgeLinkForSetLogo(int albumId, int index)
