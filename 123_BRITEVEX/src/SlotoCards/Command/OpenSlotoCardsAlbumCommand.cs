@@ -102,9 +102,8 @@ namespace BRITEVEX.SlotoCards.Command
             {
                 var albumCollection = await _commandFactory.Get<GetCollectionModelSafeCommand>().Execute(controller);
                 var lastAlbumIndex = albumCollection.LastOpenedAlbumIndex();
-                // Index 0 gives id 0, the same as "none", so the first album is never chosen here
-                // and the flow goes to the gallery.
-                lastOpenedAlbumId = lastAlbumIndex > 0 ? albumCollection.Albums[lastAlbumIndex].AlbumId : 0;
+                // A negative index means none and gives id 0, so the flow goes to the gallery.
+                lastOpenedAlbumId = lastAlbumIndex >= 0 ? albumCollection.Albums[lastAlbumIndex].AlbumId : 0;
             }
             return lastOpenedAlbumId;
         }
