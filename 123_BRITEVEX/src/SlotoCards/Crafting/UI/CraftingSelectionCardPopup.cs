@@ -484,7 +484,7 @@ namespace BRITEVEX.SlotoCards.Crafting.UI
 
 		public CraftingSelectionCardPopup WithSelectedGame(CraftingPreviewModel craftingGame)
 		{
-			_maxWinCoinsTxt.TextLineRenderer.Text = string.Format(AppResources.Crafting_SelectedCart_WinUp, craftingGame.StarsCount, craftingGame.MaxWin.ToCommaSeparatedString());
+			_maxWinCoinsTxt.TextLineRenderer.Text = string.Format(AppResources.Crafting_SelectedCart_WinUp, craftingGame.MaxWin.ToCommaSeparatedString());
 			_progressBar.Numeric.Max = craftingGame.StarsCount;
 			return this;
 		}
