@@ -230,8 +230,8 @@ namespace BRITEVEX.SlotoCards.MainGallery.UI
 
             UnsubscribeSwiping();
 
-            // This runs with the index before it is raised.
-            UpdateAlbumExpirationTimer(_currentAlbumIndex);
+            // This runs before the index is raised, so it targets the next album explicitly.
+            UpdateAlbumExpirationTimer(_currentAlbumIndex + 1);
 
             // The old index picks the "animRight" step. The index only moves after the wait
             // finishes.
