@@ -266,8 +266,9 @@ namespace BRITEVEX.SlotoCards.Ribbons.UI
             // Forces the timer visible on each tick, which undoes an earlier HideTimer or
             // DisableLogo while the countdown runs.
             IsTimerVisible = true;
-            // "hh" wraps at 24 hours and drops days, so 1 day 2:03:04 shows as "02:03:04".
-            var str = timerSpan.ToString(format: @"hh\:mm\:ss", CultureInfo.InvariantCulture);
+            // Whole days are counted into the hours, so 1 day 2:03:04 shows as "26:03:04".
+            var str = ((int)timerSpan.TotalHours).ToString("00", CultureInfo.InvariantCulture)
+                      + timerSpan.ToString(format: @"\:mm\:ss", CultureInfo.InvariantCulture);
             _timerTxt.TextLineRenderer.Text = str;
         }
 
