@@ -44,10 +44,15 @@ namespace BRITEVEX.SlotoCards.Rules.Controller
                 await _imageProvider.StartDownload(StopToken);
 
                 var loaded = await loadingTask;
-                // Stops silently if the controller was stopped or the assets failed to load; the
-                // popup then never opens.
-                if(!IsControllerAlive || !loaded)
+                // Stops silently if the controller was stopped; if the assets failed to load the
+                // controller completes and the popup never opens.
+                if(!IsControllerAlive)
                     return;
+                if(!loaded)
+                {
+                    Complete(CollectiblesPopupResult.BackToAlbums);
+                    return;
+                }
                 
                 _rulesPopup.InitPaginator(_imageProvider.ImageCount);
             }
@@ -97,7 +102,10 @@ namespace BRITEVEX.SlotoCards.Rules.Controller
                 // The overlay is released before bailing out, and a stopped controller must not
                 // touch the popup.
                 if (!IsControllerAlive)
+                {
+                    stream?.Dispose();
                     return;
+                }
             }
 
             // A missing page image shows a generic error and then returns to the albums, ending
