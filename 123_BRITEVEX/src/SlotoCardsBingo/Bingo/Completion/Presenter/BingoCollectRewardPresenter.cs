@@ -111,7 +111,7 @@ namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Presenter
         {
             _overlay.ShowOverlay();
             return Observable.FromAsync(() => _interactor.CollectAllBonuses())
-                .Then(_ => OnAllBonusesCollected(), DisposeToken)
+                .Then(collected => collected ? OnAllBonusesCollected() : (Task)ErrorFlow(), DisposeToken)
                 .Select(() => Unit.Nothing, DisposeToken)
                 .Catch((Exception e) => ErrorFlow(), DisposeToken);
         }
