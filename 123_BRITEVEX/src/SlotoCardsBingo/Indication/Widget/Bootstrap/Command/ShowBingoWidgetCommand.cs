@@ -43,10 +43,11 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Bootstrap.Command
 
             // A None token can never be cancelled, so registering a callback on it would be
             // useless.
+            var registration = default(System.Threading.CancellationTokenRegistration);
             if (widgetContext.DisposeToken != System.Threading.CancellationToken.None)
             {
                 // Unloading the machine disposes the built root through Cancel.
-                widgetContext.DisposeToken.Register(Cancel);
+                registration = widgetContext.DisposeToken.Register(Cancel);
             }
 
             var assetResult =
@@ -55,6 +56,7 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Bootstrap.Command
             // We have to cancel all already running server calls and just to exit.
             if (!assetResult || widgetContext.DisposeToken.IsCancellationRequested)
             {
+                registration.Dispose();
                 return;
             }
 
@@ -62,6 +64,7 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Bootstrap.Command
             // Awaits the presentation until it ends, which keeps the command running for the
             // widget's lifetime.
             await _root.Observe();
+            registration.Dispose();
         }
 
         private void Cancel()
