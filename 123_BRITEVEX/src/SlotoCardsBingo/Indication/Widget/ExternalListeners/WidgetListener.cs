@@ -69,8 +69,8 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.ExternalListeners
                 widget.Unregister(_registrator);
             }
 
-            // Clears every queued widget, not only the one passed in.
-            _widgetsToRegister.Clear();
+            // Removes only the widget passed in from the queue.
+            _widgetsToRegister.Remove(widget);
         }
 
         public void Dispose()
