@@ -82,6 +82,8 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Monitor
             }
 
             _disposeTokenSource.DisposeIfNotNull();
+            _disposeTokenSource = null;
+            _disposeToken = default(CancellationToken);
         }
     }
 }
