@@ -55,7 +55,7 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.View
 
         public void ShowIcon(bool value)
         {
-            _sceneObject.Visible = false;
+            _sceneObject.Visible = value;
         }
 
         public void ShowTooltip()
