@@ -192,8 +192,8 @@ namespace BRITEVEX.SlotoCardsBingo.Monitor
         private async Task WaitForBingoCardsProcessingCompletion(List<int> bingoProcessingCards,
             ReceivedCardsState collectibleState)
         {
-            // Checks against the same state object captured at the start; later notifications are
-            // only used as a signal to re-check.
+            // Checks against the state object captured at the start, then against the latest
+            // state stored after each notification.
             bool isProcessed = IsBingoCardsProcessed(bingoProcessingCards, collectibleState);
             while (!isProcessed)
             {
@@ -204,6 +204,7 @@ namespace BRITEVEX.SlotoCardsBingo.Monitor
                     return;
                 }
 
+                collectibleState = _cardsProcessingStorage.ProcessingState.Value ?? collectibleState;
                 isProcessed = IsBingoCardsProcessed(bingoProcessingCards, collectibleState);
             }
         }
