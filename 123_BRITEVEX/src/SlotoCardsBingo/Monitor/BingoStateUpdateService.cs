@@ -22,6 +22,7 @@ namespace BRITEVEX.SlotoCardsBingo.Monitor
         private readonly IDelayWrapper _delayWrapper;
         
         private IDisposable[] _subscriptionTokens;
+        private int _startGeneration;
 
         public BingoStateUpdateService(ISlotomaniaMessagingService messagingService, IDynamicConfig dynamicConfig,
             IDelayWrapper delayWrapper)
@@ -47,11 +48,12 @@ namespace BRITEVEX.SlotoCardsBingo.Monitor
         }
 
         /// <summary>
-        /// async void, so callers cannot await the subscriptions; Stop called before both complete
-        /// finds _subscriptionTokens still unset.
+        /// async void, so callers cannot await the subscriptions; if Stop is called before both complete,
+        /// they are released as soon as they arrive.
         /// </summary>
         public async void Start()
         {
+            var generation = ++_startGeneration;
             // PersistentAndOnlyLastOne replays only the latest stored message of each type on
             // subscription.
             var t1 = await _messagingService.Messenger.Subscribe<object>(OnBingoStateChanged,
@@ -60,12 +62,20 @@ namespace BRITEVEX.SlotoCardsBingo.Monitor
                 BingoCreatedMessageType,
                 MessageReplayMode.PersistentAndOnlyLastOne);
             
+            if (generation != _startGeneration)
+            {
+                new[] { t1, t2 }.DisposeAll();
+                return;
+            }
+
             _subscriptionTokens = new[] { t1, t2 };
         }
 
         public void Stop()
         {
-            _subscriptionTokens.DisposeAll();
+            _startGeneration++;
+            _subscriptionTokens?.DisposeAll();
+            _subscriptionTokens = null;
         }
 
         /// <summary>
