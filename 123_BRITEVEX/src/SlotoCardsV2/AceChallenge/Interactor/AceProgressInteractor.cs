@@ -94,14 +94,20 @@ namespace BRITEVEX.SlotoCardsV2.AceChallenge.Interactor
             // awaiting so concurrent getters wait on it.
             var commonTask = Task.WhenAll(getAceChallengeViewData, loadAlbumTask);
             _pendingTasks.Add(commonTask);
-            await commonTask;
+            try
+            {
+                await commonTask;
             
-            // Safe to read Result here because WhenAll has completed; only the asset load outcome
-            // is kept.
-            _assetsLoaded = loadAlbumTask.Result;
-            // If either task throws, this line is skipped and the faulted task stays in the list,
-            // so later getters rethrow its exception.
-            _pendingTasks.Remove(commonTask);    
+                // Safe to read Result here because WhenAll has completed; only the asset load outcome
+                // is kept.
+                _assetsLoaded = loadAlbumTask.Result;
+            }
+            finally
+            {
+                // The task leaves the list whether it succeeded or threw, so later getters do not
+                // keep waiting on a finished load.
+                _pendingTasks.Remove(commonTask);    
+            }
             return Monosyne.Unit.Nothing;
         }
 
