@@ -39,16 +39,30 @@ namespace BRITEVEX.SlotoCardsV2.AceChallenge.Storage
         }
 
         /// <summary>
-        /// Saving again for the same album replaces the entry without releasing the stream it held.
+        /// Saving again for the same album replaces the entry, releasing and disposing the stream it held.
         /// </summary>
         public void SaveBackground(int albumId, Stream bg)
         {
+            Stream old;
+            if (_backgrounds.TryGetValue(albumId, out old))
+            {
+                if (old == bg) return;
+                old.Release();
+                old.Dispose();
+            }
             bg.AddReference();
             _backgrounds[albumId] = bg;
         }
 
         public void SaveSpinHolder(int albumId, Stream holder)
         {
+            Stream old;
+            if (_spinHolders.TryGetValue(albumId, out old))
+            {
+                if (old == holder) return;
+                old.Release();
+                old.Dispose();
+            }
             holder.AddReference();
             _spinHolders[albumId] = holder;
         }
