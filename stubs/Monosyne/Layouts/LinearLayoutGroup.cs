@@ -24,5 +24,8 @@ namespace Monosyne.Layouts
 
         /// <summary>Puts the element at the index of the layout order (123's album indications, by priority).</summary>
         public void InsertElement(int index, ILayoutElement element) => _elements.Insert(index, element);
+
+        /// <summary>Takes the element out of the layout order.</summary>
+        public void RemoveElement(ILayoutElement element) => _elements.Remove(element);
     }
 }

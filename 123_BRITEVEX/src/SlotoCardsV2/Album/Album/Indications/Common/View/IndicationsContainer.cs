@@ -37,9 +37,14 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.Common.View
 
         public void RemoveItem(IIndicationItem indication)
         {
-            // Removes both the list entry and the scene node; both must go, since FindIndication
-            // searches the list for each layout element.
-            _items.Remove(indication as AlbumIndicationContainer);
+            // Removes the list entry, the layout element and the scene node; all must go, since
+            // FindIndication searches the list for each layout element.
+            var container = indication as AlbumIndicationContainer;
+            _items.Remove(container);
+            if (container != null)
+            {
+                _layoutGroupNode.LinearLayoutGroup.RemoveElement(container.Element);
+            }
             _layoutGroupNode.RemoveChild(indication.Node);
         }
 
