@@ -110,6 +110,13 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.Pre
                 TryRemoveChild(_timerPresenter);
             }
 
+            if (info == null)
+            {
+                Log.Warn("Attempt initialize conversion indication with NULL data");
+                _view.SetConversionButtonActive(false);
+                return;
+            }
+
             _view.SetConversionButtonActive(info.ConversionAvailable);
             if (info.ConversionAvailable)
             {
