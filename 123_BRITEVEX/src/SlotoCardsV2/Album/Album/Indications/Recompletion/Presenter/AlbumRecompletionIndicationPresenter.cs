@@ -103,9 +103,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.Recompletion.Presenter
         private void UpdateIndicationView()
         {
             _view.SetCompletionActive(false);
-            // The re-completion button is always left hidden here; only the completion count is
-            // ever shown.
-            _view.SetRecompletionButtonActive(false);
+            // The re-completion button is shown only when re-completion is enabled.
+            _view.SetRecompletionButtonActive(_interactor.IsRecompletionEnabled);
 
             if (_interactor.HasCompletions)
             {
