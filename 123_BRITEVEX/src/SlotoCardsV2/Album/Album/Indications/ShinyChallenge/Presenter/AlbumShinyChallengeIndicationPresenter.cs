@@ -118,6 +118,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Presenter
             _interactor.SetAlbumLockForForceClosing(false);
             _viewContext.Dispose();
             Unsubscribe();
+
+            if (_indication != null)
+            {
+                _viewContainer.RemoveItem(_indication);
+                _indicationContainer.DisposeIfNotNull();
+            }
         }
 
         private void OnIndicationClicked()
