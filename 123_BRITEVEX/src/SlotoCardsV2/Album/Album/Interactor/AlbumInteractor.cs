@@ -117,9 +117,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Interactor
           return;
         }
 
-        // Several qualifying events while locked add the handler more than once. The first unlock
-        // removes one copy and closes, so any remaining copies can raise CloseAlbum again on a
-        // later unlock.
+        // Several qualifying events while locked keep a single handler attached, so the first unlock
+        // raises CloseAlbum once.
+        _collectionAlbumStorage.RegularAlbumStorage.IsAlbumLockedForForceClosing.ValueChanged -= CloseAlbumDelayed;
         _collectionAlbumStorage.RegularAlbumStorage.IsAlbumLockedForForceClosing.ValueChanged += CloseAlbumDelayed;
       }
     }
