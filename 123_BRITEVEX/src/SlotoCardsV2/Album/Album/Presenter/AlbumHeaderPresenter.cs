@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using XLog;
 using Core.Utils;
@@ -40,9 +41,20 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Presenter
         
         private async Task<Unit> InitializeView()
         {
-            AlbumHeaderViewData viewData = await CreateViewData();
-            _view.SetData(viewData);            
-            _view.SetActive(true);
+            try
+            {
+                AlbumHeaderViewData viewData = await CreateViewData();
+                if (DisposeToken.IsCancellationRequested)
+                {
+                    return Unit.Nothing;
+                }
+                _view.SetData(viewData);            
+                _view.SetActive(true);
+            }
+            catch (Exception e)
+            {
+                Log.Error($"Failed to initialize header for {_interactor.AlbumId} album: {e}");
+            }
             
             return Unit.Nothing;
         }
