@@ -117,7 +117,10 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Presenter
             _view = await _viewProvider.GetSetViewAsync(null, DisposeToken);
 
             if (Completed)
+            {
+                _overlay.HideOverlay();
                 return Unit.Nothing;
+            }
 
             await _interactor.Initialize();
 
