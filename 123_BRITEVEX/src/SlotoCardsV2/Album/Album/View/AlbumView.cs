@@ -62,6 +62,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.View
         private readonly WebImageNode _primaryBgImage;
         private readonly WebImageNode _secondaryBgImage;
         private readonly IAlbumSkin _albumSkin;
+        private TaskCompletionSource<Unit> _coverTcs;
+        private TaskCompletionSource<Unit> _primaryBgTcs;
+        private TaskCompletionSource<Unit> _secondaryBgTcs;
         private ContainerNode _cardsPlace2;
         private ContainerNode _cardsPlace3;
         private ContainerNode _aceCardPlaceholder;
@@ -101,6 +104,17 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.View
             _backgroundPrimaryHolder.AddChild(_primaryBgImage);
             _secondaryBgImage = new WebImageNode(Game, webImageLoader, true) { SuppressEarlyClean = true };
             _backgroundSecondaryHolder.AddChild(_secondaryBgImage);
+            _coverImage.Loaded += b => _coverTcs?.TrySetResult(Unit.Nothing);
+            _primaryBgImage.Loaded += b =>
+            {
+                ImageBackgroundPrimary_Dynamic();
+                _primaryBgTcs?.TrySetResult(Unit.Nothing);
+            };
+            _secondaryBgImage.Loaded += b =>
+            {
+                ImageBackgroundSecondary_Dynamic();
+                _secondaryBgTcs?.TrySetResult(Unit.Nothing);
+            };
             _bindingFactory = bindingFactory;
 
             // Start the opened-spine idle loop straight away, before the album is shown.
@@ -540,13 +554,11 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.View
             // An empty or null URL leaves the current cover as it is and finishes at once.
             if (string.IsNullOrEmpty(coverUrl)) return Task.FromResult(Unit.Nothing);
 
-            var tcs = new TaskCompletionSource<Unit>();
-            // The task completes on the first Loaded event. The handler is never removed, so each
-            // call adds one more handler to the same image node. TrySetResult keeps the extra
-            // calls on older sources harmless.
-            _coverImage.Loaded += b => tcs.TrySetResult(Unit.Nothing);
+            if (_coverTcs == null || _coverTcs.Task.IsCompleted) _coverTcs = new TaskCompletionSource<Unit>();
+            // The task completes on the next Loaded event. A call made while an earlier one is
+            // still waiting shares its task source.
             _coverImage.Url = coverUrl;
-            return tcs.Task;
+            return _coverTcs.Task;
         }
 
         public Task<Unit> SetPrimaryBg(string primaryBgUrl)
@@ -556,14 +568,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.View
             ImageBackgroundPrimary_Default();
             if (string.IsNullOrEmpty(primaryBgUrl)) return Task.FromResult(Unit.Nothing);
 
-            var tcs = new TaskCompletionSource<Unit>();
-            _primaryBgImage.Loaded += b =>
-            {
-                ImageBackgroundPrimary_Dynamic();
-                tcs.TrySetResult(Unit.Nothing);
-            };
+            if (_primaryBgTcs == null || _primaryBgTcs.Task.IsCompleted) _primaryBgTcs = new TaskCompletionSource<Unit>();
             _primaryBgImage.Url = primaryBgUrl;
-            return tcs.Task;
+            return _primaryBgTcs.Task;
         }
 
         public Task<Unit> SetSecondaryBg(string bgUrl)
@@ -573,14 +580,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.View
             ImageBackgroundSecondary_Default();
             if (string.IsNullOrEmpty(bgUrl)) return Task.FromResult(Unit.Nothing);
 
-            var tcs = new TaskCompletionSource<Unit>();
-            _secondaryBgImage.Loaded += b =>
-            {
-                ImageBackgroundSecondary_Dynamic();
-                tcs.TrySetResult(Unit.Nothing);
-            };
+            if (_secondaryBgTcs == null || _secondaryBgTcs.Task.IsCompleted) _secondaryBgTcs = new TaskCompletionSource<Unit>();
             _secondaryBgImage.Url = bgUrl;
-            return tcs.Task;
+            return _secondaryBgTcs.Task;
         }
 
         #endregion
