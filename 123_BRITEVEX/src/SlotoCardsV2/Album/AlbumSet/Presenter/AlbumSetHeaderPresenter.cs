@@ -22,6 +22,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
         AlbumSetRewardsPresenter _rewardsPresenter;
 
         bool _initial = true;
+        int _setChangeVersion;
 
         public AlbumSetHeaderPresenter(
             IAlbumSetHeaderView view,
@@ -71,15 +72,16 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
         }
 
         /// <summary>
-        /// Async void: overlapping set changes can finish out of order, and the last one to finish
-        /// wins.
+        /// Async void: overlapping set changes can finish out of order, and only the latest change
+        /// is applied.
         /// </summary>
         async void OnCurrentSetChanged(SetState state)
         {
+            var version = ++_setChangeVersion;
             var viewData = await CreateViewData(state);
             // A null view data from an early exit arrives only once Completed is true, so this
             // check also keeps it from reaching SetData.
-            if (Completed)
+            if (Completed || version != _setChangeVersion)
                 return;
             _view.SetData(viewData);
 
