@@ -67,13 +67,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
             _setId = prameters.SetId;
         }
 
-        protected override Task OnInitialize()
+        protected override async Task OnInitialize()
         {
-            // Not awaited: the presenter completes at once while the reward lookups run on, so
-            // each await below checks Completed before touching views.
-            ShowRewards(_setId);
+            // The presenter completes once the reward lookups finish; each await below checks
+            // Completed before touching views.
+            await ShowRewards(_setId);
             Complete();
-            return TaskUtils.CompletedTask;
         }
 
         private async Task ShowRewards(int setId)
@@ -101,7 +100,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
             if (shinySetInfo != null)
             {
                 // Setting up shinable rewards.
-                ShowShinableRewards(shinySetInfo);
+                await ShowShinableRewards(shinySetInfo);
 
                 // Getting potential image url for extra reward.
                 var extraRewardImageUrl = await _interactor.GetShinableExtraRewardImageUrl(shinySetInfo.ShinySetId);
