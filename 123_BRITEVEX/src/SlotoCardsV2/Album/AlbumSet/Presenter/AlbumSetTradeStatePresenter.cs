@@ -200,6 +200,11 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
             // The click handler re-checks the current state: during None or Cooldown it only
             // refreshes the view.
             var state = _interactor.TradingState.Value;
+            if (state == null)
+            {
+                return Monosyne.Unit.Nothing;
+            }
+
             if (state.TradeAvailability == TradeAvailability.None ||
                 state.TradeAvailability == TradeAvailability.Cooldown)
             {
