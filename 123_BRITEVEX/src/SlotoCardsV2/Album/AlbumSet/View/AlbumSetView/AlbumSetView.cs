@@ -27,6 +27,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView
         readonly AlbumSetHeaderView _headerView;
         readonly IUIFactory _uiFactory;
         readonly WebImageNode _backgroundImage;
+        TaskCompletionSource<Unit> _backgroundTcs;
 
         readonly IAlbumSetCardsView _cardsView;
         readonly SingleIndicationContainer _indicationContainer;
@@ -61,6 +62,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView
             // The background node is kept from early cleanup so the loaded set image survives
             // while the popup stays open.
             _backgroundImage.SuppressEarlyClean = true;
+            _backgroundImage.Loaded += b => _backgroundTcs?.TrySetResult(Unit.Nothing);
             _backgroundHolder.AddChild(_backgroundImage);
 
             _indicationContainer = new SingleIndicationContainer(_shinyActivationIconHolder, uiFactory);
@@ -173,11 +175,11 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView
         /// </summary>
         public Task<Unit> SetBackgroung(string url)
         {
-            var tcs = new TaskCompletionSource<Unit>();
-
-            // Each call adds a Loaded handler that is never removed, so older handlers also fire
-            // on later loads; TrySetResult keeps their already-completed tasks from throwing.
-            _backgroundImage.Loaded += b => tcs.TrySetResult(Unit.Nothing);
+            // A single Loaded handler completes the pending task; a call made while a load is still
+            // pending shares that task, so both complete on the next load.
+            if (_backgroundTcs == null || _backgroundTcs.Task.IsCompleted)
+                _backgroundTcs = new TaskCompletionSource<Unit>();
+            var tcs = _backgroundTcs;
             _backgroundImage.Url =  url;
 
             return tcs.Task;
