@@ -192,9 +192,13 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.HeaderView
             }
             else if (data.IsShinable)
             {
-                if (data.IsShinyFinished)
+                if (data.IsFinished && data.IsShinyFinished)
                 {
                     SetShinableAllCompletedHeaderState();
+                }
+                else if (data.IsShinyFinished)
+                {
+                    SetShinableShinyCompletedHeaderState();
                 }
                 else
                 {
@@ -598,8 +602,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.HeaderView
             if (isLocked)
             {
                 UpdateTooltipData(setsCountToUnlock);
-                // Subscribing again on repeated locked updates would add the handler more than
-                // once, since the unlocked branch is the only place it is removed.
+                // Any earlier subscription is removed first, so repeated locked updates keep a
+                // single handler.
+                _btnTooltip.Clicked -= OnTooltipShown;
                 _btnTooltip.Clicked += OnTooltipShown;
                 CreateTouchHook();
             }
