@@ -195,12 +195,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView
 
 		/// <summary>
 		/// There is no null check here, so this handler assumes SetData has already run. Each click
-		/// flips between the ask and timer buttons, but UpdateAskBtnState is not called, so the
-		/// visible buttons change only on the next SetTradingState.
+		/// selects the timer button; the visible buttons change on the next SetTradingState, which
+		/// the presenter's ask handler runs for an unavailable state.
 		/// </summary>
 		private void OnAskButtonClicked()
 		{
-			_showTimer = !_showTimer;
+			_showTimer = true;
 			AskButtonClicked(_viewData.CardViewData.CardId);
 		}
 
