@@ -74,7 +74,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Archive.View
         {
             ViewData = data;
             EnsureItems(data.Iterations.Count);
-            for (var i = 0; i < data.Iterations.Count; i++)
+            for (var i = 0; i < Math.Min(_items.Length, data.Iterations.Count); i++)
             {
                 _items[i].SetData(data.Iterations[i]);
             }
