@@ -94,9 +94,14 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.Interactor
             if (urlFromConfigurationResponse.IndexOf("http://") != -1 ||
                 urlFromConfigurationResponse.IndexOf("https://") != -1)
             {
-                // If an absolute address has no "/collectibles", IndexOf returns -1 and the index
-                // becomes 11, so the first 11 characters are dropped instead.
-                var index = urlFromConfigurationResponse.IndexOf(BaseEnd) + BaseEnd.Length;
+                // An absolute address without "/collectibles" is used as it is.
+                var markerIndex = urlFromConfigurationResponse.IndexOf(BaseEnd);
+                if (markerIndex == -1)
+                {
+                    return urlFromConfigurationResponse;
+                }
+
+                var index = markerIndex + BaseEnd.Length;
                 finalFileName = urlFromConfigurationResponse.Substring(index);
             }
 
