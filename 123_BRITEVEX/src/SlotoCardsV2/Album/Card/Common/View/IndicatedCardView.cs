@@ -21,7 +21,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View {
             : base(rootNode, contentManager) {
             // Runs in the constructor before Init, so _cardIndicationView is whatever the scene
             // provided.
-            _emptySetItem.AddChild(_cardIndicationView as ContainerNode);
+            if (_cardIndicationView != null) {
+                _emptySetItem.AddChild(_cardIndicationView as ContainerNode);
+            }
         }
 
         /// <summary>
