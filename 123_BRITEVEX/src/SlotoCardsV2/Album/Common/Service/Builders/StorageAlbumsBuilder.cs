@@ -65,7 +65,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Service.Builders
                 return IterationStrategyType.Limited;
             }
 
-            switch (iterationStrategyStr.ToUpper())
+            switch (iterationStrategyStr.ToUpperInvariant())
             {
                 case "UNLIMITED":
                     return IterationStrategyType.Unlimited;
