@@ -70,9 +70,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.View.CircleLayout
 			var content = item.Item;
 			var itemContent = item.ItemContent;
 			var contentPos = content.TransformModel.WorldTransform.Position;
-			// Items still at the world origin are skipped, which also avoids normalizing a zero
+			// Items at the center are skipped, which avoids normalizing a zero
 			// direction.
-			if (TypeExtensions.IsInsignificant(Vector2D.DistanceSquared(contentPos, Vector2D.Zero)))
+			if (TypeExtensions.IsInsignificant(Vector2D.DistanceSquared(contentPos, _center)))
 			{
 				return;
 			}
