@@ -52,12 +52,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.History.Popup.View
 
 		public void SetData(CardHistoryItemViewData data, int tag)
 		{
-			// Rows are reused while scrolling, so the previous card view is detached but not
+			// Rows are reused while scrolling, so the previous card view is detached and
 			// disposed.
 			if (this._cardView != null)
 			{
 				this._cardView.SetActive(false);
-				this._cardIconContainer.RemoveChild(this._cardView.Node, ComponentRemoveMode.RemoveOnly);
+				this._cardIconContainer.RemoveChild(this._cardView.Node, ComponentRemoveMode.Dispose);
 			}
 
 			// A fresh view is created on each call, because the card type or version can change
