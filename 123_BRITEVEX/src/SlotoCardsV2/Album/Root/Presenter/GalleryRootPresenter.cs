@@ -81,8 +81,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Root.Presenter
              */
             if (Completed || !result)
             {
-                // Completing here still lets the chain run LoadAndStartGalleryOrigin, which adds
-                // the gallery presenter to a completed root.
+                // Completing here makes LoadAndStartGalleryOrigin skip adding the gallery
+                // presenter to the completed root.
                 Complete();
                 return Unit.Nothing;
             }
@@ -96,6 +96,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Root.Presenter
 
         private async Task<Unit> LoadAndStartGalleryOrigin()
         {
+            if (Completed)
+                return Unit.Nothing;
+
             await AddChild<GalleryPresenter>(GalleryConfiguration)
                 .Observe()
                 .Then(Complete, DisposeToken);
