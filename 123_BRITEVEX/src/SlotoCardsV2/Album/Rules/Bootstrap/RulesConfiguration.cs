@@ -16,12 +16,13 @@ namespace BRITEVEX.SlotoCardsV2.Album.Rules.Bootstrap
                 .As<IRulesInteractor>();
             builder.RegisterType<RulesPaginator>()
                 .As<IRulesPaginator>();
-            // One storage instance per lifetime scope is not specified here; by default each
-            // resolve creates a new RulesStorage.
+            // One storage instance per lifetime scope, shared by the reader and mutator
+            // services.
             builder
                 .RegisterType<RulesStorage>()
                 .As<IRulesStorage>()
-                .As<IRulesStorageMutator>();
+                .As<IRulesStorageMutator>()
+                .InstancePerLifetimeScope();
             builder.Register(c => ViewUtilities.CreateView<SlotoCardsRulesView>(c))
                 .As<ISlotoCardsRulesView>();
         }
