@@ -32,6 +32,11 @@ namespace BRITEVEX.SlotoCardsV2.Album.Rules.View
         /// </summary>
         private readonly WebImageNode _pageImage;
 
+        /// <summary>
+        /// Completion source shared by every SetImageUrl call that is still waiting for a Loaded.
+        /// </summary>
+        private TaskCompletionSource<Unit> _pendingLoad;
+
         #region Constructors
 
         public SlotoCardsRulesView(ContainerNode node, IHierarchicContentManager contentManager, 
@@ -44,6 +49,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Rules.View
             // early.
             _pageImage = new WebImageNode(Game, webImageLoader, true) {SuppressEarlyClean = true};
             _backgroundHolder.AddChild(_pageImage);
+            _pageImage.Loaded += (b) => _pendingLoad?.TrySetResult(Unit.Nothing);
         }
 
         #endregion
@@ -53,14 +59,15 @@ namespace BRITEVEX.SlotoCardsV2.Album.Rules.View
         public Monosyne.Scene.V3.Widgets.ButtonNode NextButton => _arrowBtnNextSet;
 
         /// <summary>
-        /// Completes when the image node reports Loaded. Each call adds another handler that is
-        /// never removed, and a load that never fires leaves the task pending, so callers add their
+        /// Completes when the image node reports Loaded. A single handler serves every call, and a
+        /// load that never fires leaves the task pending, so callers add their
         /// own timeout.
         /// </summary>
         public Task<Unit> SetImageUrl(string pageUrl)
         {
-            var tcs = new TaskCompletionSource<Unit>();
-            _pageImage.Loaded += (b) => tcs.TrySetResult(Unit.Nothing);
+            if (_pendingLoad == null || _pendingLoad.Task.IsCompleted)
+                _pendingLoad = new TaskCompletionSource<Unit>();
+            var tcs = _pendingLoad;
             _pageImage.Url = pageUrl;
             return tcs.Task;
         }
