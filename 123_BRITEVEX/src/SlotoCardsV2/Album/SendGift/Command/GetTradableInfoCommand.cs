@@ -32,7 +32,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Command
         {
             // Any failure yields an empty array instead of a faulted task.
             return Observable.FromAsync(()=>ExecuteInternal(withCardsInfo))
-                .Catch(e=>{ }, Array.Empty<TradableAlbumInfo>());
+                .Catch(e=>{ Log.Error($"Can't get tradable info. Exception: {e}"); }, Array.Empty<TradableAlbumInfo>());
         }
         
         private async Task<TradableAlbumInfo[]> ExecuteInternal(bool withCardsInfo)
