@@ -224,8 +224,10 @@ namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter
 				// selection is dropped.
 				if (_selectedCardData != null && _selectedCardData.Exists)
 				{
+					_selectedCardData.SetSelected(false);
 					_view.DeselectAll();
 					_selectedCardData = null;
+					_view.SetAddingEnabled(false);
 				}
 			}
 			
