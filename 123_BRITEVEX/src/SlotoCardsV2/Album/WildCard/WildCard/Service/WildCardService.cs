@@ -85,7 +85,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Service
                 .With(func => _executionStrategies.ReturnOnRecoverableException(func, null))
                 .Build();
 
-            // A null response from a recoverable failure would throw here, not return.
+            // On a recoverable failure this yields null, which is reported as a failed play.
+            if (uniformResponse == null)
+            {
+                throw new ApiResponseException("WildCard play request got no response.");
+            }
+
             if (uniformResponse.IsSuccessful)
             {
                 return uniformResponse.Data;
