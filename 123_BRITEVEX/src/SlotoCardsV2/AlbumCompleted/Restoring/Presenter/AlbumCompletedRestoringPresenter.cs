@@ -72,7 +72,7 @@ namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Restoring.Presenter
 			var count = _completionBonusesForRestore.Count();
 
 			_albumCompletionAnalytics.SetCompletionRestored(count);
-			Log.Info($"Restored ${count} completed albums including iterations.");
+			Log.Info($"Restored {count} completed albums including iterations.");
 
 			// Each bonus becomes an album id and run number key. The second argument is false for
 			// restored completions.
