@@ -135,19 +135,18 @@ namespace BRITEVEX.PlayerProfile.Stash.View
         }
 
         /// <summary>
-        /// One WebImageNode is shared by both slots, so a second custom item moves the picture
-        /// rather than adding another.
+        /// Each slot's holder gets its own WebImageNode, so a second custom item adds its own
+        /// picture rather than moving the first.
         /// </summary>
         public void SetCustomItem(string url, ControlNode node)
         {
-            _webImageNode = _webImageNode ?? new WebImageNode(_sceneObject.Game, _webImageLoader, true);
-
             // A null or empty url leaves the slot and panel unchanged.
             if (!url.IsNullOrEmpty())
             {
                 node.StateMachine.SendEvent(new ParamEvent<string>("dynamic"));
 
                 var customItemImageHolder = node.FindById<ContainerNode>("dynamicHolder");
+                _webImageNode = customItemImageHolder.Children.OfType<WebImageNode>().FirstOrDefault() ?? new WebImageNode(_sceneObject.Game, _webImageLoader, true);
 
                 _webImageNode.Url = url;
 
