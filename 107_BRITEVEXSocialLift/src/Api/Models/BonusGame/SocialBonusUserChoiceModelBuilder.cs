@@ -5,7 +5,7 @@ namespace BRITEVEX.SocialLift.Api.Models.BonusGame
 {
     public class SocialBonusUserChoiceModelBuilder
     {
-        private Logger Logger => LogManager.Default.GetLogger(nameof(SocialBonusPlayModelBuilder));
+        private Logger Logger => LogManager.Default.GetLogger(nameof(SocialBonusUserChoiceModelBuilder));
         
         /// <summary>
         /// itemId is not validated; only the bonus type must be present.
