@@ -271,7 +271,7 @@ namespace BRITEVEX.SocialLift.Room.Controller
         {
             Log.Info(LogCategory.Feature | LogCategory.Api, "Social lift room's assets are loading");
             var task = _assetsHandler.RequestAndWait("social_lift_room", StopToken);
-            await task;
+            await Task.WhenAny(task);
 
             if (!IsControllerAlive)
             {
@@ -304,7 +304,7 @@ namespace BRITEVEX.SocialLift.Room.Controller
             // Example: progress type "coins" gives the group "social_room_progress_coins".
             var group = string.Format("social_room_progress_{0}", progressType); 
             var task = _assetsHandler.RequestAndWait(group, StopToken);
-            await task;
+            await Task.WhenAny(task);
 
             if (!IsControllerAlive)
             {
