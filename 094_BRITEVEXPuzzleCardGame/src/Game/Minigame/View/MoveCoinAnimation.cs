@@ -62,8 +62,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.View
         public Task AnimatingTask => _completionSource.Task;
 
         /// <summary>
-        /// Returns true once finished. On the completing frame the node is not moved, so it keeps
-        /// the position from the previous frame.
+        /// Returns true once finished. On the completing frame the node is moved to the target.
         /// </summary>
         public bool MoveNext(float dt)
         {
@@ -72,6 +71,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.View
             {
                 // SetResult throws if called twice, so this must not be stepped again after it has
                 // returned true.
+                _node.TransformModel.Position = _node.Parent.CalculateWorldToLocal(_tween.CurrentValue);
                 _completionSource.SetResult(true);
             }
             else
