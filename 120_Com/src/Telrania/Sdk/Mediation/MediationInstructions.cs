@@ -66,7 +66,7 @@ namespace Com.Telrania.Sdk.Mediation
 			// managed subclass gets its own Java class. FinishCreateInstance then runs the ()V
 			// constructor.
 			SetHandle (
-					_members.InstanceMethods.StartCreateInstance ("()V", ((object) this).GetType (), null),
+					_members.InstanceMethods.StartCreateInstance ("()V", ((object) this).GetType (), null).Handle,
 					JniHandleOwnership.TransferLocalRef);
 			_members.InstanceMethods.FinishCreateInstance ("()V", this, null);
 		}
