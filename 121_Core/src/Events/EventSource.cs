@@ -12,8 +12,9 @@ namespace Core.Events
         public void Raise()
         {
             // Raising with no subscribers does nothing.
-            if (dlg != null) {
-                dlg();
+            var handler = dlg;
+            if (handler != null) {
+                handler();
             }
         }
 
@@ -48,8 +49,9 @@ namespace Core.Events
 
         public void Raise(T value)
         {
-            if (dlg != null) {
-                dlg(value);
+            var handler = dlg;
+            if (handler != null) {
+                handler(value);
             }
         }
 

@@ -72,8 +72,9 @@ namespace Core.Events
         {
             _replayData.Add(value);
 
-            if (dlg != null)
-                dlg(value);
+            var handler = dlg;
+            if (handler != null)
+                handler(value);
         }
 
         public void Subscribe(Action<T> action)
