@@ -265,8 +265,14 @@ namespace BRITEVEX.SlotoCards.Set.UI
             // The image's Loaded event clears this flag; until then the paginator will not switch
             // sets.
             _pendingLoad = true;
-            _backgroundImage.Loaded += b => _pendingLoad = false;
+            _backgroundImage.Loaded -= OnBackgroundLoaded;
+            _backgroundImage.Loaded += OnBackgroundLoaded;
             _backgroundImage.Url = _slotoCardsUrlResolver.GetBackgroundOfSet(setViewModel.Model.BackgroundUrlTemplate);
+        }
+
+        private void OnBackgroundLoaded(bool loaded)
+        {
+            _pendingLoad = false;
         }
 
         private void SetPuzzleViewState(SetViewModel setViewModel)
