@@ -71,7 +71,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.Restoring.Presenter
             // counts twice, which is what "including iterations" in the log refers to.
             var completedSetsCount = _completionBonusesForRestore.Count();
             _setCompletionAnalytics.SetCompletionRestored(completedSetsCount);
-            Log.Info($"Restored ${completedSetsCount} completed sets including iterations.");
+            Log.Info($"Restored {completedSetsCount} completed sets including iterations.");
 
             // Each bonus becomes one key of set id, album id and album run number. Bonuses are not
             // reloaded because refreshBonuses is false.
