@@ -97,6 +97,7 @@ namespace BRITEVEX.Clans.Arena.Banners.BannerType.Birthday.Provider
       // A null presenter is treated like cancellation: no banner and no log entry.
       if (bannerPresenter == null || stopToken.IsCancellationRequested)
       {
+        bannerPresenter?.Content?.Dispose();
         return Array.Empty<IClanBannerPresenter>();
       }
 
