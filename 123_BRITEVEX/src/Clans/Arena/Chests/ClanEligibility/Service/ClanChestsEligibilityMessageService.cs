@@ -29,20 +29,22 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.Service
         private readonly ISlotomaniaMessagingService _messagingService;
         private readonly IClanChestsEligibilityModelBuilder _modelBuilder;
         private IDisposable _subscriptionToken;
+        private bool _disposed;
 
         public ClanChestsEligibilityMessageService(ISlotomaniaMessagingService messagingService,
             IClanChestsEligibilityModelBuilder modelBuilder)
         {
             _messagingService = messagingService;
             _modelBuilder = modelBuilder;
-            // Not awaited: the subscription finishes later, so Dispose called before that leaves
-            // the token null and nothing to release.
+            // Not awaited: the subscription finishes later, so Dispose called before that releases
+            // the token once it arrives.
             Subscribe();
         }
 
         private async Task Subscribe()
         {
             _subscriptionToken = await _messagingService.Messenger.Subscribe<ClanChestsEligibilityDto>(ClanEligibilityNotificationMessageType, HandleNewMessage);
+            if (_disposed) _subscriptionToken?.Dispose();
         }
 
         private Task HandleNewMessage(Message<ClanChestsEligibilityDto> info)
@@ -97,6 +99,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.Service
 
         public void Dispose()
         {
+            _disposed = true;
             _subscriptionToken?.Dispose();
         }
     }
