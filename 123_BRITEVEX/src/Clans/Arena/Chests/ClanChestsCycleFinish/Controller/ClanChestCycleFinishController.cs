@@ -91,7 +91,12 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
     /// </summary>
     private async void ReceivedNewMessage() {
       Log.Info("ReceivedNewMessage getting assets");
-      await LoadAssets();
+      try {
+        await LoadAssets();
+      } catch (Exception e) {
+        Log.Error($"Clan chest cycle finish assets could not be loaded: {e}");
+        return;
+      }
       Log.Info("ReceivedNewMessage assets loaded");
       if (!IsControllerAlive) {
         return;
