@@ -114,12 +114,16 @@ namespace BRITEVEX.Clans.Arena.Welcome.Controller
 		}
 
 		/// <summary>
-		/// The guard keeps a second status controller and a double subscription from being added.
+		/// The guard keeps a second status controller from being added; on a restart the handler
+		/// removed in OnStop is attached again.
 		/// </summary>
 		private void AddClanStatusMessagesHandler()
 		{
 			if (_statusMessagesController != null)
+			{
+				_statusMessagesController.UserClanStatusChanged += UserClanStatusChanged;
 				return;
+			}
 
 			_statusMessagesController = _controllerFactory.CreateEx<Messages.Controller.ClanStatusMessagesController>()
 				.Build();
