@@ -61,7 +61,14 @@ namespace BRITEVEX.Clans.Arena.Messages.Controller
         /// </summary>
         protected override async void OnStart()
         {
-            await ProcessCachedMessages();
+            try
+            {
+                await ProcessCachedMessages();
+            }
+            catch (Exception e)
+            {
+                Log.Error($"Processing clan status messages failed: {e}");
+            }
             if (!IsControllerAlive) return;
             ResubscribeMessages();
         }
