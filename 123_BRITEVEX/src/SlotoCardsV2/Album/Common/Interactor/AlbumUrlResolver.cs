@@ -130,9 +130,14 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Interactor
             if (urlFromConfigurationResponse.IndexOf("http://") != -1 ||
                 urlFromConfigurationResponse.IndexOf("https://") != -1)
             {
-                // If "/collectibles" is absent, IndexOf returns -1 and the cut starts at index 11,
-                // which is wrong, so absolute URLs must contain that segment.
-                var indexBaseEnd = urlFromConfigurationResponse.IndexOf(BaseEnd) + BaseEnd.Length;
+                // An absolute address without "/collectibles" is used as it is.
+                var markerIndex = urlFromConfigurationResponse.IndexOf(BaseEnd);
+                if (markerIndex == -1)
+                {
+                    return urlFromConfigurationResponse;
+                }
+
+                var indexBaseEnd = markerIndex + BaseEnd.Length;
                 urlSuffix = urlFromConfigurationResponse.Substring(indexBaseEnd);
             }
 
