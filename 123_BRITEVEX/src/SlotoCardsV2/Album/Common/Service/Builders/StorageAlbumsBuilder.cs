@@ -42,7 +42,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Service.Builders
         {
             // The match is case-insensitive, and any unrecognised state maps to Unknown. A null
             // state throws.
-            switch (state.ToUpper())
+            switch (state.ToUpperInvariant())
             {
                 case "CLOSED":
                     return AlbumInfoState.Closed;
