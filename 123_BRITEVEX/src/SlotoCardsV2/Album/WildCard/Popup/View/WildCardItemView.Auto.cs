@@ -38,7 +38,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View
 			if ( _currentView != null )
 			{
 				_currentView.SetActive( false );
-				_cardItemHolder.RemoveChild( _currentView.Node );
+				_cardItemHolder.RemoveChild( _currentView.Node, ComponentRemoveMode.Dispose );
 			}
 
 			_currentView = _cardsViewFactory.CreateSmallCardView( data.CardViewData.CardType, CardViewVersion.New );

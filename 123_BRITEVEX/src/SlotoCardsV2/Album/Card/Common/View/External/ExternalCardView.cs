@@ -1,5 +1,6 @@
 using System;
 using ContentSystem.Scenes;
+using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
@@ -33,7 +34,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View.External
             if (_cardView != null) 
             {
                 _cardView.SetActive(false);
-                _sceneObject.RemoveChild(_cardView.Node);
+                _sceneObject.RemoveChild(_cardView.Node, ComponentRemoveMode.Dispose);
             }
             // A new view is built on every call, even when the card type and version have not
             // changed, so its scene matches the type.
