@@ -97,6 +97,22 @@ namespace Game.Tests
             Assert.False(updates.TryTake(out _, TimeSpan.FromMilliseconds(500)));
         }
 
+        [Fact]
+        public async Task AHandlerThatDisposesItselfOnAnUpdateLeavesTheNextHandlerItsUpdate()
+        {
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var updates = new BlockingCollection<BoardProgressMessageModel>();
+            var service = _session.Resolve<IBoardProgressNotifyService>();
+            IDisposable first = null;
+            first = service.Subscribe(BoardType.SnakeAndLadders, _ => first.Dispose());
+            var second = service.Subscribe(BoardType.SnakeAndLadders, updates.Add);
+
+            _server.Push("messaging", Progress("p1", "gametokens", 30));
+
+            Assert.True(updates.TryTake(out _, TimeSpan.FromSeconds(5)));
+            second.Dispose();
+        }
+
         private static string Board(int id, string name) =>
             $"{{\"id\":{id},\"name\":\"{name}\",\"assetId\":\"board_{id}\",\"cellsQuantity\":25,\"columnsQuantity\":4,\"coinsMultiplier\":150," +
             $"\"rewards\":[{{\"id\":\"Coins\",\"data\":{{\"amount\":{id * 100}}}}},{{\"id\":\"Card\",\"data\":{{\"packageId\":\"pack-{id}\"}}}}]}}";

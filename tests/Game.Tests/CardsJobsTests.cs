@@ -89,6 +89,31 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("client/game/wild-card/g-1/3"));
         }
 
+        /// <summary>An owned card picked while the missing-only filter is off is dropped when the filter goes back on, and
+        /// adding is disabled again.</summary>
+        [Fact]
+        public void Turning_the_missing_only_filter_back_on_drops_the_owned_cards_pick_and_disables_adding()
+        {
+            StoreAlbum();
+            _server.Store("client/game/wild-card", "{\"games\":[{\"gameId\":\"g-1\"}]}");
+            _server.Store("client/game/wild-card/g-1", "{\"gameId\":\"g-1\",\"wedges\":[{\"wedgeId\":3,\"rewards\":[{\"type\":\"goods\"," +
+                "\"info\":{\"skuId\":" + (long)SF.Common.Model.SkuId.Card + ",\"skuValue\":700}}]}],\"info\":{\"affectedAlbums\":[7]}}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowWildCard",
+                new ShowWildCardContext(viewContext, WildCardPlayMode.Default, Array.Empty<string>())));
+            WildCardItemView card = null;
+            FeatureLogin.WaitUntil(() => (card = _app.Host.Run(() => FeatureLogin.Find<WildCardItemView>(viewContext.View))) != null, 30000);
+            var picker = _app.Host.Run(() => FeatureLogin.Find<WildCardPopupView>(viewContext.View));
+
+            _app.Host.Run(() => picker._showOnlyMissingCardsCkx.Tap());
+            _app.Host.Run(() => card._cardIconBtn.Tap());
+            Assert.False(_app.Host.Run(() => picker._addToMyAlbumBtn.Disabled));
+            _app.Host.Run(() => picker._showOnlyMissingCardsCkx.Tap());
+
+            Assert.True(_app.Host.Run(() => picker._addToMyAlbumBtn.Disabled));
+            Assert.False(_app.Host.Run(() => card.Data.Selected));
+        }
+
         [Fact]
         public void The_ace_challenge_milestone_popup_shows_the_milestone_the_ace_machine_counts()
         {

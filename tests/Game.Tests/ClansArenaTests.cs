@@ -165,6 +165,23 @@ namespace Game.Tests
             Assert.True(_session.Resolve<IClansUpdateService>().GetUserClanStatuses().Wait(TimeSpan.FromSeconds(10)));
         }
 
+        /// <summary>A read of the player's clans that the clans server failed (500) is asked again by the next read, which gives the clan the server then answers.</summary>
+        [Fact]
+        public void AFailedReadOfThePlayersClansIsAskedAgainByTheNextRead()
+        {
+            var clans = _session.Resolve<IClansUpdateService>();
+            _server.Enqueue("clans/public/v2/users/me/clans", 500);
+            var failed = _app.Host.Run(() => clans.RefreshUserClanStatuses());
+            Assert.True(failed.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal(BRITEVEX.Clans.API.Model.ExecutionResult.Error, failed.Result);
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+
+            var read = _app.Host.Run(() => clans.GetUserClanStatuses());
+
+            Assert.True(read.Wait(TimeSpan.FromSeconds(10)));
+            Assert.True(read.Result.IsInClan());
+        }
+
         /// <summary>
         /// A removal from the clan pushed by the server ("KICKED") tells at once that the player left the clan
         /// ("BRITEVEX.Clans"/"UserLeftClan"), then shows its own notice, the kicked-out popup, which is confirmed once closed.
@@ -377,6 +394,53 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => string.Join(",", FindAll<ClanItemView>(search).Select(v => v._name.TextLineRenderer.Text))) == "Bears");
             Assert.Contains("offset=2", _server.RequestsTo("clans")[1].Query);
             Assert.True(_app.Host.Run(() => search._refreshBtn.Hidden));
+        }
+
+        /// <summary>A phrase typed in the clan search reaches the clans server whole, its spaces and ampersand included.</summary>
+        [Fact]
+        public void ASearchPhraseWithAnAmpersandReachesTheServerWhole()
+        {
+            _server.Store("clans", "{\"clansIds\":[\"clan-1\",\"clan-2\"],\"nextOffset\":0}");
+            _server.Store("clans/public/v2/clans", FoundClans);
+            var welcome = OpenArenaWelcome();
+            Tap(welcome, "findBtn");
+            SearchingClanPopup search = null;
+            FeatureLogin.WaitUntil(() => (search = _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root))) != null &&
+                _app.Host.Run(() => FindAll<ClanItemView>(search).Count) == 2);
+
+            _app.Host.Run(() =>
+            {
+                FeatureLogin.Find<TextLineEditorNode>(search, "searchTxt").Tap();
+                _app.Game.Platform.SoftInput.Type("Cats & Dogs");
+                _app.Game.Platform.SoftInput.Hide();
+            });
+            Tap(search, "searchBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans").Count == 2);
+            Assert.Equal("Cats & Dogs", System.Web.HttpUtility.ParseQueryString(_server.RequestsTo("clans")[1].Query)["search"]);
+        }
+
+        /// <summary>
+        /// The clan search's cancel button, after a search that found no clans, clears the typed text and asks the server for
+        /// the clans once.
+        /// </summary>
+        [Fact]
+        public void TheClanSearchsCancelButtonAfterNoClansFoundAsksForTheClansOnce()
+        {
+            _server.Store("clans", "{\"clansIds\":[],\"nextOffset\":0}");
+            var welcome = OpenArenaWelcome();
+            Tap(welcome, "findBtn");
+            SearchingClanPopup search = null;
+            FeatureLogin.WaitUntil(() => (search = _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root))) != null);
+            var searches = _server.RequestsTo("clans").Count;
+            _app.Host.Run(() => { search._searchTxt.EditableText.Text = "Zebras"; });
+
+            Tap(search, "cancelBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans").Count > searches &&
+                _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(_root, OverlayFactory.OverlayId)) == null);
+            Assert.Equal(searches + 1, _server.RequestsTo("clans").Count);
+            Assert.Equal("", _app.Host.Run(() => search.SearchText));
         }
 
         private const string FoundClans = "{\"clans\":[" +

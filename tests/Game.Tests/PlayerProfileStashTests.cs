@@ -115,6 +115,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Two_starter_kits_each_show_their_artwork_in_their_own_slot()
+        {
+            var baseUrl = _server.BaseUrl.TrimEnd('/');
+            _server.Store("assets", "[" + Pack("kit-art", ("case_big", baseUrl + "/cdn/case_big.png"), ("case_small", baseUrl + "/cdn/case_small.png")) + "," +
+                                    Pack("cards-art", ("card_gold", baseUrl + "/cdn/card_gold.png")) + "]");
+            const string kit = "{\"type\":\"MILESTONE\",\"skuId\":223,\"count\":1," +
+                               "\"clientInfo\":{\"assetId\":\"kit-art\",\"parentAssetId\":\"cards-art\"},\"rewards\":[{\"skuId\":43,\"skuData\":{\"packageId\":77}}]}";
+            _server.Store("player_profile/details", Details(
+                "{\"service\":{\"code\":0},\"source\":\"starter-kit\",\"data\":{\"kits\":[" + kit + "," + kit + "]}}"));
+
+            var items = OpenStash();
+
+            _app.Host.Run(() =>
+            {
+                Assert.Equal(baseUrl + "/cdn/case_big.png", items._sKUitems0dynamicHolder.Children.OfType<WebImageNode>().Single().Url);
+                Assert.Equal(baseUrl + "/cdn/case_big.png", items._sKUitems1dynamicHolder.Children.OfType<WebImageNode>().Single().Url);
+            });
+        }
+
+        [Fact]
         public void Tapping_the_SlotoBucks_opens_their_info_pages()
         {
             _server.Store("player_profile/details", Details(SlotoBucks, ExtraPicks));

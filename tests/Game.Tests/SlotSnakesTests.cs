@@ -256,6 +256,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task ASecondSavedMarkAfterASpinShowsTheSameTooltipAgain()
+        {
+            await EnterTheSlot();
+            var bus = _app.Resolve<IEventBusService>();
+            var holder = _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(Slot(), "holder_dice"));
+            SlotSnakeQMSaveTooltipView[] Tooltips() => _app.Host.Run(() => holder.Children.OfType<SlotSnakeQMSaveTooltipView>().ToArray());
+
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.SlotSnakes", "SlotSnakeQmarkSaved"));
+            FeatureLogin.WaitUntil(() => Tooltips().Any(t => _app.Host.Run(() => t._tooltip.IsInState("show"))));
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted"));
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.SlotSnakes", "SlotSnakeQmarkSaved"));
+            FeatureLogin.WaitUntil(() => Tooltips().Any(t => _app.Host.Run(() => t._tooltip.IsInState("show"))));
+
+            Assert.Single(Tooltips());
+        }
+
+        [Fact]
+        public async Task ALevelUpOfAMarkTheBoardDoesNotHoldStillTellsTheSlotItWasShown()
+        {
+            await EnterTheSlot();
+            var bus = _app.Resolve<IEventBusService>();
+
+            var shown = false;
+            using (_app.Host.Run(() => bus.Subscribe<bool>("BRITEVEX.SlotSnakes", "QMarkLevelUpShown", _ => shown = true)))
+            {
+                _app.Host.Run(() => bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeQmarkLevelChanged",
+                    new Dictionary<string, object> { ["questionMark"] = Mark(13, 2) }));
+                _app.Host.Run(() => bus.Publish("BRITEVEX.SlotSnakes", "ShowQMarkLevelUp", true));
+                FeatureLogin.WaitUntil(() => shown);
+            }
+        }
+
+        [Fact]
         public async Task TheTimerCountsDownToTheRoomsNextRoll()
         {
             await EnterTheSlot();

@@ -220,6 +220,28 @@ namespace Game.Tests
             Assert.False(heard.TryTake(out _, TimeSpan.FromMilliseconds(300)));
         }
 
+        /// <summary>A room mate on fire keeps their level when they walk to another cell.</summary>
+        [Fact]
+        public async Task ARoomMateOnFireKeepsTheLevelWhenWalking()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.SocialLiftOnFire);
+            var moved = new BlockingCollection<string>();
+            var fired = new BlockingCollection<string>();
+
+            await Match();
+            _service.Room.UserPositionHasChanged += moved.Add;
+            _service.OnFireService.ChangedOnFireLevel += m => fired.Add(m.UserId);
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "8", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 1 } }));
+            Assert.True(moved.TryTake(out _, TimeSpan.FromSeconds(5)));
+            _server.Push(RoomPath, Frame("ON_FIRE_LEVEL_CHANGED", new JObject { ["userId"] = "8", ["level"] = 2 }));
+            Assert.True(fired.TryTake(out _, TimeSpan.FromSeconds(5)));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "8", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 2 } }));
+            Assert.True(moved.TryTake(out _, TimeSpan.FromSeconds(5)));
+
+            Assert.Equal(2, _app.Host.Run(() => _service.Room.RoomModel.GetOnFireLevel("8")));
+        }
+
         [Fact]
         public async Task TheSharedBonusIsAnnouncedAndThePlayersStepsSentToTheRoom()
         {
@@ -394,6 +416,24 @@ namespace Game.Tests
             Assert.Equal("7", (string)Sent("USER_IS_ACTIVE")["data"]["userId"]);
             FeatureLogin.WaitUntil(() => popup.IsClosed);
             Assert.DoesNotContain(SentFrames(), f => (string)f["type"] == "LEAVE_ROOM");
+        }
+
+        /// <summary>A player spinning in the room is reported active to the room once the room's interval has passed.</summary>
+        [Fact]
+        public async Task ASpinningPlayerIsReportedActiveToTheRoom()
+        {
+            StoreRoom();
+            _server.Store("cdn/bg.png", "BG");
+            _server.Store("cdn/screen.png", "SCREEN");
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, _segments);
+            _server.Push(RoomPath, Frame("USER_JOIN_ACCEPTED", new JObject { ["userId"] = "7", ["gameId"] = "477", ["roomNumber"] = "12", ["users"] = new JArray(), ["userInactiveIntervalInSec"] = 1 }));
+            _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "2" } }));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 0 } }));
+            EnterTheRoom();
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted"));
+
+            Assert.Equal("7", (string)Sent("USER_IS_ACTIVE")["data"]["userId"]);
         }
 
         /// <summary>The device's back key closes the room, as its close button does; the room's characters, parts of its

@@ -165,6 +165,26 @@ namespace Game.Tests
             Assert.Contains("session_id=s-1", _server.RequestsTo("wheel_of_stars/collectionGames").Single().Query);
         }
 
+        [Fact]
+        public async Task A_second_recovery_notice_while_the_first_recovery_runs_asks_for_the_unfinished_wheels_once()
+        {
+            _server.Store("wheel_of_stars/collectionGames", "[]");
+            _beforeTheLobby = true;
+            await SignIn();
+            _app.Host.Run(() => FeatureLogin.ShowLobby(_session));
+            _app.Host.Idle(200);
+
+            _app.Host.Run(() =>
+            {
+                for (var i = 0; i < 2; i++)
+                    _app.Resolve<IEventBusService>().Publish("BRITEVEX.Recovery", "PublishRecoverableTypes",
+                        new RecoverableTypesParams { RecoverableTypes = new List<string> { "WoS" } });
+            });
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("wheel_of_stars/collectionGames").Any());
+            _app.Host.Idle(500);
+            Assert.Single(_server.RequestsTo("wheel_of_stars/collectionGames"));
+        }
+
         /// <summary>
         /// The collection (3, album 12) that the player's wheel is opened for: three regular wheels and the special
         /// one, one card of the album that the server chooses for the player, the title screen to show first; the
