@@ -34,8 +34,6 @@ namespace BRITEVEX.PlayerProfile.Stash.View
         private readonly WebImageLoader _webImageLoader;
         private readonly IStashItemPresenter[] _presenters;
 
-        private WebImageNode _webImageNode;
-
         /// <summary>
         /// Must match the number of SKUitems nodes, "SKUitems0" through "SKUitems7".
         /// </summary>
@@ -418,7 +416,7 @@ namespace BRITEVEX.PlayerProfile.Stash.View
             var dynamicHolder = node.FindById<ContainerNode>( $"dynamicHolder" );
             // Each holder gets its own WebImageNode, created lazily and reused on later calls for
             // the same holder. Each call only changes its Url.
-            _webImageNode = dynamicHolder.Children.OfType<WebImageNode>().FirstOrDefault() ?? new WebImageNode( _sceneObject.Game, _webImageLoader, true );
+            var webImageNode = dynamicHolder.Children.OfType<WebImageNode>().FirstOrDefault() ?? new WebImageNode( _sceneObject.Game, _webImageLoader, true );
             var starterCase = node.FindById<BitmapTextNode>( "txtStarterCase" );
             var starterCaseStartercase = node.FindById<BitmapTextNode>( "txtStarterCase_startercase" );
             // The visible caption is copied from the hidden text node under "options". The text
@@ -426,13 +424,13 @@ namespace BRITEVEX.PlayerProfile.Stash.View
             starterCase.TextRenderer.Text = starterCaseStartercase.GetVisualText();
             // The Contains check stops the same node from being added twice when this holder
             // already has it.
-            if ( !dynamicHolder.Children.Contains( _webImageNode ) )
+            if ( !dynamicHolder.Children.Contains( webImageNode ) )
             {
-                dynamicHolder.AddChild( _webImageNode );
+                dynamicHolder.AddChild( webImageNode );
             }
             // The Url is set after the node is attached, so loading starts on a node that is
             // already in the holder.
-            _webImageNode.Url = url;
+            webImageNode.Url = url;
         }
 
         /// <summary>

@@ -34,7 +34,6 @@ namespace BRITEVEX.PlayerProfile.Stash.View
     {
         public event Action<PlayerProfilePageType> ChangePageButtonClicked = i => { };
         private readonly IStashItemPresenter[] _presenters;
-        private WebImageNode _webImageNode;
         private readonly WebImageLoader _webImageLoader;
         private readonly UpdateAssetsStashItemViewPresenter _updateAssetsPresenter;
 
@@ -146,14 +145,14 @@ namespace BRITEVEX.PlayerProfile.Stash.View
                 node.StateMachine.SendEvent(new ParamEvent<string>("dynamic"));
 
                 var customItemImageHolder = node.FindById<ContainerNode>("dynamicHolder");
-                _webImageNode = customItemImageHolder.Children.OfType<WebImageNode>().FirstOrDefault() ?? new WebImageNode(_sceneObject.Game, _webImageLoader, true);
+                var webImageNode = customItemImageHolder.Children.OfType<WebImageNode>().FirstOrDefault() ?? new WebImageNode(_sceneObject.Game, _webImageLoader, true);
 
-                _webImageNode.Url = url;
+                webImageNode.Url = url;
 
                 // The node is added only to an empty holder so repeated calls do not stack
                 // children.
                 if (customItemImageHolder.Children.Count == 0)
-                    customItemImageHolder.AddChild(_webImageNode);
+                    customItemImageHolder.AddChild(webImageNode);
                 
                 StashPanel_Show();
             }

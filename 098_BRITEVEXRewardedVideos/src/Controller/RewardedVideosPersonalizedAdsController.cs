@@ -240,12 +240,7 @@ namespace BRITEVEX.RewardedVideos.Controller
             // that follows succeeds; Disagree still reports false.
             if (showPopupResult.Result == PersonalizedAdsPopupResult.Agree)
             {
-                bool saved = await UpdatePersonalizedAds(true, true, true, DisposeToken);
-                if (saved)
-                {
-                    _analytics.TrackPrivacyPolicyUpdate(true);
-                }
-
+                bool saved = await SendPolicyDecision(true);
                 return await RequestShowIdfa() && saved;
             }
 
@@ -259,9 +254,9 @@ namespace BRITEVEX.RewardedVideos.Controller
 
         /// <summary>
         /// Records the user's choice and marks the popup as shown; analytics are sent only when the
-        /// server update succeeded.
+        /// server update succeeded, which the result tells.
         /// </summary>
-        private Task SendPolicyDecision(bool isAccepted)
+        private Task<bool> SendPolicyDecision(bool isAccepted)
         {
             return UpdatePersonalizedAds(isAccepted, isAccepted, true, DisposeToken)
                 .Then(success =>
@@ -270,6 +265,7 @@ namespace BRITEVEX.RewardedVideos.Controller
                     {
                         _analytics.TrackPrivacyPolicyUpdate(isAccepted);
                     }
+                    return success;
                 }, DisposeToken);
         }
 

@@ -67,12 +67,6 @@ namespace BRITEVEX.SlotSnakes.Controllers
         private const int TimeoutForForceUpdate = 30000;
 
         /// <summary>
-        /// Taken before waiting for the view lock, so the timeout check measures time spent waiting
-        /// for that lock.
-        /// </summary>
-        private long _startAnimationTimestamp;
-
-        /// <summary>
         /// The board that is shown now. It starts as the join snapshot from the parameters.
         /// </summary>
         [CanBeNull] private SlotSnakeBoardData _currentBoardData;
@@ -204,8 +198,9 @@ namespace BRITEVEX.SlotSnakes.Controllers
                 return;
             }
 
+            // Taken before waiting for the view lock, so the timeout check measures time spent waiting
+            // for that lock.
             var startAnimationTimestamp = DateTime.UtcNow.ToUnixTimeTotalMilliseconds();
-            _startAnimationTimestamp = startAnimationTimestamp;
 
             // Holds the shared view lock for the whole sequence, so no other view flow can run at
             // the same time. The reward views get the same context.

@@ -44,7 +44,6 @@ namespace BRITEVEX.SlotSnakes.DiceTimer.Controller
 		
 
 		private SlotSnakeTimerView _timerView;
-		private CancellationTokenSource _tokenSource;
 		
 		/// <summary>
 		/// The view text changes only while this is true, so it is set only by SetIsFreespinStarted
@@ -147,8 +146,7 @@ namespace BRITEVEX.SlotSnakes.DiceTimer.Controller
 		protected override void OnStop()
 		{
 			UpdateTimeOnView = false;
-			foreach (var token in _busTokens)
-				token.Dispose();
+			_busTokens.DisposeAll();
 			_busTokens.Clear();
 			// Assumes StartTimer has run, which OnStart ensures.
 			_secondsTicker.Stop();
@@ -183,15 +181,9 @@ namespace BRITEVEX.SlotSnakes.DiceTimer.Controller
 		{
 			if(_resourceLoaded)
 				return true; // loaded earlier
-			_tokenSource = CancellationTokenSource.CreateLinkedTokenSource(StopToken);
-			var tokenSource = _tokenSource;
-			try
+			using (var tokenSource = CancellationTokenSource.CreateLinkedTokenSource(StopToken))
 			{
 				_resourceLoaded = await _remoteAssetsHandler.RequestAndWait(TimerPackId, tokenSource.Token);
-			}
-			finally
-			{
-				tokenSource.Dispose();
 			}
 			if (!_resourceLoaded)
 			{

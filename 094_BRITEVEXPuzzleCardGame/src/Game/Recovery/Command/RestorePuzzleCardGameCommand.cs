@@ -26,7 +26,6 @@ namespace BRITEVEX.PuzzleCardGame.Game.Recovery.Command
         private readonly IOverlayFactory _overlayFactory;
         private readonly IUIFactory _uiFactory;
         private readonly IRemoteAssetsHandler _assetsHandler;
-        private IDisposable _overlayToken;
         private readonly string[] _shyniRecoveryGameTypes = {
             "ShinySlotoCityHero",
             "ShinyTvHero",
@@ -97,12 +96,6 @@ namespace BRITEVEX.PuzzleCardGame.Game.Recovery.Command
             if (!isAssetsLoaded) return false;
 
             return true;
-        }
-
-        private void HideOverlay()
-        {
-            _overlayToken?.Dispose();
-            _overlayToken = null;
         }
     }
 }

@@ -140,19 +140,12 @@ namespace BRITEVEX.SocialLift.Room.SlotMachine.Controller
 
             CellContent cell = _roomService.RoomModel.GetUserPositionContent(userId);
 
-            // A user sitting down may have left another machine, so every machine is recomputed
-            // and the taken one is disabled. A
-            // move elsewhere can free any machine, so every machine is recomputed.
+            // The machine the user left is not known here, so all machines are recomputed from
+            // the model; a user sitting down then takes that one machine.
+            UpdateMachinesView();
             if (cell.ContentType == CellContentType.SlotMachine)
             {
-                UpdateMachinesView();
                 _machinePresenters[cell.Id].DisableMachine();
-            }
-            else
-            {
-                // The machine the user left is not known here, so all machines are recomputed from
-                // the model.
-                UpdateMachinesView();
             }
 
             CheckVacancies();

@@ -207,22 +207,6 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 				Log.Info(LogCategory.Application | LogCategory.Init, $"Clans: Clan banners request failed: {e}");
 			}
 
-			if (!IsControllerAlive)
-			{
-				foreach (var task in gettingBannerTasks)
-				{
-					if (task.Status == TaskStatus.RanToCompletion && task.Result != null)
-					{
-						foreach (var banner in task.Result)
-						{
-							banner?.Content?.Dispose();
-						}
-					}
-				}
-
-				return Array.Empty<IClanBannerPresenter>();
-			}
-
 			var banners = new System.Collections.Generic.List<IClanBannerPresenter>();
 
 			foreach (var task in gettingBannerTasks)
@@ -232,6 +216,13 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 				{
 					banners.AddRange(task.Result);
 				}
+			}
+
+			if (!IsControllerAlive)
+			{
+				banners.Each(banner => banner?.Content?.Dispose());
+
+				return Array.Empty<IClanBannerPresenter>();
 			}
 
 			return banners.ToArray();
@@ -254,13 +245,7 @@ namespace BRITEVEX.Clans.Arena.Banners.Controller
 
 			if (!IsControllerAlive)
 			{
-				if (banners != null)
-				{
-					foreach (var banner in banners)
-					{
-						banner?.Content?.Dispose();
-					}
-				}
+				banners?.Each(banner => banner?.Content?.Dispose());
 
 				return Array.Empty<IClanBannerPresenter>();
 			}
