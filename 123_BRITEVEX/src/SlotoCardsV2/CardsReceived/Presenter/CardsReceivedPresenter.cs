@@ -49,9 +49,10 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.Presenter
                 return CompletedTask;
             }
 
-            // Shiny-trigger messages are ignored and this presenter never calls Complete for them.
+            // Shiny-trigger messages are ignored and this presenter completes at once for them.
             if (_parameters.Message.TriggerType == "COLLECTIBLES_SHINY")
             {
+                Complete();
                 return CompletedTask;
             }
 
