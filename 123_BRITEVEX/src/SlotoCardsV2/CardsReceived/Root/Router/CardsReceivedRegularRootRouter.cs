@@ -32,10 +32,10 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.Root.Router
                 return Task.FromResult(Unit.Nothing);
             }
 
-            // Failures are swallowed so Complete still runs afterwards; otherwise the router would
+            // Failures are logged and swallowed so Complete still runs afterwards; otherwise the router would
             // never finish after an error.
             Observable.FromAsync(ProcessReceivedCards)
-                .Catch(ex => { }, Unit.Nothing, DisposeToken)
+                .Catch(ex => { Log.Error($"Failed to process received cards messages: {ex}"); }, Unit.Nothing, DisposeToken)
                 .Then(Complete, DisposeToken);
             return Task.FromResult(Unit.Nothing);
         }
