@@ -124,7 +124,14 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View.Animation
                         }
                     }
 
-                    await Task.Delay(_parameters.DelayAfterAppearance, token);
+                    try
+                    {
+                        await Task.Delay(_parameters.DelayAfterAppearance, token);
+                    }
+                    catch (OperationCanceledException)
+                    {
+                        return;
+                    }
                     if (token.IsCancellationRequested)
                     {
                         return;
