@@ -212,7 +212,8 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 
         private void SetShareValueHolder(SettingProperty<bool> shareValueHolder)
         {
-            // This is replaced on every SetData. Only the latest decorator is disposed.
+            // This is replaced on every SetData. The previous decorator is disposed first.
+            _checkBoxStateDecorator?.Dispose();
             _checkBoxStateDecorator = new CheckBoxStateDecorator(shareValueHolder, _ckx_share);
         }
 
@@ -361,6 +362,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 
         private async void ButtonClick()
         {
+            Unsubscribe();
             await CloseWithAnim(CardsReceivedPopupViewResult.OpenGallery);
         }
 
