@@ -176,13 +176,14 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 
         /// <summary>
         /// Every sound node gets "off" before unsubscribing, so no looping sound outlives the
-        /// popup. ShineOnSound and CardSlider are not among them.
+        /// popup. CardSlider is not among them.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             OutCardSound_Off();
             IntroSound_Off();
             OhYeahSound_Off();
+            ShineOnSound_Off();
             WowSound_Off();
             ShowPackSound_Off();
             OpenPackSound_Off();
@@ -294,7 +295,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 
             // The cast truncates the holder's X to an integer before the offset is added.
             var fakeHolder1Position = (int) _fakeHolder_1.TransformModel.Position.X;
-            var maskRectHalfHeight = BoundingRect.Height;
+            var maskRectHalfHeight = BoundingRect.Height / 2;
             // небольшой отступ вправо
             var targetCenterXPosition = fakeHolder1Position + 120;
 
