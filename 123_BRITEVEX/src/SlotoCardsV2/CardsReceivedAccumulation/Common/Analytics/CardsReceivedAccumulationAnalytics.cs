@@ -16,7 +16,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedAccumulation.Common.Analytics
         /// Counts are sent as strings because the event factory takes string fields.
         /// </summary>
         public void CardsReceivedTriggerFired(string triggerType, string messageTriggerType,
-            int accumulatedMessageCount, int accumulatedTotalCardsCount, int accumulatedShinyCardsCount)
+            int accumulatedMessageCount, int accumulatedShinyCardsCount, int accumulatedTotalCardsCount)
         {
             var triggerEvent = ES.CollectiblesCardsReceivedAccumulationTriggerEvent(triggerType, messageTriggerType,
                 accumulatedMessageCount.ToString(), accumulatedTotalCardsCount.ToString(),
