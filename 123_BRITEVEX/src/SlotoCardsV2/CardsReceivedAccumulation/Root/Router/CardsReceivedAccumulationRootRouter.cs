@@ -41,7 +41,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedAccumulation.Root.Router
 
             Observable
                 .FromAsync(ShowCardsReceived)
-                .Catch(ex => { }, Unit.Nothing, DisposeToken)
+                .Catch(ex => { Log.Warn("Failed to show accumulated cards messages: " + ex); }, Unit.Nothing, DisposeToken)
                 .Then(x =>
                 {
                     Complete();
