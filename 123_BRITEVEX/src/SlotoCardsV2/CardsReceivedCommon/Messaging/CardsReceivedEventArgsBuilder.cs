@@ -19,8 +19,8 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging
             var affectedAlbums = message.affectedAlbums;
             // A message counts as progressing when it carries any set or album payload.
             var isSetProgression = !message.setPayloads.IsNullOrEmpty();
-            var setsPayload = message.setPayloads.Select(p => new SetPayloadInfo(p.setId)).ToArray();
-            var albumPayload = message.albumPayloads.Select(p => new AlbumPayloadInfo(p.albumId)).ToArray();
+            var setsPayload = message.setPayloads?.Select(p => new SetPayloadInfo(p.setId)).ToArray() ?? new SetPayloadInfo[0];
+            var albumPayload = message.albumPayloads?.Select(p => new AlbumPayloadInfo(p.albumId)).ToArray() ?? new AlbumPayloadInfo[0];
             var isAlbumsProgression = !message.albumPayloads.IsNullOrEmpty();
             var isProgressing = isSetProgression | isAlbumsProgression;
             var requestId = message.requestId;
@@ -167,8 +167,9 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging
                 sendersMap.AddRange(newSendersInfo);
 
                 // Compared with the previous message's round, which starts as the first round, so
-                // the first message always counts as the same round.
-                var iterationIsTheSame = args.Iteration == lastIteration;
+                // the first message always counts as the same round. A message that opens a new
+                // round while nothing is held also counts as the same round.
+                var iterationIsTheSame = args.Iteration == lastIteration || !affectedCardIds.Any();
                 if (hasCountableCapacity && iterationIsTheSame)
                 {
                     affectedCardIds.AddRange(args.AffectedCardIds);
