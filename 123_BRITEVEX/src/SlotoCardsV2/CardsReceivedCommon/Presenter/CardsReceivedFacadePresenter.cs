@@ -62,7 +62,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
                           {
                               if (shouldBeShown)
                               {
-                                  OnShowCardReceivedHandler(triggerType);
+                                  Observable.FromAsync(() => OnShowCardReceivedHandler(triggerType)).Catch(OnErrorHandling, Unit.Nothing, DisposeToken);
                               }
                           }, DisposeToken)
                     .Catch(OnErrorHandling, Unit.Nothing, DisposeToken);
