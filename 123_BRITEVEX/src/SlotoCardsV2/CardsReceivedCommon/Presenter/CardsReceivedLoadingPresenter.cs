@@ -37,6 +37,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
             _overlay.ShowOverlay();
             
             Observable.FromAsync(() => _interactor.LoadAssets(DisposeToken))
+                .Catch(ex => { }, false, DisposeToken)
                 .Then(Complete, DisposeToken);
 
             return TaskUtils.CompletedTask;
