@@ -72,9 +72,9 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
             // Ace Challenge-specific
             if (_parameters.HasAceChallengeFlow)
             {
-                // The ace game opens only when the close result equals OpenAceGame exactly, not as
-                // one flag among others.
-                var shouldOpenGame = popupClosedResult == CardsReceivedPopupViewResult.OpenAceGame;
+                // The ace game opens whenever the close result includes the OpenAceGame flag, alone
+                // or among others.
+                var shouldOpenGame = popupClosedResult.HasFlag(CardsReceivedPopupViewResult.OpenAceGame);
                 var payload = new AceChallenge.Presenter.AceRouterPresenter.Parameters(eventArgs,
                     shouldOpenGame);
                 await AddChild<AceChallenge.Presenter.AceRouterPresenter,
