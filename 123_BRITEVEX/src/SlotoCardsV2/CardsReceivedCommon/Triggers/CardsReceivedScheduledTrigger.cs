@@ -70,6 +70,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Triggers
             Log.Info(string.Format("{0} scheduled with {1} ms.", TriggerType, duration));
 
             var expireDate = _dateTimeService.UtcNow() + TimeSpan.FromMilliseconds(duration);
+            _timeLeft = duration;
             _timer.ResetAndStart(expireDate);
         }
 
