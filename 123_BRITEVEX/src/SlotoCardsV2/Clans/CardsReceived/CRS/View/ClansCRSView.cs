@@ -93,8 +93,8 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.View
                 _intermediaryObjectPH,
                 factory);
 
-            // The counter text node gets its dynamic font at construction, before any ribbon or
-            // header text is assigned.
+            // The counter text node gets its dynamic font at construction, before any ribbon text
+            // is assigned.
             fontBuilder.Build(_cardsReceivedCounter, DynamicFontType.WheelOfStars);
         }
 
@@ -200,9 +200,8 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.View
 
         public void SetHeader(string header)
         {
-            // Header and ribbon write to different renderers of the same counter node, so they can
-            // be set independently.
-            _cardsReceivedCounter.TextRenderer.Text = header;
+            // Header and ribbon write to different text nodes, so they can be set independently.
+            _headerTxt_clantastic.TextRenderer.Text = header;
         }
 
         /// <summary>
