@@ -30,6 +30,7 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Presenter
         private readonly IClansCRSRootInteractor _interactor;
         private readonly IClansCardsReceivedAnalytics _analytics;
         private readonly Parameters _parameters;
+        private bool _errorHandled;
 
         public ClansCRSRootPresenter(IClansCRSRootInteractor interactor, IClansCardsReceivedAnalytics analytics, Parameters parameters)
         {
@@ -54,7 +55,7 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Presenter
             _interactor.ResetTriggers();
 
             Observable.FromAsync(ProcessCardsReceived)
-                .Then(() => Complete(true), DisposeToken)
+                .Then(() => { if (!_errorHandled) Complete(true); }, DisposeToken)
                 .Catch(OnErrorHandling, Unit.Nothing, DisposeToken);
             return TaskUtils.CompletedTask;
         }
@@ -90,6 +91,10 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Presenter
                 }
                 var cards=cardStateCollection.ToArray();
                 await ShowPresenter(eventArgs, cards);
+                if (_errorHandled)
+                {
+                    return Unit.Nothing;
+                }
             }
 
             await MergedAceChallengeFlow(eventArgsCollection);
@@ -151,11 +156,11 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Presenter
                 EventArgs = eventArgs
             };
 
-            // A popup error is routed to the error handler and yields None, so the result step
-            // still runs unless the flow completed.
+            // A popup error is routed to the error handler and yields None; the result step
+            // runs only when no error was handled and the flow has not completed.
             var viewResult = await AddChild<ClansCRSPresenter, ClansCRSPresenterParam>(clansCrsParameters).ObserveWithResult().Catch(OnErrorHandling, CardsReceivedPopupViewResult.None, DisposeToken);
             
-            if (Completed)
+            if (Completed || _errorHandled)
             {
                 return;
             }
@@ -173,6 +178,7 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Presenter
         private void OnErrorHandling(System.Exception ex)
         {
             // The flow only completes, with false, after the error popup is closed.
+            _errorHandled = true;
             AddChild<ErrorPresenter, System.Exception>(ex).Observe().Then(() => Complete(false), DisposeToken);
         }
 
