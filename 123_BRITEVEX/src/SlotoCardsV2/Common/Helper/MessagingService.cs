@@ -102,8 +102,15 @@ namespace BRITEVEX.SlotoCardsV2.Common.Helper
                 var t = new TaskCompletionSource<bool>();
                 _environment.MarshalAsync(tcs =>
                 {
-                    bool retVal = _handler(message.Payload);
-                    tcs.SetResult(retVal);
+                    try
+                    {
+                        bool retVal = _handler(message.Payload);
+                        tcs.SetResult(retVal);
+                    }
+                    catch (Exception e)
+                    {
+                        tcs.SetException(e);
+                    }
                 }, t);
 
                 return t.Task;
