@@ -34,11 +34,12 @@ namespace BRITEVEX.SlotoCardsV2.Completion.Component
 
             // Registering on an already cancelled token runs the callback at once, disposing the
             // animator.
-            stopToken.Register(() =>
+            var registration = stopToken.Register(() =>
                                {
                                    animator.Dispose();
                                });
             await _delayWrapper.Delay(duration, default(CancellationToken));
+            registration.Dispose();
 
             return Unit.Nothing;
         }
