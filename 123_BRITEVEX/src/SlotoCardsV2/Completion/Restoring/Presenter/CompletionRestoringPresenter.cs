@@ -65,6 +65,7 @@ namespace BRITEVEX.SlotoCardsV2.Completion.Restoring.Presenter
                 }, DisposeToken)
                 .Catch(ex =>
                 {
+                    Log.Error($"Completion restoring failed: {ex}");
                     Complete();
                 }, Unit.Nothing, DisposeToken);
             return Task.FromResult(Unit.Nothing);
