@@ -165,8 +165,8 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Single.Presenter
         {
             Unsubscribe();
             CollectFlow()
-            .Then(Complete, DisposeToken)
-            .Catch(ex => { }, Unit.Nothing, DisposeToken);
+            .Catch(ex => { }, Unit.Nothing, DisposeToken)
+            .Then(x => Complete(), DisposeToken);
         }
 
         private async Task<Unit> CollectFlow()
