@@ -443,12 +443,13 @@ namespace BRITEVEX.SlotoCardsV2.StarterKit.View
         #region Milestones
 
         /// <summary>
-        /// Children are detached without disposal, and _boxes is not cleared here, so Boxes still
+        /// Children are detached without disposal, and _boxes is cleared here, so Boxes no longer
         /// lists earlier boxes after this call.
         /// </summary>
         public void ClearMilestones()
         {
             _milestones.Clear();
+            _boxes.Clear();
             _milestonesHolder.RemoveAllChildren(ComponentRemoveMode.DoNotDispose);
             _boxHolder.RemoveAllChildren(ComponentRemoveMode.DoNotDispose);
         }
