@@ -77,7 +77,7 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Bootstrap
         public static void ConfigureModule(ContainerBuilder builder)
         {
             builder.RegisterType<ShowTutorialCommand>().As<IShowTutorialCommand>();
-            builder.RegisterType<TutorialInstanceStorage>().As<ITutorialInstanceStorage>();
+            builder.RegisterType<TutorialInstanceStorage>().As<ITutorialInstanceStorage>().SingleInstance();
             // Stats live as long as the scope tagged "Authenticated".
             builder.RegisterType<GalleryIntroTutorialStats>()
                 .As<IGalleryIntroTutorialStats>()
