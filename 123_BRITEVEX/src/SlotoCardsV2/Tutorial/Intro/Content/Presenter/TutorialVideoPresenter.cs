@@ -60,11 +60,16 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Presenter
                 DisposeToken,
                 _viewContext);
 
-            // Sound is only restored when the command returns normally; an exception skips the
-            // re-enable.
+            // Sound is restored whether the command returns normally or throws.
             _eventAggregator.ToggleSound.Raise(false);
-            await _commandProxy.Execute("FeatureInfo", "ShowFeatureInfoVideo", showFeatureInfoParams);
-            _eventAggregator.ToggleSound.Raise(true);
+            try
+            {
+                await _commandProxy.Execute("FeatureInfo", "ShowFeatureInfoVideo", showFeatureInfoParams);
+            }
+            finally
+            {
+                _eventAggregator.ToggleSound.Raise(true);
+            }
 
             return Unit.Nothing;
         }
