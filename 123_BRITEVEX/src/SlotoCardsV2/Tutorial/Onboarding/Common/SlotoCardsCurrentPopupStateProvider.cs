@@ -48,12 +48,17 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Common
         }
 
         /// <summary>
-        /// Pops entries above the closed popup type but leaves the matching entry itself on the
-        /// stack, raising a change for each pop; if the type is absent, the whole stack is emptied.
+        /// Pops entries above the closed popup type and then the matching entry itself,
+        /// raising a change for each pop; if the type is absent, the whole stack is emptied.
         /// </summary>
         private void OnPopupClosed(SlotoCardsPopupType popupType)
         {
             while (_popupsStack.Count > 0 && _popupsStack.Peek().PopupType != popupType)
+            {
+                _popupsStack.Pop();
+                OnPopupStateChanged();
+            }
+            if (_popupsStack.Count > 0)
             {
                 _popupsStack.Pop();
                 OnPopupStateChanged();
