@@ -22,6 +22,7 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Presenter
         private readonly IOnboardingRootInteractor _interactor;
         private readonly List<IOnboardingStep> _onboardingSteps;
         private readonly ISlotoCardsCurrentPopupStateObserver _currentPopupStateObserver;
+        private bool _hasFailed;
 
         public OnboardingRootPresenter(IOnboardingRootInteractor interactor, IEnumerable<IOnboardingStep> onboardingSteps, ISlotoCardsCurrentPopupStateObserver currentPopupStateObserver)
         {
@@ -56,7 +57,7 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Presenter
             
             // Subscribing only after setup and only when not disposed keeps steps from running
             // before they are prepared or after teardown.
-            if(!DisposeToken.IsCancellationRequested)
+            if(!DisposeToken.IsCancellationRequested && !_hasFailed)
                 _currentPopupStateObserver.OnPopupStateChanged += OnCurrentPopupStateChanged;
         }
 
@@ -110,6 +111,7 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Presenter
         {
             // After any error the presenter stops reacting to popup changes, so one failure ends
             // the tour for this session.
+            _hasFailed = true;
             _currentPopupStateObserver.OnPopupStateChanged -= OnCurrentPopupStateChanged;
             Log.Error(exception.ToString());
             return Task.FromResult(Monosyne.Unit.Nothing);
