@@ -145,6 +145,10 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIcon.View
 			{
 				e.Capture(this);
 			}
+			else
+			{
+				base.DispatchEvent(e);
+			}
 		}
 
 		#endregion
