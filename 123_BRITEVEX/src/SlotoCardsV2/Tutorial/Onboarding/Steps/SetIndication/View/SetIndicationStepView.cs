@@ -110,9 +110,9 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIndication.View
 		private Vector2D GetTargetPosition()
 		{
 			Vector2D itemSize = GetRealTargetSize();
-			// X starts from the unscaled rect.X, while Y is rect.Y multiplied by the scale.
+			// X starts from rect.X multiplied by the scale, and Y is rect.Y multiplied by the scale.
 			// Example: X=10, width 100, scale 1 gives 10 + 200 - 50 - 30 = 130.
-			return new Vector2D(_rect.X + itemSize.X * 2 - itemSize.X / 2 - itemSize.X * MarginX,
+			return new Vector2D(_rect.X * _scale.X + itemSize.X * 2 - itemSize.X / 2 - itemSize.X * MarginX,
 					_rect.Y * _scale.Y);
 		}
 
