@@ -154,10 +154,11 @@ namespace BRITEVEX.AceMachine.Game.Presenter
       // value.
       SetSpinBalance(_gameInteractor.SpinsLeft - 1);
       // Linked so the view steps stop on either dispose or close.
-      var cancellationToken = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken, _closeTokenSource.Token).Token;
+      var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken, _closeTokenSource.Token);
+      var cancellationToken = linkedTokenSource.Token;
 
-      return Observable.FromAsync(() => _gameInteractor.Spin(DisposeToken))
-        .Then(_ => ShowEndSpinAnimation(), DisposeToken)
+      var spinTask = Observable.FromAsync(() => _gameInteractor.Spin(DisposeToken))
+        .Then(_ => ShowEndSpinAnimation(), cancellationToken)
         .Then(() =>
         {
           _soundPlayer.ChangeVolume(SpinSoundLowVolume, SpinSoundFadeOutTime);
@@ -171,6 +172,8 @@ namespace BRITEVEX.AceMachine.Game.Presenter
             AddChild<WinLineUpdatePresenter>();
         }, cancellationToken)
         .Then(_gameInteractor.UpdateCoinsBalance, DisposeToken);
+      spinTask.ContinueWith(_ => linkedTokenSource.Dispose(), TaskContinuationOptions.ExecuteSynchronously);
+      return spinTask;
     }
     
     /// <summary>
