@@ -522,14 +522,13 @@ namespace BRITEVEX.AceMachine.Game.View
         }
 
         /// <summary>
-        /// Pressing Escape raises SpinButtonClicked, not CloseButtonClicked, and it skips the
-        /// long-tap check.
+        /// Pressing Escape raises CloseButtonClicked, the same as the close and back buttons.
         /// </summary>
         private void KeyboardOnKeyDown(KeyEvent keyEvent)
         {
             if (keyEvent.KeyCode == Keys.Escape)
             {
-                SpinButtonClicked();
+                CloseButtonClicked();
             }
         }
 
