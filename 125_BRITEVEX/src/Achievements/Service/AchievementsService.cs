@@ -110,6 +110,7 @@ namespace BRITEVEX.Achievements.Service
             var goalAchievedSubscription = await _messagingService.Messenger.Subscribe<AchievementsProgressMessageDto>(GoalAchievedMessage, OnProgressUpdate, null, MessageReplayMode.CurrentSession);
             if (DisposeToken.IsCancellationRequested)
             {
+                goalProgressSubscription.DisposeIfNotNull();
                 goalAchievedSubscription.DisposeIfNotNull();
                 return;
             }
@@ -117,6 +118,8 @@ namespace BRITEVEX.Achievements.Service
             var goalFailedSubscription = await _messagingService.Messenger.Subscribe<AchievementsProgressMessageDto>(GoalFailedMessage, OnProgressUpdate, null, MessageReplayMode.CurrentSession);
             if (DisposeToken.IsCancellationRequested)
             {
+                goalProgressSubscription.DisposeIfNotNull();
+                goalAchievedSubscription.DisposeIfNotNull();
                 goalFailedSubscription.DisposeIfNotNull();
                 return;
             }
