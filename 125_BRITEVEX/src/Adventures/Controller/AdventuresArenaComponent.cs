@@ -31,6 +31,7 @@ namespace BRITEVEX.Adventures.Controller {
         private readonly IEventBusSubscriber _subscriber;
 
         private AdventuresMapController _mapController;
+        private bool _isOpeningMap;
         private IDisposable _openAdventureToken;
 
         public CancellationToken ArenaStopToken { get; set; }
@@ -111,14 +112,16 @@ namespace BRITEVEX.Adventures.Controller {
         /// </summary>
         private async void OpenMap(AdventureMapOpenSource adventureMapOpenSource) {
             Log.Debug($"Open map from source: {adventureMapOpenSource}");
-            // The map controller field is the guard against opening the map twice.
-            if (_mapController != null || !IsControllerAlive) {
+            // The map controller field and the opening flag guard against opening the map twice.
+            if (_mapController != null || _isOpeningMap || !IsControllerAlive) {
                 return;
             }
+            _isOpeningMap = true;
 
             if (!_assetsHandler.IsAssetsAvailable("adventures_core")) {
                 var success = await DownloadResources();
                 if (!IsControllerAlive || !success) {
+                    _isOpeningMap = false;
                     return;
                 }
             }
@@ -131,6 +134,7 @@ namespace BRITEVEX.Adventures.Controller {
                     c.WithOpenSource(adventureMapOpenSource);
                 })
                 .BuildAsync();
+            _isOpeningMap = false;
 
             if (!IsControllerAlive) {
                 return;
