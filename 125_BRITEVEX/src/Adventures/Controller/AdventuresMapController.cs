@@ -526,7 +526,11 @@ namespace BRITEVEX.Adventures.Controller
         {
             introView.DeactivateButtons();
             var showMapResult = await _viewSwitcher.ShowInnerView(AdventuresMapInnerViewType.Map, FillMap, ActivateMap, StopToken);
-            if (!showMapResult || !IsControllerAlive)
+            if (!IsControllerAlive)
+            {
+                return;
+            }
+            if (!showMapResult)
             {
                 await this.CreateAndShowPopup(OverlayFactory, () => UIFactory.CreateAndInitialize<GenericErrorPopup>());
                 Complete(Unit.Nothing);
