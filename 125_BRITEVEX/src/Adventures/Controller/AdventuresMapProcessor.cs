@@ -207,8 +207,8 @@ namespace BRITEVEX.Adventures.Controller
 
             if (firstUnlockedPaystation != null)
             {
-                // Stored even when the station is absent from the lookup, so RemoveTapMeTooltip
-                // still indexes by it.
+                // Stored even when the station is absent from the lookup; RemoveTapMeTooltip then
+                // only records the hint as seen.
                 _firstPaystationId = firstUnlockedPaystation.Id;
 
                 if (_idToStation.ContainsKey(_firstPaystationId))
@@ -228,7 +228,10 @@ namespace BRITEVEX.Adventures.Controller
                 return;
             }
 
-            ((ITapMeTooltipView)_idToStation[_firstPaystationId]).SwitchTapMeTooltip(false);
+            if (_idToStation.TryGetValue(_firstPaystationId, out var station))
+            {
+                ((ITapMeTooltipView)station).SwitchTapMeTooltip(false);
+            }
 
             _adventuresSettings.HasSeenTapMeNotification.Value = true;
         }
