@@ -113,8 +113,8 @@ namespace BRITEVEX.Adventures.Controller
                     if (!isLoaded)
                     {
                         Log.Error("Failed to download resource associated with tag 'adventures_popups_selection'.");
-                        // Returns without calling Complete, so the controller's result is never
-                        // set on this path.
+                        // Completes as Unknown, since the popup cannot be shown without its assets.
+                        Complete(AdventuresMissionSelectorControllerResult.Unknown);
                         return;
                     }
 
