@@ -88,6 +88,7 @@ namespace BRITEVEX.Adventures.Controller
         {
             // Ticks on the canvas frame pulse from the remaining time, hiding the panel with
             // animation when it runs out.
+            _secondsTicker?.Stop();
             _secondsTicker = new AdventureSecondsTicker(
                 Canvas.GetFramePulse(),
                 _powerUpInfo.RemainingTime,
