@@ -40,6 +40,7 @@ namespace BRITEVEX.Adventures.Controller.Machines
 
         private List<IDisposable> _subscriptionTokens;
         private AdventureStepCompleteMessage _adventureStepCompleteMessage;
+        private bool _disposed;
 
         public AdventuresProgressService(IRenvatraMessagingService messagingService,
             IAdventuresService adventureService,
@@ -57,8 +58,9 @@ namespace BRITEVEX.Adventures.Controller.Machines
 
         public void Dispose()
         {
-            // Disposes only the tokens added so far. A Dispose during subscription leaves later
-            // tokens undisposed.
+            // Disposes the tokens added so far. Tokens that arrive after a Dispose during
+            // subscription are disposed as soon as they are received.
+            _disposed = true;
             _subscriptionTokens.DisposeAll();
         }
 
@@ -80,6 +82,12 @@ namespace BRITEVEX.Adventures.Controller.Machines
         {
             var subscriptionToken = await _messagingService.Messenger.Subscribe(stepCompletedMessage,
                 onStepCompleted);
+
+            if (_disposed)
+            {
+                subscriptionToken.Dispose();
+                return;
+            }
 
             _subscriptionTokens.Add(subscriptionToken);
         }
