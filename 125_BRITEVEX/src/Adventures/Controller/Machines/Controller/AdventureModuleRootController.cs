@@ -47,11 +47,13 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 
         protected override void OnStop()
         {
-            // The communication controller is not removed here, unlike the other children.
+            // The communication controller is removed here, like the other children.
             if (_adventuresWidgetActivationController != null)
                 RemoveController(_adventuresWidgetActivationController);
             if (_adventuresPanelActivationController != null)
                 RemoveController(_adventuresPanelActivationController);
+            if (_adventuresCommunicationController != null)
+                RemoveController(_adventuresCommunicationController);
 
             if (_preloadController != null)
                 RemoveController(_preloadController);
