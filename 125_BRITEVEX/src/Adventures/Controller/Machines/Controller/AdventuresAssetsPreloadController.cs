@@ -59,9 +59,10 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 
         private void OnRequestFeatureUnlocked()
         {
-            var featureUnlocked = IsFeatureUnlocked(_userInfoProvider.UserLevel);
-            // The reply uses the same advance margin as preloading, so it becomes true two levels
-            // before the real unlock level.
+            var level = _userInfoProvider.UserLevel;
+            var featureUnlocked = level > 1 && level >= _unlockFeatureChecker.GetUnlockLevel(GameFeature.AdventuresV3);
+            // The reply does not use the advance margin of preloading, so it becomes true only at
+            // the real unlock level.
             _eventBus.Publish(topic: "BRITEVEX.Adventures", eventName: "FeatureUnlockValue", data: featureUnlocked);
         }
 
