@@ -75,10 +75,14 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
                     DynamicAssetsCustomizationStrategy.All,
                     StopToken);
 
-                // If the icons cannot be customised, the popup is not shown and Complete is not
-                // called.
+                // If the icons cannot be customised, the popup is not shown, but the controller
+                // still completes.
                 if (!IsControllerAlive || !customized)
+                {
+                    if (IsControllerAlive)
+                        Complete(Monosyne.Unit.Nothing);
                     return;
+                }
 
                 _popup.SetAdditionalIndicationsVisibility(_machineStepModel);
 
