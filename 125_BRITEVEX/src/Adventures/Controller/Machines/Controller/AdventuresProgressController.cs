@@ -157,7 +157,9 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 		protected override async void OnStart()
 		{
 			// Each await below can outlast the controller's life, so IsControllerAlive is checked
-			// again after every one of them.
+			// again after every one of them. The scheduler is captured first so that the
+			// continuation in HandleSlotActivities runs the popup on the UI context.
+			_taskScheduler = TaskScheduler.FromCurrentSynchronizationContext();
 			await _initialization;
 			var achievementsInfo = GetAchievementsInfo();
 
@@ -221,10 +223,6 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 					_panel.ShowPowerUpTooltip();
 				}
 			}
-
-			// This is captured here so that the continuation in HandleSlotActivities runs the
-			// popup on the UI context.
-			_taskScheduler = TaskScheduler.FromCurrentSynchronizationContext();
 		}
 
 		public override ILeftSidePanel Panel => _panel;
@@ -383,6 +381,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 				// Progress updates are blocked from this point so that new updates cannot restart
 				// animations during the completion sequence.
 				_canUpdateProgress = false;
+				_currentMissionState &= ~MissionAchievementsState.StepCompleted;
 				await CompleteProgressPanels();
 				await ShowStepCompletedPopup();
 			}
@@ -578,16 +577,18 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 		protected override void OnDispose()
 		{
 			_panel?.Dispose();
-			// This throws if initialization stopped before the subscriptions were created.
-			_subscriptions.DisposeAll();
+			// This is skipped if initialization stopped before the subscriptions were created.
+			_subscriptions?.DisposeAll();
 
 			_ruleIdToAchievementProgress.Values.DisposeAll();
 			
 			_adventuresProgressService.ProgressUpdatedEvent -= OnProgressUpdated;
 			_adventuresProgressService.StepCompletedEvent -= OnStepCompleted;
-			// This line assumes _powerUpController was built. Disposal after a failed
-			// initialization reaches it with null.
-			_powerUpController.PowerUpViewUpdated -= UpdatePowerUpOnProgressPanels;
+			// Disposal after a failed initialization reaches this with a null _powerUpController.
+			if (_powerUpController != null)
+			{
+				_powerUpController.PowerUpViewUpdated -= UpdatePowerUpOnProgressPanels;
+			}
 		}
 	}
 }
