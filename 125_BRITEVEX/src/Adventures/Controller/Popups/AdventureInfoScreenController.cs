@@ -62,7 +62,11 @@ namespace BRITEVEX.Adventures.Controller.Popups
                     return;
                 }
                 
-                _popup = await UIFactory.CreateAndInitializeAsync<AdventureInfoScreen>(StopToken);
+                var popup = await UIFactory.CreateAndInitializeAsync<AdventureInfoScreen>(StopToken);
+                if (_popup == null)
+                    _popup = popup;
+                else
+                    popup.Dispose();
             }
 
             // Refreshed on every show because each request can carry a different duration.
