@@ -87,8 +87,8 @@ namespace BRITEVEX.Adventures.Controller.Popups
             if (!await _assetsHandler.RequestAndWait(tag, StopToken))
             {
                 Log.Error("Failed to download resources associated with tag '" + tag + "'.");
-                // When the download fails the method returns without Complete, so the controller
-                // result is never set.
+                // When the download fails the controller completes without showing the popup.
+                Complete(Unit.Nothing);
                 return;
             }
 
@@ -107,9 +107,14 @@ namespace BRITEVEX.Adventures.Controller.Popups
                     DynamicAssetsCustomizationStrategy.All,
                     StopToken);
 
-            // If customization fails the popup is not shown, and Complete is not called either.
-            if (!IsControllerAlive || !customized)
+            // If customization fails the popup is not shown, and the controller completes without it.
+            if (!IsControllerAlive)
                 return;
+            if (!customized)
+            {
+                Complete(Unit.Nothing);
+                return;
+            }
 
             popup.SetData(_fullInfoModel.HasNextChapter, _fullInfoModel.CoinsReward, extraRewards);
             popup.CoinsAnimAction += () => _eventBusPublisher.Publish("BRITEVEX.Arena:Coins",
