@@ -92,8 +92,11 @@ namespace BRITEVEX.Adventures.Controller.Popups
                     if (!await _assetsHandler.RequestAndWait(tag, StopToken))
                     {
                         Log.Error("Failed to load resources associated with tag '" + tag + "'.");
-                        // On a failed download or customization the method returns early, skipping
-                        // both the lobby event and Complete.
+                        // On a failed download the popup is skipped, but the lobby event and
+                        // Complete are still issued.
+                        if (IsControllerAlive)
+                            DispatchBubblingEvent(new AdventureTimeoutGoToLobbyEvent());
+                        Complete(Unit.Nothing);
                         return;
                     }
 
@@ -111,10 +114,11 @@ namespace BRITEVEX.Adventures.Controller.Popups
                             DynamicAssetsCustomizationStrategy.All,
                             StopToken);
 
-                    if (!IsControllerAlive || !customized)
+                    if (!IsControllerAlive)
                         return;
 
-                    await ShowPopup(timeoutView);
+                    if (customized)
+                        await ShowPopup(timeoutView);
                 }
 
                 if (IsControllerAlive)
