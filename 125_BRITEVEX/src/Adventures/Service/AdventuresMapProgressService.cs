@@ -28,6 +28,7 @@ namespace BRITEVEX.Adventures.Service
         private readonly BRITEVEX.Adventures.Model.AdventuresModelBuilder _adventuresModelBuilder;
 
         private IDisposable _stepCompletedToken;
+        private bool _disposed;
         private static readonly Logger Log = LogManager.Default.GetLogger("AdventuresMapProgressService");
 
         public AdventuresMapProgressService(IRenvatraMessagingService messagingService,
@@ -39,7 +40,7 @@ namespace BRITEVEX.Adventures.Service
             SubscribeForAdventureMessages();
         }
 
-        public void Dispose() { _stepCompletedToken.DisposeIfNotNull(); }
+        public void Dispose() { _disposed = true; _stepCompletedToken.DisposeIfNotNull(); }
 
         /// <summary>
         /// Runs from the constructor without being awaited, so any exception thrown here is not
@@ -50,9 +51,13 @@ namespace BRITEVEX.Adventures.Service
             Log.Info("Subsribe on Adventure Map Messages");
 
             // The token arrives only after the await, so a Dispose called before the subscription
-            // completes finds it null and leaves that subscription in place.
+            // completes finds it null; that subscription is then released here.
             _stepCompletedToken = await _messagingService.Messenger.Subscribe<AdventureStepCompleteMessage>(
                 StepCompletedMessage, OnStepCompleted);
+            if (_disposed)
+            {
+                _stepCompletedToken.DisposeIfNotNull();
+            }
         }
              
         private Task OnStepCompleted(global::Messaging.Message<AdventureStepCompleteMessage> adventureStepCompletedMessage)
