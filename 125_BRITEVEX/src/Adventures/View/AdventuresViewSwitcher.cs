@@ -126,7 +126,7 @@ namespace BRITEVEX.Adventures.View
                 _rootView.TransformModel.InvertTransformVector(
                     tooltipNode.TransformModel.WorldTransform.Position);
             // Raises the icon's draw order so the icon and its tooltip child draw above
-            // neighbouring icons; the shift is never undone here.
+            // neighbouring icons; the shift is undone when the tooltip is removed.
             tooltipNode.mapIcon.DrawOrder += TooltipDrawOrderShift;
             tooltipNode.mapIcon.AddChild(tooltipNode);
 
@@ -142,6 +142,7 @@ namespace BRITEVEX.Adventures.View
 
             // Destroying the tooltip after the hide animation means each node can be shown only
             // once.
+            tooltipNode.mapIcon.DrawOrder -= TooltipDrawOrderShift;
             tooltipNode.mapIcon.RemoveChild(tooltipNode, ComponentRemoveMode.Destroy);
         }
 
