@@ -286,6 +286,7 @@ namespace BRITEVEX.Adventures.View.Map
             if (disposing && _gameModel != null)
             {
                 _gameModel.Refreshed -= UpdateAdditionalIndicationsVisibility;
+                FramePulse.FramePulsate -= OnFramePulsate;
             }
         }
 
