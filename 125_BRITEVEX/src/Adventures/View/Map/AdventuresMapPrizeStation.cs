@@ -150,11 +150,12 @@ namespace BRITEVEX.Adventures.View.Map
         }
 
         /// <summary>
-        /// Collects the supported reward classes this step holds. Entries are only added, so a
-        /// second call before the list is drained adds duplicates.
+        /// Collects the supported reward classes this step holds. The list is cleared first, so
+        /// entries left from a previous model do not carry over.
         /// </summary>
         public void PrepareRewardsSkuIds()
         {
+            _activeRewardsIndicators.Clear();
             foreach (var currentRewardIndicator in _supportedRewardsClasSets)
             {
                 if (!Model.HasRewardClass(currentRewardIndicator))
