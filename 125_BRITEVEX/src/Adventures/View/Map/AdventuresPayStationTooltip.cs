@@ -156,7 +156,7 @@ namespace BRITEVEX.Adventures.View.Map {
 			// 2).
 			var index = Math.Max(0, Math.Min(MaxRewardsAmount - 1, rewards.Length - 1));
 			_tooltipAmountStates[index]();
-			for (int i = 0; i < rewards.Length; i++) {
+			for (int i = 0; i < Math.Min(rewards.Length, _prizeContainers.Length); i++) {
 				var reward = rewards[i];
 				ContainerNode rewardNode;
 				// For card rewards the card type picks the node. Gold and jackpot gold use the
