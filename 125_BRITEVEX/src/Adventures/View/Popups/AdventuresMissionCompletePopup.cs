@@ -183,6 +183,9 @@ namespace BRITEVEX.Adventures.View.Popups {
             var supportedRewards = extraRewards
                 .Where(reward => SupportedRewardSkuIdTypes.Any(sku => sku == reward.SkuId))
                 .ToArray();
+            if (supportedRewards.Length == 0) {
+                return;
+            }
 
             // This switches the prize panel to its layout with extra prizes, before the indicators
             // are measured and placed.
