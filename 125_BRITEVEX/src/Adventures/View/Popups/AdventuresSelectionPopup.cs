@@ -121,7 +121,7 @@ namespace BRITEVEX.Adventures.View.Popups
                 // Handlers are added, never removed, so calling SetMissions again makes one click
                 // raise DifficultyClicked once per call.
                 _buttonNodes[i].Clicked += () => OnDifficultyClicked(mission, id);
-                _descriptionNodes[i].TextLineRenderer.Text = string.Format(AppResources.Adventures_Difficulty_SelectionPrize, mission.Description);
+                _descriptionNodes[i].TextLineRenderer.Text = string.Format(_translator.GetString(AppResources.Adventures_Difficulty_SelectionPrize), mission.Description);
             }
 
             // Only the first mission decides the header text. When it has no chapters, no state
