@@ -71,6 +71,7 @@ namespace BRITEVEX.Adventures.Widget
       if (timeLeft.Ticks > 0)
       {
         _timer.TextBlockRenderer.Text = TimeFormatter.FormatTimeToEnd(timeLeft.Ticks, AppResources.Adventures_Lobby_Icon_Timer_Days, AppResources.Adventures_Lobby_Icon_Timer_Day, "hh\\:mm\\:ss");
+        _widgetTimer.Start();
       }
       else
       {
