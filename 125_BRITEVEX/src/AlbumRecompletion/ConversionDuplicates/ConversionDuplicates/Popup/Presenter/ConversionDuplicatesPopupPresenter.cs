@@ -91,6 +91,7 @@ namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.P
         {
             if (available == false)
             {
+                _overlay.HideOverlay();
                 Complete(false);
                 return Task.FromResult(Unit.Nothing);
             }
