@@ -35,6 +35,7 @@ namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Loading.Presenter
 
         protected override void OnDispose()
         {
+            _overlay.HideOverlay();
         }
 
         /// <summary>
@@ -42,6 +43,7 @@ namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Loading.Presenter
         /// </summary>
         private void OnException(Exception exception)
         {
+            _overlay.HideOverlay();
             AddChild<AlbumRecompletionErrorPresenter>().Observe()
                 .Then(() => Complete(false), DisposeToken);
         }
