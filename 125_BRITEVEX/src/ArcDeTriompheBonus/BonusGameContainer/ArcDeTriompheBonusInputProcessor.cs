@@ -39,10 +39,18 @@ namespace BRITEVEX.ArcDeTriompheBonus.BonusGameContainer
 
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
             Log.Info(LogCategory.Machine, "Waiting for user input begins.");
-            // Cancellation completes the wait with -1. If a tap has already set the result, a
-            // later cancel would call SetResult a second time and throw.
+            // Cancellation completes the wait with -1 and removes the handlers. If a tap has already
+            // set the result, a later cancel leaves it as it is.
+            Action<WidgetNode, Monosyne.Events.AbstractTouchEvent> itemSelected = null;
             var cancellationTokenRegistration = token.Register(() =>
-                taskCompletionSource.SetResult(new UserActionResult(-1)));
+            {
+                if (taskCompletionSource.TrySetResult(new UserActionResult(-1)))
+                {
+                    UnsubscribeItems(items, itemSelected);
+                    closeButton.TouchEvent -= itemSelected;
+                    infoButton.TouchEvent -= itemSelected;
+                }
+            });
 
             var userActionTask = taskCompletionSource.Task.ContinueWith(task =>
                 {
@@ -55,7 +63,6 @@ namespace BRITEVEX.ArcDeTriompheBonus.BonusGameContainer
                 }
             );
 
-            Action<WidgetNode, Monosyne.Events.AbstractTouchEvent> itemSelected = null;
             itemSelected = (selectedItem, touchEvent) =>
             {
                 // Only a touch release counts; presses and moves are ignored.
