@@ -109,7 +109,7 @@ namespace BRITEVEX.Auctions.Api
             // sent to the CDN.
             var requestCallback = new System.Func<object>(() => new SF.Common.Dal.Model.UniformRequest.UniformRequest().WithField("rnd", _randomProvider.GetInt(0, int.MaxValue)));
 
-            return _requestConveyor.MakeRequest<AuctionsAnimationConfigDto>(request, requestCallback, new ApiCommunication.API.Infra.Conveyor.RequestExecutionParams(false));
+            return _requestConveyor.MakeRequest<AuctionsAnimationConfigDto>(request, requestCallback, new ApiCommunication.API.Infra.Conveyor.RequestExecutionParams(true));
         }
 
         /// <summary>
