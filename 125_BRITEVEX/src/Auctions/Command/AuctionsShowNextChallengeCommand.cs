@@ -64,15 +64,28 @@ namespace BRITEVEX.Auctions.Command
             }
 
             // The overlay stays up while the alternative item and new challenge are fetched, and
-            // is closed in NewChallengeInfoReceived.
+            // is closed in NewChallengeInfoReceived, or at once when a fetch fails.
             var overlay = _overlayFactory.Show(_context);
 
             // An invalid alternative item yields Empty, which still reaches the second step so the
             // overlay gets closed; the original result is returned when no new challenge is shown.
-            return Observable.FromAsync(GetAlternativeChallenge).ThenIf((info) => info.IsValid, GetNewChallengeInfo,
-                                                                        TimeChallengeInfoModel.Empty, _controller.StopToken)
+            return CloseOverlayOnFault(Observable.FromAsync(GetAlternativeChallenge).ThenIf((info) => info.IsValid, GetNewChallengeInfo,
+                                                                        TimeChallengeInfoModel.Empty, _controller.StopToken), overlay)
                                      .ThenIf((p) => NewChallengeInfoReceived(p, overlay), () => ShowChallengePopup(_auctionsService.InfoModel, _progress), 
                                          result, _controller.StopToken);
+        }
+
+        private static async Task<TimeChallengeInfoModel> CloseOverlayOnFault(Task<TimeChallengeInfoModel> task, System.IDisposable overlay)
+        {
+            try
+            {
+                return await task;
+            }
+            catch
+            {
+                overlay.Dispose();
+                throw;
+            }
         }
 
         private Task<AuctionsInfoModel> GetAlternativeChallenge()
