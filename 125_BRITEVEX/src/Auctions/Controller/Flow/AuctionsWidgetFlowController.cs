@@ -44,7 +44,7 @@ namespace BRITEVEX.Auctions.Controller.Flow
         private AuctionsWidgetOperationController _widgetOperationController;
         private IWidgetRegistrator _widgetRegistrator;
         private readonly AuctionsWidgetModel _widgetModel = new AuctionsWidgetModel();
-        private readonly CancellationTokenSource _cts = new CancellationTokenSource();
+        private CancellationTokenSource _cts = new CancellationTokenSource();
 
         public AuctionsWidgetFlowController(IAuctionsService auctionsService,
                                             ITimeChallengesService timeChallengesService,
@@ -84,9 +84,9 @@ namespace BRITEVEX.Auctions.Controller.Flow
         {
             if (!AuctionsService.InfoModel.IsValid)
             {
-                // The token source is never recreated, so after this cancel later widget requests
-                // cannot get past their first step.
+                // A fresh token source lets later widget requests run their chain again.
                 _cts.Cancel();
+                _cts = new CancellationTokenSource();
                 CleanWidget();
                 _widgetRegistrator.UnregisterWidget(_widgetModel);
             }
