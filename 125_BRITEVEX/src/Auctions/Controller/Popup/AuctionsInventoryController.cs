@@ -77,18 +77,19 @@ namespace BRITEVEX.Auctions.Controller.Popup
                         return AllInfoReceived(_parameters.CollectedItems);
                 }
 
-                private Task<AuctionsItemsModel> GetCollectedItems()
+                private async Task<AuctionsItemsModel> GetCollectedItems()
                 {
                         IDisposable overlay = _overlayFactory.Show(ViewContext);
 
-                        return _auctionsService.GetCollectedItems().Then(items =>
-                                                                         {
-                                                                                 // The overlay is disposed only on the success path
-                                                                                 // of this continuation.
-                                                                                 overlay.Dispose();
-                                                                                 return Task.FromResult(items);
-                                                                         },
-                                                                         StopToken);
+                        try
+                        {
+                                return await _auctionsService.GetCollectedItems();
+                        }
+                        finally
+                        {
+                                // The overlay is disposed whether the fetch succeeds or fails.
+                                overlay.Dispose();
+                        }
                 }
 
                 private Task<bool> AllInfoReceived(AuctionsItemsModel collectedItems)
