@@ -22,12 +22,12 @@ namespace BRITEVEX.Auctions.Service
 				IDisposable tokenRegistration = null;
 				// Cancellation also completes the task with the current model rather than
 				// cancelling it. The handler unhooks itself; if update and cancellation race,
-				// SetResult may run twice and throw.
+				// only the first result is kept.
 				lambda = delegate
 				{
 					service.InfoModelUpdated -= lambda;
-					tokenRegistration.Dispose();
-					taskSource.SetResult(service.InfoModel);
+					tokenRegistration?.Dispose();
+					taskSource.TrySetResult(service.InfoModel);
 				};
 				
 				// Register runs the callback synchronously if the token is already cancelled,
