@@ -281,10 +281,9 @@ namespace BRITEVEX.Auctions.View.Popup
         {
             if (_touchHook != null)
             {
-                // Subscribes rather than unsubscribes, so after this call the handler is attached
-                // again; if the hook still raises Canceled during or after Remove, ScreenTouched
-                // can fire once more.
-                _touchHook.Canceled += OnTouchHookCancelled;
+                // Unsubscribes before removing, so a Canceled raised during or after Remove does
+                // not reach ScreenTouched.
+                _touchHook.Canceled -= OnTouchHookCancelled;
                 _touchHook.Remove();
             }
         }
