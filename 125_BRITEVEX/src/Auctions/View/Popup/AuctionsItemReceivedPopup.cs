@@ -242,11 +242,17 @@ namespace BRITEVEX.Auctions.View.Popup
                 .Then(() => { _containerCloseButton.PostStateMachineEventAsync("showCloseButton"); }, CancellationToken.None, null)
                 .Then(() =>
                 {
-                    // This subscription is added each time the tooltip finishes showing, so
-                    // opening the tooltip twice raises PromoteItemClicked twice per click. The
-                    // lambda reads the event when clicked, so later subscribers are reached.
-                    _offerBtn.Clicked += () => PromoteItemClicked();
+                    // The handler is removed before it is added, so opening the tooltip again
+                    // still raises PromoteItemClicked once per click. The handler reads the
+                    // event when clicked, so later subscribers are reached.
+                    _offerBtn.Clicked -= OnOfferClicked;
+                    _offerBtn.Clicked += OnOfferClicked;
                 }, CancellationToken.None, null);
+        }
+
+        private void OnOfferClicked()
+        {
+            PromoteItemClicked();
         }
 
         public void HideOfferTooltip()
