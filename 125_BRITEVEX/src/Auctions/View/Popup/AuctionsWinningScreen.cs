@@ -133,9 +133,9 @@ namespace BRITEVEX.Auctions.View.Popup
             _prizeTxt.TextRenderer.Text = string.Format(_prizeTxt_format.GetVisualText(), 0);
             
             BalanceAmountContainer_ShowCoinsAmount();
-            // The cast truncates rather than rounds, so 1234.7 shows as 1234 here, while
-            // UpdateCoinsAmount would show 1235 for the same value.
-            return _textAnimator.Animate(_prizeTxt, (long) initialCoinsAmount, SilentCoinsUpdateDurationMs, 
+            // The amount is rounded the same way as in UpdateCoinsAmount, so 1234.7 shows as 1235
+            // here too.
+            return _textAnimator.Animate(_prizeTxt, (long) Math.Round(initialCoinsAmount), SilentCoinsUpdateDurationMs, 
                 _prizeTxt_format.GetVisualText());
         }
         
