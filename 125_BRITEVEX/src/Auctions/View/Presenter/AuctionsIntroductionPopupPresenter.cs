@@ -11,7 +11,7 @@ namespace BRITEVEX.Auctions.View.Presenter
     public class AuctionsIntroductionPopupPresenter : PresenterBase<IAuctionsIntroductionPopup>
     {
         /// <summary>
-        /// This value is passed to the same Delay that other presenters give milliseconds.
+        /// This value is in seconds; it is converted to the milliseconds that Delay takes.
         /// </summary>
         public const int DelayBeforeHide = 5;
         readonly IDelayWrapper _delayWrapper;
@@ -26,7 +26,7 @@ namespace BRITEVEX.Auctions.View.Presenter
         void OnOpened()
         {
             View.Show()
-                .ThenAsync(() => _delayWrapper.Delay(DelayBeforeHide)).Then(View.Hide);
+                .ThenAsync(() => _delayWrapper.Delay(DelayBeforeHide * 1000)).Then(View.Hide);
         }
 
         protected override void OnViewDispose()
