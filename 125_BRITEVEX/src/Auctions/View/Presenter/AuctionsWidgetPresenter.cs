@@ -236,8 +236,9 @@ namespace BRITEVEX.Auctions.View.Presenter
 		/// </summary>
 		private async void SetupAutoCloseTask()
 		{
+			TaskCompletionSource<Unit> autoCloseTcs = _autoCloseTcs;
 			await Task.Delay(TooltipCloseIntervalMs);
-			_autoCloseTcs.TrySetResult(Unit.Nothing);
+			autoCloseTcs.TrySetResult(Unit.Nothing);
 		}
 
 		protected override void OnViewDispose()
