@@ -25,9 +25,9 @@ namespace BRITEVEX.Auctions.View.Sync
 
         private void OnOrientationChanged(GameOrientation orientation)
         {
-            // A known orientation starts the hold; Unknown ends it.
-            if (orientation == GameOrientation.Unknown) EndSync();
-            else StartSync();
+            // Unknown starts the hold; a known orientation ends it.
+            if (orientation == GameOrientation.Unknown) StartSync();
+            else EndSync();
         }
 
         public override void Dispose()
