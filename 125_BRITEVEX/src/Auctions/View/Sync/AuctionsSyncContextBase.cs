@@ -36,8 +36,10 @@ namespace BRITEVEX.Auctions.View.Sync
         /// </summary>
         public Task<Unit> Wait(CancellationToken token)
         {
-            token.Register(() => _tcs.TrySetResult(Unit.Nothing));
-            return _tcs.Task;
+            var task = _tcs.Task;
+            var registration = token.Register(() => _tcs.TrySetResult(Unit.Nothing));
+            task.ContinueWith(_ => registration.Dispose(), TaskContinuationOptions.ExecuteSynchronously);
+            return task;
         }
 
         /// <summary>
