@@ -180,9 +180,9 @@ namespace BRITEVEX.Auctions.View.Widget
                 return TaskUtils.CompletedTask;
             }
 
-            // Example: going from 40 to 55 gives 15 * 30 = 450. A drop gives a negative difference
-            // and so a negative duration.
-            var duration = difference * ProgressDurationMultiplier;
+            // Example: going from 40 to 55 gives 15 * 30 = 450. A drop uses the size of the
+            // difference, so the duration is never negative.
+            var duration = Math.Abs(difference) * ProgressDurationMultiplier;
             AbstractAction updateProgress = _progressBar.GetAnimateProgressBarValueAction(_progressBar.Numeric.Value, percentage, duration);
 
             return _progressBar.StartActionAsync(updateProgress);
