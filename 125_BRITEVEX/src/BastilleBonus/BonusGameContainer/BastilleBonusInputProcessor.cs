@@ -34,11 +34,17 @@ namespace BRITEVEX.BastilleBonus.BonusGameContainer
             // This must run before SubscribeItems, because subscription reads _availableItems.
             UpdateAvailableItems(startModel, clickModel);
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
-            // Cancelling the token resolves the wait as a Perform on index -1. SetResult throws if
-            // a tap has already resolved the task.
+            Action<WidgetNode, AbstractTouchEvent> subscriptionAction = null;
+            // Cancelling the token resolves the wait as a Perform on index -1, unless a tap has
+            // already resolved the task.
             var cancellationTokenRegistration = token.Register(() =>
             {
-                taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Perform));
+                if (taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Perform)))
+                {
+                    UnsubscribeItems(items, subscriptionAction);
+                    closeButton.TouchEvent -= subscriptionAction;
+                    infoButton.TouchEvent -= subscriptionAction;
+                }
             });
             // The registration is disposed once the result is known, whether it came from a tap or
             // from cancellation.
@@ -48,7 +54,6 @@ namespace BRITEVEX.BastilleBonus.BonusGameContainer
                 cancellationTokenRegistration.Dispose();
                 return task1.Result;
             });
-            Action<WidgetNode, AbstractTouchEvent> subscriptionAction = null;
             subscriptionAction = (selectedItem, touchEvent) =>
             {
                 // Only the release of a touch acts. All handlers are removed first, so one gesture
@@ -74,7 +79,7 @@ namespace BRITEVEX.BastilleBonus.BonusGameContainer
                             result=new UserActionResult(Array.IndexOf(items, selectedItem),UserActionType.Perform);
                             break;
                     }
-                    taskCompletionSource.SetResult(result);
+                    taskCompletionSource.TrySetResult(result);
                 }
             };
             SubscribeItems(items, subscriptionAction);
