@@ -94,6 +94,9 @@ namespace BRITEVEX.BlastGame.Controller
                     return;
 
                 await InitBlastGamePopup().ThenAsync(InitJackpots, StopToken);
+
+                if (!IsControllerAlive)
+                    return;
             }
 
             // When a jackpot exists, StartFeature is instead run by the jackpot controller's
@@ -158,6 +161,9 @@ namespace BRITEVEX.BlastGame.Controller
                 BlastGameDynamicAssetsComposer.MainBoardImageAssetsList,
                 BlastGameDynamicAssetsComposer.AdditionalImageAssets);
 
+            if (!IsControllerAlive)
+                return;
+
             _blastGamePopup.SetData(BlastGameFeatureModel);
             _blastGamePopup.ItemClicked += ProcessItemClick;
             SetPopupStatus();
@@ -167,7 +173,7 @@ namespace BRITEVEX.BlastGame.Controller
         {
             // Boards without a jackpot skip jackpot mode entirely, and _jackpotController stays
             // null, which is why later calls use ?. with a completed-task fallback.
-            if (!BlastGameFeatureModel.HasJackpot) 
+            if (!BlastGameFeatureModel.HasJackpot || !IsControllerAlive) 
                 return;
 
             _blastGamePopup.SetJackpotMode();
@@ -409,6 +415,7 @@ namespace BRITEVEX.BlastGame.Controller
                 return;
             
             await ViewContext.Show<Unit, AbstractNode>(boardCompletedPopup, StopToken, null);
+            boardCompletedPopup.Dispose();
             
             if (!IsControllerAlive)
                 return;
@@ -507,7 +514,7 @@ namespace BRITEVEX.BlastGame.Controller
                     BlastGameDynamicAssetsComposer.GrandWinPopupImageAssets);
             }
             
-            popup.SetCoins(reward);
+            popup?.SetCoins(reward);
             return popup;
         }
 
