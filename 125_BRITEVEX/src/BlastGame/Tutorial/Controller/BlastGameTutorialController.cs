@@ -191,11 +191,11 @@ namespace BRITEVEX.BlastGame.Tutorial.Controller
             
             string firstCoverName = coversConfig.covers.First().coverName;
             
-            // The result is stored without a null check and this method returns true regardless of
-            // whether the stream arrived.
+            // The result is stored as is and this method reports success only if the stream
+            // arrived.
             _firstCoverImageAsset = await _dynamicAssetsService
                 .GetMediaAssetWithCache(BlastGameFeatureModel.BoardInfoModel.AssetId, firstCoverName, StopToken);
-            return true;
+            return _firstCoverImageAsset != null;
         }
     }
 }
