@@ -58,12 +58,15 @@ namespace BRITEVEX.BlastGame.Tutorial.UI
         }
 
         /// <summary>
-        /// One grand-win asset feeds two pages; the same stream is handed to two image nodes in
-        /// turn.
+        /// One grand-win asset feeds two pages; each of the two image nodes gets its own copy of
+        /// the stream's contents.
         /// </summary>
         private void SetGrandWinIcon(Stream stream) {
-            SetImage(_page0GrandWin, stream);
-            SetImage(_page2GrandWin, stream);
+            var buffer = new MemoryStream();
+            stream.CopyTo(buffer);
+            var bytes = buffer.ToArray();
+            SetImage(_page0GrandWin, new MemoryStream(bytes));
+            SetImage(_page2GrandWin, new MemoryStream(bytes));
         }
 
         /// <summary>
