@@ -72,6 +72,7 @@ namespace BRITEVEX.BlastGame.UI
 
         private FadeNode _fadeNode;
         private ButtonNode[] _itemsMap;
+        private bool[] _itemClickSubscribed;
         private ContainerNode[] _jackpotHolders;
         private Dictionary<int, string> _jackpotAmountStates;
         private Dictionary<string, string> _colorStates;
@@ -588,7 +589,11 @@ namespace BRITEVEX.BlastGame.UI
                     {
                         // Position is captured per iteration, so each tile reports its own index
                         // through ItemClicked.
-                        _itemsMap[position].Clicked += () => ItemClicked.Invoke(position);
+                        if (!_itemClickSubscribed[position])
+                        {
+                            _itemsMap[position].Clicked += () => ItemClicked.Invoke(position);
+                            _itemClickSubscribed[position] = true;
+                        }
                         _itemsMap[position].Visible = true;
                         WebImageNode itemCover = new WebImageNode(Game, _webImageLoader, true);
                         itemCover.SpriteFrameSheetReference = spriteFrameSheet;
@@ -767,6 +772,7 @@ namespace BRITEVEX.BlastGame.UI
                 _item36, _item37, _item38, _item39, 
                 _item40, _item41, _item42, _item43
             };
+            _itemClickSubscribed = new bool[_itemsMap.Length];
         }
 
         /// <summary>
@@ -833,6 +839,7 @@ namespace BRITEVEX.BlastGame.UI
                 // Restores the base draw order that InitItems then adds its per-group depth to. It
                 // reuses CoinsCountingStartValue (100) as that base.
                 node.DrawOrder = CoinsCountingStartValue;
+                node.BlockEvents = false;
                 // Disposes the previous board's cover nodes so InitItems can add fresh ones into
                 // an empty container.
                 node.FindById<ContainerNode>("coverImage").RemoveAllChildren(ComponentRemoveMode.DisposeRemoved);
