@@ -199,7 +199,7 @@ namespace BRITEVEX.BlastGame.UI.ProgressiveJackpot
 		{
 			// Only the first CurrentItemsCount slots switch to the "on" state; the rest keep the
 			// "off" state set by ResetJackpotSymbols.
-			if(!_jpItemsColorOnStates.ContainsKey(_colorState)) return;
+			if(_colorState == null || !_jpItemsColorOnStates.ContainsKey(_colorState)) return;
 			for (var i = 0; i < _jackpotModel.CurrentItemsCount; i++)
 				_itemContainers[i].StateMachine.SendEvent(new ParamEvent<string>(_jpItemsColorOnStates[_colorState]));
 			_items.Each(item => item.DrawOrder = ItemDefaultDrawOrder);
@@ -207,7 +207,7 @@ namespace BRITEVEX.BlastGame.UI.ProgressiveJackpot
 
 		private void ResetJackpotSymbols()
 		{
-			if(!_jpItemsColorOffStates.ContainsKey(_colorState)) return;
+			if(_colorState == null || !_jpItemsColorOffStates.ContainsKey(_colorState)) return;
 			foreach (var item in _itemContainers)
 				item.StateMachine
 				    .SendEvent(new ParamEvent<string>(_jpItemsColorOffStates[_colorState]));
@@ -267,7 +267,7 @@ namespace BRITEVEX.BlastGame.UI.ProgressiveJackpot
 
 			// With an unknown colour or no items collected, the returned task is already complete
 			// and nothing animates.
-			if (!_jpItemsColorAnimStates.ContainsKey(_colorState) || _jackpotModel.CurrentItemsCount <= 0) return Task.CompletedTask;
+			if (_colorState == null || !_jpItemsColorAnimStates.ContainsKey(_colorState) || _jackpotModel.CurrentItemsCount <= 0) return Task.CompletedTask;
 
 			// The newest collected item sits at index CurrentItemsCount - 1, e.g. the third
 			// collect animates _items[2].
@@ -283,7 +283,7 @@ namespace BRITEVEX.BlastGame.UI.ProgressiveJackpot
 		/// </summary>
 		public Vector2D GetPositionOfItemToCollect()
 		{
-			if (_items.Length > _jackpotModel.CurrentItemsCount)
+			if (Math.Min(_items.Length, _jackpotModel.MaxItemsCount) > _jackpotModel.CurrentItemsCount)
 			{
 				var item = _items[_jackpotModel.CurrentItemsCount];
 				return item.CalculateLocalToWorld(new Vector2D(item.BoundingRect.Width / 2, item.BoundingRect.Height / 2));
