@@ -93,7 +93,7 @@ namespace BRITEVEX.BonusGame.Common.InputProcessor
 
             // Cancellation resolves the task with index -1 and type Choose. Handlers stay attached
             // until the next touch.
-            var registration = token.Register(() => { taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Choose)); });
+            var registration = token.Register(() => { taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Choose)); });
             // Disposes the registration once the choice resolves so a later cancel does not set
             // the result again.
             var userChoiceTask = taskCompletionSource.Task.ContinueWith(task =>
