@@ -62,8 +62,9 @@ namespace BRITEVEX.BonusGame.Controller
             _currentBonusGameData = bonusGameData;
             _currentBonusSoundState = BonusSoundState.Undefined;
 
-            // A second start with no end in between adds a second set of handlers, so each event
-            // would be logged twice.
+            // Handlers from an earlier start with no end in between are released first, so each
+            // event is logged once.
+            _bonusTrackingSubscriptions.DisposeAll();
             SubscribeBonusTrackingEvents();
         }
 
