@@ -219,8 +219,7 @@ namespace BRITEVEX.BonusGame.Controller
 
         protected void OnCollectSkuBonusGame(BonusCollectedItemParams[] userBonusSkuUnits)
         {
-            // Only checks that some item is DailyTreat; the loop below still queues every item in
-            // the batch that parses.
+            // Only DailyTreat items are kept; the loop below queues those of them that parse.
             var skuBonusCollected = userBonusSkuUnits.Where(sku => (SkuId)sku.SkuId == SkuId.DailyTreat).ToList();
 
             if (skuBonusCollected.Any() == false)
@@ -235,7 +234,7 @@ namespace BRITEVEX.BonusGame.Controller
                     return;
                 }
 
-                foreach (var skuBonusData in userBonusSkuUnits)
+                foreach (var skuBonusData in skuBonusCollected)
                 {
                     var bonus = GetBonusData(skuBonusData);
 
@@ -276,12 +275,16 @@ namespace BRITEVEX.BonusGame.Controller
                     return;
                 }
 
+                if (ActiveBonusGameType.IsNullOrEmpty() == false)
+                {
+                    return;
+                }
+
                 // FIFO: the oldest entry is removed before starting so it cannot be started twice.
                 var bonusData = BonusGameDatas.First();
 
                 BonusGameDatas.Remove(bonusData);
-                // ActiveBonusGameType is not checked here, so each call with a non-empty queue
-                // starts another game.
+                // The active type is recorded so that its end event starts the next game.
                 ActiveBonusGameType = bonusData.Type;
 
                 StartSkuBonus(bonusData);
