@@ -62,6 +62,7 @@ namespace BRITEVEX.BonusGame.Controller
         private async void OnShowBonusGamePopup(WaitActionAndData bonusGamePopupInfo)
         {
             var popupInfo = bonusGamePopupInfo.Data as BonusGamePopupInfo;
+            CancellationTokenSource popupTokenSource = null;
 
             if (popupInfo != null)
             {
@@ -71,14 +72,15 @@ namespace BRITEVEX.BonusGame.Controller
                 {
                     // A new token source per popup. A later popup replaces this field, so
                     // BackToLobby cancels only the most recent one.
-                    _popupInterruptTokenSource = new CancellationTokenSource();
+                    popupTokenSource = new CancellationTokenSource();
+                    _popupInterruptTokenSource = popupTokenSource;
                     // A locked view context cannot host the popup, so a child context is used
                     // instead.
                     var context = _observableViewContext.ViewContext.IsLocked == false
                         ? _observableViewContext.ViewContext
                         : _observableViewContext.ViewContext.CreateChild();
                     
-                    await popup.Show(context, _popupInterruptTokenSource.Token, popupInfo.Data);
+                    await popup.Show(context, popupTokenSource.Token, popupInfo.Data);
                 }
             }
             else
@@ -88,7 +90,7 @@ namespace BRITEVEX.BonusGame.Controller
 
             // After disposal or an interrupt, Skip is left unset and the requester's wait action
             // is not released here.
-            if (DisposeToken.IsCancellationRequested || _popupInterruptTokenSource?.IsCancellationRequested == true)
+            if (DisposeToken.IsCancellationRequested || popupTokenSource?.IsCancellationRequested == true)
             {
                 return;
             }
