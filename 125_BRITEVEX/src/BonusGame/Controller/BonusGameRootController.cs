@@ -369,10 +369,17 @@ namespace BRITEVEX.BonusGame.Controller
             IViewContext viewContextWithoutLockedCheck = sourceViewContext.IsLocked ? sourceViewContext.CreateChild() : sourceViewContext;
 
 
-            // BonusGameStarted has already been published. Returning here sends no Ended or
-            // Unavailable event.
+            // BonusGameStarted has already been published, so returning here releases what was
+            // built above and sends ResourcesUnavailable.
             if (!IsControllerAlive || !viewContextWithoutLockedCheck.IsAlive)
+            {
+                bonusGameController.DisposeIfNotNull();
+                bonusGameHolder.Dispose();
+                _mfeBackgroundHandler.Dispose();
+                _eventBusService.Publish("BRITEVEX.BonusGame", "BonusGameResourcesUnavailable",
+                    bonusGameData.Clone());
                 return;
+            }
 
             using (IViewContext lockedContext = await viewContextWithoutLockedCheck.Lock())
             {
@@ -413,6 +420,7 @@ namespace BRITEVEX.BonusGame.Controller
 
                 GenericShowingBehavior<AbstractNode> showingBehavior = ViewContext.ShowingBehaviors<AbstractNode>.SnapshotWithFadeBackShowingBehavior();
                 IDisposable showingBehaviorDisposable = showingBehavior.Show(parentHolder, bonusGameHolder);
+                CancellationTokenRegistration tokenRegistration = default(CancellationTokenRegistration);
 
                 try
                 {
@@ -430,7 +438,7 @@ namespace BRITEVEX.BonusGame.Controller
 
                     // The callback is registered before AddController, so a cancel arriving after
                     // this point always tears down the game.
-                    _bonusGameInterruptTokenSource.Token.Register(OnTokenCancelled);
+                    tokenRegistration = _bonusGameInterruptTokenSource.Token.Register(OnTokenCancelled);
                     AddController(bonusGameController);
                     OperationResult<Unit> result = null;
                     try
@@ -448,6 +456,14 @@ namespace BRITEVEX.BonusGame.Controller
                         _eventBusService.Publish("BRITEVEX.BonusGame", "BonusGameServiceUnavailable",
                             bonusGameData.Clone());
                     }
+                    catch (Exception) when (!_bonusGameInterruptTokenSource.IsCancellationRequested)
+                    {
+                        tokenRegistration.Dispose();
+                        RemoveController(bonusGameController);
+                        bonusGameHolder.Dispose();
+                        _mfeBackgroundHandler?.Dispose();
+                        throw;
+                    }
 
                     // After an interrupt, OnTokenCancelled has already removed the controller and
                     // disposed the holder and background. Returning skips those steps here.
@@ -464,6 +480,7 @@ namespace BRITEVEX.BonusGame.Controller
                 {
                     // The showing behavior is always disposed, whether the game completes, fails
                     // or is interrupted.
+                    tokenRegistration.Dispose();
                     showingBehaviorDisposable.Dispose();
                 }
 
