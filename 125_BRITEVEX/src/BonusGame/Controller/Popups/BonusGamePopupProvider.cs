@@ -67,6 +67,10 @@ namespace BRITEVEX.BonusGame.Controller.Popups
                 var result = await _uiFactory.TryCreateAndInitializeWithPathAsync<T>(_resourcePath, ContentSystem.Scenes.SceneVersion.V3, token);
                 if(token.IsCancellationRequested)
                 {
+                    if (result.Key)
+                    {
+                        result.Value?.Dispose();
+                    }
                     return;
                 }
                 // Key reports whether creation succeeded; Value is the popup and is read only when
