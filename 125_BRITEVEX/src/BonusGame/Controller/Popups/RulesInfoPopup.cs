@@ -79,7 +79,7 @@ namespace BRITEVEX.BonusGame.Controller.Popups
                 _currentPage = 0;
             }
 
-            _pages.PostStateMachineEvent($"page_{_currentPage}");
+            _pages?.PostStateMachineEvent($"page_{_currentPage}");
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace BRITEVEX.BonusGame.Controller.Popups
                 _currentPage = _pageCount - 1;
             }
 
-            _pages.PostStateMachineEvent($"page_{_currentPage}");
+            _pages?.PostStateMachineEvent($"page_{_currentPage}");
         }
     }
 }
