@@ -26,17 +26,6 @@ namespace BRITEVEX.BoosterBonus.BonusGameContainer.InputProcessor
 					.GetAllChildByPattern<WidgetNode>(BoosterBonusBonusConstants.SelectionBoxButtonPattern)
 					.ToArrayOrSelf();
 
-			// Cancellation completes the wait with choice -1; SetResult would throw if a tap had
-			// already completed it.
-			var cancellationTokenRegistration = token.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.NotSet)));
-			// Disposes the registration once the result exists; passing the token means a
-			// cancelled token can cancel this continuation too.
-			var task = taskCompletionSource.Task.ContinueWith(task2 =>
-			{
-				cancellationTokenRegistration.Dispose();
-				return task2.Result;
-			}, token);
-
 			// Declared as null first so the lambda can refer to itself to unsubscribe.
 			Action<WidgetNode, Monosyne.Events.AbstractTouchEvent> subscribe = null;
 
@@ -51,7 +40,7 @@ namespace BRITEVEX.BoosterBonus.BonusGameContainer.InputProcessor
 					
 					// The box index found in the button array picks the item, so the button order
 					// must match the items list order.
-					taskCompletionSource.SetResult(
+					taskCompletionSource.TrySetResult(
 						selectedItem.Id == BoosterBonusBonusConstants.StartBtnId
 							? new UserActionResult(BoosterBonusBonusConstants.UserChoiceForWheelButton, UserActionType.NotSet)
 							: new UserActionResult(
@@ -68,6 +57,22 @@ namespace BRITEVEX.BoosterBonus.BonusGameContainer.InputProcessor
 			SubscribeItems(selectionScreenButtons, subscribe);
 
 			startButton.TouchEvent += subscribe;
+
+			// Cancellation disables the buttons and completes the wait with choice -1; TrySetResult
+			// leaves the result alone if a tap had already completed it.
+			var cancellationTokenRegistration = token.Register(() =>
+			{
+				UnsubscribeItems(selectionScreenButtons, subscribe);
+				startButton.TouchEvent -= subscribe;
+				taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.NotSet));
+			});
+			// Disposes the registration once the result exists; passing the token means a
+			// cancelled token can cancel this continuation too.
+			var task = taskCompletionSource.Task.ContinueWith(task2 =>
+			{
+				cancellationTokenRegistration.Dispose();
+				return task2.Result;
+			}, token);
 			
 			return task;
 		}
