@@ -67,9 +67,8 @@ namespace BRITEVEX.BoosterBonusEpisodes2.BonusGameContainer.Builders
                         });
 
                 // Items whose reward is a value modifier have a null BoosterReward, so the lambda
-                // would throw on them; a match is found only if such items are absent from the
-                // list.
-                var rew = allItems.FirstOrDefault(s => s.BoosterReward.BoosterId == rewardInfo.simpleValues.boosterId)?.BoosterReward;
+                // never matches them and the search continues past them.
+                var rew = allItems.FirstOrDefault(s => s.BoosterReward?.BoosterId == rewardInfo.simpleValues.boosterId)?.BoosterReward;
 
                 if (rew != null)
                 {
