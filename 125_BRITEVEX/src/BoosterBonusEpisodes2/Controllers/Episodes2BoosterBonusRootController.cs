@@ -73,6 +73,11 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 AddController(_uiController);
             }
+            else
+            {
+                _uiController.Dispose();
+                _uiController = null;
+            }
         }
     }
 }
