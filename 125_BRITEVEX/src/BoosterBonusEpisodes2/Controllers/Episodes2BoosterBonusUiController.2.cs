@@ -147,6 +147,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
                 {
                     Logger.Log(LogLevel.Error, "GetGamePreview failed or controller dead.");
                     Complete(Episodes2BoosterRewardDto.Empty);
+                    return;
                 }
 
                 await InitializeView();
@@ -185,6 +186,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "BonusGameApiPreviewDto is null or controller dead.");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             _bonusGameApiPreviewDto = bonusGameApiPreviewDto;
@@ -212,6 +214,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "View was not created, controller is not alive!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             var gemsAmount = await _episodes2Service.CalculatePriceAsync();
@@ -219,6 +222,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "Payment value returned, but controller is not alive!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             _gemsAmount = gemsAmount;
@@ -321,6 +325,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
                 {
                     Logger.Log(LogLevel.Error, "Payment value returned, but controller is not alive!");
                     Complete(Episodes2BoosterRewardDto.Empty);
+                    return;
                 }
 
                 if (_secondCurrencyBuyed)
@@ -366,6 +371,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "Bonus game play failed or controller is not alive!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             // The false argument shows the reward popup in its gem variant. The take-it path
@@ -376,6 +382,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "Controller died!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             // The reward is published before the popup closes, because ClosePopup completes the
@@ -417,6 +424,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "Bonus game play failed or controller is not alive!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             await _view.ShowRewardPopup(_clickModel.Reward.BoosterId, true);
@@ -425,6 +433,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "Controller died!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             SendReward();
@@ -513,6 +522,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "Bonus game play failed or controller is not alive!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             await BuildStartModel();
@@ -521,6 +531,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
             {
                 Logger.Log(LogLevel.Error, "Bonus preview failed or controller is not alive!");
                 Complete(Episodes2BoosterRewardDto.Empty);
+                return;
             }
 
             SetViewData(_startModel, _gemsAmount);
