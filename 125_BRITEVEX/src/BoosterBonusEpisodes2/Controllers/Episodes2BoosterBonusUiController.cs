@@ -69,10 +69,11 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
         protected override async void OnInitialize()
         {
             _tokenSource = new CancellationTokenSource();
+            var token = _tokenSource.Token;
             // The preview may be null on a recoverable service failure and is passed on as is.
             _bonusGameApiPreviewDto = await _boosterBonusEpisodes2Service.GetGamePreview("Bonus_Booster");
 
-            if (true)
+            if (!token.IsCancellationRequested)
             {
                 // The view controller gets its dependencies by hand because it also needs the
                 // fetched preview and launch mode.
@@ -97,6 +98,8 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
 
         protected override void OnDispose()
         {
+            _tokenSource?.Cancel();
+            _tokenSource?.Dispose();
         }
     }
 }
