@@ -69,6 +69,12 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
         {
             _tokenSource = new CancellationTokenSource();
 
+            if (_bonusGameApiPreviewDto == null)
+            {
+                Logger.Warn("Bonus game preview is not available");
+                return;
+            }
+
 
             // Demo launches send a miss-out event as soon as the view controller starts.
             if (_launchMode == BonusGameApiLaunchMode.Demo)
@@ -105,6 +111,10 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
                     // Runs when the view finishes loading and needs _previewGameModel to be set by
                     // then.
                     _view = (Episodes2BoosterBonusView) v;
+                    if (_previewGameModel == null)
+                    {
+                        return;
+                    }
                     _view.InitUi(_previewGameModel.Coins,
                         _previewGameModel.JpGrand,
                         _previewGameModel.JpMajor,
