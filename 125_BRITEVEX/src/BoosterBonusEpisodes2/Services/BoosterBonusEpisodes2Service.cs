@@ -148,7 +148,13 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Services
         public async Task<double> CalculatePriceAsync()
         {
             var paymentPage = await GetPaymentPage();
-            return paymentPage.options.FirstOrDefault().cost;
+            var firstOption = paymentPage.options.FirstOrDefault();
+            if (firstOption == null)
+            {
+                Logger.Log(LogLevel.Severe, "Payment page contains no options to price.");
+                throw new System.InvalidOperationException("Payment page contains no options to price.");
+            }
+            return firstOption.cost;
         }
 
         /// <summary>
