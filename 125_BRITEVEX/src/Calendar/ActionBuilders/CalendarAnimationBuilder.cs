@@ -241,6 +241,7 @@ namespace BRITEVEX.Calendar.ActionBuilders
         public static AbstractIntervalAction UpdateDayWithNewState(IActionFactoryContainer actionFactoryContainer, int pinDayOfMonthId, string winState)
         {
             var animationBuilder = AnimationBuilder.CreateParallel(actionFactoryContainer);
+            animationBuilder.State.ChangeState(string.Format("day_calendar_{0}", pinDayOfMonthId), winState, false);
             animationBuilder.State.WaitState(string.Format("day_calendar_{0}", pinDayOfMonthId), winState);
             return animationBuilder.Build();
         }
