@@ -111,7 +111,7 @@ namespace BRITEVEX.Calendar.Controller
             // The id arrives as an int and is parsed through its string form, so any value with no
             // matching member falls back to FunPoints rather than throwing. Balance updates for
             // every other currency are ignored.
-            if (!Enum.TryParse(givenValue.ToString(), out _storeCurrency))
+            if (!Enum.TryParse(givenValue.ToString(), out _storeCurrency) || !Enum.IsDefined(typeof(CurrencyId), _storeCurrency))
             {
                 _storeCurrency = CurrencyId.FunPoints;
             }
@@ -372,6 +372,10 @@ namespace BRITEVEX.Calendar.Controller
             for (var i = 0; i < RetryCount; i++)
             {
                 await Task.Delay(RetryDelayDuration);
+                if (!IsControllerAlive)
+                {
+                    return;
+                }
                 if (IsControllerAlive && _calendarModel.ResourcesAreReady)
                 {
                     await PrepareCalendar();
