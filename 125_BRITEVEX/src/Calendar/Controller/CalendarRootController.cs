@@ -84,8 +84,9 @@ namespace BRITEVEX.Calendar.Controller
 
             Log.Debug("Calendar module. Init Calendar with id " + initData.CalendarId);
 
-            // The previous _controller is overwritten without being removed. Only the latest one
-            // is removed on slot disposal.
+            // The previous _controller is removed before a new one is created, so slot disposal
+            // removes the only one.
+            TryToRemoveCalendarGameController();
             _controller = _controllerContext.CreateEx<CalendarGameController>().WithContext(ViewContext).Build();
             AddController(_controller);
             // InitCalendar is async void and is not awaited. Loading continues after this returns,
