@@ -298,9 +298,9 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
 
             animationBuilder.General.Custom(ShowRoundPopup(dto, actionFactoryContainer));
 
-            // The picks count is written into the "announcement" object itself, and then its
+            // The picks count is written into the picks text, and then the announcement's
             // "picks" state is shown.
-            animationBuilder.Text.ChangeText("announcement", dto.PicksLeft.ToString());
+            animationBuilder.Text.ChangeText("txt_picks", dto.PicksLeft.ToString());
             animationBuilder.State.ChangeState("announcement", "picks");
 
             return animationBuilder.Build();
