@@ -501,6 +501,12 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             {
                 return;
             }
+            if (chipsServiceModel == null)
+            {
+                Log.Warn("_chipsService.GetState -> chipsServiceModel == null");
+                OnCloseAutoShow();
+                return;
+            }
             // The average bet from the fresh state is stored on the service before the new chips
             // are cloned and published.
             _chipsService.SetAverageBet(chipsServiceModel.AverageBet);
