@@ -150,7 +150,15 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 
 		private async void OnCasinoBonusOpenSkuBonus(BonusCollectedItemParams[] userBonusSkuUnits)
 		{
-			await CasinoBonusOpenSkuBonus(userBonusSkuUnits);
+			try
+			{
+				await CasinoBonusOpenSkuBonus(userBonusSkuUnits);
+			}
+			catch (Exception ex)
+			{
+				_ = ex;
+				await ShowInternetErrorPopup();
+			}
 		}
 
 		private async void OnCasinoBonusOpenByGuid(OpenSicBoParams openCasinoBonusParams)
@@ -164,10 +172,10 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 					cf.OnCasinoBonusOpenBonusByGuid(new InitBonusGameDto(CasinoBonusGameParams.Create(openCasinoBonusParams.GameOwner, _defaultResourceId), openCasinoBonusParams.GameGuid));
 				});
 				
-				// The caller's completion source is only signalled if this controller is still
-				// alive; after disposal it is never completed.
+				// The caller's completion source is signalled even if this controller was
+				// disposed while the game ran.
+				openCasinoBonusParams.CompletionSource.TrySetResult();
 				if (!IsControllerAlive) return;
-				openCasinoBonusParams.CompletionSource.SetResult();
 			}
 			catch (Exception ex)
 			{
@@ -241,15 +249,14 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 			// also runs on every context change until the flag is cleared.
 			if (_observableViewContext.ViewContextApplicationState != ApplicationState.MachineByScroll && _observableViewContext.CanViewContextShow && _hasCasinoBonus)
 			{
+				// The flag is cleared before the recovery starts, so a later context
+				// change does not start it again.
+				_hasCasinoBonus = false;
 				await RecoveryCasinoBonus();
 				if (!IsControllerAlive)
 				{
 					return;
 				}
-
-				// The flag is cleared only after a recovery that finishes, so a later context
-				// change does not start it again.
-				_hasCasinoBonus = false;
 			}
 		}
 
