@@ -9,6 +9,7 @@ using BRITEVEX.Messaging;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using XLog;
 
 namespace BRITEVEX.CasinoBonusBL.Service
 {
@@ -18,6 +19,7 @@ namespace BRITEVEX.CasinoBonusBL.Service
     /// </summary>
     public class CasinoBonusBLService : ICasinoBonusBLService, IDisposable
     {
+        private static readonly Logger Log = LogManager.Default.GetLogger("CasinoBonusBLService");
         private static int amountStub = 10000;
         private const string CasinoBonusMultiplierMessage = "sicBo.collecting.update.multiplier";
         private readonly List<IDisposable> _subscriptions; 
@@ -27,6 +29,7 @@ namespace BRITEVEX.CasinoBonusBL.Service
         private CasinoBonusBLModel _model;
         private CasinoBonusBLConfigModel _modelConfig;
         private CasinoBonusBLBonusInfoModel _casinoBonusInfo;
+        private bool _disposed;
 
         public CasinoBonusBLService(ICasinoBonusBLApi casinoBonusApi, IExecutionStrategies executionStrategies, IRenvatraMessagingService messagingService)
         {
@@ -47,6 +50,7 @@ namespace BRITEVEX.CasinoBonusBL.Service
         /// </summary>
         public void Dispose()
         {
+            _disposed = true;
             _subscriptions.DisposeAll();
             _subscriptions.Clear();
         }
@@ -144,11 +148,24 @@ namespace BRITEVEX.CasinoBonusBL.Service
         {
             // Replay mode Last delivers the most recent multiplier already sent, so the model
             // starts current even if the update came before this subscription.
-            _subscriptions.Add(await _messagingService.Messenger.Subscribe<MultiplierDto>(
+            try
+            {
+                var subscription = await _messagingService.Messenger.Subscribe<MultiplierDto>(
                                                         CasinoBonusMultiplierMessage,
                                                         OnNewMultiplierDto,
                                                         replayMode: global::Messaging.MessageReplayMode.Last,
-                                                        filter: null));
+                                                        filter: null);
+                if (_disposed)
+                {
+                    subscription.Dispose();
+                    return;
+                }
+                _subscriptions.Add(subscription);
+            }
+            catch (Exception e)
+            {
+                Log.Error("Multiplier subscription failed: " + e.Message);
+            }
         }
 
         private Task OnNewMultiplierDto(global::Messaging.Message<MultiplierDto> response)
