@@ -48,6 +48,7 @@ namespace BRITEVEX.CasinoGuard.Controller
         private List<IDisposable> _subscriptions;
         private CancellationTokenSource _alertCancellationTokenSource;
         private CasinoGuardChallengeRepository _challengeRepository;
+        private bool _isInSlot;
         
         public CasinoGuardRunningChallengeController(CasinoGuardChallengeModel challengeModel,
             IApplicationStateHolder applicationState, IControllerFactory controllerFactory, 
@@ -132,8 +133,13 @@ namespace BRITEVEX.CasinoGuard.Controller
             _alertCancellationTokenSource =
                 CancellationTokenSource.CreateLinkedTokenSource(StopToken);
             
-            await _commandFactory.Get<CasinoGuardShowRaidAlertCommand>()
-                .Execute(this, _challengeRepository, _alertCancellationTokenSource.Token);
+            try
+            {
+                await _commandFactory.Get<CasinoGuardShowRaidAlertCommand>()
+                    .Execute(this, _challengeRepository, _alertCancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+                {Log.Info("Casino guard raid alert canceled");}
         }
 
         /// <summary>
@@ -147,12 +153,14 @@ namespace BRITEVEX.CasinoGuard.Controller
 
         private async void UpdateChallengeAndStartSlotController()
         {
+            _isInSlot = true;
             try
             {
                 var model = await _casinoGuardService.GetChallengeModel(StopToken);
                 _challengeRepository.SetChallengeModel(model);
                 
-                StartSlotController();
+                if (_isInSlot)
+                    StartSlotController();
             }
             catch (CasinoGuardInvalidDtoException e)
                 {Log.Error(e.Message);}
@@ -172,6 +180,7 @@ namespace BRITEVEX.CasinoGuard.Controller
         
         private void RemoveSlotController()
         {
+            _isInSlot = false;
             if(_inSlotController == null)
                 return;
 
@@ -186,6 +195,8 @@ namespace BRITEVEX.CasinoGuard.Controller
             _timeService.AutoHideWidgetTimerExpired -= CompleteChallenge;
 
             _subscriptions.DisposeAll();
+
+            _alertCancellationTokenSource?.Dispose();
         }
 
         protected override void OnDispose() { }
