@@ -48,7 +48,7 @@ namespace BRITEVEX.CasinoGuard.DeluxeOffer.Commands
                             new KeyValuePair<string, string>[] { }), parentController.StopToken);
                 // Error popups appear only while the parent is still alive, so a stopped
                 // controller gets none.
-                if (parentController.IsAlive() && paymentResult.Payment != null)
+                if (parentController.IsAlive() && paymentResult != null)
                 {
                     await HandlePayment(paymentResult.Status, paymentResult.Payment, parentController);
                 }
