@@ -26,7 +26,7 @@ namespace BRITEVEX.CasinoGuard.DeluxeOffer.Presenter
         /// </summary>
         private readonly CancellationTokenSource _jarsFlyCancellation;
 
-        private CancellationToken PopupToken => _popupCts.Token;
+        private CancellationToken PopupToken { get; }
         private bool _areYouSureShown;
         
         public ContainerNode ExtraBenefitsBoxContainer => View.ExtraBenefitsBoxContainer;
@@ -38,6 +38,7 @@ namespace BRITEVEX.CasinoGuard.DeluxeOffer.Presenter
        {
            _jars = popupModel.Jars;
             _popupCts = new CancellationTokenSource();
+            PopupToken = _popupCts.Token;
             _areYouSureShown = false;
             _jarsFlyCancellation = CancellationTokenSource.CreateLinkedTokenSource(_popupCts.Token);
             View.SetJars(popupModel.Jars);
@@ -144,7 +145,14 @@ namespace BRITEVEX.CasinoGuard.DeluxeOffer.Presenter
                 return;
             }
             _areYouSureShown = true;
-            await View.ShowAreYouSure(PopupToken);
+            try
+            {
+                await View.ShowAreYouSure(PopupToken);
+            }
+            catch (OperationCanceledException)
+            {
+                
+            }
         }
 
         private void OnSkipClicked()
