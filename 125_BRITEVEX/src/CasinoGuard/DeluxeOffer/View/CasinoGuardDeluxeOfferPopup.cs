@@ -284,7 +284,7 @@ namespace BRITEVEX.CasinoGuard.DeluxeOffer.View
         /// </summary>
         public void SetInnerCircleDiscount(double innerCircleDiscountPercent)
         {
-            _txtInnerPercentage.TextRenderer.Text = Math.Floor(innerCircleDiscountPercent * 100).ToString();
+            _txtInnerPercentage.TextRenderer.Text = ((double) Math.Floor((decimal) innerCircleDiscountPercent * 100)).ToString();
         }
 
         public void ShowInnerCircle()
