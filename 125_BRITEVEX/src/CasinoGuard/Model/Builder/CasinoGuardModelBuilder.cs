@@ -90,10 +90,15 @@ namespace BRITEVEX.CasinoGuard.Model.Builder
 				throw new CasinoGuardInvalidDtoException("Failed to parse rule engine progress message");
 			}
 
-			// Only userState is checked. A null or empty goal goes to the deserializer as is.
+			// userState and goal must both be present before deserializing.
 			if (string.IsNullOrEmpty(ruleEnginePayload.userState))
 			{
 				throw new CasinoGuardInvalidDtoException("No user state data found in rule engine progress message");
+			}
+
+			if (string.IsNullOrEmpty(ruleEnginePayload.goal))
+			{
+				throw new CasinoGuardInvalidDtoException("No goal data found in rule engine progress message");
 			}
 
 			CasinoGuardProgressStateDto progressDto;
