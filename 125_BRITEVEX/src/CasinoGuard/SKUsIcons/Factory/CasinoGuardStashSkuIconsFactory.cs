@@ -43,8 +43,8 @@ namespace BRITEVEX.CasinoGuard.SKUsIcons.Factory
                 icon = await GetFallbackIcon(reward, token);
             }
 
-            // Cancellation while loading tooltip text disposes the icon but still returns it, so
-            // callers must handle a disposed instance after cancellation.
+            // Cancellation while loading tooltip text disposes the icon and rethrows, so
+            // callers never receive a disposed instance.
             try
             {
                 var text = await _textProvider.GetSkuText(
@@ -54,6 +54,7 @@ namespace BRITEVEX.CasinoGuard.SKUsIcons.Factory
             catch (System.OperationCanceledException)
             {
                 icon.Dispose();
+                throw;
             }            
 
             return icon;
@@ -64,7 +65,14 @@ namespace BRITEVEX.CasinoGuard.SKUsIcons.Factory
             var fallbackResult = await _skuIconFactory.CreateManyWithViewAsync<CasinoGuardSkuIcon, SkuModel>(
                 new[] {new SkuModel(reward.SkuId.ToStringSku(), reward.SkuDataModelBase)}, string.Empty, token);
             // Checked after the await so a cancelled request does not hand back an icon.
-            token.ThrowIfCancellationRequested();
+            if (token.IsCancellationRequested)
+            {
+                foreach (var created in fallbackResult)
+                {
+                    created?.Dispose();
+                }
+                token.ThrowIfCancellationRequested();
+            }
 
             var fallbackIcon = fallbackResult.FirstOrDefault();
 
