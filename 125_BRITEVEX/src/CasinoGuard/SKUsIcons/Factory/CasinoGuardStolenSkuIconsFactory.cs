@@ -68,7 +68,14 @@ namespace BRITEVEX.CasinoGuard.SKUsIcons.Factory
 
             // Throws after the awaited call if cancellation was requested meanwhile, instead of
             // returning the created icon.
-            token.ThrowIfCancellationRequested();
+            if (token.IsCancellationRequested)
+            {
+                foreach (var createdIcon in fallbackResult)
+                {
+                    createdIcon?.Dispose();
+                }
+                token.ThrowIfCancellationRequested();
+            }
 
             var fallbackIcon = fallbackResult.FirstOrDefault();
 
