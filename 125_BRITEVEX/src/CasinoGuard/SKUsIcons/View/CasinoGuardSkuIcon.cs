@@ -257,6 +257,7 @@ namespace BRITEVEX.CasinoGuard.SKUsIcons.View
             {
                 _casinoGuardTooltip.Disable();
                 _cancellationTokenSource.Cancel();
+                _cancellationTokenSource.Dispose();
             
             }
             base.Dispose(disposing);
