@@ -84,23 +84,33 @@ namespace BRITEVEX.CasinoGuard.Service.Messaging
 
 			// Challenge messages replay directly, so a listener created after the server sent them
 			// still receives the latest state.
-			_subscriptions.Add(await _messagingService.AddSubscription<CasinoGuardChallengeStartPayload>(_startedListener.HandleMessage,
+			AddOrDispose(await _messagingService.AddSubscription<CasinoGuardChallengeStartPayload>(_startedListener.HandleMessage,
 				StartMessageType, MessageReplayMode.ReplayDirectly, cancellationToken));
-			_subscriptions.Add(await _messagingService.AddSubscription<CasinoGuardChallengeInProgressPayload>(_inProgressListener.HandleMessage,
+			AddOrDispose(await _messagingService.AddSubscription<CasinoGuardChallengeInProgressPayload>(_inProgressListener.HandleMessage,
 				InProgressMessageType, MessageReplayMode.ReplayDirectly, cancellationToken));
-			_subscriptions.Add(await _messagingService.AddSubscription<CasinoGuardChallengeCompletePayload>(_completeListener.HandleMessage,
+			AddOrDispose(await _messagingService.AddSubscription<CasinoGuardChallengeCompletePayload>(_completeListener.HandleMessage,
 				CompleteMessageType, MessageReplayMode.ReplayDirectly, cancellationToken));
 			// Raid alerts are not replayed, so a stale alert from before subscribing never pops
 			// up.
-			_subscriptions.Add(await _messagingService.AddSubscription<CasinoGuardRaidAlertPayload>(_raidAlertListener.HandleMessage,
+			AddOrDispose(await _messagingService.AddSubscription<CasinoGuardRaidAlertPayload>(_raidAlertListener.HandleMessage,
 				RaidAlertMessageType, MessageReplayMode.DontReplay, cancellationToken));
-			_subscriptions.Add(await _messagingService.AddSubscription<CasinoGuardRuleEnginePayload>(_progressListener.HandleMessage,
+			AddOrDispose(await _messagingService.AddSubscription<CasinoGuardRuleEnginePayload>(_progressListener.HandleMessage,
 				ProgressMessageType, MessageReplayMode.DontReplay, cancellationToken, m => m.Payload != null && m.Payload.packageId == ProgressPackageId && m.Payload.ruleId == ProgressRuleId));
+		}
+
+		private void AddOrDispose(IDisposable subscription)
+		{
+			if (_disposeTokenSource.IsCancellationRequested)
+			{
+				subscription?.Dispose();
+				return;
+			}
+			_subscriptions.Add(subscription);
 		}
 
 		/// <summary>
 		/// Subscriptions are disposed before the listeners so no handler fires on a disposed
-		/// listener. The progress listener is not disposed here.
+		/// listener. The progress listener is disposed here too.
 		/// </summary>
 		public void Dispose()
 		{
@@ -109,8 +119,9 @@ namespace BRITEVEX.CasinoGuard.Service.Messaging
 			_inProgressListener.Dispose();
 			_completeListener.Dispose();
 			_raidAlertListener.Dispose();
-			// Cancelling aborts any AddSubscription still awaiting; a subscription added after
-			// this point is never disposed.
+			_progressListener.Dispose();
+			// Cancelling aborts any AddSubscription still awaiting; a subscription that completes
+			// after this point is disposed on arrival.
 			_disposeTokenSource.Cancel();
 			_disposeTokenSource.Dispose();
 		}
