@@ -95,6 +95,8 @@ namespace BRITEVEX.CasinoGuard.Timer.Service
             if (!IsNextRaidTimeKnown)
             {
                 Log.Info("Next raid time unknown");
+                ResetRaidTimer();
+                _raidTimer = null;
                 return;
             }
 
