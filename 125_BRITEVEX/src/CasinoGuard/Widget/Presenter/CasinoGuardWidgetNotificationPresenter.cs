@@ -88,7 +88,10 @@ namespace BRITEVEX.CasinoGuard.Widget.Presenter
 
             // These subscriptions are made only after the first queue, so bet changes cannot
             // interleave with it.
+            _betService.TotalBetChanged -= OnTotalBetChanged;
             _betService.TotalBetChanged += OnTotalBetChanged;
+            _subscriptions.DisposeAll();
+            _subscriptions.Clear();
             AddTutorialSubscriptions();
         }
 
