@@ -88,6 +88,7 @@ namespace BRITEVEX.CasinoGuard.Widget.Presenter
             _currentProgress = model.BarProgress;
             _currentProgressSize = model.BarSize;
             _boosterActive = model.BoosterSpinCount > 0;
+            _jarReceivedAnimationActive = false;
             SetPercentProgressValue(model.BarProgress / model.BarSize);
             View.SetJarsCount(model.JarCount);
             UpdateBearState();
