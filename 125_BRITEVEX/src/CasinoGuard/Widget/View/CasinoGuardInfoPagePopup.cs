@@ -381,7 +381,9 @@ namespace BRITEVEX.CasinoGuard.Widget.View {
 		        Log.Info("CasinoGuard Widget Notifications: wait for previous animation finished");
 		        // Waits for the previous cycle. The token is checked after the wait, so a request
 		        // cancelled while queued never shows its text.
-		        await _showingTcs.Task;
+		        while (!_showingTcs.Task.IsCompleted) {
+		            await _showingTcs.Task;
+		        }
 		        token.ThrowIfCancellationRequested();
 		        
 		        Log.Info("CasinoGuard Widget Notifications: start tooltip animation " + text);
@@ -394,18 +396,19 @@ namespace BRITEVEX.CasinoGuard.Widget.View {
 		private async Task AnimateTooltipInternal(string text, System.Threading.CancellationToken token) {
 		    // The gate is replaced before any await, so a later caller waits on this cycle and not
 		    // on the completed one.
-		    _showingTcs = new TaskCompletionSource<Unit>();
+		    var tcs = new TaskCompletionSource<Unit>();
+		    _showingTcs = tcs;
 		    // If this cycle is cancelled, the gate opens at once so queued callers are not blocked
 		    // behind an animation that will not finish. If the token is already cancelled,
 		    // Register runs the callback immediately.
-		    token.Register(() => _showingTcs.TrySetResult(Unit.Nothing));
+		    token.Register(() => tcs.TrySetResult(Unit.Nothing));
 
             await ShowTooltip(text, token);
             await HideTooltip(token);
 
             // Opens the gate after a normal finish. TrySetResult does nothing if cancellation
             // already completed it.
-            _showingTcs.TrySetResult(Unit.Nothing);
+            tcs.TrySetResult(Unit.Nothing);
 		}
 
 		private async Task ShowTooltip(string text, System.Threading.CancellationToken token) {
