@@ -26,9 +26,13 @@ namespace BRITEVEX.Chips.Commands
 
                 public async Task<ResponsePrizePoolDto> Execute(RequestPrizePoolDto requestDto, System.Threading.CancellationTokenSource cancellationTokenSource)
                 {
-                        // A failed fetch yields null, so reading amount then throws
-                        // NullReferenceException.
+                        // A failed fetch yields null, so a default response is
+                        // returned then.
                         var chipsPrizePoolDto = await _chipsService.GetData<ChipsPrizePoolDto>(new []{ requestDto.StateKey }, requestDto.MachineId);
+                        if (chipsPrizePoolDto == null)
+                        {
+                                return new ResponsePrizePoolDto();
+                        }
                         var responsePrizePoolDto = new ResponsePrizePoolDto
                         {
                                 Amount = chipsPrizePoolDto.amount
