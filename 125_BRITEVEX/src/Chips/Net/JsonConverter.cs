@@ -49,7 +49,7 @@ namespace BRITEVEX.Chips.Net
             object[] array = new object[jArray.Count];
             for (int i = 0; i < jArray.Count; i++)
             {
-                array[i] = ConvertFromJson(jArray[i]);
+                array[i] = ConvertFromJson(jArray[i] is JValue ? ((JValue) jArray[i]).Value : jArray[i]);
             }
 
             return array;
