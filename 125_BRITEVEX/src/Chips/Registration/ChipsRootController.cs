@@ -111,7 +111,15 @@ namespace BRITEVEX.Chips.Registration
                         var topic = $"chips.collecting.update.{progressTopicDto.Topic}";
                         Func<ChipsRawDataDto, Task> asyncHandler = (chipsRawDataDto) => OnInputProgressData(progressTopicDto.Topic, chipsRawDataDto);
                         var subscription = await _chipsService.SubscribeForRawData(topic, asyncHandler);
-                        _messagesSubscriptions.Add(progressTopicDto.Topic, subscription);
+                        try
+                        {
+                                _messagesSubscriptions.Add(progressTopicDto.Topic, subscription);
+                        }
+                        catch
+                        {
+                                subscription.DisposeIfNotNull();
+                                throw;
+                        }
                         return UnitSerializable.Nothing;
                 }
 
