@@ -35,7 +35,8 @@ namespace BRITEVEX.ChooseFeatureBonus.BonusGameContainer
             // real pick.
             System.IDisposable cancellationTokenRegistration = token.Register(() =>
             {
-                taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Click));
+                UnsubscribeItems(items, TouchEventHandler);
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Click));
             });
 
             // The registration is disposed once the result is set, whether it came from a tap or
