@@ -37,10 +37,14 @@ namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer
 
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
 
+            // Declared before it is assigned so the handler can pass itself to UnsubscribeItems.
+            Action<WidgetNode, AbstractTouchEvent> subscribeAction = null;
+
             // Cancellation completes the wait with index -1 instead of faulting the task.
             IDisposable cancellationTokenRegistration = token.Register(() =>
             {
-                taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.OnClick));
+                UnsubscribeItems(items, subscribeAction);
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.OnClick));
             });
 
             // The continuation disposes the cancellation registration on both the tap path and the
@@ -52,8 +56,6 @@ namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer
                 return unsubscribe.Result;
             });
 
-            // Declared before it is assigned so the handler can pass itself to UnsubscribeItems.
-            Action<WidgetNode, AbstractTouchEvent> subscribeAction = null;
             subscribeAction = (selectedItem, touchEvent) => 
             {
                 // Only a touch release counts as a choice. Other touch events are ignored.
