@@ -71,14 +71,14 @@ namespace BRITEVEX.ChooseFsModeBonus.HappyRed.Builders
                     // freeSpinMode -1 and betValue 0.
                     var rewardInfo = JsonConvert.DeserializeAnonymousType(
                         combination.rewards[0].info.ToString(),
-                        new { freeSpinAmount = 0.0, initWinAmount = 0.0, freeSpinMode = -1, betValue = 0, combinationsWinAmounts = new double[0] }
+                        new { freeSpinAmount = 0.0, initWinAmount = 0.0, freeSpinMode = (int?)-1, betValue = 0, combinationsWinAmounts = new double[0] }
                     );
 
                     List<double> combinationsWinAmounts = new List<double>();
 
                     // Every server win amount is scaled by the picked multiplier. For example,
                     // multiplier 3 with [10, 20] gives [30, 60].
-                    foreach (double val in rewardInfo.combinationsWinAmounts)
+                    foreach (double val in rewardInfo.combinationsWinAmounts ?? new double[0])
                     {
                         combinationsWinAmounts.Add(multiplier * val);
                     }
@@ -86,7 +86,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HappyRed.Builders
                     bonusFreeSpinsRewardDataDto = new BonusFreeSpinsRewardDataDto(
                         _bonusGameData,
                         (int) rewardInfo.freeSpinAmount,
-                        rewardInfo.freeSpinMode,
+                        rewardInfo.freeSpinMode ?? -1,
                         null,
                         rewardInfo.initWinAmount,
                         rewardInfo.betValue,
