@@ -3,6 +3,7 @@ using System.Linq;
 using BonusGame.Api.Model.Dto;
 using BonusGame.Api.Model.Dto.V1;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
 using BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Models;
@@ -52,8 +53,13 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders
 				selected = false
 			};
 
-			settings =
-				JsonConvert.DeserializeAnonymousType(itemDto.info.ToString(), settings);
+			var json = JObject.Parse(itemDto.info.ToString());
+			settings = new
+			{
+				active = (bool?)json["active"] ?? settings.active,
+				feature = (int?)json["feature"] ?? settings.feature,
+				selected = (bool?)json["selected"] ?? settings.selected
+			};
 			var info = new GameItemInfo(settings.active, settings.feature, settings.selected);
 
 			var item = new GameItem(itemDto.itemId, info);
@@ -92,7 +98,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders
 			var settings = new { combinationId = -1, multipliers = new [] {1,2,3}}; 
 				var table = JsonConvert.DeserializeAnonymousType(combination.info.ToString(), settings);
 
-			return table.multipliers;
+			return table.multipliers ?? settings.multipliers;
 		}
 
 		private double GetFSAmountFromReward(CombinationDto combination)
@@ -143,7 +149,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders
 
 					var multiplierSettings = new { combinationId = -1, multipliers = new [] {1,2,3}}; 
 					var multiplierTable = JsonConvert.DeserializeAnonymousType(combination.info.ToString(), multiplierSettings);
-					multipliers = multiplierTable.multipliers; 
+					multipliers = multiplierTable.multipliers ?? multiplierSettings.multipliers; 
 					
 					freeSpinsRewardDataDto = new BonusFreeSpinsRewardDataDto(_bonusGameData,
 						(int)(table.amount),
