@@ -96,8 +96,8 @@ namespace BRITEVEX.ChoosePromo
         private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger("ChoosePromoBuilder");
 
         /// <summary>
-        /// A failed view creation is logged and yields default(T), null for reference views, so
-        /// dependents receive null instead of an exception.
+        /// A failed view creation is logged and the exception is rethrown, so resolution fails
+        /// with a clear error.
         /// </summary>
         private static T ResolveView<T>(IComponentContext context)
             where T : IDisposableOwner
@@ -109,7 +109,7 @@ namespace BRITEVEX.ChoosePromo
             catch (System.Exception e)
             {
                 Log.Error(string.Format("ResolveView {0} failed", typeof(T)), e);
-                return default(T);
+                throw;
             }
         }
     }
