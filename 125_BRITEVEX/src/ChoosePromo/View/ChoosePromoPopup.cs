@@ -396,6 +396,7 @@ namespace BRITEVEX.ChoosePromo.View
 			// A new completion source per call; the ready handler completes whichever one is
 			// current.
 			_backgroundLoaded = new TaskCompletionSource<bool>();
+			ImageObject!.LoadedAndReady -= OnBackgroundReady;
 			ImageObject!.LoadedAndReady += OnBackgroundReady;
 			// An already provided stream takes precedence over downloading from the URL.
 			if (info.Stream != null)
@@ -420,14 +421,18 @@ namespace BRITEVEX.ChoosePromo.View
 		/// </summary>
 		private void OnBackgroundReady(bool success)
 		{
-			ContainerNode containerNode = (ContainerNode)_sceneObject!.Parent;
-			// The scene is detached before the image is inserted in its place so it ends up as the
-			// image's child rather than a sibling.
-			containerNode.RemoveChild(_sceneObject);
+			ImageObject!.LoadedAndReady -= OnBackgroundReady;
 			float num = (float)ImageObject!.BoundingRect!.Width / (float)_mainSize!.BoundingRect!.Width;
 			_sceneObject!.TransformModel.Scale = new Vector2D(num, num);
-			containerNode.AddChild(ImageObject);
-			ImageObject!.AddChild(_sceneObject);
+			if (!ReferenceEquals(_sceneObject!.Parent, ImageObject))
+			{
+				ContainerNode containerNode = (ContainerNode)_sceneObject!.Parent;
+				// The scene is detached before the image is inserted in its place so it ends up as the
+				// image's child rather than a sibling.
+				containerNode.RemoveChild(_sceneObject);
+				containerNode.AddChild(ImageObject);
+				ImageObject!.AddChild(_sceneObject);
+			}
 			// SetResult throws if already completed, so this handler must fire only once per
 			// SetBackground call.
 			_backgroundLoaded!.SetResult(success);
