@@ -109,6 +109,8 @@ namespace BRITEVEX.ChoosePromo.View
         {
             _pickerCardStateEvents.OnCheckedChanged -= OnCheckedStateChanged;
             _infoBtn.Clicked -= OnInfoClick;
+            if (_model != null)
+                _model.CheckedChanged -= OnModelChecked;
             _pickerCardStateEvents.Dispose();
             base.Dispose();
         }
