@@ -80,11 +80,10 @@ namespace BRITEVEX.ChooseYourOwnFeature.Model
 
             var option = cardHolder.Cards[0].Options[0];
             
-            // benefitsData can stay null even when this returns true, and the caller then
-            // dereferences it.
+            // Returns false when benefitsData could not be read.
             if (option.MainBenefits != null && option.MainBenefits[0] != null)
                 benefitsData = option.MainBenefits[0].GetBenefitData<PaymentPageTemplateBenefitChooseYourFeatureModel>();
-            return true;
+            return benefitsData != null;
         }
 
         private Dictionary<string, SortedDictionary<long, ChooseYourOwnFeaturePaymentDetails>> BuildFreeSpinModeData(PaymentPageTemplateCardHolderModel[] cardHolders, bool isMultiplierMode)
@@ -107,6 +106,8 @@ namespace BRITEVEX.ChooseYourOwnFeature.Model
                 // An unknown sku id, including -1 from GetSkuId, leaves the option name null.
                 _storeData.MultiplierOptionName.TryGetValue(skuId, out var multiplierOptionName);
                 var key = isMultiplierMode ? multiplierOptionName : "none";
+                if (key == null)
+                    continue;
                 var option = cardHolder.Cards[0].Options[0];
                 AddDataToDictionary(key, benefitsData.SpinsAmount, new ChooseYourOwnFeaturePaymentDetails{Cost = option.Cost, PageAttributeId = option.PageAttributeId}, ref multipliersWithAmountAndPrice);
             }
