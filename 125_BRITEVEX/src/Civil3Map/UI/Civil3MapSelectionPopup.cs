@@ -452,12 +452,12 @@ namespace BRITEVEX.Civil3Map.UI
             DoActionWithConfirmation(() => SelectAction("SELL_COMMISSIONS"));
         }
         /// <summary>
-        /// Plays one of sound_0 to sound_3, since the upper bound of 4 is exclusive. When nothing
+        /// Plays one of sound_0 to sound_4, since the upper bound of 5 is exclusive. When nothing
         /// is selectable only the sound plays.
         /// </summary>
         private void DoRandomChoose()
         {
-            _random_voiceoverBtn.PostStateMachineEvent(string.Format(SoundTemplate, _random.Next(0, 4)));
+            _random_voiceoverBtn.PostStateMachineEvent(string.Format(SoundTemplate, _random.Next(0, 5)));
             if (_selectable.Any())
             {
                 _perlSelecting = true;
