@@ -24,12 +24,12 @@ namespace BRITEVEX.Civil3Map.UI
                 {
                     boats[group.Key] = BuildBoatModel(group.Value.Items, model.MapMode);
                 }
-                // The guard comes from the first item of whichever group holds a "GUARD" key, so a
+                // The guard comes from the "GUARD" item of whichever group holds that key, so a
                 // later matching group overwrites an earlier one, and with none the guard stays
                 // null.
                 if (group.Value.Items.ContainsKey("GUARD"))
                 {
-                    guardUi = BuildGuardModel(group.Value.Items.FirstOrDefault().Value, model.MapMode);
+                    guardUi = BuildGuardModel(group.Value.Items["GUARD"], model.MapMode);
                 }
             }
 
