@@ -48,7 +48,9 @@ namespace BRITEVEX.CoinsFlyAnimation.Controller
         private readonly IRemoteAssetsHandler _remoteAssetsHandler;
         private readonly IBalanceProvider _balanceProvider;
         private CoinsFixedAnimation _runningAnimation;
+        private bool _isCreatingAnimation;
         private SlotoBucksFlyAnimation _runningBucksAnimation;
+        private bool _isCreatingBucksAnimation;
         private ProgressAnimator _progressAnimator;
         private ProgressAnimator _bucksProgressAnimator;
         private IDisposable[] _subscriptions;
@@ -90,7 +92,7 @@ namespace BRITEVEX.CoinsFlyAnimation.Controller
             _balanceProvider.Balance.SetRealBalance(coinsResultBalance);
             // A second start while one runs does not queue; it finishes at once with the previous
             // count still on screen.
-            if (!_remoteAssetsHandler.IsAssetsAvailable(CoinsAnimationAssetName) || _runningAnimation != null)
+            if (!_remoteAssetsHandler.IsAssetsAvailable(CoinsAnimationAssetName) || _runningAnimation != null || _isCreatingAnimation)
             {
                 // animation asset is not available or is animation already running - immediately finish task
                 
@@ -98,9 +100,17 @@ namespace BRITEVEX.CoinsFlyAnimation.Controller
                 return;
             }
 
-            // The field is only assigned after the await, so two starts arriving during creation
-            // can both pass the running check.
-            _runningAnimation = await _uiFactory.CreateAndInitializeAsync<CoinsFixedAnimation>(StopToken);
+            // The field is only assigned after the await, so the creating flag keeps a second start
+            // from passing the running check meanwhile.
+            _isCreatingAnimation = true;
+            try
+            {
+                _runningAnimation = await _uiFactory.CreateAndInitializeAsync<CoinsFixedAnimation>(StopToken);
+            }
+            finally
+            {
+                _isCreatingAnimation = false;
+            }
             // The controller may have stopped during the await; if so, nothing is attached or
             // counted.
             if(!IsControllerAlive)
@@ -124,10 +134,18 @@ namespace BRITEVEX.CoinsFlyAnimation.Controller
         {
             // Unlike coins, an unavailable asset or running animation returns without publishing
             // anything.
-            if (!_remoteAssetsHandler.IsAssetsAvailable(SlotoBucksAnimationAssetName) || _runningBucksAnimation != null)
+            if (!_remoteAssetsHandler.IsAssetsAvailable(SlotoBucksAnimationAssetName) || _runningBucksAnimation != null || _isCreatingBucksAnimation)
                 return;
 
-            _runningBucksAnimation = await _uiFactory.CreateAndInitializeAsync<SlotoBucksFlyAnimation>(StopToken);
+            _isCreatingBucksAnimation = true;
+            try
+            {
+                _runningBucksAnimation = await _uiFactory.CreateAndInitializeAsync<SlotoBucksFlyAnimation>(StopToken);
+            }
+            finally
+            {
+                _isCreatingBucksAnimation = false;
+            }
             if (!IsControllerAlive)
                 return;
 
