@@ -32,7 +32,9 @@ namespace BRITEVEX.CubsAndJoeysFtueBonus.BonusGameContainer.InputProcessor
 			// Cancellation completes the wait with index -1, while a real tap completes it with 0,
 			// so callers can tell the two apart; TrySetResult lets whichever comes second do
 			// nothing.
+			var button = _button;
 			var cancellationHandler = token.Register(() => {
+				button.TouchEvent -= OnTouchEvent;
 				_taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Click));
 			});
 
