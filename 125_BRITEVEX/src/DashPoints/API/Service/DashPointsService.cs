@@ -107,7 +107,7 @@ namespace BRITEVEX.DashPoints.API.Service
 
         protected override void ProcessData(DashPointsStateDto data)
         {
-            BuildDashesBarData(data);
+            BuildDashesBarData(data).ContinueWith(t => LogException(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
         }
 
         protected override void SetExpiredModel()
@@ -191,7 +191,7 @@ namespace BRITEVEX.DashPoints.API.Service
 			{
 				// The returned task is not awaited, so the handler completes before bundle and
 				// card lookups finish.
-				BuildDashesBarData(data);
+				BuildDashesBarData(data).ContinueWith(t => LogException(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
 			}
             return TaskUtils.CompletedTask;
         }
