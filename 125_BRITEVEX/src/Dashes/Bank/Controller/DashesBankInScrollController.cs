@@ -111,9 +111,10 @@ namespace BRITEVEX.Dashes.Bank.Controller
             Log.Info("ShowCompleteAnimation requested");
             // A fresh source makes later model updates wait for this animation; assumes the
             // presenter has loaded before the event fires.
-            _animationTcs = new TaskCompletionSource<Unit>();
+            var animationTcs = new TaskCompletionSource<Unit>();
+            _animationTcs = animationTcs;
             await _bankPresenter.PlayOpenAnimation();
-            _animationTcs.TrySetResult(Unit.Nothing);
+            animationTcs.TrySetResult(Unit.Nothing);
         }
 
         protected override void OnStop()
