@@ -176,12 +176,12 @@ namespace BRITEVEX.Dashes.Bank.Service
                     // The handler removes itself, so later updates do not set the result again; a
                     // cancel after an update would still call SetResult a second time.
                     service.BankModelUpdated -= lambda;
-                    tokenRegistration.Dispose();
+                    tokenRegistration?.Dispose();
                     taskSource.SetResult(service.DashesBankModel);
                 };
-                tokenRegistration = token.Register(lambda);
-
                 service.BankModelUpdated += lambda;
+
+                tokenRegistration = token.Register(lambda);
 
                 return taskSource.Task;
             }
