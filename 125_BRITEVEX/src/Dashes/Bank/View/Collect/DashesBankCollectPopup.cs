@@ -23,6 +23,7 @@ namespace BRITEVEX.Dashes.Bank.View.Collect
         public BitmapTextNode _prizeTxt; // Path: BonusBankPopup/CoinPrize/prizeTxt
         public BitmapTextNode _collectBtnTxt; // Path: BonusBankPopup/CollectBtn/CollectBtnTxt
         public event Action StartClosing = () => { };
+        private bool _isClosing;
 
         public DashesBankCollectPopup(ContainerNode node, Monosyne.Content.IHierarchicContentManager contentManager)
         : base(node, contentManager)
@@ -38,11 +39,14 @@ namespace BRITEVEX.Dashes.Bank.View.Collect
         }
 
         /// <summary>
-        /// Detaches itself first, so repeated clicks or back presses during the hide raise
+        /// Marks itself closing and detaches first, so repeated clicks or back presses during the hide raise
         /// StartClosing only once.
         /// </summary>
         private void OnClosePopup()
         {
+            if (_isClosing)
+                return;
+            _isClosing = true;
             _collectBtn.Clicked -= OnClosePopup;
 
             StartClosing();
