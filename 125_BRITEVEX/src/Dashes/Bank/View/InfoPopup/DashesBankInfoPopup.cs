@@ -25,6 +25,7 @@ namespace BRITEVEX.Dashes.Bank.View.InfoPopup
         /// </summary>
         private const int IntroAnimationDuration = 80;
         private readonly ITouchHook _touchHook;
+        private bool _disposed;
         public ControlNode _containerSeasonSafePopup; // Path: ContainerSeasonSafePopup
         public WidgetNode _seasonSafeInfo; // Path: ContainerSeasonSafePopup/SeasonSafeInfo
         public ButtonNode _closeBtn; // Path: ContainerSeasonSafePopup/CloseBtn
@@ -60,6 +61,8 @@ namespace BRITEVEX.Dashes.Bank.View.InfoPopup
         {
             base.OnShow();
             await Task.Delay(IntroAnimationDuration);
+            if (_disposed)
+                return;
             // Only registered after the delay, so a cancel during the intro animation never
             // reaches ClosePopup.
             _touchHook.Add(_seasonSafeInfo);
@@ -72,6 +75,7 @@ namespace BRITEVEX.Dashes.Bank.View.InfoPopup
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            _disposed = true;
             _touchHook.Canceled -= ClosePopup;
             _touchHook.Dispose();
             base.Dispose(disposing);
