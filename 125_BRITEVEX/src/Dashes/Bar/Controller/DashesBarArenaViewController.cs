@@ -77,7 +77,14 @@ namespace BRITEVEX.Dashes.Bar.Controller
             var preloadSkuRewardsCopyTask = _dashesBarRewardsTextProvider.Setup(ExtractSkuIdsFromBundles(model.Milestones), "dashes_dynamic_skus", StopToken);
             // Waits for all three loads together, but only the remote assets decide success;
             // failed image precaching or reward-text setup does not stop loading.
-            await Task.WhenAll(precacheNodesTask, remoteAssetsTask, preloadSkuRewardsCopyTask);
+            try
+            {
+                await Task.WhenAll(precacheNodesTask, remoteAssetsTask, preloadSkuRewardsCopyTask);
+            }
+            catch (Exception)
+            {
+                // Individual task states are inspected below.
+            }
 
             // Checked before Result, because reading Result of a faulted or cancelled task would
             // throw instead of returning false.
