@@ -51,6 +51,7 @@ namespace BRITEVEX.Dashes.Bar.Controller
             // An unknown view context makes the request end silently with no popup.
             if (!_viewContextProvider.TryGet(data.ViewContextId, out var context))
             {
+                linkedTokenSource.Dispose();
                 return;
             }
             
@@ -58,6 +59,7 @@ namespace BRITEVEX.Dashes.Bar.Controller
             
             // The overlay is disposed once the popup finishes, whether it completes, throws or is
             // cancelled.
+            using (linkedTokenSource)
             using (overlay)
             {
                 await OpenInfo(context, linkedTokenSource.Token);
