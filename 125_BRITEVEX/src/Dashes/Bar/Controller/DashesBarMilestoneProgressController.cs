@@ -49,6 +49,7 @@ namespace BRITEVEX.Dashes.Bar.Controller
         private readonly IDashesMilestoneProgressArenaHolder _holder;
         private IDisposable _tabChangedSubscription;
         private readonly TaskCompletionSource<Unit> _initTcs = new TaskCompletionSource<Unit>();
+        private int _loadVersion;
 
         public DashesBarMilestoneProgressController(Parameters parameters,
             IPresenterFactory presenterFactory,
@@ -93,8 +94,11 @@ namespace BRITEVEX.Dashes.Bar.Controller
         /// </summary>
         private Task<Unit> LoadAndSetData()
         {
+            var version = ++_loadVersion;
             return FromAsync(LoadIcon)
-                .Then(SetProgressData, StopToken);
+                .Then((System.IO.Stream stream) => version == _loadVersion
+                    ? SetProgressData(stream)
+                    : Task.FromResult(Unit.Nothing), StopToken);
         }
 
         private Task<System.IO.Stream> LoadIcon()
