@@ -44,7 +44,8 @@ namespace BRITEVEX.Dashes.Bar.View.RewardsScroll.Tooltip
 
         public void Show(DashPointsRewardModel rewardModel, AbstractNode abstractNode)
         {
-            // Subscribes on every Show; handlers are removed only when the view is disposed.
+            // Re-subscribes on every Show so only one handler stays attached; it is removed when the view is disposed.
+            View.Scrolling -= OnScroll;
             View.Scrolling += OnScroll;
             View.View.SetLocalFromWorldPosition(abstractNode);
             
