@@ -31,11 +31,20 @@ namespace BRITEVEX.Dashes.Common.Sync
 
         public Task<Unit> Wait(CancellationToken token)
         {
-            // Cancellation completes the shared task, which releases every waiter of this cycle,
-            // not only this caller.
-            token.Register(() => _tcs.TrySetResult(Unit.Nothing));
+            // Cancellation completes only this caller's task; other waiters of this cycle keep waiting.
+            var tcs = _tcs;
+            if (tcs.Task.IsCompleted || !token.CanBeCanceled)
+                return tcs.Task;
+
+            var waiter = new TaskCompletionSource<Unit>();
+            var registration = token.Register(() => waiter.TrySetResult(Unit.Nothing));
+            tcs.Task.ContinueWith(_ =>
+            {
+                registration.Dispose();
+                waiter.TrySetResult(Unit.Nothing);
+            }, CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
             
-            return _tcs.Task;
+            return waiter.Task;
         }
 
         protected void StartSync()
