@@ -59,11 +59,18 @@ namespace BRITEVEX.Dashes.Controller
             _isArenaShown = true;
             // The linked token lets either the requester or this controller's stop cancel the
             // arena.
-            var cancellationToken = CancellationTokenSource.CreateLinkedTokenSource(cts.Token, StopToken);
-            await OpenArena(deeplink, cancellationToken.Token);
-            // Reset only after the arena finishes; if OpenArena throws, the flag stays set and
-            // later requests are treated as repeats.
-            _isArenaShown = false;
+            try
+            {
+                using (var cancellationToken = CancellationTokenSource.CreateLinkedTokenSource(cts.Token, StopToken))
+                {
+                    await OpenArena(deeplink, cancellationToken.Token);
+                }
+            }
+            finally
+            {
+                // Reset once the arena finishes, whether it completes, is cancelled or throws.
+                _isArenaShown = false;
+            }
             return UnitSerializable.Nothing;
         }
 
