@@ -26,6 +26,7 @@ namespace BRITEVEX.Dashes.MachineIcon.View.Presenter
         /// cannot hide a later tooltip.
         /// </summary>
         private readonly RepeatableCancellationTokenSource _closeCts = new RepeatableCancellationTokenSource();
+        private CancellationTokenSource _linkedTokenSource;
         private MissionType _missionType;
         private string _lastUniqueId = string.Empty;
         private string _missionDescription = string.Empty;
@@ -78,8 +79,9 @@ namespace BRITEVEX.Dashes.MachineIcon.View.Presenter
                     SubscribeOnTooltipClick();
                     // The linked source ends when either a new show or hide cancels, or the
                     // caller's token is cancelled.
-                    var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(_closeCts.Token, token);
-                    TryRunAutoCloseTimeout(linkedTokenSource.Token);
+                    _linkedTokenSource?.Dispose();
+                    _linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(_closeCts.Token, token);
+                    TryRunAutoCloseTimeout(_linkedTokenSource.Token);
                 }
                 else
                 {
@@ -152,6 +154,8 @@ namespace BRITEVEX.Dashes.MachineIcon.View.Presenter
         protected override void OnViewDispose()
         {
             UnsubscribeFromTooltipClick();
+            _linkedTokenSource?.Dispose();
+            _linkedTokenSource = null;
             _closeCts.Dispose();
             base.OnViewDispose();
         }
