@@ -94,11 +94,11 @@ namespace BRITEVEX.Dashes.MachineIcon.View.Presenter
         private async Task ProcessFailedChallenge(ChallengeRulesModel progress)
         {
             // Example: id "a", 3 events, limit 10 gives "a_3_10". The extend offer appears once
-            // for each distinct failure; a non-failed update also refreshes the key.
+            // for each distinct failure; a non-failed update clears the stored key.
             var currentFailInfos = $"{progress.UniqueId}_{progress.EventsCount}_{progress.SpinsLimit}";
             if (progress.IsFailed == false)
             {
-                _lastFailedChallenge = currentFailInfos;
+                _lastFailedChallenge = string.Empty;
                 return;
             }
 
