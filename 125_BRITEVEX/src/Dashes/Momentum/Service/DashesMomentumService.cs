@@ -62,7 +62,7 @@ namespace BRITEVEX.Dashes.Momentum.Service
             _messagingService = messagingService;
             
             // Subscribes from the constructor as async void. The token is set only after the await
-            // completes, so a Dispose that runs earlier leaves the subscription live.
+            // completes; if Dispose ran earlier, the subscription is released as soon as it arrives.
             SubscribeForUpdates();
         }
 
@@ -149,6 +149,10 @@ namespace BRITEVEX.Dashes.Momentum.Service
             
             _subscriptionToken = await _messagingService.Messenger.Subscribe<DashesMomentumInfoDto>(UpdateMessage,
                 OnMessagesReceived);
+            if (DisposeToken.IsCancellationRequested)
+            {
+                _subscriptionToken.DisposeIfNotNull();
+            }
         }
         
         /// <summary>
