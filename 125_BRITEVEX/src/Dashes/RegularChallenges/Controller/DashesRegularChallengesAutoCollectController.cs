@@ -69,6 +69,10 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
 
             if (IsChallengeCanBeCollected(currentChallenge))
             {
+                // The id is recorded before waiting, so a second update cannot collect it again; it
+                // stays marked even if the collect fails.
+                _processedRewards.Add(currentChallenge.RewardId);
+
                 // The challenge is captured before waiting, so the reward collected is the one
                 // that was complete when the update arrived.
                 await SyncWithWidget()
@@ -102,10 +106,6 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
 
         protected Task<DashesRegularChallengesStorage> RunCollect(DashesRegularChallengeModel challenge)
         {
-            // The id is recorded before the command runs, so it stays marked even if the collect
-            // fails.
-            _processedRewards.Add(challenge.RewardId);
-
             return _commandFactory
                 .Get<DashesRegularChallengeCollectCommand>()
                 .Execute(this, challenge);
