@@ -72,11 +72,13 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
         {
             // Linking the request token with StopToken lets either the caller or this controller's
             // stop cancel the chain.
-            var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cts.Token, StopToken);
-            await Observable
-                .FromAsync(CheckStorageUpdated)
-                .Then(storage => GetExtendSpinsPaymentPage(storage, dto), linkedCts.Token)
-                .Then(ProcessExtendSpinsPaymentPage, linkedCts.Token);
+            using (var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cts.Token, StopToken))
+            {
+                await Observable
+                    .FromAsync(CheckStorageUpdated)
+                    .Then(storage => GetExtendSpinsPaymentPage(storage, dto), linkedCts.Token)
+                    .Then(ProcessExtendSpinsPaymentPage, linkedCts.Token);
+            }
         }
 
         /// <summary>
@@ -120,9 +122,12 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
             if (_pageModel == PaymentPageTemplateOptionModel.Empty)
                 return;
 
-            var token = CancellationTokenSource.CreateLinkedTokenSource(cts.Token, StopToken).Token;
-            
-            await ShowExtendedSpinsTooltip(dto, token).Then(r => ProcessTooltipResult(r, token), token);
+            using (var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cts.Token, StopToken))
+            {
+                var token = linkedCts.Token;
+
+                await ShowExtendedSpinsTooltip(dto, token).Then(r => ProcessTooltipResult(r, token), token);
+            }
         }
 
         private Task<DashesPopupResult> ShowExtendedSpinsTooltip(ExtendedSpinsRequestDto dto, CancellationToken token)
