@@ -151,6 +151,10 @@ namespace BRITEVEX.Dashes.RegularChallenges.Service
         {
             Log.Info("Subscribe for Challenges Updates");
             _subscriptionToken = await _messagingService.Messenger.Subscribe<DashesRegularChallengesInfoDto>(UpdateMessage, OnMessagesReceived, replayMode:MessageReplayMode.Replay);
+            if (DisposeToken.IsCancellationRequested)
+            {
+                _subscriptionToken.DisposeIfNotNull();
+            }
         }
 
         private Task OnMessagesReceived(Message<DashesRegularChallengesInfoDto> response)
@@ -219,15 +223,15 @@ namespace BRITEVEX.Dashes.RegularChallenges.Service
                 lambda = new Action(() =>
                 {
                     service.ChallengesUpdated -= lambda;
-                    tokenRegistration.Dispose();
+                    tokenRegistration?.Dispose();
                     // On cancellation the task completes with the current storage, possibly still
                     // Initial, and is not cancelled.
                     challengesStorageChangedTask.SetResult(service.ChallengesStorage);
                 });
                 // If the token is already cancelled, Register runs the lambda at once, before
                 // tokenRegistration is assigned.
-                tokenRegistration = token.Register(lambda);
                 service.ChallengesUpdated += lambda;
+                tokenRegistration = token.Register(lambda);
                 return challengesStorageChangedTask.Task;
             }
             if (service.ChallengesStorage == DashesRegularChallengesStorage.Empty)
