@@ -45,10 +45,10 @@ namespace BRITEVEX.Dashes.RegularChallenges.View.ExtraSpinsTooltip
         }
 
         /// <summary>
-        /// This is async void because it handles an event; exceptions from the delay are not seen
-        /// by the caller.
+        /// Handles an event, so the timeout is not awaited; disposing the view cancels it without
+        /// an exception reaching the game thread.
         /// </summary>
-        public async void OnOpened() => await RunAutoCloseTimeout(_closeCts.Token);
+        public void OnOpened() => RunAutoCloseTimeout(_closeCts.Token);
 
         private Task<Monosyne.Unit> RunAutoCloseTimeout(CancellationToken token) =>
             _delayWrapper.Delay(TooltipAutoCloseDelayMs, token)
@@ -67,6 +67,7 @@ namespace BRITEVEX.Dashes.RegularChallenges.View.ExtraSpinsTooltip
         protected override void OnViewDispose()
         {
             View.Opened -= OnOpened;
+            _closeCts.Cancel();
             base.OnViewDispose();
         }
     }
