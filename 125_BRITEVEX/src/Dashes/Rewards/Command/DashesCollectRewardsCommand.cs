@@ -51,7 +51,7 @@ namespace BRITEVEX.Dashes.Rewards.Command
 
 			return WaitSynchronizations(parameters.SubFeature, parent.StopToken)
 				.Then(_ => StartCollect(parent, parameters, callback), parent.StopToken)
-				.Then(ProcessCollectResult, parent.StopToken);
+				.Then(ProcessCollectResult, CancellationToken.None);
 		}
 
 		private Task<Unit> WaitSynchronizations(DashesSubFeatureType subFeatureType, CancellationToken token)
@@ -78,10 +78,17 @@ namespace BRITEVEX.Dashes.Rewards.Command
 			// block until finish.
 			_eventBusPublisher.PublishSimple(DashesRewardsEventBus.InternalTopic, DashesRewardsEventBus.CollectStarted);
 
-			return _controllerRunner.Run<DashesCollectRewardsController, DashesCollectRewardsControllerParams,
+			var collectTask = _controllerRunner.Run<DashesCollectRewardsController, DashesCollectRewardsControllerParams,
 				DashesPopupResult>(parent, new DashesCollectRewardsControllerParams(parameters, callback), null, null,
 				parent.ViewContext,
 				parent.StopToken);
+			// A failed or cancelled collect also ends the Collect sync, so later collects do not wait forever.
+			collectTask.ContinueWith(
+				_ => _eventBusPublisher.PublishSimple(DashesRewardsEventBus.InternalTopic, DashesRewardsEventBus.CollectFinished),
+				CancellationToken.None,
+				TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.ExecuteSynchronously,
+				TaskScheduler.Current);
+			return collectTask;
 		}
 
 		private Task<DashesPopupResult> ProcessCollectResult(DashesPopupResult result)
