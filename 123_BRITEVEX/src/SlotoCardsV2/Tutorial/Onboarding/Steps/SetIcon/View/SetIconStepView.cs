@@ -94,7 +94,7 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIcon.View
 			Vector2D itemSize = GetRealTargetSize();
 			// Y here is the scaled rect top plus half the scaled height, which gives the item's
 			// vertical centre. Example: Y=50, height 80, scale 0.5 gives 25 + 20 = 45.
-			return new Vector2D(_rect.X + itemSize.X * 2 - itemSize.X / 2 - itemSize.X * MarginX,
+			return new Vector2D(_rect.X * _scale.X + itemSize.X * 2 - itemSize.X / 2 - itemSize.X * MarginX,
 					_rect.Y * _scale.Y + itemSize.Y / 2);
 		}
 
