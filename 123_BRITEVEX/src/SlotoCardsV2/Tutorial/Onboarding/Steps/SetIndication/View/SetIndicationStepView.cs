@@ -86,6 +86,10 @@ namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIndication.View
 			{
 				e.Capture(this);
 			}
+			else
+			{
+				base.DispatchEvent(e);
+			}
 		}
 
 		/// <summary>
