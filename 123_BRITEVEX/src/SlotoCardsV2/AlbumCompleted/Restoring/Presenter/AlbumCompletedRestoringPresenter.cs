@@ -49,6 +49,7 @@ namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Restoring.Presenter
 				.Then(Complete, DisposeToken)
 				.Catch(ex =>
 				{
+					Log.Error($"Album completion restoring failed: {ex}");
 					Complete();
 				}, Unit.Nothing, DisposeToken);
 
