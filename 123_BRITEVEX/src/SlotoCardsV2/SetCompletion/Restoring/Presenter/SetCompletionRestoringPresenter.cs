@@ -49,7 +49,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.Restoring.Presenter
             // restore never leaves this presenter open.
             Observable.FromAsync(Restore)
                 .Then(Complete, DisposeToken)
-                .Catch(ex => Complete(), Unit.Nothing, DisposeToken);
+                .Catch(ex => { Log.Error($"Set completion restoring failed: {ex}"); Complete(); }, Unit.Nothing, DisposeToken);
 
             return Task.FromResult(Unit.Nothing);
         }
