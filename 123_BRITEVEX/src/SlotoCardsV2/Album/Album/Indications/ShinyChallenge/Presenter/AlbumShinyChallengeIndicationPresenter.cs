@@ -146,6 +146,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Presenter
         private Task<Unit> OnException(Exception e)
         {
             _interactor.SetAlbumLockForForceClosing(false);
+            _eventAggregator.ToggleSound.Raise(true);
             
             _overlay.HideOverlay();
     
