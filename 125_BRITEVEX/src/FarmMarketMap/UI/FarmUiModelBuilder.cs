@@ -36,9 +36,9 @@ namespace BRITEVEX.FarmMarketMap.UI
                 
                 if (pair.Value.Items.ContainsKey("DOG"))
                 {
-                    // Takes the group's first item, not the "DOG" entry itself. If several groups
-                    // hold "DOG", the last one visited wins.
-                    dog = BuildDogModel(pair.Value.Items.FirstOrDefault().Value, model.MapMode);
+                    // Takes the group's "DOG" entry. If several groups hold "DOG", the last one
+                    // visited wins.
+                    dog = BuildDogModel(pair.Value.Items["DOG"], model.MapMode);
                 }
             }
 
