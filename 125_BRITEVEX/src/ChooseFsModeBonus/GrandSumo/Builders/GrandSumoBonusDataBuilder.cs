@@ -56,7 +56,7 @@ namespace BRITEVEX.ChooseFsModeBonus.GrandSumo.Builders
                     // and fsMode -1.
                     var rewardInfo = JsonConvert.DeserializeAnonymousType(
                         combination.rewards[0].info.ToString(),
-                        new {amount = -1, initWinAmount = 0.0, betValue = 0.0, fsMode = -1, totalBetValue = 0.0}
+                        new {amount = (int?)-1, initWinAmount = 0.0, betValue = 0.0, fsMode = (int?)-1, totalBetValue = 0.0}
                     );
 
                     var combinationInfo = JsonConvert.DeserializeAnonymousType(
@@ -69,8 +69,8 @@ namespace BRITEVEX.ChooseFsModeBonus.GrandSumo.Builders
                     // complete.
                     bonusFreeSpinsRewardDataDto = new BonusFreeSpinsRewardDataDto(
                         _bonusGameData,
-                        rewardInfo.amount,
-                        rewardInfo.fsMode,
+                        rewardInfo.amount ?? -1,
+                        rewardInfo.fsMode ?? -1,
                         null,
                         rewardInfo.initWinAmount,
                         rewardInfo.betValue,
