@@ -127,6 +127,10 @@ namespace BRITEVEX.Dashes.SuperChallenges.Service
             _subscriptionToken = await _messagingService.Messenger.Subscribe<DashesSuperChallengesFeatureInfoDto>( 
                 UpdateMessage,
                 OnMessagesReceived);
+            if (DisposeToken.IsCancellationRequested)
+            {
+                _subscriptionToken.DisposeIfNotNull();
+            }
         }
 
         private Task OnMessagesReceived(Message<DashesSuperChallengesFeatureInfoDto> message)
