@@ -183,8 +183,8 @@ namespace BRITEVEX.Dashes.SuperChallenges.Service
                     tokenRegistration.DisposeIfNotNull();
                     taskSource.SetResult(service.SuperChallengeFeatureInfo);
                 };
-                tokenRegistration = token.Register(lambda);
                 service.SuperChallengeUpdated += lambda;
+                tokenRegistration = token.Register(lambda);
                 return taskSource.Task;
             }
 
