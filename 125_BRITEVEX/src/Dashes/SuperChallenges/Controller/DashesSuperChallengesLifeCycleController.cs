@@ -168,6 +168,7 @@ namespace BRITEVEX.Dashes.SuperChallenges.Controller
             // paths from collecting the same reward twice.
             if (IsChallengeCanBeCollected())
             {
+                _processedRewards.Add(_timeChallenge.RewardId);
                 CollectFlow();
             }
         }
