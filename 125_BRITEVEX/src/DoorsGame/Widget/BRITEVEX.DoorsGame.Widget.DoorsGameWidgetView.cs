@@ -96,7 +96,7 @@ namespace BRITEVEX.DoorsGame.Widget
 					WidgetClicked.Invoke();
 				});
 			};
-			// One-shot timer of 1000; ticks after the first rely on the timer's behavior.
+			// One-shot timer of 1000, started again on each tick while time is left.
 			_widgetTimer = new GameTimer(1000f, GameTimer.TimerMode.ONE_SHOT);
 			_pluralDayTextResolver = textResolver.InitFromArt(_texts, PluralDayTemplate);
 		}
@@ -121,6 +121,7 @@ namespace BRITEVEX.DoorsGame.Widget
 			if (timeToFinish.Ticks > 0)
 			{
 				_timer.TextRenderer.Text = TimeFormatter.FormatTimeToEnd(timeToFinish.Ticks, _pluralDayTextResolver);
+				_widgetTimer.Start();
 				return;
 			}
 			// Stops before raising the timeout so the handler runs only once.
