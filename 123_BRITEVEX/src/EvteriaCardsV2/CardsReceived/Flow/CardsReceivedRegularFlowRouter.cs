@@ -52,11 +52,11 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.Flow
                 return Task.FromResult(Unit.Nothing);
             }
 
-            // Loading must finish before any message is shown; the Catch swallows failures so
+            // Loading must finish before any message is shown; the Catch logs and swallows failures so
             // Complete always runs at the end.
             Observable.FromAsync(() => Loading(messages))
                 .Then(x => ProcessReceivedCards(messages), DisposeToken)
-                .Catch(ex => { }, Unit.Nothing, DisposeToken)
+                .Catch(ex => { Log.Warn("Failed to show received cards messages: " + ex); }, Unit.Nothing, DisposeToken)
                 .Then(Complete, DisposeToken);
             return Task.FromResult(Unit.Nothing);
         }
