@@ -221,8 +221,8 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 
         private void SetShareValueHolder(SettingProperty<bool> shareValueHolder)
         {
-            // A new decorator is created on every SetData call. Only the last one is disposed in
-            // Dispose.
+            // A new decorator is created on every SetData call. The previous one is disposed first.
+            _checkBoxStateDecorator?.Dispose();
             _checkBoxStateDecorator = new CheckBoxStateDecorator(shareValueHolder, _ckx_share);
         }
 
@@ -326,6 +326,8 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
         /// </summary>
         private async void ButtonClick()
         {
+            _checkBtn.Clicked -= ButtonClick;
+            _closeBtn.Clicked -= CloseClick;
             await CloseWithAnim(CardsReceivedPopupViewResult.OpenGallery);
         }
 
