@@ -26,6 +26,7 @@ namespace BRITEVEX.SicBo.Service
         private readonly SicBoModel _model = new SicBoModel();
         private readonly SicBoConfigModel _modelConfig = new SicBoConfigModel();
         private SicBoBonusInfoModel _sicBoInfo;
+        private bool _disposed;
 
         public SicBoService(ISicBoApi sicBoApi, IExecutionStrategies executionStrategies, IRenvatraMessagingService messagingService)
         {
@@ -37,6 +38,7 @@ namespace BRITEVEX.SicBo.Service
 
         public void Dispose()
         {
+            _disposed = true;
             _subscriptions.DisposeAll();
             _subscriptions.Clear();
         }
@@ -109,8 +111,12 @@ namespace BRITEVEX.SicBo.Service
 
         private async Task SubscribeForMessages()
         {
-            _subscriptions.Add(await _messagingService.Messenger.Subscribe<MultiplierDto>(SicBoMultiplierMessage, OnNewMultiplier,
-                replayMode: global::Messaging.MessageReplayMode.Last, filter: null));
+            var subscription = await _messagingService.Messenger.Subscribe<MultiplierDto>(SicBoMultiplierMessage, OnNewMultiplier,
+                replayMode: global::Messaging.MessageReplayMode.Last, filter: null);
+            if (_disposed)
+                subscription.Dispose();
+            else
+                _subscriptions.Add(subscription);
         }
 
         private Task OnNewMultiplier(global::Messaging.Message<MultiplierDto> response)
