@@ -51,9 +51,9 @@ namespace BRITEVEX.MacauBonus.BonusGameContainer.InputProcessor
             }
 
             this._taskCompletionSource = new TaskCompletionSource<UserActionResult>();
-            // Cancelling the token ends the wait with -1. If a tap has already set the result,
-            // SetResult throws when cancel fires.
-            using (token.Register(() => this._taskCompletionSource.SetResult(new UserActionResult(-1))))
+            // Cancelling the token ends the wait with -1, unless a tap has already set the result.
+            // A tap after the cancel leaves the -1 as it is.
+            using (token.Register(() => this._taskCompletionSource.TrySetResult(new UserActionResult(-1))))
             {
                 return await this._taskCompletionSource.Task;
             }
@@ -69,7 +69,7 @@ namespace BRITEVEX.MacauBonus.BonusGameContainer.InputProcessor
             }
 
             this._readyForClick = false;
-            this._taskCompletionSource.SetResult(new UserActionResult(21, UserActionType.Info));
+            this._taskCompletionSource.TrySetResult(new UserActionResult(21, UserActionType.Info));
         }
 
         private void OnItemClicked(ButtonNode item)
@@ -82,7 +82,7 @@ namespace BRITEVEX.MacauBonus.BonusGameContainer.InputProcessor
             this._readyForClick = false;
             // The chosen index is the button's position in the item_N order, which the builder
             // reads as a card in 0 to 19.
-            this._taskCompletionSource.SetResult(new UserActionResult(Array.IndexOf(this._cardsItems, item)));
+            this._taskCompletionSource.TrySetResult(new UserActionResult(Array.IndexOf(this._cardsItems, item)));
         }
     }
 }
