@@ -28,10 +28,10 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 			{
 				autoplayCheckBox.TouchEvent += OnTouch;
 			}
-			// Cancellation after the result is already set would make SetResult throw.
+			// Cancellation completes with -1 unless the result is already set (autoplay or a touch).
 			using (token.Register(delegate
 			{
-				_taskCompletionSource.SetResult(new UserActionResult(-1));
+				_taskCompletionSource.TrySetResult(new UserActionResult(-1));
 			}))
 			{
 				return await _taskCompletionSource.Task;
@@ -41,9 +41,9 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		private void OnTouch(WidgetNode checkBox, Monosyne.Events.AbstractTouchEvent args)
 		{
 			// The handler is removed before completing, so a second touch cannot set the result
-			// twice.
+			// twice; a touch after a cancel leaves the -1 as it is.
 			checkBox.TouchEvent -= OnTouch;
-			_taskCompletionSource.SetResult(new UserActionResult());
+			_taskCompletionSource.TrySetResult(new UserActionResult());
 		}
 	}
 }
