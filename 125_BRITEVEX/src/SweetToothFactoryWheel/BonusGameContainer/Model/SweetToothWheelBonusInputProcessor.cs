@@ -26,7 +26,7 @@ namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.Model
             {
                 button.Clicked -= subscribeAction;
                 button.Disabled = true;
-                tcs.SetResult(new UserActionResult(0, UserActionType.Continue));
+                tcs.TrySetResult(new UserActionResult(0, UserActionType.Continue));
             };
             button.Clicked += subscribeAction;
 
@@ -34,9 +34,9 @@ namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.Model
             // lost.
             button.Disabled = false;
 
-            // If the button is clicked and the token is then cancelled, this SetResult throws on a
-            // task that has already completed. Cancelling before the call fires this immediately.
-            var tokenRegistration = token.Register(() => tcs.SetResult(new UserActionResult(-1, UserActionType.Continue)));
+            // Cancellation completes with -1 unless a click has already completed the task; a click
+            // after it leaves the -1 as it is. Cancelling before the call fires this immediately.
+            var tokenRegistration = token.Register(() => tcs.TrySetResult(new UserActionResult(-1, UserActionType.Continue)));
 
             // Passing the token here can cancel the continuation itself, in which case the
             // returned task ends as cancelled instead of yielding -1.
