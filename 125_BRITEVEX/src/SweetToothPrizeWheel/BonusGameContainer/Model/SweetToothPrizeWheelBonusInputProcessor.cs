@@ -34,11 +34,11 @@ namespace BRITEVEX.SweetToothPrizeWheel.BonusGameContainer.Model
 
             Log.Info(LogCategory.Machine, "Waiting for user input begins.");
 
-            // Cancellation completes the wait with -1. If a tap has already set the result, the
-            // second SetResult throws, and the reverse also holds.
+            // Cancellation completes the wait with -1. Whichever of a tap and a cancel comes second
+            // leaves the result as it is.
             var cancellationTokenRegistration = token.Register(() =>
             {
-                taskCompletionSource.SetResult(new UserActionResult(-1));
+                taskCompletionSource.TrySetResult(new UserActionResult(-1));
             });
 
             // The continuation is passed the same token, so after cancellation the returned task
@@ -82,7 +82,7 @@ namespace BRITEVEX.SweetToothPrizeWheel.BonusGameContainer.Model
                             break;
                     }
 
-                    taskCompletionSource.SetResult(resultAction);
+                    taskCompletionSource.TrySetResult(resultAction);
                 }
             }
 
