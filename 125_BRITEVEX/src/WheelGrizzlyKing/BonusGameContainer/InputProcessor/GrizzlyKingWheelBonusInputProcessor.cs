@@ -27,15 +27,16 @@ namespace BRITEVEX.WheelGrizzlyKing.BonusGameContainer.InputProcessor
 				// complete the task again.
 				button.Clicked -= subscribeAction;
 				button.Disabled = true;
-				userInputTaskSource.SetResult(new UserActionResult(0));
+				userInputTaskSource.TrySetResult(new UserActionResult(0));
 			};
 			button.Clicked += subscribeAction;
 			// The button is enabled only after the handler is attached, so no click can be lost.
 			button.Disabled = false;
 			CancellationTokenRegistration tokenRegistration = token.Register(delegate
 			{
-				// Cancellation completes with choice -1; a click always gives choice 0.
-				userInputTaskSource.SetResult(new UserActionResult(-1));
+				// Cancellation completes with choice -1; a click always gives choice 0. Whichever comes
+				// second leaves the result as it is.
+				userInputTaskSource.TrySetResult(new UserActionResult(-1));
 			});
 			return userInputTaskSource.Task.ContinueWith(delegate(Task<UserActionResult> task)
 			{
