@@ -29,9 +29,14 @@ namespace BRITEVEX.WheelHappyPaws.BonusGameContainer.Model
             // Subscribe before enabling, so no tap is lost between the two steps.
             button.Disabled = false;
             
-            // Cancellation completes with index -1 instead of faulting the task; the click handler
-            // stays attached and the button stays enabled.
-            var tokenRegistration = token.Register(() => tcs.TrySetResult(new UserActionResult(-1, UserActionType.Option1)));
+            // Cancellation removes the click handler, disables the button and completes with index -1
+            // instead of faulting the task.
+            var tokenRegistration = token.Register(() =>
+            {
+                button.Clicked -= SubscribeAction;
+                button.Disabled = true;
+                tcs.TrySetResult(new UserActionResult(-1, UserActionType.Option1));
+            });
             
             // The registration is disposed once the task completes either way, so the token holds
             // no reference to it afterwards.
