@@ -300,6 +300,37 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => lobbyShown);
         }
 
+        /// <summary>A locked chest with four prizes (coins, a card pack, sic bo chips and a jackpot wheel), tapped once the map has
+        /// settled: its tooltip, which holds three, shows the first ones, its coins among them.</summary>
+        [Fact]
+        public void ALockedChestWithFourPrizesShowsItsTooltip()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5", Map.Replace("{\"skuId\":\"Coins\",\"data\":{\"coinsAmount\":2000,\"coinsLabel\":\"2K\"}}]",
+                "{\"skuId\":\"Coins\",\"data\":{\"coinsAmount\":2000,\"coinsLabel\":\"2K\"}},{\"skuId\":\"SlotoCards\",\"data\":{\"packageId\":77}}," +
+                "{\"skuId\":\"SicBo\",\"data\":{\"gameOwner\":\"q\",\"chipsAmount\":3}},{\"skuId\":\"JackpotWheel\"}]"));
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation chest = null;
+            FeatureLogin.WaitUntil(() => (chest = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapView>(Root)._icons.Hidden));
+            _app.Host.Run(() => chest._chestBtn.Tap());
+
+            BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip tooltip = null;
+            FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip>(Root))) != null);
+            Assert.Equal("2K COINS", _app.Host.Run(() => tooltip._coinsItem.FindByType<BitmapTextNode>().First().TextLineRenderer.Text));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
         /// <summary>The current pay station whose prize is the communal jackpot's wheel (the map's jackpot station), tapped: the step is
         /// proceeded and the wheel the server gave is shown and played from the map, with no prize popup; once its prize is collected,
         /// the map goes on to the next step (the mission read again).</summary>

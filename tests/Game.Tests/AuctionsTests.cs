@@ -260,6 +260,67 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("auctions/items/collected"));
         }
 
+        [Fact]
+        public void The_intro_popup_of_a_first_auction_stays_shown_for_seconds()
+        {
+            _server.Store("time_challenges/auctions/single", "{\"id\":\"c-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"rules\"],\"status\":\"InProgress\"," +
+                "\"ttl\":60000,\"state\":{\"progress\":0,\"eventsCount\":0},\"goal\":{\"target\":10,\"conditions\":{\"spins\":20}}}");
+            StartInTheLobby(ApplicationState.Machine, Info.Replace("\"collected\":1", "\"collected\":0"));
+            var view = ((SF.Common.View.ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            while (view.Parent != null)
+                view = view.Parent;
+
+            // The machine is entered (again, as the widget's test does) and is ready: the intro popup shows.
+            BRITEVEX.Auctions.View.Popup.Intro.AuctionsIntroductionPopup intro = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                intro = FeatureLogin.Find<BRITEVEX.Auctions.View.Popup.Intro.AuctionsIntroductionPopup>(view);
+                if (intro == null && !_server.RequestsTo("time_challenges/auctions/single").Any())
+                {
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
+                }
+                _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 15);
+                return intro != null;
+            }), 20000);
+
+            // It closes by itself, but only once the player has had seconds to read it.
+            System.Threading.Thread.Sleep(2000);
+            Assert.Same(intro, _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Auctions.View.Popup.Intro.AuctionsIntroductionPopup>(view)));
+        }
+
+        [Fact]
+        public void An_item_collected_in_a_machine_after_the_device_turned_and_back_is_still_shown()
+        {
+            _server.Store("time_challenges/auctions/single", "{\"id\":\"c-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"rules\"],\"status\":\"InProgress\"," +
+                "\"ttl\":60000,\"state\":{\"progress\":0,\"eventsCount\":0},\"goal\":{\"target\":10,\"conditions\":{\"spins\":20}}}");
+            StartInTheLobby(ApplicationState.Machine);
+            var view = ((SF.Common.View.ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            while (view.Parent != null)
+                view = view.Parent;
+            // The machine is entered (again, as the widget's test does) until its flows ask for the challenge.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
+                });
+                System.Threading.Thread.Sleep(1000);
+                return _server.RequestsTo("time_challenges/auctions/single").Any();
+            }, 30000);
+
+            // The device is turned to portrait and back; then a spin collects the vase.
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.Screen.GameOrientationProvider>().Change(SF.Common.Screen.GameOrientation.Portrait);
+                _app.Resolve<SF.Common.Screen.GameOrientationProvider>().Change(SF.Common.Screen.GameOrientation.Landscape);
+            });
+            _server.Push("messaging", "{\"id\":\"i-1\",\"type\":\"auctions.items\",\"payload\":{\"item\":{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2," +
+                "\"extraMultiplier\":0},\"offerBoostExtraMultiplier\":0}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AuctionsItemReceivedPopup>(view) != null), 30000);
+        }
+
         private sealed class Registrator : IWidgetRegistrator
         {
             public System.Collections.Concurrent.ConcurrentQueue<object> Registered { get; } = new System.Collections.Concurrent.ConcurrentQueue<object>();

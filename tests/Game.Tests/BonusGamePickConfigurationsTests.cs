@@ -381,6 +381,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HappyRedRewardWithoutWinAmountsOrModeIsGrantedWithNoMode()
+        {
+            // The service's reward tells only the spins; the player picks the second multiplier (x1).
+            Start("HappyRed", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":0,\"complete\":false,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"combinationsWinAmounts\":[100]}}]}]}",
+                (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[{\"combinationId\":0,\"complete\":true,\"features\":[]," +
+                    "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"freeSpinAmount\":8}}]}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_1")) == "100", 10000);
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((8, -1), (reward.FreeSpins, reward.FreeSpinMode));
+            Assert.Empty(reward.ExternalGameCombinationAmounts);
+        }
+
+        [Fact]
         public void GrandSumoModeChoiceShowsTheModesChipsLastFirstAndGrantsThePickedModesSpinsWithItsChips()
         {
             // The service's first combination is no mode; modes 1-3 carry 10, 20 and 30 chips, shown from the last.

@@ -85,6 +85,48 @@ namespace Game.Tests
             Assert.Equal(before + 500, balance.RealBalance);
         }
 
+        /// <summary>A game gifted while the one gifted before is still starting waits for that one to end.</summary>
+        [Fact]
+        public void AGameGiftedWhileAnotherIsStartingStartsOnlyOnceThatOneHasEnded()
+        {
+            _server.Store("bonusgame/games/Macau_mfe", "{\"games\":[]}");
+            _server.Store("bonusgame/games/LondonBonus", "{\"games\":[]}");
+            var bus = _session.Resolve<IEventBusService>();
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref _recovered) == 1);
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected", new[]
+                    { new BonusCollectedItemParams { SkuId = (int)SkuId.DailyTreat, Result = "{\"gameUid\":\"g-1\",\"gameType\":\"Macau_mfe\"}" } });
+                bus.Publish("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected", new[]
+                    { new BonusCollectedItemParams { SkuId = (int)SkuId.DailyTreat, Result = "{\"gameUid\":\"g-2\",\"gameType\":\"LondonBonus\"}" } });
+            });
+            FeatureLogin.WaitUntil(() => _events.Count == 4);
+
+            Assert.Equal(new[] { "start g-1 Macau_mfe SkuBonus", "none Macau_mfe", "start g-2 LondonBonus SkuBonus", "none LondonBonus" }, _events);
+        }
+
+        /// <summary>Of the bonuses collected together, only the daily treat's game is started; the others are not bonus games.</summary>
+        [Fact]
+        public void OnlyTheDailyTreatOfTheBonusesCollectedTogetherIsStartedAsABonusGame()
+        {
+            _server.Store("bonusgame/games/Macau_mfe", "{\"games\":[]}");
+            var bus = _session.Resolve<IEventBusService>();
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref _recovered) == 1);
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected", new[]
+                {
+                    new BonusCollectedItemParams { SkuId = (int)SkuId.DailyTreat, Result = "{\"gameUid\":\"g-1\",\"gameType\":\"Macau_mfe\"}" },
+                    new BonusCollectedItemParams { SkuId = 7, Result = "other" }
+                });
+            });
+            FeatureLogin.WaitUntil(() => _events.Count == 2);
+
+            Assert.Equal(new[] { "start g-1 Macau_mfe SkuBonus", "none Macau_mfe" }, _app.Host.Run(() => _events.ToList()));
+        }
+
         [Fact]
         public void AnUnfinishedBonusGameTheRecoveryListsIsStarted()
         {

@@ -165,6 +165,31 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BitmapTextNode>("balance_funPoints").TextRenderer.Text) == "1,500");
         }
 
+        [Fact]
+        public async Task ACalendarWhoseStoreCurrencyIsNoneKnownShowsTheFunPointsThePlayerGets()
+        {
+            _server.Store("client/calendar/year-1", State(3));
+            _server.Store("client/game/calendar-game", "{\"games\":[]}");
+            _server.Store("state/values", "{\"avg_bet\":25000}");
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SlotoBucks });
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                // The slot's calendar component gives its default store currency, which names no currency.
+                bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarComponentInitialized",
+                    new CalendarInitDataDto("year-1", "calendar", "calendar_month", 77, "avg_bet", "calendar-game", 5, 0, 0, false));
+            });
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("state/values").Any());
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarButtonPressed", true));
+            FeatureLogin.WaitUntil(() => Find<CalendarPopup>() != null);
+
+            _server.Push("messaging", "{\"id\":\"f3\",\"type\":\"ips.balance.update\",\"payload\":{\"delta\":1500,\"newBalance\":1500," +
+                "\"timestamp\":1000,\"currencyId\":" + (int)CurrencyId.FunPoints + ",\"eventType\":\"PURCHASE\"}}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BitmapTextNode>("balance_funPoints").TextRenderer.Text) == "1,500");
+        }
+
         /// <summary>
         /// The store tells the cheapest fun points price of its offers; with no mini-game waiting and a balance that
         /// covers that price, the calendar opened shows its store tooltip.

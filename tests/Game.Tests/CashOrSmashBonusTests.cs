@@ -110,6 +110,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFirstPickKeepsTheCaseAndShowsThePicksLeftForTheFirstRound()
+        {
+            // A new game: case 7 picked in round 0 is kept, and round 1 begins with five picks.
+            _server.Store("bonusgame/games/Smashomania", "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"Smashomania\",\"info\":{}}]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":200,\"picksLeft\":1,\"gameRound\":0,\"multipliers\":[]},\"items\":[],\"combinations\":[]}");
+            _server.Store("bonusgame/game/g-1/7", "{\"roundId\":0,\"gameOver\":false,\"info\":{\"picksLeft\":5,\"gameRound\":1,\"multipliers\":[],\"totalWin\":0}," +
+                "\"selectedItems\":[{\"itemId\":7,\"info\":{\"selected\":true,\"active\":true,\"order\":0,\"groupId\":1}}],\"combinations\":[]}");
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.BonusGame", "StartBonusGame",
+                new BonusGameData(string.Empty, 0, "Smashomania", BonusLaunchModes.Mfe)));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    Screen().BfSearch<WidgetNode>("btn_close")?.Tap();
+                    Screen().BfSearch<WidgetNode>("item_7")?.Tap();
+                });
+                return _server.RequestsTo("bonusgame/game/g-1/7").Count > 0;
+            }, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Screen().BfSearch<AbstractNode>("txt_picks") != null && TextOf("txt_picks") == "5"), 30000);
+            Assert.Empty(_ended);
+        }
+
+        [Fact]
         public void DecliningTheLastOffersOpensTheLastRoundWhereKeepingTheCaseEndsTheGamePayingItsWin()
         {
             // The game resumed on round 5's offer (x8, x3 and x5 before it) with case 4 kept; case 12 is the other one left.

@@ -188,6 +188,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARouletteTheRecoveryReopenedIsNotReopenedAgainWhenTheScreenChangesWhileItIsPlayed()
+        {
+            _server.Store("client/game/user", "[\"cb-4\"]");
+            _server.Store("client/game/instance", "{\"gameGuid\":\"cb-4\",\"gameType\":\"roulette\"}");
+            CasinoBonusBLOpenByGuidDtoModel opened = null;
+            using var subscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>(Topic, "OpenCasinoBonusByGuid", o => opened = o);
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.Recovery", "PublishRecoverableTypes", new RecoverableTypesParams { RecoverableTypes = { "Roulette" } }));
+            FeatureLogin.WaitUntil(() => opened != null);
+
+            // A machine's screen comes up while the reopened game is still played.
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.MachineReady);
+            System.Threading.Thread.Sleep(1000);
+
+            Assert.Single(_server.RequestsTo("client/game/user"));
+            Assert.Single(_server.RequestsTo("client/game/instance"));
+        }
+
+        [Fact]
         public void AGiftedCasinoBonusOpensItsGameAndOtherSkusAreNotPlayed()
         {
             _server.Store("client/game/instance", "{\"gameGuid\":\"cb-5\",\"gameType\":\"roulette\"}");

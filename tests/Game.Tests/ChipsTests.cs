@@ -82,6 +82,19 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public async Task APrizePoolThatCannotBeReadIsZero()
+        {
+            using (await FeatureLogin.LogIn(_app, _server))
+            {
+                var reply = Bus.PublishRequest<ResponsePrizePoolDto>(Topic, "GetPrizePoolData",
+                    new RequestPrizePoolDto { MachineId = 42, StateKey = "pool" }).Task;
+
+                Assert.Same(reply, await Task.WhenAny(reply, Task.Delay(5000)));
+                Assert.Equal(0, (await reply).Amount);
+            }
+        }
+
         private static string Frame(string id, string payload) =>
             $"{{\"id\":\"{id}\",\"type\":\"chips.collecting.update.tickets\",\"payload\":{payload}}}";
 

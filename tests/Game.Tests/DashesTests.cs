@@ -222,6 +222,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChallengeFinishedInAMachineIsCollectedOnceWhenTheServerTellsOfItTwiceAtOnce()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":5000}}]}");
+            _server.Store("active", "[{\"rewardId\":\"rc-1\",\"bundleId\":\"b1\"}]");
+            SignInWithARunningChallenge();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+
+            // The server tells of the finished challenge twice in a row (again, until the machine's flows have it).
+            FeatureLogin.WaitUntil(() =>
+            {
+                for (var i = 0; i < 2; i++)
+                    _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
+                        "{\"id\":1,\"order\":1,\"status\":3,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"rc-1\",\"bundleId\":\"b1\"}]}}");
+                System.Threading.Thread.Sleep(300);
+                return Find<DashesCollectPopup>() != null;
+            });
+            System.Threading.Thread.Sleep(1000);
+            Assert.Contains("rewardId=rc-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        [Fact]
         public void AFinishedSuperChallengeIsCollectedWhenItsTimeIsUp()
         {
             _server.Store("time_challenges/super-dash/single", "{\"id\":\"sc-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"sd-1\"],\"status\":\"Finished\"," +

@@ -296,6 +296,20 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
         }
 
+        /// <summary>A cards message that names no album (its handler fails on it) is passed over: the cards pushed after it
+        /// are still shown in the cards received popup.</summary>
+        [Fact]
+        public void Cards_pushed_after_a_cards_message_naming_no_album_are_still_shown()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("n1", "SPIN", 700).Replace("\"affectedAlbums\":[7],", ""));
+            _server.Push("messaging", CardsMessage("c2", "SPIN", 701));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
+        }
+
         /// <summary>The pushed card completes the album's set (the message's set payload): once the player closes the cards
         /// received popup (which opens no gallery), the set's completion popup shows, counting up to the set's coins reward
         /// from the album's benefits.</summary>
@@ -678,6 +692,40 @@ namespace Game.Tests
             CardsReceivedPopupView cards = null;
             FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
             Assert.Equal(2, _app.Host.Run(() => cards.FindByType<AnimatedCard>().Count()));
+        }
+
+        /// <summary>Held-back cards of two rounds (700 of no round, then 700 and 701 of round 2): each round's cards are
+        /// shown together, round 2's two cards in one popup once the first round's popup is closed.</summary>
+        [Fact]
+        public void Held_back_cards_of_a_new_round_are_shown_together_after_the_previous_rounds()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            var round2 = ",\"affectedIterations\":[{\"albumId\":7,\"iteration\":2}]";
+
+            _server.Push("messaging", CardsMessage("r1", "HELD", 700));
+            _server.Push("messaging", CardsMessage("r2", "HELD", 700, round2));
+            _server.Push("messaging", CardsMessage("r3", "HELD", 701, round2));
+
+            CardsReceivedPopupView first = null;
+            FeatureLogin.WaitUntil(() => (first = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            _app.Host.Run(() => first._closeBtn.Tap());
+            CardsReceivedPopupView second = null;
+            FeatureLogin.WaitUntil(() => (second = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null
+                && second != first, 30000);
+            Assert.Equal(2, _app.Host.Run(() => second.FindByType<AnimatedCard>().Count()));
+        }
+
+        /// <summary>Pushed cards in a message with no set or album payloads at all are shown in the cards received popup.</summary>
+        [Fact]
+        public void Cards_pushed_with_no_set_or_album_payloads_are_shown_in_the_cards_received_popup()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("p1", "SPIN", 701).Replace("\"setPayloads\":[],\"albumPayloads\":[],", ""));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
         }
 
         /// <summary>A set completion paid by a bonus and never shown (album 7's set 70, round 2, its bonus among the player's
