@@ -69,23 +69,11 @@ namespace BRITEVEX.Auctions.Command
 
             // An invalid alternative item yields Empty, which still reaches the second step so the
             // overlay gets closed; the original result is returned when no new challenge is shown.
-            return CloseOverlayOnFault(Observable.FromAsync(GetAlternativeChallenge).ThenIf((info) => info.IsValid, GetNewChallengeInfo,
-                                                                        TimeChallengeInfoModel.Empty, _controller.StopToken), overlay)
+            return Observable.FromAsync(GetAlternativeChallenge).ThenIf((info) => info.IsValid, GetNewChallengeInfo,
+                                                                        TimeChallengeInfoModel.Empty, _controller.StopToken)
+                                     .Catch(ex => { overlay.Dispose(); return Task.FromException<TimeChallengeInfoModel>(ex); })
                                      .ThenIf((p) => NewChallengeInfoReceived(p, overlay), () => ShowChallengePopup(_auctionsService.InfoModel, _progress), 
                                          result, _controller.StopToken);
-        }
-
-        private static async Task<TimeChallengeInfoModel> CloseOverlayOnFault(Task<TimeChallengeInfoModel> task, System.IDisposable overlay)
-        {
-            try
-            {
-                return await task;
-            }
-            catch
-            {
-                overlay.Dispose();
-                throw;
-            }
         }
 
         private Task<AuctionsInfoModel> GetAlternativeChallenge()

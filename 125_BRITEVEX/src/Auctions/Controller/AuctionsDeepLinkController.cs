@@ -39,12 +39,10 @@ namespace BRITEVEX.Auctions.Controller
             var linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cts.Token, StopToken);
             // The popup result is discarded. The caller always gets an empty UnitSerializable once
             // the preview ends.
-            var resultTask = ShowAuctionPreview(model,  linkedCts.Token).Then(popupResult =>
+            return ShowAuctionPreview(model,  linkedCts.Token).Then(popupResult =>
             {
                 return Task.FromResult(new UnitSerializable());
-            }, linkedCts.Token);
-            resultTask.ContinueWith(_ => linkedCts.Dispose(), TaskScheduler.Default);
-            return resultTask;
+            }, linkedCts.Token).Finally(linkedCts.Dispose);
         }
 
         private Task<AuctionsPopupResult> ShowAuctionPreview(AuctionsDeepLinkRequestModel model, CancellationToken token)

@@ -157,7 +157,7 @@ namespace BRITEVEX.AceMachine.Game.Presenter
       var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken, _closeTokenSource.Token);
       var cancellationToken = linkedTokenSource.Token;
 
-      var spinTask = Observable.FromAsync(() => _gameInteractor.Spin(DisposeToken))
+      return Observable.FromAsync(() => _gameInteractor.Spin(DisposeToken))
         .Then(_ => ShowEndSpinAnimation(), cancellationToken)
         .Then(() =>
         {
@@ -171,9 +171,8 @@ namespace BRITEVEX.AceMachine.Game.Presenter
         {
             AddChild<WinLineUpdatePresenter>();
         }, cancellationToken)
-        .Then(_gameInteractor.UpdateCoinsBalance, DisposeToken);
-      spinTask.ContinueWith(_ => linkedTokenSource.Dispose(), TaskContinuationOptions.ExecuteSynchronously);
-      return spinTask;
+        .Then(_gameInteractor.UpdateCoinsBalance, DisposeToken)
+        .Finally(linkedTokenSource.Dispose);
     }
     
     /// <summary>

@@ -77,19 +77,12 @@ namespace BRITEVEX.Auctions.Controller.Popup
                         return AllInfoReceived(_parameters.CollectedItems);
                 }
 
-                private async Task<AuctionsItemsModel> GetCollectedItems()
+                private Task<AuctionsItemsModel> GetCollectedItems()
                 {
                         IDisposable overlay = _overlayFactory.Show(ViewContext);
 
-                        try
-                        {
-                                return await _auctionsService.GetCollectedItems();
-                        }
-                        finally
-                        {
-                                // The overlay is disposed whether the fetch succeeds or fails.
-                                overlay.Dispose();
-                        }
+                        // The overlay is disposed whether the fetch succeeds or fails.
+                        return _auctionsService.GetCollectedItems().Finally(overlay.Dispose);
                 }
 
                 private Task<bool> AllInfoReceived(AuctionsItemsModel collectedItems)
