@@ -47,6 +47,7 @@ namespace BRITEVEX.Dashes.SuperChallenges.Controller
         private readonly DashesSuperChallengesSettings _settings;
 
         private DashesSuperChallengeArenaViewPresenter _presenter;
+        private bool _subscribedOnUpdates;
         
         private DashesSuperChallengeModel _superChallenge = DashesSuperChallengeModel.Empty;
         private BundleSkuUnitModel[] _rewards = new BundleSkuUnitModel[0];
@@ -146,6 +147,11 @@ namespace BRITEVEX.Dashes.SuperChallenges.Controller
         /// </summary>
         private bool ShouldHaveRewards(DashesSuperChallengeModel superChallengeModel)
         {
+            if (_subscribedOnUpdates && superChallengeModel != _superChallenge)
+            {
+                _superChallenge.ProgressUpdated -= OnProgressUpdated;
+                superChallengeModel.ProgressUpdated += OnProgressUpdated;
+            }
             _superChallenge = superChallengeModel;
             return _superChallenge.Status == TimeChallengeStatus.Completed
                    || _superChallenge.Status == TimeChallengeStatus.Collected;
@@ -249,6 +255,7 @@ namespace BRITEVEX.Dashes.SuperChallenges.Controller
             // Listens to both the service and the model; each trigger reprocesses, serialised by
             // the semaphore.
             _superChallenge.ProgressUpdated += OnProgressUpdated;
+            _subscribedOnUpdates = true;
         }
         
         private void UnsubscribeFromUpdates()
@@ -256,6 +263,7 @@ namespace BRITEVEX.Dashes.SuperChallenges.Controller
             _superChallengesService.SuperChallengeUpdated -= OnProgressUpdated;
             
             _superChallenge.ProgressUpdated -= OnProgressUpdated;
+            _subscribedOnUpdates = false;
         }
 
         private void OnProgressUpdated()
