@@ -40,7 +40,7 @@ namespace BRITEVEX.Dashes.SuperChallenges.Service
 
         private Task<TimeChallengeInfoModel> CheckCacheAndGet(string feature)
         {
-            return _cache.ContainsKey(feature) ? Task.FromResult(_cache[feature]) : GetInternal(feature);
+            return _cache.TryGetValue(feature, out var cached) ? Task.FromResult(cached) : GetInternal(feature);
         }
 
         private async Task<TimeChallengeInfoModel> GetInternal(string feature)
@@ -78,7 +78,7 @@ namespace BRITEVEX.Dashes.SuperChallenges.Service
             {
                 Log.Info(LogCategory.Feature, $"Saving Cache for UniqueId = {model.UniqueId}");
                 _cache[model.Feature] = model;
-                return _cache[model.Feature];
+                return model;
 
             }
 
