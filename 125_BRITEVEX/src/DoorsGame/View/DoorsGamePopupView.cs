@@ -750,6 +750,11 @@ namespace BRITEVEX.DoorsGame.View
         {
             if (disposing)
             {
+                if (_fadeNode != null)
+                {
+                    _fadeNode.Game.Platform.TouchPanel.Up -= OnFadeTouchInInactiveState;
+                }
+
                 Disposing();
             }
 
