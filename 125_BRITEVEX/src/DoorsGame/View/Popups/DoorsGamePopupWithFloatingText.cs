@@ -43,15 +43,20 @@ namespace BRITEVEX.DoorsGame.View.Popups
                     (w, e) => e.Accept();
 
             // Subscribes to the platform-wide touch Up, so a release anywhere closes the popup;
-            // this handler is never removed in Dispose.
-            _fadeNode.Game.Platform.TouchPanel.Up +=
-                (arg1, arg2) => DoClose(Unit.Nothing);
+            // this handler is removed in Dispose.
+            _fadeNode.Game.Platform.TouchPanel.Up += OnTouchUp;
+        }
+
+        private void OnTouchUp(Monosyne.Input.Touch arg1, Monosyne.Input.Touch arg2)
+        {
+            DoClose(Unit.Nothing);
         }
 
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
+                _fadeNode.Game.Platform.TouchPanel.Up -= OnTouchUp;
                 // Unsubscribes before disposing the timer so a late Expire cannot close an already
                 // disposed popup.
                 _countDown.Expire -= OnTimerExpired;
