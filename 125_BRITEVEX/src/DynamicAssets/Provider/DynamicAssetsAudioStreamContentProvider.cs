@@ -45,10 +45,15 @@ namespace BRITEVEX.DynamicAssets.Provider
 			Log.Info("Start load asset for " + assetModel.Name + " from " + assetModel.GetData());
 			var responseStream = await _webLoader.LoadInQueue(assetModel.GetData(), token);
 			var contentStream = new MemoryStream();
-			await responseStream.CopyToAsync(contentStream);
-			// The response stream is disposed only after a successful copy. If the copy throws, it
-			// is not disposed here.
-			responseStream.Dispose();
+			try
+			{
+				await responseStream.CopyToAsync(contentStream);
+			}
+			finally
+			{
+				// The response stream is disposed whether or not the copy succeeds.
+				responseStream.Dispose();
+			}
 			return contentStream;
 		}
 
