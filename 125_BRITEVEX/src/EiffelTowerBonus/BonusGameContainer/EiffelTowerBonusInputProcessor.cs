@@ -48,9 +48,9 @@ namespace BRITEVEX.EiffelTowerBonus.BonusGameContainer
             UpdateAvailableItems(startModel, clickModel);
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
 
-            // Cancelling resolves the wait instead of faulting it. SetResult throws if a tap has
-            // already set the result, so a cancel that comes after a tap is not covered.
-            var cancellationTokenRegistration = token.Register(() => { taskCompletionSource.SetResult(
+            // Cancelling resolves the wait instead of faulting it. A cancel that comes after a tap
+            // leaves the tap's result in place.
+            var cancellationTokenRegistration = token.Register(() => { taskCompletionSource.TrySetResult(
                 new UserActionResult(-1, UserActionType.Selected)); });
 
             // The registration is disposed once the wait completes, so a later cancel no longer
@@ -85,7 +85,7 @@ namespace BRITEVEX.EiffelTowerBonus.BonusGameContainer
                         _ => new UserActionResult(Array.IndexOf(allItems, selectedItem), UserActionType.Selected)
                     };
 
-                    taskCompletionSource.SetResult(result);
+                    taskCompletionSource.TrySetResult(result);
                 }
             };
 
