@@ -22,9 +22,9 @@ namespace BRITEVEX.Episodes2Wheel.BonusGameContainer.Builders
         private readonly IValueFormatter _simpleDigitRangeFormatter = new SimpleDigitRangeFormatter();
         private readonly IValueFormatter _betValueFormatter = new RangeFormatContainer(RangeFormatterInfoPresets.DefaultRangeFormatterInfos);
         /// <summary>
-        /// Never assigned in this class, so the branch for a nonzero choice reads it as null.
+        /// Never filled in this class, so the branch for a nonzero choice finds it empty.
         /// </summary>
-        private IReadOnlyList<BonusItemDto> _itemsOnSelectionScreen;
+        private IReadOnlyList<BonusItemDto> _itemsOnSelectionScreen = new List<BonusItemDto>();
         
         public AbstractIntervalAction BuildStartAnimation(Episodes2WheelBonusStartModel dto, IActionFactoryContainer actionFactoryContainer)
         {
