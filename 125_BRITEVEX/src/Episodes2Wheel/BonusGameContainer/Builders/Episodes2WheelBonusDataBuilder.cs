@@ -157,7 +157,7 @@ namespace BRITEVEX.Episodes2Wheel.BonusGameContainer.Builders
                 // The first combination holding the item's feature decides the reward; only the
                 // first reward of that combination is read.
                 var combinationDto = combinations.FirstOrDefault(c => c.features.Any(f => f.id == itemInfo.Feature));
-                var rewardDto = combinationDto?.rewards?.First();
+                var rewardDto = combinationDto?.rewards?.FirstOrDefault();
                 if (rewardDto != null)
                 {
                         // Reward types other than VALUE_MODIFIER and GOODS are dropped without a
