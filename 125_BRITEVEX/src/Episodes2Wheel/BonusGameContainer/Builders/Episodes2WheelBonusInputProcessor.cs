@@ -21,16 +21,20 @@ namespace BRITEVEX.Episodes2Wheel.BonusGameContainer.Builders
             TaskCompletionSource<UserActionResult> taskCompletionSource = new TaskCompletionSource<UserActionResult>();
 
             WidgetNode startButton = resourceProvider.GetObjectById<WidgetNode>("btn_start");
+            startButton.TouchEvent += UpEventSubscription;
+
             // Cancelling the token completes the wait with index -1, which separates it from a
-            // real tap (index 0).
-            IDisposable cancellationTokenRegistration = token.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.INVALID)));
+            // real tap (index 0), and detaches the touch handler.
+            IDisposable cancellationTokenRegistration = token.Register(() =>
+            {
+                startButton.TouchEvent -= UpEventSubscription;
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.INVALID));
+            });
 
             // The continuation releases the token registration once the wait finishes either way.
             // It is scheduled with the token too, so after cancellation the returned task ends as
             // cancelled and does not carry the -1 result.
             Task<UserActionResult> result = taskCompletionSource.Task.ContinueWith(task => { cancellationTokenRegistration.Dispose(); return task.Result; }, token);
-
-            startButton.TouchEvent += UpEventSubscription;
 
             return result;
 
@@ -40,12 +44,12 @@ namespace BRITEVEX.Episodes2Wheel.BonusGameContainer.Builders
                 // counts once the finger lifts.
                 if (touchEvent is UpEvent)
                 {
-                    // Unsubscribing before SetResult means a second release cannot reach the
-                    // completion source, which would throw if set twice.
+                    // Unsubscribing before completing the source means a second release cannot
+                    // reach the completion source.
                     startButton.TouchEvent -= UpEventSubscription;
 
                     UserActionResult userActionResult = new UserActionResult(0, UserActionType.INVALID);
-                    taskCompletionSource.SetResult(userActionResult);
+                    taskCompletionSource.TrySetResult(userActionResult);
                 }
             }
         }
