@@ -113,8 +113,6 @@ namespace BRITEVEX.SlotoHeroes.Service
 
             if (DisposeToken.IsCancellationRequested)
             {
-                // Subscriptions made before this point are neither stored nor disposed on this
-                // early return.
                 activeMachinesSubscription.DisposeIfNotNull();
                 return;
             }
@@ -129,6 +127,7 @@ namespace BRITEVEX.SlotoHeroes.Service
             if (DisposeToken.IsCancellationRequested)
             {
                 waterMarksSubscription.DisposeIfNotNull();
+                activeMachinesSubscription.DisposeIfNotNull();
                 return;
             }
 
@@ -140,6 +139,8 @@ namespace BRITEVEX.SlotoHeroes.Service
             if (DisposeToken.IsCancellationRequested)
             {
                 machineWatermarkProbabilitiesSubscription.DisposeIfNotNull();
+                waterMarksSubscription.DisposeIfNotNull();
+                activeMachinesSubscription.DisposeIfNotNull();
                 return;
             }
             var lootBoxCreatedSubscription = await _messagingService.Messenger.Subscribe<SlotoHeroesLootBoxCreatedDto>(
@@ -151,6 +152,9 @@ namespace BRITEVEX.SlotoHeroes.Service
 			if (DisposeToken.IsCancellationRequested)
 			{
 				lootBoxCreatedSubscription.DisposeIfNotNull();
+				machineWatermarkProbabilitiesSubscription.DisposeIfNotNull();
+				waterMarksSubscription.DisposeIfNotNull();
+				activeMachinesSubscription.DisposeIfNotNull();
 				return;
 			}
 
