@@ -195,8 +195,9 @@ namespace BRITEVEX.ExtraBenefitsBox.Controller
             // so without that reply the box is never shown.
             if (benefits.Any(benefit => (int)benefit.SkuId == 10008))
             {
-                // The subscription is stored in a single field, so a second event with this sku
-                // replaces the reference and only the newest one is disposed in OnStop.
+                // The subscription is stored in a single field, so an earlier one is disposed
+                // before a second event with this sku replaces the reference.
+                _stampCardsShownSubscription.DisposeIfNotNull();
                 _stampCardsShownSubscription = _eventBusService.SubscribeDeserializableData<ExtraBenefitsBoxStampsShownDto>(
                     "BRITEVEX.StampCards",
                     "ExtraBenefitsBoxStampsShown",
