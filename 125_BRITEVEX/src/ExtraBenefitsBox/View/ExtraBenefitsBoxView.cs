@@ -200,6 +200,7 @@ namespace BRITEVEX.ExtraBenefitsBox.View
 
             await _sceneObject.PostStateMachineEventAsync(hideState);
 
+            _btnMore.Clicked -= BtnMoreOnClicked;
             _btnMore.Clicked += BtnMoreOnClicked;
         }
 
