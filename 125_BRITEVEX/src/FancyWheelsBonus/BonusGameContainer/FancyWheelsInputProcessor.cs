@@ -24,7 +24,7 @@ namespace BRITEVEX.FancyWheelsBonus.BonusGameContainer
         private bool _isInGamePopupOpened;
         /// <summary>
         /// Completes with -1 when the token is cancelled. If cancellation races with an input,
-        /// SetResult on an already completed source throws.
+        /// the first result to arrive is kept.
         /// </summary>
         public Task<UserActionResult> WaitForUserInput(IResourceProvider resourceProvider, FancyWheelsStartModel startModel, FancyWheelsClickModel clickModel, CancellationToken token)
         {
@@ -42,13 +42,13 @@ namespace BRITEVEX.FancyWheelsBonus.BonusGameContainer
 
             // The registration is disposed once the task ends, so a late cancel cannot touch a
             // completed source.
-            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.SkipUser)));
+            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.SkipUser)));
 
             return taskCompletionSource.Task.ContinueWith(task =>
             {
                 cancellationTokenRegistration.Dispose();
                 return task.Result;
-            }, token);
+            });
         }
 
         private void Subscribe(TaskCompletionSource<UserActionResult> taskCompletionSource, IResourceProvider resourceProvider,
@@ -88,7 +88,7 @@ namespace BRITEVEX.FancyWheelsBonus.BonusGameContainer
                     _stopToken?.Cancel();
                     var result = GetUserActionResult(selectedButton, chooseItems, spinButtons);
 
-                    taskCompletionSource.SetResult(result);
+                    taskCompletionSource.TrySetResult(result);
                 }
             }
 
@@ -97,6 +97,14 @@ namespace BRITEVEX.FancyWheelsBonus.BonusGameContainer
             closeButton.TouchEvent += SubscribeAction;
             infoButton.TouchEvent += SubscribeAction;
             soundButton.TouchEvent += SubscribeAction;
+
+            taskCompletionSource.Task.ContinueWith(_ =>
+            {
+                UnsubscribeItems(chooseItems, spinButtons, SubscribeAction);
+                closeButton.TouchEvent -= SubscribeAction;
+                infoButton.TouchEvent -= SubscribeAction;
+                soundButton.TouchEvent -= SubscribeAction;
+            }, TaskContinuationOptions.ExecuteSynchronously);
         }
 
         /// <summary>
