@@ -31,14 +31,14 @@ namespace BRITEVEX.FancyWheelsBonus.BonusGameContainer
 			else
 			{
 				var rnd = new Random();
-				// Seeding prev with the first item means the first output slot never repeats the
-				// first source item.
+				// prev is only compared from the second slot on, so the first output slot may be
+				// any source item.
 				var prev = enumerable.First();
 				for (int i = 0; i < size; i++)
 				{
 					var item = enumerable[rnd.Next(enumerable.Length)];
 					// Terminates because the branch above guarantees at least two distinct items.
-					while (item.Equals(prev))
+					while (i > 0 && item.Equals(prev))
 						item = enumerable[rnd.Next(enumerable.Length)];
 
 					result[i] = item;
