@@ -436,6 +436,8 @@ namespace BRITEVEX.FarmMarketMap.UI
 				// Each call adds another handler; calling WithData twice with idle ids would run
 				// idle animations twice per tick.
 				_timer.Elapsed += RunIdleAnimation;
+
+				_timer.Start();
 			}
 		}
 
@@ -602,8 +604,8 @@ namespace BRITEVEX.FarmMarketMap.UI
 
 			if (mode == MapMode.Selection)
 			{
-				// Plays one of six voiceover states, sound_0 to sound_5, only in selection mode.
-				_map_voiceover.PostStateMachineEvent(string.Format(SoundTemplate, _random.Next(0, 6)));
+				// Plays one of five voiceover states, sound_0 to sound_4, only in selection mode.
+				_map_voiceover.PostStateMachineEvent(string.Format(SoundTemplate, _random.Next(0, 5)));
 			}
 		}
 
