@@ -35,7 +35,7 @@ namespace BRITEVEX.FeatureInfo.FeatureInfoLoading.Presenter
         {
             _overlay.ShowOverlay();
             Observable
-                .FromAsync(LoadStaticAssets).Then(LoadFeatureAssets, DisposeToken).Then(_ => OnComplete(), DisposeToken)
+                .FromAsync(LoadStaticAssets).Then(LoadFeatureAssets, DisposeToken).Then(loaded => loaded ? OnComplete() : OnLoadFailed(), DisposeToken)
                 .Catch(OnError, Unit.Nothing, DisposeToken);
 
             return TaskUtils.CompletedTask;
@@ -58,6 +58,12 @@ namespace BRITEVEX.FeatureInfo.FeatureInfoLoading.Presenter
             return Task.FromResult(Unit.Nothing);
         }
         
+        private Task<Unit> OnLoadFailed()
+        {
+            OnError(new InvalidOperationException("Feature assets could not be loaded."));
+            return Task.FromResult(Unit.Nothing);
+        }
+
         protected override void OnDispose()
         {
         }
