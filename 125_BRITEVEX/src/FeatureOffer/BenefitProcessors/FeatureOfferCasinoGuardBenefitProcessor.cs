@@ -22,11 +22,10 @@
 
             public void Process(FeatureOfferModel featureOffer, int optionId)
             {
-                // Takes the first card of the first holder that contains the option, which may not
-                // be the card for that option id.
+                // Takes the card for that option id from the first holder that contains the option.
                 var benefitModels = featureOffer.CardHolderModels
                     .FirstOrDefault(holder => holder.GetCardByOptionId(optionId) != PaymentPageTemplateCardModel.Empty)
-                    ?.Cards[0]
+                    ?.GetCardByOptionId(optionId)
                     ?.Benefits;
                 // Falls back to the offer-wide payment benefits when no holder has a card for the
                 // option.
