@@ -99,16 +99,21 @@
                 if (!_offerQueue.Contains(offerModel.OfferType) && IsControllerAlive) // offers are locking semaphore and thats not a benefit
                 {
                     _offerQueue.Add(offerModel.OfferType);
-                    // Waits until the offer's popup closes, so the type stays in the queue for the
-                    // whole display and a repeat trigger meanwhile is ignored.
-                    await (
-                    offerModel.DisplayType == FeatureOfferDisplayType.Immediate
-                        ? _semaphoreImmediateOffers
-                        : _semaphoreRegularOffers
-                    ).ExecuteConcurrently(() => ShowOfferPopup(offerModel), StopToken);
-                    // If showing throws or the stop token cancels the wait, this line is skipped
-                    // and the type stays in the list, blocking later triggers of that type.
-                    _offerQueue.Remove(offerModel.OfferType);
+                    try
+                    {
+                        // Waits until the offer's popup closes, so the type stays in the queue for the
+                        // whole display and a repeat trigger meanwhile is ignored.
+                        await (
+                        offerModel.DisplayType == FeatureOfferDisplayType.Immediate
+                            ? _semaphoreImmediateOffers
+                            : _semaphoreRegularOffers
+                        ).ExecuteConcurrently(() => ShowOfferPopup(offerModel), StopToken);
+                    }
+                    finally
+                    {
+                        // Runs even if showing throws or the stop token cancels the wait.
+                        _offerQueue.Remove(offerModel.OfferType);
+                    }
                 }
                 else
                 {
@@ -133,6 +138,7 @@
                 }
                 catch (OperationCanceledException)
                 {                    
+                    throw;
                 }
                 catch (Exception ex)
                 {                    
