@@ -30,10 +30,10 @@ namespace BRITEVEX.FeatureOffer
         
         public Task Process(FeatureOfferModel featureOffer, int optionId = 0)
         {
-            // Only the first card of the first matching holder is read, and it must have at least
+            // Only the card for the option in the first matching holder is read, and it must have at least
             // one option and main benefit. When no holder has a card for the option, mainBenefit
             // stays null and only the offer type decides the refresh.
-            var mainBenefit = featureOffer.CardHolderModels.FirstOrDefault(holder => holder.GetCardByOptionId(optionId) != PaymentPageTemplateCardModel.Empty)?.Cards[0].Options[0].MainBenefits[0];
+            var mainBenefit = featureOffer.CardHolderModels.Select(holder => holder.GetCardByOptionId(optionId)).FirstOrDefault(card => card != PaymentPageTemplateCardModel.Empty)?.Options[0].MainBenefits[0];
 
             // Every registered processor runs in turn, before any balance refresh, so the refresh
             // sees the state after all benefits are applied.
