@@ -57,10 +57,9 @@ namespace BRITEVEX.FeatureOffer.Presenter.FeatureOfferPopup
 
             var foundCustomizer = GetDynamicAssetsCustomizer();
 
-            // Returns null instead of a task when no customizer is found, so callers awaiting this
-            // must allow a null task. The view must implement the customizable interface or the
-            // cast throws.
-            return foundCustomizer?.Customize((IFeatureOfferDynamicAssetsCustomizable)View, FeatureOfferModel.DynamicUi.AssetId, stopToken);
+            // Returns a completed task when no customizer is found. The view must implement the
+            // customizable interface or the cast throws.
+            return foundCustomizer?.Customize((IFeatureOfferDynamicAssetsCustomizable)View, FeatureOfferModel.DynamicUi.AssetId, stopToken) ?? Task.CompletedTask;
         }
 
         public void CustomizeBenefits(IEnumerable<PaymentPageTemplateBenefitModel> benefits)
