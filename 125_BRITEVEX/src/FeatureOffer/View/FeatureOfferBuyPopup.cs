@@ -100,8 +100,8 @@ namespace BRITEVEX.FeatureOffer.View
             _backgroundDefault.Hidden = true;
             _backgroundImage.SetStream(backgroundStream);
 
-            // Each call adds the same node again. _background is never unhidden here, so the
-            // background container's scene state decides whether it shows.
+            // _background is shown again, as SetDefaultBackground may have hidden it.
+            _background.Hidden = false;
             _background.AddChild(_backgroundImage);
         }
 
