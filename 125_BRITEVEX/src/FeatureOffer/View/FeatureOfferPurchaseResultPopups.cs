@@ -38,8 +38,7 @@ namespace BRITEVEX.FeatureOffer.View
         private long _secondCurrencyAmount;
 
         /// <summary>
-        /// Disposing has no default handler. Dispose raises it directly, so it throws when nothing
-        /// has subscribed.
+        /// Disposing has no default handler. Dispose raises it only when something has subscribed.
         /// </summary>
         public event Action Disposing;
 
@@ -110,10 +109,10 @@ namespace BRITEVEX.FeatureOffer.View
 
             var cost = option.Cost;
 
-            // This takes the first card of the first holder that contains the option id.
+            // This takes the card that contains the option id from the first holder that has it.
             // paymentBenefits is the first main benefit of that card's first option. The whole
             // chain is null when no holder matches.
-            var card = featureOffer.CardHolderModels.FirstOrDefault(holder => (holder.GetCardByOptionId(optionId) != PaymentPageTemplateCardModel.Empty))?.Cards[0];
+            var card = featureOffer.CardHolderModels.Select(holder => holder.GetCardByOptionId(optionId)).FirstOrDefault(holderCard => holderCard != PaymentPageTemplateCardModel.Empty);
             var paymentBenefits = card?.Options[0].MainBenefits[0];
 
             // Benefits from the card take precedence. The offer-level benefits are used when there
@@ -207,7 +206,7 @@ namespace BRITEVEX.FeatureOffer.View
 
         public void Dispose()
         {
-               Disposing();              
+               Disposing?.Invoke();              
         }
     }
 }
