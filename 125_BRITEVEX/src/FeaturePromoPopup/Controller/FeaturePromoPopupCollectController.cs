@@ -94,7 +94,7 @@ namespace BRITEVEX.FeaturePromoPopup.Controller
 		{
 			base.OnViewContextChanged(viewContext);
 
-			await CollectAllSecondCurrencyBonuses();
+			await ExecuteConcurrently(CollectAllSecondCurrencyBonuses);
 		}
 
 		private void OnTopPanelDeinitialized()
