@@ -124,9 +124,14 @@ namespace BRITEVEX.FtueReferralReward.Sharing
             IGenericPopup copyToClipboardPopup = _uiFactory.CreateAndInitialize<GenericPopup>()
                 .WithOneButton(AppResources.Popups_btnName_Okay, text);
 
-            await viewContext.ShowModal(copyToClipboardPopup, cancellationToken);
-
-            copyToClipboardPopup.DisposeIfNotNull();
+            try
+            {
+                await viewContext.ShowModal(copyToClipboardPopup, cancellationToken);
+            }
+            finally
+            {
+                copyToClipboardPopup.DisposeIfNotNull();
+            }
             
             return Unit.Nothing;
         }
