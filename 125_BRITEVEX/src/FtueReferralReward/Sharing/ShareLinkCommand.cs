@@ -53,12 +53,17 @@ namespace BRITEVEX.FtueReferralReward.Sharing
 				return false;
 			Stream imageStream = await _webImageLoader.Load(logoUrl, cancellationToken);
 			if (cancellationToken.IsCancellationRequested)
+			{
+				if (imageStream != null)
+					imageStream.Dispose();
 				return false;
+			}
 			if (imageStream == null)
 			{
 				Log.Error("Can't load referral invite logo.");
 				return false;
 			}
+			imageStream.Dispose();
 			// The shared file is named by a hash of the logo URL, so the communicator reads the
 			// image from the image directory under that name rather than from imageStream.
 			string fileName = _cacheManager.CreateHash(logoUrl);
