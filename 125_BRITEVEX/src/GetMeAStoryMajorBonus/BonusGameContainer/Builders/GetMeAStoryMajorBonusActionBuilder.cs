@@ -152,13 +152,22 @@ namespace BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.Builders
 
             var builder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder.CreateSeries(actionFactoryContainer);
             builder.Text.ChangeText(FsTxtId, dto.FreeSpinAmount);
-            for (var i = 0; i < dto.ValuesOnInnerWheel.Length; i++)
+            for (var i = 0; i < System.Math.Max(dto.ValuesOnInnerWheel.Length, dto.ValuesOnOuterWheel.Length); i++)
             {
+                if (i < dto.ValuesOnInnerWheel.Length)
+                {
+                    builder.Text.ChangeText(string.Format(InnerWheelTxtPattern, i), string.Format(MultiplierPattern, dto.ValuesOnInnerWheel[i]));
+                }
+
+                if (i >= dto.ValuesOnOuterWheel.Length)
+                {
+                    continue;
+                }
+
                 var item = dto.ValuesOnOuterWheel[i];
                 // For example "6" > 4 shows "4" and sets no reel state, while "3" shows "3" and
                 // sets state "reel3". int.Parse throws on a non-numeric item.
                 var isInvalidItemAmount = int.Parse(item) > winSectorId;
-                builder.Text.ChangeText(string.Format(InnerWheelTxtPattern, i), string.Format(MultiplierPattern, dto.ValuesOnInnerWheel[i]));
 
                 if (isInvalidItemAmount == false)
                 {
