@@ -41,7 +41,7 @@ namespace BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.InputProcessor
                     cancellationTokenRegistration.Dispose();
 
                     return completedTask.Result;
-                }, token
+                }, CancellationToken.None
             );
 
             if (!isButtonWasClicked)
@@ -54,7 +54,7 @@ namespace BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.InputProcessor
                     button.Clicked -= ButtonClicked;
                     button.Disabled = true;
                     button.ToState(GetMeAStoryMajorBonusConstants.DisState);
-                    taskCompletionSource.SetResult(new UserActionResult(0, UserActionType.Positive));
+                    taskCompletionSource.TrySetResult(new UserActionResult(0, UserActionType.Positive));
                     isButtonWasClicked = true;
                 }
 
@@ -64,7 +64,7 @@ namespace BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.InputProcessor
                 return task;
             }
 
-            taskCompletionSource.SetResult(new UserActionResult(0, UserActionType.Positive));
+            taskCompletionSource.TrySetResult(new UserActionResult(0, UserActionType.Positive));
 
             return taskCompletionSource.Task;
         }
