@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Core;
@@ -136,12 +137,24 @@ namespace BRITEVEX.GiftCoupons.Controller
                 if (IsControllerAlive && cardsToSend.Length > 0)
                 {
                     Log.Info("Sending selected cards.");
-                    // Cards go to the first selected friend only. An exception from the gift call
-                    // is swallowed, so tracking and the social request still run after a failed
-                    // gift.
-                    await Exec.AsyncBlock(() => _collectiblesApi.GiftCard(friendsToSend.FirstOrDefault(), cardsToSend))
-                        .With(func => _executionStrategies.IgnoreException(func))
-                        .Build();
+                    // Cards go to the first selected friend only. A failed gift call ends the flow
+                    // before tracking and the social request.
+                    try
+                    {
+                        await Exec.AsyncBlock(() => _collectiblesApi.GiftCard(friendsToSend.FirstOrDefault(), cardsToSend))
+                            .Build();
+                    }
+                    catch (Exception e)
+                    {
+                        Log.Error($"Gifting cards failed: {e}");
+                        if (IsControllerAlive)
+                        {
+                            await ShowGenericError();
+                        }
+
+                        Complete(Unit.Nothing);
+                        return;
+                    }
                     // Recorded here for the card type; the base click handler then records the
                     // same friends again after this method returns.
                     StatsModel.TrackCouponsSent(CouponType.SendCardsAsGift, friendsToSend);
