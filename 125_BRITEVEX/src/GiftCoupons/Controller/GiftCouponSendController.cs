@@ -124,6 +124,10 @@ namespace BRITEVEX.GiftCoupons.Controller
 
                 popup.SendGiftClicked -= OnSendClicked;
             }
+            else
+            {
+                popup?.Dispose();
+            }
         }
 
         private async Task<SocialNetworkFriend[]> PrepareAssetsAndData()
