@@ -100,12 +100,22 @@ namespace BRITEVEX.GiftCoupons.Model
 
 		public void TrackCouponsSent(CouponType type, string[] friendsList)
 		{
-			GetGroupByCouponType(type).AddReceivers(type, friendsList);
+			var group = GetGroupByCouponType(type);
+			if (ReferenceEquals(group, CouponGroupStatsModel.Empty))
+			{
+				return;
+			}
+			group.AddReceivers(type, friendsList);
 		}
 
 		public void TrackCouponCollected(CouponType type, int collectedAmount = 1)
 		{
-			GetGroupByCouponType(type).AddCollected(type, collectedAmount);
+			var group = GetGroupByCouponType(type);
+			if (ReferenceEquals(group, CouponGroupStatsModel.Empty))
+			{
+				return;
+			}
+			group.AddCollected(type, collectedAmount);
 		}
 
 		public int GetGroupCollectingAllowance(CouponGroupType groupType)
@@ -121,8 +131,8 @@ namespace BRITEVEX.GiftCoupons.Model
 		}
 
 		/// <summary>
-		/// Types without a mapping or without server stats fall back to the shared Empty group, so
-		/// writes through it land in that one static instance.
+		/// Types without a mapping or without server stats fall back to the shared Empty group; the
+		/// tracking methods do not write to that one static instance.
 		/// </summary>
 		private CouponGroupStatsModel GetGroupByCouponType(CouponType couponType)
 		{
