@@ -75,9 +75,9 @@ namespace BRITEVEX.GiftCoupons.View.SelectCard
             OnSelectedChanged(_model);
 
             _cardViewManager.SetupCardView(_cardView, model.Id, ExternalCardAvailability.Locked);
-            // The ratio is card height over holder height, the inverse of the popup slots' ratio;
-            // with a card 200 high and a holder 100 high the scale is 2.
-            float scale = ((float)_cardView.RootNode.BoundingRect.Height / _holder.BoundingRect.Height);
+            // The ratio is holder height over card height, so the card is fitted to the holder;
+            // with a card 200 high and a holder 100 high the scale is 0.5.
+            float scale = ((float)_holder.BoundingRect.Height / _cardView.RootNode.BoundingRect.Height);
             _cardView.RootNode.TransformModel.Scale =
                  new Monosyne.Vector2D(scale, scale);
 
