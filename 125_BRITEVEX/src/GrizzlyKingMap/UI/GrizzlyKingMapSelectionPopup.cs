@@ -692,7 +692,7 @@ namespace BRITEVEX.GrizzlyKingMap.UI
         /// </summary>
         private async Task ScrollTo(int position)
         {
-            if (_scrollByButtonToken?.Token.CanBeCanceled == false)
+            if (_scrollByButtonToken != null)
                 return;
             _scrollByButtonToken = new CancellationTokenSource();
             // Example: offset 3000 and step 500 give 2500. A step of -500 gives 3500.
