@@ -30,7 +30,9 @@ namespace BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.InputProcess
 
             // A cancellation returns index -1, which tells it apart from a button press (index 0).
             var registration = token.Register(() => {
-                tsk.SetResult(new UserActionResult(-1, UserActionType.Canceled));
+                nextButton.Clicked -= subscribeAction;
+                nextButton.Disabled = true;
+                tsk.TrySetResult(new UserActionResult(-1, UserActionType.Canceled));
             });
             // Disposing the registration stops the token from calling into this task source once
             // the wait is over.
