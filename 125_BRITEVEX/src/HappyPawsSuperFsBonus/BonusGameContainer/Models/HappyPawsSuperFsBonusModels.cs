@@ -20,7 +20,7 @@ namespace BRITEVEX.HappyPawsSuperFsBonus.BonusGameContainer.Models {
             subscribeAction = () => {
                 button.Clicked -= subscribeAction;
                 button.Disabled = true;
-                tsk.SetResult(new UserActionResult(0, UserActionType.Canceled));
+                tsk.TrySetResult(new UserActionResult(0, UserActionType.Canceled));
             };
             button.Clicked += subscribeAction;
             button.Disabled = false;
@@ -28,7 +28,9 @@ namespace BRITEVEX.HappyPawsSuperFsBonus.BonusGameContainer.Models {
             // A cancellation returns index -1, which tells it apart from a button press (index 0).
             // Both results use the Canceled type.
             var registration = token.Register(() => {
-                tsk.SetResult(new UserActionResult(-1, UserActionType.Canceled));
+                button.Clicked -= subscribeAction;
+                button.Disabled = true;
+                tsk.TrySetResult(new UserActionResult(-1, UserActionType.Canceled));
             });
             // The registration is disposed when the wait ends, so the token no longer calls into
             // this task source.
