@@ -123,6 +123,12 @@ namespace BRITEVEX.HeroesMiniGames.Controller
                 {
                     return;
                 }
+
+                if (!IsControllerAlive || clientInfo.GameType != "lion_mini_game")
+                {
+                    indication.Dispose();
+                    return;
+                }
                 
                 var gameInfo = new MiniGameInfo(clientInfo.GameId, clientInfo.GameType, _observableViewContext.ViewContext, indication);
                 await ChooseMiniGame(gameInfo);
