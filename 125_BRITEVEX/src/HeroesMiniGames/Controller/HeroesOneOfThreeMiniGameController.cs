@@ -168,6 +168,8 @@ namespace BRITEVEX.HeroesMiniGames.Controller
 
             // The close button is turned on before the empty-reward check, so the player can leave
             // even on an error path.
+            if (!IsControllerAlive) return;
+
             _view.SetCloseButtonActive(true);
 
             if (!IsControllerAlive || rewardModel.IsEmpty)
