@@ -101,8 +101,15 @@ namespace BRITEVEX.HeroesMiniGames.Service
 
             _threadEnvironment.MarshalAsync(() =>
             {
-                HandleMiniGameReceived(arg.Payload);
-                miniGameTcs.SetResult();
+                try
+                {
+                    HandleMiniGameReceived(arg.Payload);
+                    miniGameTcs.SetResult();
+                }
+                catch (Exception e)
+                {
+                    miniGameTcs.TrySetException(e);
+                }
             });
 
             return miniGameTcs.Task;
