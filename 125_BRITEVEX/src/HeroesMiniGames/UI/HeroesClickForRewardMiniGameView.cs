@@ -129,7 +129,7 @@ namespace BRITEVEX.HeroesMiniGames.UI
 			_collectBtn.Clicked += OnCollectClicked;
 			// The scene signals these moments by event name. The handlers run when the scene's
 			// state machine emits them, not on a timer.
-			_transitionEnd.EventFilters.Add(new EventFilterByEventName("TransitionEnd", OnGameStarted));
+			_transitionEnd.EventFilters.Add(new EventFilterByEventName("TransitionEnd", () => OnGameStarted()));
 			_multiplier.EventFilters.Add(new EventFilterByEventName("Multiplier", MultiplierShow));
 			_reward.EventFilters.Add(new EventFilterByEventName("ShowGemsTxt", ShowGemsReward));
 
