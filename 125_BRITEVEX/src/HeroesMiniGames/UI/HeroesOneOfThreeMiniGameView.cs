@@ -23,6 +23,7 @@ namespace BRITEVEX.HeroesMiniGames.UI {
         private readonly Dictionary<string, HeroesOneOfThreeMiniGameBasketItemView> _basketItems;
         private MiniGameCardsContainer _cardsContainer;
         private readonly IUIFactory _uiFactory;
+        private EventFilterByEventName _closeSceneFilter;
 
         public ControlNode _eventTimer;
         public ControlNode _wolfMiniGame;
@@ -226,7 +227,8 @@ namespace BRITEVEX.HeroesMiniGames.UI {
             // The scene can also close itself: when the event timer's state machine emits
             // "CloseScene", the same handler as the close button runs. Both routes raise
             // OnSceneClose, so a listener may see it more than once.
-            _eventTimer.EventFilters.Add(new EventFilterByEventName("CloseScene", CloseScene));
+            _closeSceneFilter = new EventFilterByEventName("CloseScene", CloseScene);
+            _eventTimer.EventFilters.Add(_closeSceneFilter);
         }
 
         protected override void OnDeinitialize() {
@@ -234,9 +236,13 @@ namespace BRITEVEX.HeroesMiniGames.UI {
             // answering clicks after reinitialization.
             _basketItems.Clear();
 
-            // Only the button handler is removed here. The timer's event filter is added in
-            // OnInitialize and not removed in this method, so it stays with the scene node.
+            // The button handler and the timer's event filter added in OnInitialize are both
+            // removed here, so reinitialization does not stack them.
             _closeBtn.Clicked -= CloseScene;
+            if (_closeSceneFilter != null) {
+                _eventTimer.EventFilters.Remove(_closeSceneFilter);
+                _closeSceneFilter = null;
+            }
 
             base.OnDeinitialize();
         }
