@@ -23,6 +23,7 @@ namespace BRITEVEX.HiddenObject.Common
         private readonly BRITEVEX.Messaging.ISlotomaniaMessagingService _messagingService;
         private readonly HiddenObjectSettings _hiddenObjectSettings;
         private IDisposable[] _messengerSubscriptionTokens;
+        private bool _disposed;
 
         public event Action<IReadOnlyCollection<HiddenObjectMachineItemModel>> ProgressUpdated = _ => { };
 
@@ -40,7 +41,18 @@ namespace BRITEVEX.HiddenObject.Common
         private async void InitMessaging()
         {
             IDisposable progressSubscriptionToken = await _messagingService.Messenger.Subscribe<HiddenObjectProgressMessage>(GoalProgressMessage, HandleRuleEngineMessages);
+            if (_disposed)
+            {
+                progressSubscriptionToken?.Dispose();
+                return;
+            }
             IDisposable achievedSubscriptionToken = await _messagingService.Messenger.Subscribe<HiddenObjectAchievedMessage>(GoalAchievedMessage, HandleAchievedMessage);
+            if (_disposed)
+            {
+                progressSubscriptionToken?.Dispose();
+                achievedSubscriptionToken?.Dispose();
+                return;
+            }
             _messengerSubscriptionTokens = new IDisposable[] {progressSubscriptionToken, achievedSubscriptionToken};
         }
 
@@ -87,7 +99,8 @@ namespace BRITEVEX.HiddenObject.Common
         /// </summary>
         public void Dispose()
         {
-            _messengerSubscriptionTokens.DisposeAll();
+            _disposed = true;
+            _messengerSubscriptionTokens?.DisposeAll();
         }
 
         #region Data
