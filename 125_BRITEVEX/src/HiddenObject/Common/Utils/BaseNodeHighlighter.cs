@@ -43,11 +43,15 @@ namespace BRITEVEX.HiddenObject.Common.Utils
                 }
             }
 
+            List<TutorialHighlightedNode> previousItems = _visibleItems;
             _visibleItems = newVisibleItems;
 
             foreach (TutorialHighlightedNode visibleItem in newVisibleItems)
             {
-                visibleItem.MoveUp();
+                if (!previousItems.Contains(visibleItem))
+                {
+                    visibleItem.MoveUp();
+                }
             }
         }
     }
