@@ -177,7 +177,7 @@ namespace BRITEVEX.HiddenObject.Model
         }
 
         /// <summary>
-        /// The token is ignored, so the task ends only through SetRoundEndModel.
+        /// The task ends through SetRoundEndModel, or with null when the token is canceled.
         /// </summary>
         public Task<HiddenObjectRoundEndModel> WaitForRoundEndModelAsync(CancellationToken cancellationToken)
         {
@@ -186,7 +186,15 @@ namespace BRITEVEX.HiddenObject.Model
                 _waitingForRoundEndModelTcs = new TaskCompletionSource<HiddenObjectRoundEndModel>();
             }
             
-            return _waitingForRoundEndModelTcs.Task;
+            var resultTcs = new TaskCompletionSource<HiddenObjectRoundEndModel>();
+            var registration = cancellationToken.Register(() => resultTcs.TrySetResult(null));
+            _waitingForRoundEndModelTcs.Task.ContinueWith(t =>
+            {
+                registration.Dispose();
+                resultTcs.TrySetResult(t.Result);
+            }, TaskContinuationOptions.ExecuteSynchronously);
+            
+            return resultTcs.Task;
         }
     }
 }
