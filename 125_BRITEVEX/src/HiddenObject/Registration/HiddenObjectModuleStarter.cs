@@ -67,9 +67,13 @@ namespace BRITEVEX.HiddenObject.Registration
 
             // Only adding the controller to the orchestrator goes through the thread environment;
             // the build itself runs on the calling thread.
+            var controller = _featureRootController;
             _threadEnvironment.MarshalAsync(() =>
             {
-                _modulesOrchestrator.AddController(_featureRootController);
+                if (ReferenceEquals(_featureRootController, controller))
+                {
+                    _modulesOrchestrator.AddController(controller);
+                }
             });
         }
 
