@@ -50,12 +50,15 @@ namespace BRITEVEX.HiddenObject.UI
             // Progress is clamped to 1 so the last frame lands exactly on the target point.
             if (_modifer >= 1)
             {
-                OnFinish();
+                var onFinish = OnFinish;
                 // Finish listeners are dropped after firing, so each Play needs its handlers
                 // attached again.
                 OnFinish = () => { };
                 _framePulse.FramePulsate -= Animate;
                 _modifer = 1;
+                _animationNode.TransformModel.Position = _rootNode.CalculateWorldToLocal(_from + (_to - _from) * _modifer);
+                onFinish();
+                return;
             }
             // Positions are interpolated in world space and converted to the root node's local
             // space every frame, so the path stays right even if the root moves.
