@@ -170,8 +170,8 @@ namespace BRITEVEX.HiddenObject.UI
 
 		/// <summary>
 		/// Without animation the bar jumps straight to current, with min 0. With animation it
-		/// tweens from the displayed value to current over 1000 ms, and max is not reapplied on
-		/// that path. Example: current 3, max 10 shows "3/10" in both text fields.
+		/// tweens from the displayed value to current over 1000 ms, after max is applied to the
+		/// bar. Example: current 3, max 10 shows "3/10" in both text fields.
 		/// </summary>
 		public async Task SetProgress(int current, int max, bool isWithAnimation = false)
 		{
@@ -184,6 +184,7 @@ namespace BRITEVEX.HiddenObject.UI
 			}
 			else
 			{
+				_progressBar.Numeric.Max = max;
 				var animationAction = _progressBar.GetAnimateProgressBarValueAction(
 					_progressBar.Numeric.Value, (float)current, 1000);
 				await _progressBar.StartActionAsync(animationAction);
