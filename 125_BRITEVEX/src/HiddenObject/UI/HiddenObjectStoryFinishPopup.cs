@@ -149,6 +149,7 @@ namespace BRITEVEX.HiddenObject.UI
         /// </summary>
         private async void CloseCase()
         {
+            _closeBtn.Clicked -= CloseCase;
             _closeBtn.Disabled = true;
 
             Popups_CaseClosed();
