@@ -118,6 +118,10 @@ namespace BRITEVEX.HiddenObject.Widget
             if (!_betIndicatorShowed || (DateTime.UtcNow - _betIndicatorShowedTime) >= TimeSpan.FromMilliseconds(BetIndicatorDelay))
             {
                 BetIndicator_Show();
+                if (_betTcs != null)
+                {
+                    _betTcs.TrySetResult(Unit.Nothing);
+                }
                 // Each focus request gets a fresh task, so a new request is never handed a task
                 // that is already complete. HideBetIndicator completes it, and that ends the focus
                 // request.
@@ -309,8 +313,8 @@ namespace BRITEVEX.HiddenObject.Widget
                 Locked_Unlock();
                 LockTooltip_Default();
                 // Set on unlock so that a ShowLockNotification still waiting does not post
-                // tooltipHide over the default state. The flag is never cleared in this class, so
-                // after the first unlock no later notification auto-hides.
+                // tooltipHide over the default state. ShowLockNotification clears it when a new
+                // notification starts.
                 _isNotificationSkipped = true;
             }
 
@@ -319,6 +323,7 @@ namespace BRITEVEX.HiddenObject.Widget
         public async void ShowLockNotification()
         {
             LockTooltip_TooltipShow();
+            _isNotificationSkipped = false;
             // The wait uses the tooltip's frame pulse for 6000 ms; the tooltip is then hidden
             // unless an unlock came first.
             await Monosyne.GameTimer.Wait(LockNotificationDuration, _lockTooltip.GetFramePulse());
