@@ -101,7 +101,7 @@ namespace BRITEVEX.Jackpot.Command
             {
                 if (_controller.StopToken.IsCancellationRequested)
                 {
-                    return;
+                    break;
                 }
 
                 var jackpot = _jackpotRepository.RestoreQueue.Dequeue();
