@@ -164,6 +164,8 @@ namespace BRITEVEX.Jackpot.Controller
             // holder of that array sees the sorted order too.
             Array.Sort(result.bets);
 
+            _selectionPopup.DisposeIfNotNull();
+            _selectionPopup = null;
             _selectionPopup = await UIFactory.CreateAndInitializeAsync<CashLinkJackpotPopup>(StopToken);
 
             if (!IsControllerAlive || _selectionPopup == null)
