@@ -139,6 +139,8 @@ namespace BRITEVEX.Jackpot.Controller
 
             this._announcement.DisposeIfNotNull();
             this._presenter.DisposeIfNotNull();
+            this._announcement = null;
+            this._presenter = null;
         }
 
         protected override void OnDispose()
