@@ -160,7 +160,7 @@ namespace BRITEVEX.Jackpot.Controller
         /// </summary>
         private async void CreateAndAddPanel()
         {
-            Log.Info(LogCategory.Feature, "Creating jackpot top panel " + nameof(T));
+            Log.Info(LogCategory.Feature, "Creating jackpot top panel " + typeof(T).Name);
 
             _remoteAssetsTagHandler.WithTag(ResourceTag).Unsubscribe(CreateAndAddPanel);
 
@@ -191,6 +191,7 @@ namespace BRITEVEX.Jackpot.Controller
                     _eventBus.Subscribe<SpinResponseResultData>("BRITEVEX.Machines:MachinesActivity",
                         "StartSlotResponseReceived", HandleStartSlotResponseData));
 
+                InfoViewContext.DisposeIfNotNull();
                 InfoViewContext = _viewContextFactory(InfoScene, "JackpotInfo");
 
                 Analytics.LogEvent(Analytics.CreateEventBuilder(JackpotEvents.JackpotPanelShowEvent())
@@ -282,20 +283,21 @@ namespace BRITEVEX.Jackpot.Controller
         private void JackpotTickerUpdaterOnTickerUpdated(JackpotCollection jackpotCollection)
         {
             JackpotGame jackpotGame = jackpotCollection.GetJackpotGameInfo(GameId);
-            if (jackpotGame != null && jackpotGame.Jackpot.Id == Params.JackpotId)
+            if (jackpotGame != null && jackpotGame.Jackpot != null && jackpotGame.Jackpot.Id == Params.JackpotId)
                 _panel.UpdatePools(jackpotGame.Jackpot.Pools, false, jackpotGame.Jackpot.Timestamp);
 
             // Any mismatch ends the jackpot: if every pool is NotAvailable the panel uses the
             // slower Close, otherwise CloseFast. EndJackpot runs when the panel reports it is
             // hidden.
             if (jackpotGame == null ||
+                jackpotGame.Jackpot == null ||
                 jackpotGame.Jackpot.Id != Params.JackpotId ||
                 !jackpotGame.IsGameWithJackpot())
             {
                 // EndJackpot can be added on each such ticker, but EndJackpot removes one handler
                 // per call.
                 _panel.HidePanel += EndJackpot;
-                if (jackpotGame != null)
+                if (jackpotGame != null && jackpotGame.Jackpot != null)
                 {
                     if (jackpotGame.Jackpot.Pools.All(p => p.Status == JackpotPoolStatus.NotAvailable))
                     {
