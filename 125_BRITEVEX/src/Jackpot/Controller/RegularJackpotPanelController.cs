@@ -59,7 +59,10 @@ namespace BRITEVEX.Jackpot.Controller
 			// popup was opened.
 			_infoPopup = null;
 			if (_restoreTooltip)
+			{
+				_restoreTooltip = false;
 				Panel.ShowTooltip(MinTotalBet);
+			}
 		}
 
 		protected override void UpdatePanelState()
