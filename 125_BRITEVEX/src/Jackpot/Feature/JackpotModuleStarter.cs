@@ -104,7 +104,7 @@ namespace BRITEVEX.Jackpot.Feature
         /// <summary>
         /// Controllers are built only when the feature is enabled and Initialized has already been
         /// received; a response arriving before Initialized builds nothing, and a second response
-        /// adds another pair of controllers.
+        /// replaces the previous pair of controllers.
         /// </summary>
         private void OnJackpotResponsed(JackpotStartGameParams jackpotParams)
         {
@@ -114,6 +114,10 @@ namespace BRITEVEX.Jackpot.Feature
                 return;
             
             var machineCtrl = _orchestrator.GetByTag("SlotController");
+            if (_jackpotController != null)
+                machineCtrl.RemoveController(_jackpotController);
+            if (_jackpotAnnouncementController != null)
+                machineCtrl.RemoveController(_jackpotAnnouncementController);
             ICanvasFactoryProvider canvasFactoryProvider = _orchestrator.ComponentContext.Resolve<ICanvasFactoryProvider>();
             _jackpotController = InitJackpotController(_slotInitializedParams, canvasFactoryProvider);
             _jackpotAnnouncementController = InitAnnouncementController(canvasFactoryProvider);
