@@ -25,6 +25,7 @@ namespace BRITEVEX.Jackpot.Feature
         {
             IsJackpotAnnouncementsEnabled = provider.GetProperty("IsJackpotAnnouncementsEnabled", false);
             JackpotLastAnnouncement = provider.GetProperty("JackpotLastAnnouncement", 0L);
+            CompensationPopupSharingChecked = provider.GetProperty("CompensationPopupSharingChecked", false);
             _dynamicConfig = dynamicConfig;
             IntroLoadingTimeoutSec = GetIntroLoadingTimeout();
             MinigameLoadingTimeoutSec = GetMinigameLoadingTimeout();
