@@ -47,7 +47,7 @@ namespace BRITEVEX.Jackpot.UI
             var progressBarValueAction = _progressBar.GetAnimateProgressBarValueAction(_progressBar.Numeric.Value, progress, ProgressDuration);
             var progressTextAction = _progressText.GetAnimateLongValueAction(((long)progress), ProgressDuration);
             // The returned task finishes only when both animations have ended.
-            return Task.WhenAll(_progressBar.StartActionAsync(progressBarValueAction), _pointsText.StartActionAsync(progressTextAction));
+            return Task.WhenAll(_progressBar.StartActionAsync(progressBarValueAction), _progressText.StartActionAsync(progressTextAction));
         }
 
         private float GetProgress(JackpotProgressionInfoModel progressionInfo)
