@@ -22,6 +22,8 @@ namespace BRITEVEX.Jackpot.UI
 		private readonly TouchHook _touchHook;
 		private               bool                  _touchFilterAdded;
 		private               EligibilityResult     _backButtonEligibilityResult;
+		private               EligibilityBetButton  _tooltipButton;
+		private               bool                  _canceledHandlerAdded;
 		private EligibilityBetButton[] _betButtons;
 
 		public BitmapTextNode _txtPickYourBet;
@@ -145,10 +147,9 @@ namespace BRITEVEX.Jackpot.UI
 				// IndexOutOfRangeException.
 				ConfigureButton(_betButtons[i], bet, minBetForMinorJackpot, maxTotalBet, i);
 			}
-			// Backing out judges eligibility against maxTotalBet, not against selectedBet. The
-			// result matches the chosen bet only when both sit on the same side of
-			// minBetForMinorJackpot.
-			_backButtonEligibilityResult = new EligibilityResult(selectedIndex, selectedBet, maxTotalBet < minBetForMinorJackpot ? EligibilityStatus.NotEligibleForMinor : EligibilityStatus.Eligible);
+			// Backing out judges eligibility against selectedBet, the same way a button click
+			// does, or against maxTotalBet when no bet is allowed.
+			_backButtonEligibilityResult = new EligibilityResult(selectedIndex, selectedBet, Math.Min(selectedBet, maxTotalBet) < minBetForMinorJackpot ? EligibilityStatus.NotEligibleForMinor : EligibilityStatus.Eligible);
 			return this;
 		}
 
@@ -210,7 +211,7 @@ namespace BRITEVEX.Jackpot.UI
 
 		/// <summary>
 		/// Only the first locked-button click takes the exclusive touch hook. The Canceled handler
-		/// captures that first button, so it hides only that button's tooltip.
+		/// hides the tooltip of the button that took the hook.
 		/// </summary>
 		private void AddTouchFilter(EligibilityBetButton button)
 		{
@@ -220,13 +221,18 @@ namespace BRITEVEX.Jackpot.UI
 				// open. It is cleared only by the Canceled handler.
 				_touchFilterAdded = true;
 				_touchHook.Add(ExclusivityState.Exclusive);
-				// A new Canceled handler is attached each time the flag resets, and earlier ones
-				// are never removed. After several cycles, one cancel runs all of them.
-				_touchHook.Canceled += () =>
+				// The Canceled handler is attached once and hides the tooltip of the button
+				// stored for the current cycle.
+				_tooltipButton = button;
+				if (!_canceledHandlerAdded)
 				{
-					button.HideTooltip();
-					_touchFilterAdded = false;
-				};
+					_canceledHandlerAdded = true;
+					_touchHook.Canceled += () =>
+					{
+						_tooltipButton.HideTooltip();
+						_touchFilterAdded = false;
+					};
+				}
 			}
 		}
 
