@@ -104,6 +104,7 @@ namespace BRITEVEX.Jackpot.UI
             _xBtn.Disabled = false;
             _checkBox.Disabled = false;
             
+            _balanceIndicationAnimator?.Dispose();
             _balanceIndicationAnimator = new BalanceIndicationAnimator(_balanceIndicationSettings, BalanceIndicationScreen.LevelUp, this, this);
             // The handler reads _rewardInfo when the event fires, not now, so assigning it after
             // PreparePopup still works. The balance shows TotalReward less during the animation,
