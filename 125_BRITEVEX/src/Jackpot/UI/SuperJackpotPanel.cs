@@ -33,6 +33,7 @@ namespace BRITEVEX.Jackpot.UI
         /// assigned before any of them runs.
         /// </summary>
         private TouchHook _touchHook;
+        private JackpotPrizePoolTooltip[] _poolTooltips;
         /// <summary>
         /// Once set by CloseInternal it is never cleared, so after a close Show does nothing and
         /// Hide no longer fades the open button back in.
@@ -222,11 +223,12 @@ namespace BRITEVEX.Jackpot.UI
         /// <summary>
         /// Bets are read by index in tooltip order: bets[0] Minor, bets[1] Major, bets[2] Grand,
         /// bets[3] Super. The array needs at least four entries or indexing throws. Each call
-        /// builds new tooltip objects and adds more Canceled handlers to the touch hook, so calling
-        /// it again stacks handlers.
+        /// builds new tooltip objects and replaces the previous Canceled handlers on the touch
+        /// hook with their own.
         /// </summary>
         public void SetPoolTooltips(double[] bets)
         {
+            UnsubscribePoolTooltips();
             var tooltips = new[]
             {
                 new JackpotPrizePoolTooltip(_badgeMinor, TooltipStatusMinor_ShowStatusTooltip, TooltipStatusMinor_Hide, _tooltipStatusMinorBetTxt),
@@ -234,6 +236,7 @@ namespace BRITEVEX.Jackpot.UI
                 new JackpotPrizePoolTooltip(_badgeGrand, TooltipStatusGrand_ShowStatusTooltip, TooltipStatusGrand_Hide, _tooltipStatusGrandBetTxt),
                 new JackpotPrizePoolTooltip(_badgeSuper, TooltipStatusSuper_ShowStatusTooltip, TooltipStatusSuper_Hide, _tooltipStatusSuperBetTxt)
             };
+            _poolTooltips = tooltips;
 
             for (var i = 0; i < tooltips.Length; i++)
             {
@@ -451,7 +454,7 @@ namespace BRITEVEX.Jackpot.UI
         }
 
         /// <summary>
-        /// Removes only the progression handler. Tooltip handlers added in SetPoolTooltips stay on
+        /// Removes the progression handler and the tooltip handlers added in SetPoolTooltips from
         /// the shared hook.
         /// </summary>
         protected override void Dispose(bool disposing)
@@ -459,9 +462,22 @@ namespace BRITEVEX.Jackpot.UI
             if (disposing && _touchHook != null)
             {
                 _touchHook.Canceled -= HideProgressionInfo;
+                UnsubscribePoolTooltips();
             }
 
             base.Dispose(disposing);
+        }
+
+        private void UnsubscribePoolTooltips()
+        {
+            if (_poolTooltips == null) return;
+
+            foreach (var tooltip in _poolTooltips)
+            {
+                _touchHook.Canceled -= tooltip.HideTooltip;
+            }
+
+            _poolTooltips = null;
         }
 
         /// <summary>
