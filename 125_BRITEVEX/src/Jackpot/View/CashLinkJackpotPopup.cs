@@ -352,6 +352,7 @@ namespace BRITEVEX.Jackpot.View
             {
                 _allBlocks[i].Button.Disabled = true;
             }
+            _btn_nolink.Disabled = true;
         }
 
         /// <summary>
