@@ -23,6 +23,7 @@ namespace BRITEVEX.Jackpot.View.UI
         private readonly TtfTextNode _winnerNameTxt;
         private long _lastWinnerShownTimestamp;
         private bool _isAnimationShowingNow;
+        private bool _isFinalWinnerQueued;
        
         public JackpotWinnerElement(JackpotPoolType type, ControlNode winnerObject, TtfTextNode winnerNameTxt)
         {
@@ -57,6 +58,7 @@ namespace BRITEVEX.Jackpot.View.UI
                 {
                     // Setting IsClosed here stops further updates from queueing names.
                     IsClosed = true;
+                    _isFinalWinnerQueued = true;
                     ShowFinalWinnerAnimation();
                 }
                 else
@@ -78,6 +80,12 @@ namespace BRITEVEX.Jackpot.View.UI
         {
             if (!_winnersToShow.Any())
                 return;
+
+            if (_isFinalWinnerQueued && _winnersToShow.Count == 1)
+            {
+                ShowFinalWinnerAnimation();
+                return;
+            }
             
             if (!_isAnimationShowingNow)
             {
@@ -96,6 +104,7 @@ namespace BRITEVEX.Jackpot.View.UI
             if (!_isAnimationShowingNow)
             {
                 _isAnimationShowingNow = true;
+                _winnerNameTxt.TextLineRenderer.Text = _winnersToShow.Dequeue().ToUpperInvariant();
                 WinnerObject.PostStateMachineEvent("ShowFinalFadeIn");
             }
         }
