@@ -173,7 +173,7 @@ namespace BRITEVEX.JackpotPickBonus.BonusGameContainer.ChasingFireflies
 
             var animation = AnimationBuilder.CreateParallel(actionFactoryContainer);
 
-            foreach (var itemData in _alreadySelectedItems)
+            foreach (var itemData in _alreadySelectedItems.GroupBy(x => x.ItemId).Select(g => g.Last()))
             {
                 var itemName = $"item_{itemData.ItemId}";
                 var itemWinType =
