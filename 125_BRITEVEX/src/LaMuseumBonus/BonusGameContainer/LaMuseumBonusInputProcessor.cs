@@ -34,13 +34,19 @@ namespace BRITEVEX.LaMuseumBonus.BonusGameContainer
 
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
 
+            // Declared first so the handler can unsubscribe itself.
+            Action<WidgetNode, AbstractTouchEvent> onItemTouched = null;
+
             Log.Info(LogCategory.Machine, $"Waiting for user input begins.");
 
             var cancellationTokenRegistration = token.Register(() =>
             {
-                // SetResult throws if a touch has already completed the task; the registration is
+                // A touch may already have completed the task; the registration is
                 // only disposed in the continuation.
-                taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.UserInput));
+                if (taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.UserInput)))
+                {
+                    UnsubscribeItems(items, onItemTouched);
+                }
             });
             var backToBonusTask = taskCompletionSource.Task.ContinueWith(task =>
             {
@@ -49,8 +55,6 @@ namespace BRITEVEX.LaMuseumBonus.BonusGameContainer
                 return task.Result;
             });
 
-            // Declared first so the handler can unsubscribe itself.
-            Action<WidgetNode, AbstractTouchEvent> onItemTouched = null;
             onItemTouched = (selectedItem, touchEvent) =>
             {
                 if (touchEvent is UpEvent)
