@@ -36,7 +36,7 @@ namespace BRITEVEX.LasVegasBonus.BonusGameContainer
 
 				// The task has already completed here, so a cancellation after this point would
 				// find the result set.
-				using (token.Register(() => { taskCompletionSource.SetResult(new UserActionResult(1, UserActionType.SelectionClick)); }))
+				using (token.Register(() => { taskCompletionSource.TrySetResult(new UserActionResult(1, UserActionType.SelectionClick)); }))
 				{
 					return taskCompletionSource.Task;
 				}
@@ -53,7 +53,7 @@ namespace BRITEVEX.LasVegasBonus.BonusGameContainer
 		
 			// Cancellation completes the wait with index -1 so the caller can tell it apart from a
 			// real pick.
-			IDisposable cancellationTokenRegistration = token.Register(() => { taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.SelectionClick)); });
+			IDisposable cancellationTokenRegistration = token.Register(() => { taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.SelectionClick)); });
 
 			Task<UserActionResult> inputTask = taskCompletionSource.Task.ContinueWith(task =>
 			{
@@ -84,7 +84,7 @@ namespace BRITEVEX.LasVegasBonus.BonusGameContainer
 						? new UserActionResult(0, UserActionType.ShowInfo)
 						: new UserActionResult(Array.IndexOf(items, selectedItem), UserActionType.SelectionClick);
 
-					taskCompletionSource.SetResult(result);
+					taskCompletionSource.TrySetResult(result);
 				}
 			};
 
