@@ -25,9 +25,9 @@ namespace BRITEVEX.LevelMap.Dev
 			_color = color;
 			_transform = Matrix2D.Identity;
 			TransformModel.Position = position;
-			// The touch area is offset from the circle's radius of 10, so it does not line up with
+			// The touch area covers the circle's radius of 10, so it lines up with
 			// what is drawn.
-			TouchableArea = new Rectangle(-10,-10,40,40);
+			TouchableArea = new Rectangle(-10,-10,20,20);
 		}
 
 		protected override void OnTouch(AbstractTouchEvent e)
