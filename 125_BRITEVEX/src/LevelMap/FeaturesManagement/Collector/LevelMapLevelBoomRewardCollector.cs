@@ -21,10 +21,10 @@ namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
         public override string RewardType => "level_boom_booster";
 
         /// <summary>
-        /// Reloads active boosters using the controller's stop token, so the controller must not be
-        /// null.
+        /// Reloads active boosters using the controller's stop token, or the given token when the
+        /// controller is null.
         /// </summary>
         public override Task AfterCollectionFlow(IControllerBase controller, LevelMapRewardModel[] rewards, CancellationToken token) =>
-            _boostersService.GetActiveBoosters(controller.StopToken);
+            _boostersService.GetActiveBoosters(controller?.StopToken ?? token);
     }
 }
