@@ -31,7 +31,7 @@ namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
 				case LevelMapSkuId.InstantBallinkoBoards:
 				case LevelMapSkuId.DoubleIncomeBallinko:
 				case LevelMapSkuId.StarDice:
-					return _boostersService.GetActiveBoosters(controller.StopToken);
+					return _boostersService.GetActiveBoosters(controller != null ? controller.StopToken : token);
 				default:
 					return Task.CompletedTask;
 			}
