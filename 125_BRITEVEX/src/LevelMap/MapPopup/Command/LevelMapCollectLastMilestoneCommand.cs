@@ -61,10 +61,16 @@ namespace BRITEVEX.LevelMap.MapPopup.Command
             // The real balance is raised silently with a delta equal to the amount, so the shown
             // value lags until DecreaseDelta.
             balanceConfig.SetRealBalanceSilent(balanceConfig.RealBalance + skuDataModel.Amount, skuDataModel.Amount);
-            // If the controller stops mid-animation the delta is left in place, because
-            // DecreaseDelta is never reached.
-            await PlayCoinsAnimation(coinsRootPoint).ThrowIfCancelled(controller.StopToken);
-            balanceConfig.DecreaseDelta(skuDataModel.Amount);
+            // If the controller stops mid-animation the delta is still cleared, so the shown
+            // value catches up with the real balance.
+            try
+            {
+                await PlayCoinsAnimation(coinsRootPoint).ThrowIfCancelled(controller.StopToken);
+            }
+            finally
+            {
+                balanceConfig.DecreaseDelta(skuDataModel.Amount);
+            }
         }
         
         private async Task PlayCoinsAnimation(Vector2D coinsRootPoint)
