@@ -52,7 +52,18 @@ namespace BRITEVEX.LevelMap.MapPopup.Command
             var milestoneTask = _scenesFactory.CreateMilestone(token);
             var simpleLevelTask = _scenesFactory.CreateSimpleLevel(token);
             
-            await Task.WhenAll(milestoneTask, simpleLevelTask);
+            try
+            {
+                await Task.WhenAll(milestoneTask, simpleLevelTask);
+            }
+            catch
+            {
+                if (milestoneTask.Status == TaskStatus.RanToCompletion)
+                    milestoneTask.Result.Dispose();
+                if (simpleLevelTask.Status == TaskStatus.RanToCompletion)
+                    simpleLevelTask.Result.Dispose();
+                throw;
+            }
 
             var widthsHolder = new LevelMapScrollItemsWidthHolder();
             widthsHolder.AddWidthByType(LevelMapLevelType.Milestone, milestoneTask.Result.Width);
