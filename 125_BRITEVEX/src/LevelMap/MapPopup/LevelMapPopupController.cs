@@ -91,9 +91,9 @@ namespace BRITEVEX.LevelMap.MapPopup
                popupResult = await ViewContext.Show(_popupView, StopToken);
             }
 
-            // This task is not awaited, so the error popup may still be showing when Complete runs
+            // This task is awaited, so the error popup has closed before Complete runs
             // below.
-            HandlePopupResult(popupResult);
+            await HandlePopupResult(popupResult);
 
             // Milestone, finish or exception handlers may already have completed the result while
             // the popup was open. Completing again is skipped.
