@@ -102,7 +102,8 @@ namespace BRITEVEX.LevelMap.MapPopup.Presenter
 
 		protected override void OnViewDispose()
 		{
-			_popupViewModel.Scroll -= OnScrollChanged;
+			View.ScrollChanged -= OnScrollChanged;
+			View.TouchAppeared -= OnTouchAppeared;
 			_itemsRepository.Exception -= _popupViewModel.ThrowException;
             
 			// The presenter owns the popup model and the repository, so both are disposed here.
