@@ -98,6 +98,11 @@ namespace BRITEVEX.LevelMap.MapPopup.Scenario
             // and so on, which is frame-rate dependent.
             View.SetScrollOffset(Model.ScrollOffset + (_targetFocus - Model.ScrollOffset) * FocusSmoothCoefficient);
 
+            if (Model.IsFinishState)
+            {
+                TryShowFinishView();
+            }
+
             _time += elapsedTime;
         }
 
@@ -124,8 +129,8 @@ namespace BRITEVEX.LevelMap.MapPopup.Scenario
                 _isLastAnimation = true;
             }
 
-            // The check runs once per step, and _wasShowFinishFired makes the callback fire at
-            // most once for the whole scenario.
+            // The check runs once per step and again every frame in Update, and _wasShowFinishFired
+            // makes the callback fire at most once for the whole scenario.
             if (Model.IsFinishState)
             {
                 TryShowFinishView();
