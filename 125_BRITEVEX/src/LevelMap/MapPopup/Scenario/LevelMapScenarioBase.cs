@@ -37,6 +37,7 @@ namespace BRITEVEX.LevelMap.MapPopup.Scenario
 
         internal void StartScenario()
         {
+            _doFinish = false;
             Start();
         }
 
