@@ -223,9 +223,9 @@ namespace BRITEVEX.LevelMap.MapPopup.View
 		public override void Update(Monosyne.GameTime time, Monosyne.Models.TransformModel transformModel,
 			Monosyne.Models.AbstractModel[] customModels) {
 			try {
-				// Only the milliseconds component of the elapsed TimeSpan is passed, so frames of
-				// a second or longer report only the remainder.
-				_updateEventManager.FireUpdateFrame(time.ElapsedTime.Milliseconds);
+				// The whole elapsed TimeSpan is passed in milliseconds, so frames of a second or
+				// longer report their full duration.
+				_updateEventManager.FireUpdateFrame((int)time.ElapsedTime.TotalMilliseconds);
 			}
 			catch (Exception e) {
 				Log.Error(e.Message, e);
