@@ -180,7 +180,7 @@ namespace BRITEVEX.LevelMap.OpenMachines
 		{
 			// _popupView is set after the scene factory returns; a failure before that leaves it
 			// null here.
-			_popupView.Hide();
+			_popupView?.Hide();
 			Complete(result);
 		}
 
