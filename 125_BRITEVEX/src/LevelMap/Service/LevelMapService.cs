@@ -32,6 +32,7 @@ namespace BRITEVEX.LevelMap.Service
         private readonly ILevelMapRepository _levelMapRepository;
         private IDisposable _progressSubscriptionToken;
         private IDisposable _milestoneAchievedSubscriptionToken;
+        private bool _disposed;
         #endregion fields & consts
 
         #region events
@@ -121,10 +122,21 @@ namespace BRITEVEX.LevelMap.Service
                         OnProgressUpdated,
                         replayMode: MessageReplayMode.AllMessages);
 
+            if (_disposed)
+            {
+                _progressSubscriptionToken.DisposeIfNotNull();
+                return;
+            }
+
             _milestoneAchievedSubscriptionToken =
                 await _messagingService.Messenger.Subscribe<LevelMapMilestoneAchievedDto>(MilestoneAchievedMessageType,
                         OnMilestoneAchieved,
                         replayMode: MessageReplayMode.AllMessages);
+
+            if (_disposed)
+            {
+                _milestoneAchievedSubscriptionToken.DisposeIfNotNull();
+            }
         }
 
         /// <summary>
@@ -155,6 +167,7 @@ namespace BRITEVEX.LevelMap.Service
         /// </summary>
         public void Dispose()
         {
+            _disposed = true;
             _progressSubscriptionToken.DisposeIfNotNull();
             _milestoneAchievedSubscriptionToken.DisposeIfNotNull();
         }
