@@ -46,10 +46,10 @@ namespace BRITEVEX.LevelMap.Util
 		/// </summary>
 		public void RebuildSegments(Vector2D p0 = default(Vector2D), Vector2D p1 = default(Vector2D), Vector2D p2 = default(Vector2D), Vector2D p3 = default(Vector2D), int segmentsCount = -1)
 		{
-			Points[0] = p0.Equals(null) ? Points[0] : p0;
-			Points[1] = p1.Equals(null) ? Points[1] : p1;
-			Points[2] = p2.Equals(null) ? Points[2] : p2;
-			Points[3] = p3.Equals(null) ? Points[3] : p3;
+			Points[0] = p0.Equals(default(Vector2D)) ? Points[0] : p0;
+			Points[1] = p1.Equals(default(Vector2D)) ? Points[1] : p1;
+			Points[2] = p2.Equals(default(Vector2D)) ? Points[2] : p2;
+			Points[3] = p3.Equals(default(Vector2D)) ? Points[3] : p3;
 
 			if (segmentsCount > 0)
 				_segmentsCount = segmentsCount;
