@@ -101,7 +101,10 @@ namespace BRITEVEX.LevelRush.Command
                 _overlayFactory,
                 _assetsHandler.DefaultDownloadTimeout))
             {
-                _analytics.LogEvent(ES.LevelRushFailPopupImpressionFailEvent("1", challengeId));
+                if (!stopToken.IsCancellationRequested)
+                {
+                    _analytics.LogEvent(ES.LevelRushFailPopupImpressionFailEvent("1", challengeId));
+                }
                 Log.Info("Resources by tag level_rush were not loaded.");
                 return false;
             }
