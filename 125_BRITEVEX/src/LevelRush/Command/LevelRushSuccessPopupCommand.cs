@@ -250,6 +250,8 @@ namespace BRITEVEX.LevelRush.Command
                 return;
 
             var popup = await _uiFactory.CreateAndInitializeAsync<LevelRushGCPFallbackPopup>(token);
+            if (popup == null)
+                return;
             if (IsHitReward(levelRushSuccessModel))
                 popup.SetHitState();
             
@@ -260,6 +262,8 @@ namespace BRITEVEX.LevelRush.Command
                 using (popup)
                     await viewContext.ShowModal(popup, token);
             }
+            else
+                popup.Dispose();
         }
     }
 }
