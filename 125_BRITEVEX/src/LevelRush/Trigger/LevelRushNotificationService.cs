@@ -212,7 +212,9 @@ namespace BRITEVEX.LevelRush.Trigger
             if (_secondsToExpiration <= 0)
             {
                 Log.Info("Client Level Rush timer elapsed. Let's sync with service next.");
+                ResetLevelRushExpirationTimer();
                 var model = await  _levelRushService.RequestLevelRushModel();
+                if (_disposeToken.IsCancellationRequested) return;
                 var timeLeft = model.ExpirationSec;
                 // The server is the authority; if it still reports time left the client countdown
                 // restarts from that value.
@@ -293,6 +295,7 @@ namespace BRITEVEX.LevelRush.Trigger
 
         public void Dispose()
         {
+            ResetLevelRushExpirationTimer();
             _levelRushIndicationClickedSubscription.DisposeIfNotNull();
             _subscriptions.DisposeAll();
             _disposeToken.Cancel();
