@@ -54,9 +54,13 @@ namespace BRITEVEX.LevelRush.View.Customizer
             {
                 if (token.IsCancellationRequested) break;
                 var starView = await CreateStarView(token);
-                // Checked again after the await. A star created after cancellation is dropped
-                // without being disposed.
-                if (token.IsCancellationRequested) break;
+                // Checked again after the await. A star created after cancellation is kept in the
+                // list so the caller disposes it with the rest.
+                if (token.IsCancellationRequested)
+                {
+                    stars.Add(starView);
+                    break;
+                }
                 LevelRushStarState state;
                 // The finish level is always the reward star, even when it is not above the
                 // current level.
