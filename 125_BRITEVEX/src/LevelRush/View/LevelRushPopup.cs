@@ -217,6 +217,8 @@ namespace BRITEVEX.LevelRush.View
         /// </summary>
         private void ShowTutorial()
         {
+            _btnYouAreHere.Disabled = true;
+
             if (StarWithTooltip != null)
             {
                 // ShowPages is chained to the end of the dimming animation, so the pages appear
@@ -232,8 +234,6 @@ namespace BRITEVEX.LevelRush.View
             {
                 ShowPages();
             }
-
-            _btnYouAreHere.Disabled = true;
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace BRITEVEX.LevelRush.View
         }
 
         /// <summary>
-        /// The timer is re-armed elsewhere each second; the countdown stops once the remaining time
+        /// The timer is re-armed here each second; the countdown stops once the remaining time
         /// reaches zero or less, and the text then shows 00:00:00.
         /// </summary>
         private void UpdateTimeLeft()
@@ -261,6 +261,8 @@ namespace BRITEVEX.LevelRush.View
             // timer on the first tick.
             if (ts <= TimeSpan.Zero)
                 _gameTimer.Stop();
+            else
+                _gameTimer.Start();
             _txtTimer.TextLineRenderer.Text = ts.ToString(@"hh\:mm\:ss");
         }
 
