@@ -77,7 +77,7 @@ namespace BRITEVEX.LevelRushRally.Arena.Challenge.Presenter
             _closeTimer.Stop();
             _animationTimer.Stop();
             
-            // Unsubscribe uses _view, so it relies on Setup having assigned the view before
+            // Unsubscribe uses _view, which stays null if Setup did not assign the view before
             // disposal.
             Unsubscribe();
         }
@@ -194,8 +194,11 @@ namespace BRITEVEX.LevelRushRally.Arena.Challenge.Presenter
         private void Unsubscribe()
         {
             _closeTimer.Expire -= OnCloseTimerExpired;
-            _view.FrameUpdated -= OnUpdateAnimation;
-            _view.CloseClicked -= OnCloseClicked;
+            if (_view != null)
+            {
+                _view.FrameUpdated -= OnUpdateAnimation;
+                _view.CloseClicked -= OnCloseClicked;
+            }
             _animationTimer.Expire -= OnAnimationTimerExpired;
         }
 
