@@ -157,9 +157,10 @@ namespace BRITEVEX.LevelRushRally.Arena.Intro.Presenter
                     return Unit.Nothing;
             }
 
-            // Cancellation is not checked right after this 2 s wait, only after the first closing
-            // step.
+            // Cancellation is checked right after this 2 s wait, before the first closing step.
             await _delayWrapper.Delay(IntroScreenPostCloseDelayMs);
+            if(Completed)
+                return Unit.Nothing;
 
             foreach (var milestoneView in _view.MilestoneViews.Reverse())
             {
