@@ -82,12 +82,12 @@ namespace BRITEVEX.LevelRushRally.ChallengeSucceed.Presenter
                     }
 
                     if (!rewardIsCollected)
-                        await AddChild<ErrorPresenter>().Observe();
+                        await AddChild<ErrorPresenter>(ViewContextConfiguration).Observe();
                 }
             }
             else
             {
-                await AddChild<ErrorPresenter>().Observe();
+                await AddChild<ErrorPresenter>(ViewContextConfiguration).Observe();
             }
 
             return Unit.Nothing;
