@@ -36,12 +36,13 @@ namespace BRITEVEX.LevelRushRally.Common.Storage
         
         /// <summary>
         /// Replacing an asset with the same name disposes the old one first; setting the same
-        /// instance again disposes the instance that is then stored.
+        /// instance again keeps it stored without disposing it.
         /// </summary>
         public void SetAsset(IAssetInfo asset)
         {
             _assetsMap.TryGetValue(asset.AssetName, out var assetInfo);
-            (assetInfo as IDisposable)?.Dispose();
+            if (!ReferenceEquals(assetInfo, asset))
+                (assetInfo as IDisposable)?.Dispose();
             _assetsMap[asset.AssetName] = asset;
         }
     }
