@@ -195,10 +195,20 @@ namespace BRITEVEX.LevelRushRally.MilestoneSucceed.Presenter
         private async void OnKeepSpinning()
         {
             _overlay.ShowOverlay();
-            await Observable.FromAsync(() => _interactor.KeepSpinning(DisposeToken))
+            var keptSpinning = await Observable.FromAsync(async () =>
+                {
+                    if (!await _interactor.KeepSpinning(DisposeToken))
+                    {
+                        throw new Exception("Can't keep spinning");
+                    }
+                    return true;
+                })
                 .Catch<bool, Exception>(OnException, false, DisposeToken);
             _overlay.HideOverlay();
-            Complete(LevelRushMilestoneSucceedShowResult.KeepSpinning);
+            if (keptSpinning)
+            {
+                Complete(LevelRushMilestoneSucceedShowResult.KeepSpinning);
+            }
         }
 
         private async void IntroClicked()
