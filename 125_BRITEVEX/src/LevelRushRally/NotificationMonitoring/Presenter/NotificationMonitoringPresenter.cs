@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
 using SF.Common;
@@ -33,6 +34,7 @@ namespace BRITEVEX.LevelRushRally.NotificationMonitoring.Presenter
 
         private IDisposable _addedNotificationSub;
         private PresentationRoot _levelRushArena;
+        private readonly List<PresentationRoot> _openedArenas = new List<PresentationRoot>();
 
         public NotificationMonitoringPresenter(INotificationMonitoringInteractor interactor,
             ILevelRushRallyArenaContext monitoringContext,
@@ -74,7 +76,11 @@ namespace BRITEVEX.LevelRushRally.NotificationMonitoring.Presenter
             // The subscription is disposed first so no new handler starts while the arena is being
             // torn down.
             _addedNotificationSub?.Dispose();
-            _levelRushArena?.Dispose();
+            foreach (var arena in _openedArenas)
+            {
+                arena.Dispose();
+            }
+            _openedArenas.Clear();
             _levelRushArena = null;
         }
 
@@ -94,9 +100,10 @@ namespace BRITEVEX.LevelRushRally.NotificationMonitoring.Presenter
             if (args.Type == LevelRushRallyNotificationType.ChallengeStarted)
             {
                 var screenContext = new LevelRushRallyArenaContext(_viewContext, LevelRushRallyArenaTargetScreen.Default);
-                // Only the newest arena is kept for disposal; a second ChallengeStarted overwrites
-                // the reference to the first.
+                // Every opened arena is kept for disposal; a second ChallengeStarted overwrites
+                // only the field reference to the first.
                 _levelRushArena = _arenaBuilder.BuildFeature(screenContext, ignoreAnalytics: true);
+                _openedArenas.Add(_levelRushArena);
 
                 await _levelRushArena.Observe();
             }
@@ -121,6 +128,7 @@ namespace BRITEVEX.LevelRushRally.NotificationMonitoring.Presenter
                 {
                     var screenContext = new LevelRushRallyArenaContext(_viewContext, LevelRushRallyArenaTargetScreen.MilestoneSucceed);
                     _levelRushArena = _arenaBuilder.BuildFeature(screenContext, ignoreAnalytics: true);
+                    _openedArenas.Add(_levelRushArena);
 
                     await _levelRushArena.Observe();
                 }
