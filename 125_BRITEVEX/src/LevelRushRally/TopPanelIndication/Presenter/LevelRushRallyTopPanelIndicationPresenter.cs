@@ -85,7 +85,14 @@ namespace BRITEVEX.LevelRushRally.TopPanelIndication.Presenter
         {
             _levelRushPromotionView.RushRallyIndicationClicked -= OnIndicationClicked;
 
-            await _interactor.OpenActiveChallenge();
+            try
+            {
+                await _interactor.OpenActiveChallenge();
+            }
+            catch (Exception)
+            {
+                // A failed open leaves the indication clickable again.
+            }
 
             // If this presenter was disposed while awaiting, re-attaching would leave a handler on
             // a view it no longer owns.
