@@ -142,7 +142,7 @@ namespace BRITEVEX.LondonBonus.BonusGameContainer.Builders
                 GetDimmedItems(response),
                 stateObject.simpleValues.winMultiplier,
                 this._bonusGameData.LaunchMode,
-                isAttemptMade ? 0 : stateObject.simpleValues.lineId + 1,
+                isAttemptMade ? stateObject.simpleValues.lineId : stateObject.simpleValues.lineId + 1,
                 stateObject.simpleValues.attempts,
                 completed,
                 this._isTicketGame);
