@@ -63,15 +63,17 @@ namespace BRITEVEX.LondonBonus.BonusGameContainer.InputProcessor
                         userActionResult = new UserActionResult(Array.IndexOf(items, selectedItem), UserActionType.Click);
                     }
 
-                    taskCompletionSource.SetResult(userActionResult);
+                    taskCompletionSource.TrySetResult(userActionResult);
                 }
             }
 
             void OnCancellationEvent()
             {
-                // Cancellation gives index -1 with Click. Taps stay subscribed, and a tap after
-                // this would set the result a second time.
-                taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Click));
+                // Cancellation gives index -1 with Click. Taps are detached first, so a later tap
+                // cannot set the result a second time.
+                infoButton.TouchEvent -= OnItemOrInfoOnTouchEvent;
+                UnsubscribeItems(items, OnItemOrInfoOnTouchEvent);
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Click));
             }
 
             SubscribeItems(items, OnItemOrInfoOnTouchEvent);
