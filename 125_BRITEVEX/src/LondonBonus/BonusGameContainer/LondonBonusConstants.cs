@@ -174,7 +174,7 @@ namespace BRITEVEX.LondonBonus.BonusGameContainer
             {"dice_{0}", new ObjectPath(BonusResourcePath, "dice_[0..11]")},
             {"dice_[0..11]", new ObjectPath(BonusResourcePath, "dice_[0..11]")},
             {"dice_[0..11]/multiplier_txt", new ObjectPath(BonusResourcePath, "dice_[0..11]/multiplier_txt")},
-            {"dice_{0}/multiplier_txt", new ObjectPath(BonusResourcePath, "dice_{0}/multiplier_txt")},
+            {"dice_{0}/multiplier_txt", new ObjectPath(BonusResourcePath, "dice_[0..11]/multiplier_txt")},
             {"line_bg", new ObjectPath(BonusResourcePath, "line_bg")},
             {"btn_backToGame", new ObjectPath(BonusEndPopup, "btn_backToGame")},
             {"btn_moreInfo", new ObjectPath(BonusResourcePath, "btn_moreInfo")}
