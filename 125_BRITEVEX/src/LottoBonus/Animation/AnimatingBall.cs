@@ -23,6 +23,7 @@ namespace BRITEVEX.LottoBonus.Animation
         private Vector2D _startSpeed;
         private TimeSpan _startTime;
         private bool _isAnimating;
+        private bool _isStopped;
 
         public AnimatingBall(ControlNode scene, AnimatorConfiguration configuration, float sphereX, float sphereY, float sphereR, float ballR, Random random)
         {
@@ -46,6 +47,7 @@ namespace BRITEVEX.LottoBonus.Animation
         public void Start()
         {
             _isAnimating = true;
+            _isStopped = false;
             // The first throw has no X speed and a random Y speed between 0 and StartSpeedY.
             Reset(true);
             _scene.FramePulse.FramePulsate += OnFramePulsate;
@@ -67,6 +69,11 @@ namespace BRITEVEX.LottoBonus.Animation
 
         private void StopAnimation()
         {
+            if (_isStopped)
+            {
+                return;
+            }
+            _isStopped = true;
             OnStop(this);
             _scene.FramePulse.FramePulsate -= OnFramePulsate;
         }
