@@ -205,6 +205,12 @@ namespace BRITEVEX.LottoBonus.Controller
 			var lottoBonusBallTask = TaskExtensions.Run(() => UIFactory.CreateAndInitialize<LottoBonusBall>());
 			var screenTask = TaskExtensions.Run(() => CreateScreen());
 			await Task.WhenAll(lottoBonusBallTask, screenTask);
+			if (!IsControllerAlive)
+			{
+				lottoBonusBallTask.Result.DisposeIfNotNull();
+				screenTask.Result.DisposeIfNotNull();
+				return false;
+			}
 			_templateBall = lottoBonusBallTask.Result;
 			Screen = screenTask.Result;
 			return true;
@@ -290,16 +296,20 @@ namespace BRITEVEX.LottoBonus.Controller
 				subscriptions.DisposeAll();
 				// Unit.Nothing only marks completion; callers await the task for the animation's
 				// end and read no value.
-				showResult.SetResult(Unit.Nothing);
+				showResult.TrySetResult(Unit.Nothing);
 			};
 
 			// Subscriptions are made before Publish so a CoinsAnimationFinished raised during
-			// Publish is not missed. Either the finish event or stop token completes the task, but
-			// SetResult throws if both fire, since a completion source can only be completed once.
+			// Publish is not missed. Either the finish event or stop token completes the task;
+			// TrySetResult ignores whichever fires second, since a completion source completes once.
 			subscriptions = new[] {
 				_eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished", closeAction),
 				StopToken.Register(closeAction)
 			};
+			if (showResult.Task.IsCompleted)
+			{
+				subscriptions.DisposeAll();
+			}
 			_eventBusService.Publish("BRITEVEX.Arena:Coins",
 				"StartCoinsAnimation",
 				new CoinsFlyFixedAnimationParameters(Screen.CoinsAnimationContainerNode, bonusValue, realBalance));
