@@ -283,6 +283,9 @@ namespace BRITEVEX.LottoBonus.Controller
                     await SetupPaymentData();
             }
 
+            if (!IsControllerAlive)
+                return;
+
             // Cancelling is offered only for a fresh offer; a restored bonus is already paid for.
             _canCancel = !IsRestore;
 
