@@ -140,9 +140,9 @@ namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer
     {
       BRITEVEX.AnimationBuilder.Contracts.Builders.IAnimationBuilder animationBuilder = AnimationBuilder.CreateParallel(actionFactoryContainer);
       int num = 0;
-      // Last() throws on an empty list, so at least one dice item is required; the last item's Id
-      // decides which roller carries the rolling sound.
-      int lastItemId = diceItems.Select<Lucky8DiceBonusDiceItem, int>((Func<Lucky8DiceBonusDiceItem, int>) (i => i.Id)).Last<int>();
+      // The last rolling item's Id decides which roller carries the rolling sound; with no rolling
+      // dice no sound is played.
+      int lastItemId = diceItems.Where<Lucky8DiceBonusDiceItem>((Func<Lucky8DiceBonusDiceItem, bool>) (i => i.State.HasFlag((Enum) Lucky8DiceBonusDiceState.Roll))).Select<Lucky8DiceBonusDiceItem, int>((Func<Lucky8DiceBonusDiceItem, int>) (i => i.Id)).LastOrDefault<int>();
       foreach (Lucky8DiceBonusDiceItem diceItem in (IEnumerable<Lucky8DiceBonusDiceItem>) diceItems)
       {
         // Only used for stuck dice; rolling dice get their final state from AnimRollItem.
