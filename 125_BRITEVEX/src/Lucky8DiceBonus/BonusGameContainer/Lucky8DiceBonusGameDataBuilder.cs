@@ -93,7 +93,7 @@ namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer
             // complete gives 0.
             var nextCombination = response.combinations.FirstOrDefault(i => i.complete && i.combinationId < _diceCount)?.combinationId ?? 0;
             // Progress before this round's wins, e.g. combination 5 with 2 winning dice gives 3.
-            var currentProgress = nextCombination - diceDtoItems.Count(i => i.State == Lucky8DiceBonusDiceState.Winning);
+            var currentProgress = nextCombination - diceDtoItems.Count(i => i.State == (Lucky8DiceBonusDiceState.Winning | Lucky8DiceBonusDiceState.Stick));
             var startTotalWin = GetStartTotalWin(response);
             var bonusWinData = new BonusGameWinDataDto(_bonusGameData, startTotalWin);
             // Stores the starting total so the first click's win delta is measured from it.
