@@ -31,13 +31,14 @@ namespace BRITEVEX.MAAS.Core.Pipe
 
         public async Task NextPipe()
         {
+	        NextPipe routed;
 	        await _semaphore.WaitAsync(CancellationToken.None);
             try
             {
 	            var nextPipe = await _nextPipeCaller.Call(_nextPipe).ConfigureAwait(false);
 	            // The stage settings come from local config; only the path is taken from the
 	            // server route.
-	            _nextPipe = GetPipe(nextPipe.Next);
+	            _nextPipe = routed = GetPipe(nextPipe.Next);
             }
             finally
             {
@@ -46,7 +47,7 @@ namespace BRITEVEX.MAAS.Core.Pipe
 
 			// Runs outside the semaphore, since the recursive NextPipe call waits on it again and
 			// would deadlock if it were still held.
-			await CheckAndDoAutoExecution(_nextPipe).ConfigureAwait(false);
+			await CheckAndDoAutoExecution(routed).ConfigureAwait(false);
         }
 
         public void SetNextPipe(string path)
