@@ -28,9 +28,9 @@ namespace BRITEVEX.MAAS.Machines.Adapter.CustomConverters.FarmInvaders
                 ? playedFreeSpinAmount > totalFreeSpins ? totalFreeSpins : playedFreeSpinAmount
                 : 1;
 
-            // Total never ends below the raw played count: played 12, total 10 gives total 12,
-            // while played was clamped to 10.
-            totalFreeSpins = totalFreeSpins < oldPlayedFreeSpins ? oldPlayedFreeSpins : totalFreeSpins;
+            // Total never ends below the restored played count: played 12, total 10 gives
+            // 10 of 10.
+            totalFreeSpins = totalFreeSpins < playedFreeSpinAmount ? playedFreeSpinAmount : totalFreeSpins;
 
             resp.lastSpinResult.totalFreeSpins = totalFreeSpins;
             resp.lastSpinResult.freeSpins = playedFreeSpinAmount;
