@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Core;
@@ -51,13 +52,13 @@ namespace BRITEVEX.MAAS.Machines.Bets
         public void SetData(SmartBetsModel model)
         {
             // The old data is cleared only when a new bets map exists. Duplicate keys make Add
-            // throw, and double.Parse uses the current culture.
+            // throw, and double.Parse uses the invariant culture.
             if (model?.bets != null)
             {
                 data.Clear();
                 foreach (var bet in model.bets)
                 {
-                    data.Add(double.Parse(bet.Key), bet.Value);
+                    data.Add(double.Parse(bet.Key, CultureInfo.InvariantCulture), bet.Value);
                 }
             }
         }
