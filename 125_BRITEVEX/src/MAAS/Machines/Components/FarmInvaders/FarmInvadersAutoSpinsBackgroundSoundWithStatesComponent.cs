@@ -36,6 +36,16 @@ namespace BRITEVEX.MAAS.Machines.Components.FarmInvaders
                                                              OnForceContinueSoundBase ) );
         }
 
+        protected override void OnDispose()
+        {
+            foreach ( var subscription in _subscriptions )
+            {
+                subscription.Dispose();
+            }
+            _subscriptions.Clear();
+            base.OnDispose();
+        }
+
         protected override string GetBgSoundObjectId()
         {
             return "reels_spin";
