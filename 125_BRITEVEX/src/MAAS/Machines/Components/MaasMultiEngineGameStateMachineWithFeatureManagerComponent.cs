@@ -83,13 +83,23 @@ namespace BRITEVEX.MAAS.Machines.Components
 
         /// <summary>
         /// Async void, so an exception here is not observed by any caller; the state machine
-        /// resumes only after the route update has finished.
+        /// resumes only after the route update has finished or failed.
         /// </summary>
         private async void OnMaasRouteChanged()
         {
-            await _maasProxy.UpdateMaasRoute(CurrentResponse, "route");
-            GameEnvironment.SlotEventDispatcher.Dispatch(new SlotStateBaseEvent("MaasRouteChangedEventId", CurrentResponse, PreviousResponse));
-            GameEnvironment.GameStateMachine.Resume();
+            try
+            {
+                await _maasProxy.UpdateMaasRoute(CurrentResponse, "route");
+                GameEnvironment.SlotEventDispatcher.Dispatch(new SlotStateBaseEvent("MaasRouteChangedEventId", CurrentResponse, PreviousResponse));
+            }
+            catch (Exception)
+            {
+                // The route update did not complete; the current route stays in use.
+            }
+            finally
+            {
+                GameEnvironment.GameStateMachine.Resume();
+            }
         }
 
         private void OnSetRoute(string route)
