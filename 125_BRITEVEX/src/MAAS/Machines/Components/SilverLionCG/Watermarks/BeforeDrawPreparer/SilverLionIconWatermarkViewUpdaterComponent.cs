@@ -90,10 +90,13 @@ namespace BRITEVEX.MAAS.Machines.Components.SilverLionCG.Watermarks.BeforeDrawPr
             ConfigurationUpdateType type,
             IconWatermarksConfiguration iconWatermarksConfiguration)
         {
-            // Only removal of the Silver Lion key clears the values. Any other update, whatever
-            // its key, is parsed as this detector's configuration.
-            if (type == ConfigurationUpdateType.Removed &&
-                watermarkKey == "silverLion_watermarks_key")
+            // Updates for other keys are ignored. Removal of the Silver Lion key clears the
+            // values, and any other update of it is parsed as this detector's configuration.
+            if (watermarkKey != "silverLion_watermarks_key")
+            {
+                return;
+            }
+            if (type == ConfigurationUpdateType.Removed)
             {
                 watermarksShortPositionWithValue = new Dictionary<int, double>();
                 return;
