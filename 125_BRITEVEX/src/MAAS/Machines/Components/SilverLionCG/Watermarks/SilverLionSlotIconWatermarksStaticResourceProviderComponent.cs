@@ -28,6 +28,8 @@ namespace BRITEVEX.MAAS.Machines.Components.SilverLionCG.Watermarks
         private readonly XLog.Logger _log = XLog.LogManager.Default.GetLogger(
             nameof(IconWatermarks) + @"|" + "SingleEngineSlotIconWatermarksStaticResourceProviderComponent");
         private ResourceReference _watermarkReference;
+        private readonly Dictionary<string, ResourceReference> _watermarkKeyToReferenceMap =
+            new Dictionary<string, ResourceReference>();
 
         public string resourcePath = string.Empty;
 
@@ -72,6 +74,11 @@ namespace BRITEVEX.MAAS.Machines.Components.SilverLionCG.Watermarks
         protected override void OnDispose()
         {
             _watermarkReference.DisposeIfNotNull();
+            foreach (var reference in _watermarkKeyToReferenceMap.Values)
+            {
+                reference.DisposeIfNotNull();
+            }
+            _watermarkKeyToReferenceMap.Clear();
             _iconWatermarksConfigurationStorage.ConfigurationUpdated -= OnConfigurationStorageUpdate;
 
             base.OnDispose();
@@ -111,13 +118,15 @@ namespace BRITEVEX.MAAS.Machines.Components.SilverLionCG.Watermarks
                 return;
             }
             var source = new SceneObjectResourceSource(SceneFactory, resourcePath);
-            // Each Added or Updated event creates a new reference and overwrites the field. Only
-            // the latest reference is disposed in OnDispose.
+            // Each Added or Updated event creates a new reference. A stored reference is kept per
+            // key and the one it replaces is disposed; a reference that is not stored is disposed.
             _watermarkReference = new ResourceReference(source);
             _watermarkReference.Create();
             if (_watermarkReference.Instance == null)
             {
                 _log.Error("Instance of watermark was not created!");
+                _watermarkReference.DisposeIfNotNull();
+                _watermarkReference = null;
                 return;
             }
 
@@ -129,6 +138,7 @@ namespace BRITEVEX.MAAS.Machines.Components.SilverLionCG.Watermarks
                     if (!_watermarkKeyToNodeMap.ContainsKey(watermarkKey))
                     {
                         _watermarkKeyToNodeMap.Add(watermarkKey, _watermarkReference.Instance);
+                        StoreWatermarkReference(watermarkKey);
                     }
 
                     break;
@@ -138,10 +148,26 @@ namespace BRITEVEX.MAAS.Machines.Components.SilverLionCG.Watermarks
                     if (_watermarkKeyToNodeMap.ContainsKey(watermarkKey))
                     {
                         _watermarkKeyToNodeMap[watermarkKey] = _watermarkReference.Instance;
+                        StoreWatermarkReference(watermarkKey);
                     }
 
                     break;
             }
+
+            _watermarkReference.DisposeIfNotNull();
+            _watermarkReference = null;
+        }
+
+        private void StoreWatermarkReference(string watermarkKey)
+        {
+            ResourceReference previous;
+            if (_watermarkKeyToReferenceMap.TryGetValue(watermarkKey, out previous))
+            {
+                previous.DisposeIfNotNull();
+            }
+
+            _watermarkKeyToReferenceMap[watermarkKey] = _watermarkReference;
+            _watermarkReference = null;
         }
     }
 }
