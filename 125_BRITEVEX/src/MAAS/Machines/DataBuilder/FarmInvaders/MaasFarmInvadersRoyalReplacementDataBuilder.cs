@@ -32,7 +32,8 @@ namespace BRITEVEX.MAAS.Machines.DataBuilder.FarmInvaders
         public IDataMessage Build(SpinResponseEx response, SpinResponseEx prevResponse, IDataMessage resp)
         {
             IEnumerable<NreFeaturesTrigger> jackpotTrigger = response.FeaturesTrigger.Where(f =>
-                f.TriggerType == "DYNAMIC_ICON_REPLACEMENT" && (int)f.WinType == 7);
+                f.TriggerType == "DYNAMIC_ICON_REPLACEMENT" && f.TargetType == "VIEW_REELS" &&
+                (int)f.WinType == 7);
 
             // Reported on both branches so the art side always gets this key.
             bool isSpecialWildIconFeatureAvailable =  response.Icons.FirstOrDefault(x => _wildIconIds.Contains(x.IconId)) != null;
@@ -64,8 +65,8 @@ namespace BRITEVEX.MAAS.Machines.DataBuilder.FarmInvaders
 
         private MaasFarmInvadersRoyalReplacementDto CreateIcons(SpinResponseEx response)
         {
-            // Narrower than the check in Build because it also requires VIEW_REELS, so First
-            // throws if the only matching trigger has another target.
+            // Same check as in Build, including VIEW_REELS, so First always finds a
+            // matching trigger here.
             NreFeaturesTrigger desiredTrigger = response.FeaturesTrigger.First(f =>
                 f.TriggerType == "DYNAMIC_ICON_REPLACEMENT" && f.TargetType == "VIEW_REELS" &&
                 (int)f.WinType == 7);
