@@ -199,7 +199,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
             // Only anticipators 1 and 3 use this pattern.
             AnticipationMultipliersTwinkIds = new[] { 1, 3 };
 
-            AnticipationWildTwinkPattern = "twink_reel_{2}_iconid_2";
+            AnticipationWildTwinkPattern = "twink_reel_{2}_iconid_13";
             AnticipationWildTwinkIds = new[] { 4 };
 
             // The highlight applies to anticipator 2 only, which is the accelerated scatter
