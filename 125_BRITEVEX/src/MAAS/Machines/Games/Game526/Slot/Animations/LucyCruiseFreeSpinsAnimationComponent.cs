@@ -118,14 +118,12 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Animations
                 GetWildsIconPositionInfos(CurrentResponse);
             if (wildsReelLinePositionIconInfos.Any())
             {
-                // The engine is taken from the first icon's GameFieldIndex, so all icons are
-                // assumed to be on that one field.
-                ReelEngine engine =
-                    _multiEngineReelEngineComponent.ReelEngines[wildsReelLinePositionIconInfos[0].GameFieldIndex];
-
+                // Each icon plays on the engine of its own GameFieldIndex.
                 IActionBuilder parallelsActions = ParallelActionBuilder.CreateActionBuilder();
                 foreach (ReelLinePositionIconInfo animationInfo in wildsReelLinePositionIconInfos)
                 {
+                    ReelEngine engine =
+                        _multiEngineReelEngineComponent.ReelEngines[animationInfo.GameFieldIndex];
                     parallelsActions.Add(new PlayIconAnimationAction(engine, animationInfo));
                 }
 
