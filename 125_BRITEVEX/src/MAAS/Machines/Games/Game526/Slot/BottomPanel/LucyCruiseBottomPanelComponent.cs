@@ -122,11 +122,11 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.BottomPanel
             UpdateAverageBetBasedOnChipsCall();
         }
 
-        private void OnInitToFreeSpinRecoveryEvent(Event obj)
+        private async void OnInitToFreeSpinRecoveryEvent(Event obj)
         {
-            UpdateAverageBetBasedOnChipsCall();
-            // Runs before the async GetState finishes, so the average bet may still be the
-            // previous value.
+            var chipsDto = await _chipsService.GetState(this.GameId.ToString());
+            _averageBet = chipsDto.AverageBet;
+            // Runs after GetState finishes, so the average bet is the loaded value.
             OnBeginFreeSpins(this.CurrentResponse);
         }
 
