@@ -11,6 +11,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels
     internal class LucyCruiseIconEnumeratorProvider : IconEnumeratorProviderBase
     {
         private ISlotsComponents526Configuration _configuration;
+        private readonly Random _random = new Random();
 
         public LucyCruiseIconEnumeratorProvider(ISlotsComponents526Configuration configuration)
         {
@@ -23,7 +24,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels
                 ConfigDataSource.SlotParams.SlotColumns,
                 ConfigDataSource.SlotParams.SlotRows,
                 ConfigDataSource.SlotParams.Symbols,
-                i => _configuration.HiLowIds[new Random().Next(0, _configuration.HiLowIds.Count)]);
+                i => _configuration.HiLowIds[_random.Next(0, _configuration.HiLowIds.Count)]);
         }
     }
 }
