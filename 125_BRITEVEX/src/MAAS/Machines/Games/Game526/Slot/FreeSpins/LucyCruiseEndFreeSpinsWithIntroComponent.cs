@@ -35,7 +35,8 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
         protected override async Task<OperationResult<SharingPopupResult>> ShowPopup(SpinResponseEx currentResponse, SpinResponseEx previousResponse)
         {
             // Links stop and dispose so either one ends the intro wait and the popup.
-            var linkedToken = CancellationTokenSource.CreateLinkedTokenSource(StopToken, DisposeToken).Token;
+            var linkedSource = CancellationTokenSource.CreateLinkedTokenSource(StopToken, DisposeToken);
+            var linkedToken = linkedSource.Token;
 
             // настраиваем попап рамок
             var mainPopup = CreateSharingPopup(currentResponse, previousResponse);
@@ -97,7 +98,14 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
                     
             mainPopup.DoOpen();
 
-            await mainPopupResult;
+            try
+            {
+                await mainPopupResult;
+            }
+            finally
+            {
+                linkedSource.Dispose();
+            }
 
             // The intro is detached and disposed only after the popup result completes.
             mainPopup.RemoveChild(introPopup);
