@@ -149,7 +149,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Tooltips
             var payload = response.Payload;
             if (payload == null)
             {
-                return null;
+                return Task.CompletedTask;
             }
 
             // If several entries match the key, the last one wins; an array with no match keeps
@@ -269,6 +269,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Tooltips
                 return;
             
             _buyButtonNode.Clicked -= ShowNewPlayerTooltip;
+            _isBuyButtonClickHandlerAdded = false;
         }
 
         private void SetAlphaForNewPlayerTooltip()
@@ -363,6 +364,11 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Tooltips
             
             StateMachine.Idle.Entering -= IdleOnEntered;
             StateMachine.Idle.Exited -= IdleOnExited;
+            foreach (var subscription in _subscriptions)
+            {
+                subscription.Dispose();
+            }
+            _subscriptions.Clear();
             if (_touchSolver == null)
             {
 	            return;
@@ -375,7 +381,10 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Tooltips
         {
             // Force update on freeSpin end because there can be case when tooltip not shown for player's balance 
             _lastShownId = -1;
-            ProceedTooltips();
+            if (_storeButtonUnlocked)
+            {
+                ProceedTooltips();
+            }
         }
 
         private void HideTooltips()
