@@ -78,6 +78,8 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Watermarks.ResourceProvider
             var res = _resourceProvider
                 .GetWatermarkNode(watermarkKey)
                 ?.FindById(string.Format(WatermarkPattern, reelId, lineId));
+            if (res == null)
+                return null;
             res.BoundingRect.Width = res.BoundingRect.Height = 50;
             // Wraps the node so it renders with alpha blending taken from its own render support.
             var propogateNode = new RenderStatesNode(_game);
