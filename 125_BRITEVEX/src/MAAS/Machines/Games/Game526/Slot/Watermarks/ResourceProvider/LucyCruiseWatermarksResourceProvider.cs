@@ -56,9 +56,14 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Watermarks.ResourceProvider
     public void OnConfigurationStorageUpdate(string watermarkKey, ConfigurationUpdateType type,
         IconWatermarksConfiguration iconWatermarksConfiguration)
     {
-      // Removal only drops the map entry; the node is left undisposed.
+      // Removal disposes the node for the key and drops the map entry.
       if (type == ConfigurationUpdateType.Removed)
       {
+        AbstractNode removedNode;
+        if (_watermarkKeyToNodeMap.TryGetValue(watermarkKey, out removedNode))
+        {
+          removedNode.DisposeIfNotNull();
+        }
         _watermarkKeyToNodeMap.Remove(watermarkKey);
         return;
       }
@@ -88,6 +93,10 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Watermarks.ResourceProvider
           {
             _watermarkKeyToNodeMap.Add(watermarkKey, _watermarkReference);
           }
+          else
+          {
+            _watermarkReference.DisposeIfNotNull();
+          }
 
           break;
 
@@ -95,7 +104,12 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Watermarks.ResourceProvider
           // An update for an unknown key adds nothing.
           if (_watermarkKeyToNodeMap.ContainsKey(watermarkKey))
           {
+            _watermarkKeyToNodeMap[watermarkKey].DisposeIfNotNull();
             _watermarkKeyToNodeMap[watermarkKey] = _watermarkReference;
+          }
+          else
+          {
+            _watermarkReference.DisposeIfNotNull();
           }
 
           break;
