@@ -56,7 +56,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game528.Animations
         public void Run(string actionName = null)
         {
             // The status is set to Ran first. It returns to Idle either right away when there is
-            // no combination, or when the channel finishes.
+            // no combination or no icons, or when the channel finishes.
             Status.State = FeatureState.Ran;
 
             if (_jackPotCombinationInfo == null)
@@ -68,7 +68,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game528.Animations
             var iconInfos = new GetIconInfosByPositionsOnViewReelsCommand(_jackPotCombinationInfo.positions, StateMachine.RegularSpin.CurrentResponse.Icons)
                 .GetCommandResult<IReadOnlyList<ReelLinePositionIconInfo>>();
 
-            // When the positions map to no icons, nothing is played and the state stays Ran.
+            // When the positions map to no icons, nothing is played and the state returns to Idle.
             if (iconInfos.Count > 0)
             {
                 _animationPlayer.AddInChannel(FeatureId, GetJackPotIconsAnimation(iconInfos));
@@ -79,6 +79,10 @@ namespace BRITEVEX.MAAS.Machines.Games.Game528.Animations
                     Status.State = FeatureState.Idle;
                 });
                 _animationPlayer.PlayChannel(FeatureId);
+            }
+            else
+            {
+                Status.State = FeatureState.Idle;
             }
         }
 
