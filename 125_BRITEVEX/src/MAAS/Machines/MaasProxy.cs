@@ -96,8 +96,8 @@ namespace BRITEVEX.MAAS.Machines
                 {
                     System.Diagnostics.Debugger.Break();
                 }
-                // Only the inner exception is kept, so the outer exception caught here is lost.
-                throw new NoResponseException($"Response is empty or structure is not correct",e.InnerException);
+                // The caught exception is kept as the inner exception.
+                throw new NoResponseException($"Response is empty or structure is not correct",e);
             }
         }
 
