@@ -94,8 +94,9 @@ namespace BRITEVEX.MachinePlaylists.Controllers
         private async void CreateMachinePlaylists()
         {
             // Detaches handlers from the previous set before a new request, so old view models
-            // stop routing clicks here.
+            // stop routing clicks here, then drops them so new indices match positions.
             UnsubscribePlaylistsEvents();
+            ClearMachinePlaylists();
 
             // _playlistsModel.Guid is also read by click tracking, so it must be set before any
             // click can arrive.
