@@ -142,9 +142,9 @@ namespace BRITEVEX.Machines.BetManagerTools
             var fullBetIndex = _totalBetIndex;
             _totalBetIndex = GetNearestBetIndex(totalBet);
             
-            // Only an index change updates the bet and fires events, so a bet already on the
-            // nearest entry stays silent.
-            if (fullBetIndex != _totalBetIndex)
+            // Only a change of index or value updates the bet and fires events, so a bet already
+            // on the nearest entry stays silent.
+            if (fullBetIndex != _totalBetIndex || !_currentTotalBet.Equals(_totalBets[_totalBetIndex]))
             {
                 _currentTotalBet = _totalBets[_totalBetIndex];
                 OnTotalBetChanged();
