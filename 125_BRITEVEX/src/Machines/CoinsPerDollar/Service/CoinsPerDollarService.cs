@@ -129,9 +129,16 @@ namespace BRITEVEX.Machines.CoinsPerDollar.Service
             {               
                 var piggyBankTask = _piggyBankService.RefreshPiggyBank();
                 var piggyPageTask = _paymentSystem.GetPaymentPageForPiggy();
-                // Both requests run at once; WhenAll rethrows when either faults, so the fault
-                // check below only runs on success.
-                await Task.WhenAll(piggyBankTask, piggyPageTask);
+                // Both requests run at once; WhenAll rethrows when either faults, so the exception
+                // is caught here and the fault check below decides the result.
+                try
+                {
+                    await Task.WhenAll(piggyBankTask, piggyPageTask);
+                }
+                catch (Exception)
+                {
+                    // Handled by the fault check below.
+                }
 
                 if (piggyBankTask.IsCompleted && !piggyBankTask.IsFaulted
                     && piggyPageTask.IsCompleted && !piggyPageTask.IsFaulted)
