@@ -169,6 +169,10 @@ namespace BRITEVEX.Machines.Controllers
                 Log.Warn(LogCategory.Machine, "Failed to load preloader strategy", ex);
                 throw;
             }
+            finally
+            {
+                token.Dispose();
+            }
         }
 
         protected override void OnStop()
@@ -197,7 +201,7 @@ namespace BRITEVEX.Machines.Controllers
         {
             // Flagged as cancelled only while cancelling is still allowed; the token is signalled
             // either way.
-            _isCancelled = _canCancel;
+            _isCancelled |= _canCancel;
 
             _cancelationSource.Cancel();
         }
