@@ -165,15 +165,21 @@ namespace BRITEVEX.Machines.LevelUp
 			// Progress events are detached while DoLevelUp runs, so a second change cannot start a
 			// parallel level-up. They are attached again only if the controller is still alive.
 			UnSubscribeProgressChanges();
-			LevelUpRewards rewards = await _userInfoService.DoLevelUp();
-			// An empty reward skips the popup, but the subscription is still restored below.
-			if (rewards != LevelUpRewards.Empty && base.IsControllerAlive)
+			try
 			{
-				await OnLevelChanged(_userInfoService.UserLevel, rewards);
+				LevelUpRewards rewards = await _userInfoService.DoLevelUp();
+				// An empty reward skips the popup, but the subscription is still restored below.
+				if (rewards != LevelUpRewards.Empty && base.IsControllerAlive)
+				{
+					await OnLevelChanged(_userInfoService.UserLevel, rewards);
+				}
 			}
-			if (base.IsControllerAlive)
+			finally
 			{
-				SubscribeProgressChanges();
+				if (base.IsControllerAlive)
+				{
+					SubscribeProgressChanges();
+				}
 			}
 		}
 
