@@ -46,8 +46,8 @@ namespace BRITEVEX.Machines.MiniGames.Infra
     }
 
     /// <summary>
-    /// async void: only OperationCanceledException is caught, so any other failure escapes to the
-    /// synchronization context and Result never completes.
+    /// async void: every failure of the game task is caught here and completes Result, so nothing
+    /// escapes to the synchronization context.
     /// </summary>
     public async void Start()
     {
@@ -69,6 +69,11 @@ namespace BRITEVEX.Machines.MiniGames.Infra
         // Cancellation still completes Result, with no share and no error flag, so awaiting
         // callers are not left hanging.
         _completionSource.SetResult(new MiniGameResult(false, isError: false));
+      }
+      catch (System.Exception ex)
+      {
+        Log.Error(LogCategory.Machine, $"Bonus game #{GameId} failed", ex);
+        _completionSource.SetResult(new MiniGameResult(false, isError: true));
       }
     }
 
