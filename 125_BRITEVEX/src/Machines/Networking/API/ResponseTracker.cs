@@ -89,8 +89,15 @@ namespace BRITEVEX.Machines.Networking.API
 
         private async void OnResponse(TaskCompletionSource<NreTotalBets> tcs)
         {
-            var data = await GameFeatureRequestor.DoRequest(_totalBetMultiplier);
-            tcs.TrySetResult(data);
+            try
+            {
+                var data = await GameFeatureRequestor.DoRequest(_totalBetMultiplier);
+                tcs.TrySetResult(data);
+            }
+            catch (Exception)
+            {
+                tcs.TrySetResult(null);
+            }
         }
 
         private async Task<NreTotalBets> ReceiveGameFeature()
