@@ -35,10 +35,10 @@ namespace BRITEVEX.Machines.Networking.Providers
         public SpinResponseEx ConvertObject(NreSpinResponse response)
         {
             var result = new SpinResponseEx();
-            if (_stateMachine != null)
+            if (_stateMachine != null && _stateMachineNotLazy != null)
             {
                 // _stateMachineNotLazy is only set inside InitSpinResponse, so on the first call
-                // it is still null here and this line throws once _stateMachine is non-null.
+                // it is still null here and initialization is skipped.
                 result.Initialization(_previousSpinResponseEx ?? _stateMachineNotLazy.StartGameResponse, _stateMachineNotLazy.StartGameResponse);
             }
             // Logging reads viewReels before conversion, so a null reel set throws here first.
