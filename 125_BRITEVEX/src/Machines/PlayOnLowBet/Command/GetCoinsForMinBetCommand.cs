@@ -54,19 +54,19 @@ namespace BRITEVEX.Machines.PlayOnLowBet.Command
         /// Returns false without any request when the balance already covers minTotalBet or the
         /// feature is off.
         /// </summary>
-        public Task<bool> Execute(IControllerBase parentController, double minTotalBet)
+        public async Task<bool> Execute(IControllerBase parentController, double minTotalBet)
         {
             if (HasEnoughForLowestBet(minTotalBet)
                 || !_featureProvider.IsSegmentIdEnabled(GameFeature.PlayOnLowBetWheel))
             {
-                return Task.FromResult(false);
+                return false;
             }
 
-            // The overlay is disposed as soon as ShowRewardPopup returns its task, not when the
-            // task completes, so it only covers the synchronous start of the flow.
+            // The overlay is disposed only when the task returned by ShowRewardPopup completes,
+            // so it covers the whole flow.
             using (_overlayFactory.Show(parentController.ViewContext))
             {
-                return ShowRewardPopup(parentController);
+                return await ShowRewardPopup(parentController);
             }
         }
 
