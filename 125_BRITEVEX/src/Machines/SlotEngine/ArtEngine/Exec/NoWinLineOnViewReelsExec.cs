@@ -61,10 +61,10 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
                 var reels = new List<int>(countLine);
                 for (int i = 0; i < countLine; i++)
                 {
-                    // Next(n) returns 0 to n-1, so the last id in iconIds is never picked here.
-                    // With a single id the result is always 0, and an empty list makes n negative,
+                    // Next(n) returns 0 to n-1, so any id in iconIds can be picked here.
+                    // With a single id the result is always 0, and an empty list has no id to pick,
                     // which throws.
-                    int index = rand.Next(iconIds.Length - 1);
+                    int index = rand.Next(iconIds.Length);
                     reels.Add(iconIds[index]);
                 }
 
@@ -86,9 +86,8 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
             {
                 for (int j = 0; j < upperLine; j++)
                 {
-                    // The range shrinks by j on each pass, so later lines draw from fewer ids. If
-                    // j reaches the number of ids or more, Next throws.
-                    int indexIcon = rand.Next(iconIds.Length - j);
+                    // Every line draws from the full set of ids.
+                    int indexIcon = rand.Next(iconIds.Length);
                     gameFieldEngine.GetStopedEntity(i).TrySetEntityIndex(entityIndex, iconIds[indexIcon]);
                 }
             }
