@@ -31,9 +31,9 @@ namespace BRITEVEX.Machines.SlotEngine
         /// </summary>
         public IArtBuilder GetArtBuilder(string key)
         {
-            // Builders is a public field that can be null; the indexer still throws when the key
-            // is absent.
-            var v = Builders?[key];
+            // Builders is a public field that can be null; an absent key leaves the type null.
+            Type v = null;
+            Builders?.TryGetValue(key, out v);
             var keyType = _artBuilders.FirstOrDefault(x => x.GetType() == v);
             if (keyType == null)
             {
