@@ -21,7 +21,7 @@ namespace BRITEVEX.Machines.SlotEngine.Builders.HappyPaws
   /// meter, the progress counter and the pet-coin balance. It also keeps that balance current
   /// between spins through event-bus subscriptions.
   /// </summary>
-  public class HappyPawsProgressiveDataBuilder: IArtBuilder
+  public class HappyPawsProgressiveDataBuilder: IArtBuilder, IDisposable
   {
     /// <summary>
     /// Progressive slot 0 drives the meter and slot 1 the counter. A triggered progressive feature
