@@ -173,6 +173,7 @@ namespace BRITEVEX.Machines.SlotEngine.FeatureEngine.Implementation
             catch (System.Exception ex)
             {
                 Log.Error(LogCategory.Machine, "FeatureEngine:Fail, FeatureId: " + FeatureId + ", AnimId: "+AnimId+", _trigger: "+_trigger + " Exception:"+ex);
+                Status.State = FeatureState.Idle;
             }
         }
 
