@@ -128,8 +128,8 @@ namespace BRITEVEX.Machines.SlotEngine
             {
                 var name = c["name"].ToString();
 
-                // Any component with a boolean "isDev" entry is skipped, whatever its value.
-                if(c.ContainsKey("isDev") && c["isDev"] is bool)
+                // A component whose boolean "isDev" entry is true is skipped.
+                if(c.ContainsKey("isDev") && c["isDev"] is bool isDevFlag && isDevFlag)
                 {
                     continue;
                 }
