@@ -141,9 +141,9 @@ namespace BRITEVEX.Machines.Slots.Bonus.WheelBonus
                 _dataBuilder.Save("isRegular", isRegularWheel);
 			}
 
-			// The round keeps going while regular picks remain; with 0 picks it is finished.
+			// The round keeps going while regular or golden picks remain; with none left it is finished.
 			var model = new WheelBonusGameClickModel(
-				picksCount > 0 ? MiniGameClickState.Processing : MiniGameClickState.Finished,
+				picksCount > 0 || goldenPicksCount > 0 ? MiniGameClickState.Processing : MiniGameClickState.Finished,
 				wonItem, response.totalWin, jackpotWinAmount, freeSpinsCount, _wasFreeSpins, isRegularWheel, isNextGoldenWheel,
 				isNextGoldenWheel ? _goldenFeatureItems : _regularFeatureItems);
 			// Updated after building the model, so the model carries the previous reply's flag.
