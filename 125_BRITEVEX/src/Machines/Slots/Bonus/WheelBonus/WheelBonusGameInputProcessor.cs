@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.Bonus.WheelBonus
 			{
 				var cancellationTokenRegistration = token.Register(() =>
 				{
-					taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Click));
+					taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Click));
 				});
 				// When the round has finished, the registration is released once the task
 				// continues.
@@ -37,7 +37,7 @@ namespace BRITEVEX.Machines.Slots.Bonus.WheelBonus
 			// The registration is disposed as soon as this method returns.
 			using (token.Register(() =>
 			{
-				taskCompletionSource.SetResult(new UserActionResult(0, UserActionType.Click));
+				taskCompletionSource.TrySetResult(new UserActionResult(0, UserActionType.Click));
 			}))
 			{
 				return taskCompletionSource.Task;
