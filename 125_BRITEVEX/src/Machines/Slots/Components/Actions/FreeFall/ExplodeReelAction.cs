@@ -73,7 +73,7 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 				    {
 				        if (ent == null)
 				        {
-				            throw new ArgumentNullException($"1th For reel: {_reel} line: {_lines[index]} path: {path}");
+				            throw new ArgumentNullException($"1th For reel: {_reel} line: {index} path: {path}");
                         }
 
 				        _engine.IconEnumerator.SetWinIndex(_reel, path, _newViewReels[_reel][path]);
