@@ -20,9 +20,9 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.Lines
             var decrease = CreateInterpolateAction(255, 0);
             var loop = new RepeatInterval(new SequenceInterval(increase, decrease), _iterations);
             if (!_fade) return loop;
-            // With fade, the extra decrease repeats a fall from 255 that starts from alpha 0, so
-            // it visibly jumps up first.
-            return new SequenceInterval(loop, decrease);
+            // With fade, the loop already ends at alpha 0, so the extra step holds it there
+            // instead of repeating a fall from 255.
+            return new SequenceInterval(loop, CreateInterpolateAction(0, 0));
         }
     }
 }
