@@ -153,6 +153,7 @@ namespace BRITEVEX.Machines.Slots.Components.Analytics
             }
             else if (!GameEnvironment.SlotState.IsAutospins)
             {
+                _spinStopSequenceCount = 0;
                 _spinWithoutStopCount++;
                 if (_spinWithoutStopCount%10 == 0)
                 {
