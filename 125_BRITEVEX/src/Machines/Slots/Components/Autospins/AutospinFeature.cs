@@ -64,7 +64,7 @@ namespace BRITEVEX.Machines.Slots.Components.Autospins
             var strvalues = _dynamicConfig.GetArrayOf<string>("autospins:values");
 
             // Only a five-entry list replaces the defaults.
-            if (strvalues.Length != 5) return _defultValues;
+            if (strvalues.Length != 5) return !_miniGameFactory.IsMinigameExists(gameId) && !_hasExternalBonusGame ? _defultValues.Where(v => !v.SpinUntilBonus).ToArray() : _defultValues;
 
             AutoSpinValue[] values = new AutoSpinValue[5];
             for (int i = 0; i < strvalues.Length; i++)
