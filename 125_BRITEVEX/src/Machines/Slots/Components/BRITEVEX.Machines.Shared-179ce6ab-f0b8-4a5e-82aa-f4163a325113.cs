@@ -364,11 +364,11 @@ namespace BRITEVEX.Machines.Slots.Components
                 return;
             }
 
-            // Slot numbers 1 to 3 are the machines this device can show together; a request for
-            // this machine's own slot, or for any of those numbers, starts a spin here. Only a
-            // number above 3 that is not this machine's own number is ignored.
+            // Slot numbers 1 to 3 are the machines this device can show together; a request from
+            // any other of those numbers starts a spin here. A number above 3, or this machine's
+            // own number, is ignored.
             const int maxDeviceSlotNumber = 3;
-            if (dto.SlotNumber != GameNumber && dto.SlotNumber > maxDeviceSlotNumber)
+            if (dto.SlotNumber == GameNumber || dto.SlotNumber > maxDeviceSlotNumber)
             {
                 return;
             }
