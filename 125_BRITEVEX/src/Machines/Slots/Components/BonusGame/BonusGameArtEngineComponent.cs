@@ -89,10 +89,10 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame
         private void OnBonusUnavailable(BonusGameData bonusGameData)
         {
             // Only an unavailable service for a triggered request of this type goes back to the
-            // lobby. Since the launched type carries a prefix, this matches only when that prefix
-            // is empty.
+            // lobby. The launched type carries a prefix, so the same prefix is added here.
             if (bonusGameData.LaunchMode != BonusLaunchModes.RequestFromTrigger
-                || bonusGameData.Type != BonusGameType)
+                || bonusGameData.Type != BonusGameType
+                   + BonusGameSlotUtil.GetPrefix(_gameRepository.GetById(GameId)))
             {
                 return;
             }
