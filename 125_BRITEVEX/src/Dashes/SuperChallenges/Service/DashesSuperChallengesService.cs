@@ -181,7 +181,7 @@ namespace BRITEVEX.Dashes.SuperChallenges.Service
                 {
                     service.SuperChallengeUpdated -= lambda;
                     tokenRegistration.DisposeIfNotNull();
-                    taskSource.SetResult(service.SuperChallengeFeatureInfo);
+                    taskSource.TrySetResult(service.SuperChallengeFeatureInfo);
                 };
                 service.SuperChallengeUpdated += lambda;
                 tokenRegistration = token.Register(lambda);
