@@ -37,7 +37,12 @@ namespace BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.InputProcess
             button.Clicked += subscribeAction;
             button.Disabled = false;
 
-            var registration = token.Register(() => tcs.SetResult(new UserActionResult(-1, UserActionType.Click)));
+            var registration = token.Register(() =>
+            {
+                button.Clicked -= subscribeAction;
+                button.Disabled = true;
+                tcs.TrySetResult(new UserActionResult(-1, UserActionType.Click));
+            });
 
             // The continuation disposes the cancellation registration once the result is set, so
             // the token no longer holds the callback.
