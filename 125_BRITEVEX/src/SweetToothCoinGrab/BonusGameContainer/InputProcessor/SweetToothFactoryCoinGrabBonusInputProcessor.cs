@@ -34,8 +34,12 @@ namespace BRITEVEX.SweetToothCoinGrab.BonusGameContainer.InputProcessor
 
             // Cancellation completes the task with choice -1 instead of cancelling it, so callers
             // must tell that result apart from the real choice 0.
-            var registration = token.Register(
-                () => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Default)));
+            var registration = token.Register(() =>
+            {
+                button.Clicked -= subscribeAction;
+                button.Disabled = true;
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Default));
+            });
 
             // The registration is disposed once the task completes, whichever way it completed, so
             // it does not outlive this wait.
