@@ -33,7 +33,12 @@ namespace BRITEVEX.CubsAndJoeysSuperFsBonus.BonusGameContainer.InputProcessor
             button.Disabled = false;
 
             // Cancellation yields choice -1 instead of the click's 0.
-            var cancellationTokenRegistration = token.Register(() => { completionSource.SetResult(new UserActionResult(-1, UserActionType.None)); });
+            var cancellationTokenRegistration = token.Register(() =>
+            {
+                button.Clicked -= SubscribeAction;
+                button.Disabled = true;
+                completionSource.TrySetResult(new UserActionResult(-1, UserActionType.None));
+            });
 
             return completionSource.Task
                 .ContinueWith(task =>
