@@ -39,7 +39,11 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.InputProcessor
 
             //If user left game
             CancellationTokenRegistration cancellationRegistration = token.Register(() =>
-                taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Spin)));
+            {
+                button.Clicked -= subscribeAction;
+                button.Disabled = true;
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Spin));
+            });
 
             // Disposes the token registration once the task finishes either way.
             return taskCompletionSource.Task.ContinueWith(task =>
