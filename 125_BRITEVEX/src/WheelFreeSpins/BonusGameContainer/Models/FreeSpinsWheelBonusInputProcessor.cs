@@ -39,9 +39,14 @@ namespace BRITEVEX.WheelFreeSpins.BonusGameContainer.Models
             button.Disabled = false;
             button.ToState(FreeSpinsWheelBonusConstants.UpState);
 
-            // Cancellation completes the task with id -1. SetResult throws if a click already
-            // completed it, so cancelling after a click fails inside the callback.
-            var registration = token.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Button)));
+            // Cancellation completes the task with id -1, unless a click already completed it.
+            var registration = token.Register(() =>
+            {
+                button.Clicked -= subscribeAction;
+                button.Disabled = true;
+                button.ToState(FreeSpinsWheelBonusConstants.DisState);
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Button));
+            });
 
             // Removes the cancellation callback once the task has completed by either path.
             return taskCompletionSource.Task.ContinueWith(task =>
