@@ -39,7 +39,7 @@ namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer
 
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
             // Cancelling finishes the wait with index -1 rather than a cancelled task.
-            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.ButtonClicked)));
+            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.ButtonClicked)));
 
             Task<UserActionResult> task = taskCompletionSource.Task.ContinueWith(t =>
             {
@@ -58,7 +58,7 @@ namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer
                 {
                     var indexOf = Array.IndexOf(items, selectedItem);
                     UnsubscribeItems(items, onItemTouched);
-                    taskCompletionSource.SetResult(new UserActionResult(indexOf, UserActionType.ButtonClicked));
+                    taskCompletionSource.TrySetResult(new UserActionResult(indexOf, UserActionType.ButtonClicked));
                 }
             };
 
