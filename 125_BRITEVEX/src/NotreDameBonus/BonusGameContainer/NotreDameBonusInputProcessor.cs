@@ -29,9 +29,9 @@ namespace BRITEVEX.NotreDameBonus.BonusGameContainer
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
             
             Log.Info(LogCategory.Machine, "Waiting for user input begins.");
-            // Cancelling resolves the task with id -1. It uses SetResult, not TrySetResult, so a
-            // cancel arriving after a tap would throw because the result is already set.
-            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.None)));
+            // Cancelling resolves the task with id -1. A cancel arriving after a tap leaves the
+            // tap's result in place.
+            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.None)));
             // The continuation disposes the cancellation registration once any result arrives.
             var userInputTask = taskCompletionSource.Task.ContinueWith(task =>
             {
@@ -69,7 +69,7 @@ namespace BRITEVEX.NotreDameBonus.BonusGameContainer
                     }
 
                     buttonSpin.PostStateMachineEvent("dis");
-                    taskCompletionSource.SetResult(result);
+                    taskCompletionSource.TrySetResult(result);
                 }
             }
 
