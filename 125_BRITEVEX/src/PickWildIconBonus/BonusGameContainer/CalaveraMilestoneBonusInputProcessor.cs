@@ -36,7 +36,7 @@ namespace BRITEVEX.PickWildIconBonus.BonusGameContainer
 
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
             // Cancellation resolves with index -1 instead of faulting the task.
-            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Normal)));
+            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Normal)));
 
             var resultTask = taskCompletionSource.Task.ContinueWith(task =>
                                                                     {
@@ -55,7 +55,7 @@ namespace BRITEVEX.PickWildIconBonus.BonusGameContainer
                 {
                     var rigth = Array.IndexOf(items, selectedItem);
                     UnsubscribeItems(items, SelectItem);
-                    taskCompletionSource.SetResult(new UserActionResult(rigth, UserActionType.Normal));
+                    taskCompletionSource.TrySetResult(new UserActionResult(rigth, UserActionType.Normal));
                 }
             }
         }
