@@ -49,7 +49,7 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
 
             // Cancelling completes the wait with id -1 as a touch, so callers must treat -1 as "no
             // coin".
-            var cancellationToken = token.Register(() => _taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Touch)));
+            var cancellationToken = token.Register(() => _taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Touch)));
 
             // The cancellation registration is released once the wait completes, whichever way it
             // ended.
@@ -109,13 +109,13 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
             switch (selectedButton.Id)
             {
                 case "btn_moreInfo":
-                    _taskCompletionSource.SetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.MoreInfo, userActionType: UserActionType.Interact));
+                    _taskCompletionSource.TrySetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.MoreInfo, userActionType: UserActionType.Interact));
                     return;
                 case "btn_close":
-                    _taskCompletionSource.SetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.Close, userActionType: UserActionType.Interact));
+                    _taskCompletionSource.TrySetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.Close, userActionType: UserActionType.Interact));
                     return;
                 case "btn_sound":
-                    _taskCompletionSource.SetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.Sound, userActionType: UserActionType.Interact));
+                    _taskCompletionSource.TrySetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.Sound, userActionType: UserActionType.Interact));
                     return;
             }
 
@@ -123,7 +123,7 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
             // coin list is reported as the picked id.
             var itemIndex = _allCoins.IndexOf(selectedButton);
 
-            _taskCompletionSource.SetResult(new UserActionResult(userChoose: itemIndex, userActionType: UserActionType.Touch));
+            _taskCompletionSource.TrySetResult(new UserActionResult(userChoose: itemIndex, userActionType: UserActionType.Touch));
         }
     }
 }
