@@ -41,15 +41,14 @@ namespace BRITEVEX.Machines.Games.Game503.Bonus
                     UpdateClickedButtons(startModel, clickModel);
 
                     UnsubscribeButtons(buttons, subscribeAction);
-                    // Calling SetResult a second time throws. Cancelling after a tap, or a tap
-                    // after a cancel, would both try to set the result.
-                    taskCompletionSource.SetResult(new UserActionResult(buttonId, UserActionType.InLimits));
+                    // Cancelling after a tap, or a tap after a cancel, keeps the first result.
+                    taskCompletionSource.TrySetResult(new UserActionResult(buttonId, UserActionType.InLimits));
                 }
             };
 
             // Cancelling completes the wait with -1, so callers must treat a negative id as "no
             // pick".
-            var cancelRegistration = token.Register(() => { taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.InLimits)); });
+            var cancelRegistration = token.Register(() => { taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.InLimits)); });
             var resultTask = taskCompletionSource.Task
                 .ContinueWith(task =>
                 {
