@@ -110,8 +110,8 @@ namespace BRITEVEX.BoosterBonusEpisodes2.BonusGameContainer.Builders
                         });
 
                 // Only the first reward of the first combination listing this item's feature is
-                // used; a null rewards list skips the item, while an empty one throws from First.
-                var rewards = combinations.FirstOrDefault(c => c.features.Any(f => f.id == itemInfo.feature))?.rewards?.First();
+                // used; a null or empty rewards list skips the item.
+                var rewards = combinations.FirstOrDefault(c => c.features.Any(f => f.id == itemInfo.feature))?.rewards?.FirstOrDefault();
 
                 if (rewards != null)
                 {
