@@ -151,8 +151,8 @@ namespace BRITEVEX.BoosterBonus.BonusGameContainer.Builders
                 // An item is matched to the first combination that has a feature with the same id.
                 // Unmatched items get a null comb and are logged below.
                 var  comb = combinations.FirstOrDefault(c => c.features.Any(f => f.id == itemInfo.feature));
-                // Only the first reward counts. An empty rewards array makes First() throw.
-                var reward = comb?.rewards?.First();
+                // Only the first reward counts; an empty rewards array is logged below.
+                var reward = comb?.rewards?.FirstOrDefault();
                 if (reward != null)
                 {
                     switch (reward.type)
