@@ -366,12 +366,13 @@ namespace BRITEVEX.Jackpot.UI
                 betButton.HideTooltip();
             }
 
-            // The status depends only on userMaxBet against jackpotMinBet, not on the chosen bet.
+            // The status is judged against the chosen bet, the same way a button click does, or
+            // against userMaxBet when no bet is affordable.
             // Example: userMaxBet 300, jackpotMinBet 500 and bets 100, 500, 1000, 5000 give index
             // 0, bet 100, TrainingMode. With userMaxBet 50 nothing is affordable, and the result
             // is still index 0, bet 100.
             _backButtonEligibilityResult = new EligibilityResult(bestEligibilityBetIndex, bestEligibilityBet,
-                userMaxBet < jackpotMinBet ? EligibilityStatus.TrainingMode : EligibilityStatus.Play);
+                Math.Min(bestEligibilityBet, userMaxBet) < jackpotMinBet ? EligibilityStatus.TrainingMode : EligibilityStatus.Play);
             return this;
         }
 
