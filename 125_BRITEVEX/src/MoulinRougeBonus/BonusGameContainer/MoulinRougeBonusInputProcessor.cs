@@ -41,7 +41,7 @@ namespace BRITEVEX.MoulinRougeBonus.BonusGameContainer
 			// On cancellation the result is (-1, Touch), which callers can tell apart from a real
 			// tap because its index is -1.
 			var cancellationTokenRegistration = token
-				.Register(() => taskCompletionSource.SetResult(new UserActionResult(-1,
+				.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1,
 					UserActionType.Touch)));
 
 			var task = taskCompletionSource.Task
@@ -86,7 +86,7 @@ namespace BRITEVEX.MoulinRougeBonus.BonusGameContainer
 							break;
 					}
 
-					taskCompletionSource.SetResult(result);
+					taskCompletionSource.TrySetResult(result);
 				}
 			};
 			// The overlay is enabled only after the handler is attached, so no tap lands before
