@@ -41,14 +41,14 @@ namespace BRITEVEX.SweetToothPrizeWheel.BonusGameContainer.Model
                 taskCompletionSource.TrySetResult(new UserActionResult(-1));
             });
 
-            // The continuation is passed the same token, so after cancellation the returned task
-            // ends up cancelled rather than yielding -1.
+            // The continuation is not passed the token, so after cancellation the returned task
+            // still yields -1.
             var continuation = taskCompletionSource.Task.ContinueWith((task) =>
             {
                 Log.Info(LogCategory.Machine, $"Task of waiting for user input has completed with result: {task.Result}");
                 cancellationTokenRegistration.Dispose();
                 return task.Result;
-            }, token);
+            }, CancellationToken.None);
             
             void SelectedChangedHandler(WidgetNode selectedItem, Monosyne.Events.AbstractTouchEvent touchEvent)
             {
