@@ -66,13 +66,12 @@ namespace BRITEVEX.BoosterBonus.BonusGameContainer.InputProcessor
 				startButton.TouchEvent -= subscribe;
 				taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.NotSet));
 			});
-			// Disposes the registration once the result exists; passing the token means a
-			// cancelled token can cancel this continuation too.
+			// Disposes the registration once the result exists, also after a cancel.
 			var task = taskCompletionSource.Task.ContinueWith(task2 =>
 			{
 				cancellationTokenRegistration.Dispose();
 				return task2.Result;
-			}, token);
+			}, CancellationToken.None);
 			
 			return task;
 		}
