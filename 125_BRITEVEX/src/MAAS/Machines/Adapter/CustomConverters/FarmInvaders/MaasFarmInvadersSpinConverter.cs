@@ -28,9 +28,9 @@ namespace BRITEVEX.MAAS.Machines.Adapter.CustomConverters.FarmInvaders
                 ? playedFreeSpinAmount > totalFreeSpins ? totalFreeSpins : playedFreeSpinAmount
                 : 1;
 
-            // Uses the unclamped played count, so played 12, total 10 yields total 12 and played
-            // 10.
-            totalFreeSpins = totalFreeSpins < oldPlayedFreeSpins ? oldPlayedFreeSpins : totalFreeSpins;
+            // Total never ends below the clamped played count: played 12, total 10 gives
+            // 10 of 10.
+            totalFreeSpins = totalFreeSpins < playedFreeSpinAmount ? playedFreeSpinAmount : totalFreeSpins;
 
             spinResult.totalFreeSpins = totalFreeSpins;
             spinResult.freeSpins = playedFreeSpinAmount;
