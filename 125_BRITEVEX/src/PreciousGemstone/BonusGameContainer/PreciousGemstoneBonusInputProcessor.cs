@@ -36,7 +36,7 @@ namespace BRITEVEX.PreciousGemstone.BonusGameContainer
             // Cancelling completes the wait with index -1 as an Input result, not as a cancelled
             // task.
             var cancellationTokenRegistration = token.Register(() =>
-                taskCompletionSource.SetResult(new UserActionResult(-1, UserActionType.Input)));
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Input)));
             var waiter = taskCompletionSource.Task.ContinueWith(task =>
             {
                 // The continuation releases the token registration whichever way the wait ends.
@@ -55,7 +55,7 @@ namespace BRITEVEX.PreciousGemstone.BonusGameContainer
                 var result = selectedItem.Id == "btn_moreInfo"
                     ? new UserActionResult(0, UserActionType.InfoDialog)
                     : new UserActionResult(Array.IndexOf(items, selectedItem), UserActionType.Input);
-                taskCompletionSource.SetResult(result);
+                taskCompletionSource.TrySetResult(result);
             };
             SubscribeItems(items, onItemTouched);
 
