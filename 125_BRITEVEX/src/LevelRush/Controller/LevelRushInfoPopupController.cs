@@ -246,7 +246,10 @@ namespace BRITEVEX.LevelRush.Controller
                 _assetsHandler.DefaultDownloadTimeout))
             {
                 // Reason "1" marks an asset load failure, as opposed to "0" for a stop.
-                _slotomaniaAnalytics.LogEvent(ES.LevelRushProgressPopupImpressionFailEvent("1", _model.ChallengeId));
+                if (!StopToken.IsCancellationRequested)
+                {
+                    _slotomaniaAnalytics.LogEvent(ES.LevelRushProgressPopupImpressionFailEvent("1", _model.ChallengeId));
+                }
                 Log.Info("Resources by tag level_rush were not loaded.");
                 return false;
             }
