@@ -91,7 +91,7 @@ namespace BRITEVEX.LevelRushRally.ChallengeFailed.Presenter
             }
             else
             {
-                await AddChild<ErrorPresenter>()
+                await AddChild<ErrorPresenter>(ViewContextConfiguration)
                     .Observe();
             }
 
