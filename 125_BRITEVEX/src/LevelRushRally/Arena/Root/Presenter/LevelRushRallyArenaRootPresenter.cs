@@ -61,8 +61,7 @@ namespace BRITEVEX.LevelRushRally.Arena.Root.Presenter
 
         private async Task<Unit> TryStartArenaFlow(bool isLoaded)
         {
-            // A false loading result shows the error screen, which does not use
-            // ConfigurePresenter.
+            // A false loading result shows the error screen in the locked context too.
             if (isLoaded)
             {
                 await AddChild<LevelRushRallyArenaPresenter>(ConfigurePresenter)
@@ -70,7 +69,7 @@ namespace BRITEVEX.LevelRushRally.Arena.Root.Presenter
             }
             else
             {
-                await AddChild<ErrorPresenter>()
+                await AddChild<ErrorPresenter>(ConfigurePresenter)
                     .Observe();
             }
 
