@@ -10,6 +10,7 @@ namespace BRITEVEX.Machines.Games.Game516.Slot.FakeReels
     internal class Episodes2IconEnumeratorProvider : IconEnumeratorProviderBase
     {
         private ISlotComponents516Configuration _configuration;
+        private readonly Random _random = new Random();
 
         public Episodes2IconEnumeratorProvider(ISlotComponents516Configuration configuration)
         {
@@ -29,7 +30,7 @@ namespace BRITEVEX.Machines.Games.Game516.Slot.FakeReels
                 ConfigDataSource.SlotParams.SlotColumns,
                 ConfigDataSource.SlotParams.SlotRows,
                 ConfigDataSource.SlotParams.Symbols,
-                _ => _configuration.CommonIcons[new Random().Next(0, iconIds.Count)]);
+                _ => _configuration.CommonIcons[_random.Next(0, iconIds.Count)]);
         }
     }
 }
