@@ -172,9 +172,8 @@ namespace BRITEVEX.MAAS.Machines
             }
             catch (Exception e)
             {
-                // Only the inner exception is kept, so a conversion error without one is rethrown
-                // with no cause.
-                throw new NoResponseException($"Response is empty or structure is not correct",e.InnerException);
+                // The caught exception is kept as the inner exception.
+                throw new NoResponseException($"Response is empty or structure is not correct",e);
             }
         }
 
