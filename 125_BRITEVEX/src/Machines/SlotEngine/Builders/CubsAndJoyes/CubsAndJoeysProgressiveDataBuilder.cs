@@ -24,7 +24,7 @@ namespace BRITEVEX.Machines.SlotEngine.Builders.CubsAndJoyes
   /// It also stores the premium segment flag and refreshes the puzzle-coin balance after the wheel
   /// or FTUE bonus.
   /// </summary>
-  public class CubsAndJoeysProgressiveDataBuilder : IArtBuilder
+  public class CubsAndJoeysProgressiveDataBuilder : IArtBuilder, IDisposable
   {
     private const int ProgressiveMeterId = 0;
     private const int ProgressiveCounterId = 1;
