@@ -20,7 +20,7 @@ namespace BRITEVEX.Machines.SlotEngine.Builders.CubsAndJoyes
   /// layout and the win-line icons for the sticky icon ids. It also sets a first-spin flag when a
   /// super free-spin bonus ends.
   /// </summary>
-  public class CubsAndJoeysFreeSpinsDataBuilder : IArtBuilder
+  public class CubsAndJoeysFreeSpinsDataBuilder : IArtBuilder, IDisposable
   {
     private readonly IEventBusService _subscriber;
     private readonly List<IDisposable> _subscriptions;
