@@ -174,10 +174,10 @@ namespace BRITEVEX.Dashes.Bank.Service
                 lambda = () =>
                 {
                     // The handler removes itself, so later updates do not set the result again; a
-                    // cancel after an update would still call SetResult a second time.
+                    // cancel racing an update is ignored by TrySetResult.
                     service.BankModelUpdated -= lambda;
                     tokenRegistration?.Dispose();
-                    taskSource.SetResult(service.DashesBankModel);
+                    taskSource.TrySetResult(service.DashesBankModel);
                 };
                 service.BankModelUpdated += lambda;
 
