@@ -250,6 +250,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StoryMajorBonusLabelsEveryOuterSectorWhenAnInnerSectorHasNoFreeSpinsMode()
+        {
+            // As above, with inner sector 8 (feature 9) paying free-spins mode 0, so the inner wheel has one label fewer.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 16).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":false,\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":" +
+                (f <= 8 ? $"{{\"amount\":{f}}}" : $"{{\"fsMode\":{f - 9},\"totalBetValue\":200}}") + "}]}"));
+            Start("GetMeAStoryRoyalSpins", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}");
+
+            // The start button is enabled once the preview has played. The last outer sector pays 8 spins, shown capped
+            // at the 4 game fields.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Disabled == false), 10000);
+            Assert.Equal("4", _app.Host.Run(() => TextOf("wheel_anim_7")));
+            Assert.Equal("3", _app.Host.Run(() => TextOf("wheel_anim_2")));
+        }
+
+        [Fact]
         public void TwoWheelBonusStopsItsWheelsOnTheServersSectorsAndGrantsTheRewardFromItsEndPopup()
         {
             // Sectors 0-7 on one wheel (group 0, spins) and 8-15 on the other (group 1, free-spins modes).

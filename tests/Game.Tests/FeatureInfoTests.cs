@@ -6,11 +6,13 @@ using Autofac;
 using BRITEVEX.FeatureInfo.API.Context;
 using BRITEVEX.FeatureInfo.Common.Bootstrap.Command;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.View;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.View;
 using BRITEVEX.Orchestrator.Registration;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.UI.Controls.V3;
 using SF.Common.View;
+using SF.Common.View.Communication;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Xunit;
@@ -127,6 +129,22 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => Popup() != null);
             _app.Host.Run(() => Assert.False(Popup()._videoBtn.Visible));
+        }
+
+        [Fact]
+        public void APackWithoutPagesShowsTheErrorPopupInsteadOfAnEmptyScreen()
+        {
+            _server.Store("assets", new JArray(new JObject
+            {
+                ["id"] = "feature_info_tips",
+                ["data"] = new JArray(Item("feature_info_manifest", 3, "{\"pageResources\":[]}"))
+            }).ToString());
+            var screen = ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View;
+
+            Open();
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ErrorPopup>(screen) != null));
+            Assert.Null(Popup());
         }
 
         public void Dispose()

@@ -231,6 +231,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BackingOutOfTheEligibilityScreenGivesItsHighestAllowedBetWithThatBetsStatus()
+        {
+            JackpotStartGameParams given = null;
+            using var heard = _app.Resolve<IEventBusService>().Subscribe<JackpotStartGameParams>("StartStopSlot", "JackpotResponse", p => given = p);
+            // The screen's bets are 100, 200 and 600 and the jackpot needs 300, while machine 15's highest total bet is 500.
+            var loaded = LoadMachine15WithItsJackpot(
+                "{\"enabled\":true,\"jackpots\":[{\"id\":5,\"kind\":\"SuperJackpot\",\"eligibility_screen\":true,\"pools\":[" +
+                "{\"type\":\"Eligibility\",\"prize\":0,\"min_bet_amount\":300},{\"type\":\"Minor\",\"prize\":1000,\"min_bet_amount\":300}," +
+                "{\"type\":\"Major\",\"prize\":5000,\"min_bet_amount\":300},{\"type\":\"Grand\",\"prize\":20000,\"min_bet_amount\":300}," +
+                "{\"type\":\"Super\",\"prize\":90000,\"min_bet_amount\":600}]}],\"games\":[{\"machine_id\":15,\"jackpot_id\":5,\"eligibility_screens\":[{\"bets\":[100,200,600]}]}]," +
+                "\"progression\":null}");
+
+            // The player backs out: the highest bet allowed, 200, is below the jackpot's minimum.
+            var screen = Shown<SuperJackpotEligibilityScreenPopup>();
+            _app.Host.Run(() => screen.BackButton());
+            loaded.GetAwaiter().GetResult();
+
+            FeatureLogin.WaitUntil(() => given != null);
+            Assert.Equal((200d, EligibilityStatus.NotEligibleForMinor), ((double)given.TotalBet, given.Status));
+        }
+
+        [Fact]
         public void ASuperJackpotWonInASpinPlaysItsMiniGameAndTheSlotGoesOn()
         {
             _server.Store("minigames/create", "{\"mini_game_id\":9,\"mini_game\":{\"version\":2,\"steps\":[]}}");

@@ -115,6 +115,27 @@ namespace Game.Tests
             Assert.Contains("\"userId\":\"7\"", Uri.UnescapeDataString(_server.RequestsTo("smart-bets/external/bets/v3").Single().Query));
         }
 
+        [Fact]
+        public async Task FractionalBetKeysAreReadAlikeUnderACultureWithADecimalComma()
+        {
+            // The service's keys are written with a dot; the device's culture separates decimals with a comma.
+            _server.Store("smart-bets/external/bets/v3", "{\"data\":{\"bets\":{\"0.5\":\"t-half\",\"100\":\"t-100\"},\"lastBet\":100}}");
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                await _machine.Resolve<IBetTokenStorage>().UpdateBetValues();
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+
+            var provider = _machine.Resolve<IBetTokenProvider>();
+            Assert.Equal(new[] { 0.5d, 100d }, provider.GetBetValues());
+            Assert.Equal("t-half", provider.GetBetToken(0.5));
+        }
+
         public void Dispose()
         {
             _machine.Dispose();

@@ -746,6 +746,40 @@ namespace Game.Tests
             Assert.Contains("\"machineId\":526", Uri.UnescapeDataString(_server.RequestsTo("smart-bets/external/bets/v3").Single().Query));
         }
 
+        [Fact]
+        public void MaasMachine526sBetMovesToTheNearestOfItsReloadedBetLevels()
+        {
+            LoadMaas526();
+            // The reloaded levels no longer hold the bet of 100 (of 100 and 200); the nearest of them, 150, takes its place.
+            _server.Store("smart-bets/external/bets/v3", "{\"data\":{\"bets\":{\"150\":\"t-150\",\"500\":\"t-500\"},\"lastBet\":150}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var updated = 0;
+            var bets = new System.Collections.Concurrent.ConcurrentQueue<double>();
+            using (bus.Subscribe<double>("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", bets.Enqueue))
+            using (bus.SubscribeSimple("BRITEVEX.Machines:ResponseTracker", "TotalBetsUpdated", () => Interlocked.Exchange(ref updated, 1)))
+            {
+                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:ResponseTracker", "ReloadBetsRequest"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref updated) == 1, 30000);
+            }
+            Assert.Equal(150d, bets.Last());
+        }
+
+        [Fact]
+        public void MaasMachine526ReportsAFailedBetsReloadWhenTheSmartBetsAnswerCannotBeRead()
+        {
+            LoadMaas526();
+            // A bet level the smart bets service sends that is not a number: the reload fails, and the response tracker says
+            // so (the bet mode selector closes its popup on it), rather than waiting for ever.
+            _server.Store("smart-bets/external/bets/v3", "{\"data\":{\"bets\":{\"abc\":\"t-100\"},\"lastBet\":100}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var failed = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:ResponseTracker", "TotalBetsUpdateFailed", () => Interlocked.Exchange(ref failed, 1)))
+            {
+                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:ResponseTracker", "ReloadBetsRequest"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref failed) == 1, 30000);
+            }
+        }
+
         /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
         private IReadOnlyList<IComponentType> ComposedByTheMachineTables(int id) => ComposedByTheMachineTables(_session, id);
 
