@@ -96,8 +96,8 @@ namespace BRITEVEX.MAAS.Machines.Games.Game528.Animations
 
             if (iconInfos.Count > 0)
             {
-                // All icons are taken to be in the field of the first icon, and the sound comes
-                // from the first icon's symbol.
+                // Each icon plays on the engine of its own field; the sound comes from the first
+                // icon's symbol.
                 var reelEngine = _multiEngineReelEngineComponent.ReelEngines[iconInfos[0].GameFieldIndex];
                 var sound = reelEngine.IconModel.GetIconSound(iconInfos[0].IconId);
 
@@ -109,7 +109,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game528.Animations
                 
                 foreach (var iconInfo in iconInfos)
                 {
-                    parallelActionBuilder.Add(new PlayIconAnimationAction(reelEngine, iconInfo, SlotConstants.AnimationNames.Win));
+                    parallelActionBuilder.Add(new PlayIconAnimationAction(_multiEngineReelEngineComponent.ReelEngines[iconInfo.GameFieldIndex], iconInfo, SlotConstants.AnimationNames.Win));
                 }
                 
                 actionBuilder.AppendBuilder(parallelActionBuilder);
