@@ -69,11 +69,10 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
         protected override async void OnInitialize()
         {
             _tokenSource = new CancellationTokenSource();
-            var token = _tokenSource.Token;
             // The preview may be null on a recoverable service failure and is passed on as is.
             _bonusGameApiPreviewDto = await _boosterBonusEpisodes2Service.GetGamePreview("Bonus_Booster");
 
-            if (!token.IsCancellationRequested)
+            if (IsControllerAlive)
             {
                 // The view controller gets its dependencies by hand because it also needs the
                 // fetched preview and launch mode.
@@ -98,8 +97,6 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Controllers
 
         protected override void OnDispose()
         {
-            _tokenSource?.Cancel();
-            _tokenSource?.Dispose();
         }
     }
 }

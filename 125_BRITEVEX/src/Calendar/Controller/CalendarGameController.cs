@@ -376,7 +376,7 @@ namespace BRITEVEX.Calendar.Controller
                 {
                     return;
                 }
-                if (IsControllerAlive && _calendarModel.ResourcesAreReady)
+                if (_calendarModel.ResourcesAreReady)
                 {
                     await PrepareCalendar();
                     return;

@@ -175,7 +175,6 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 				// The caller's completion source is signalled even if this controller was
 				// disposed while the game ran.
 				openCasinoBonusParams.CompletionSource.TrySetResult();
-				if (!IsControllerAlive) return;
 			}
 			catch (Exception ex)
 			{
@@ -253,10 +252,6 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 				// change does not start it again.
 				_hasCasinoBonus = false;
 				await RecoveryCasinoBonus();
-				if (!IsControllerAlive)
-				{
-					return;
-				}
 			}
 		}
 

@@ -42,7 +42,6 @@ namespace BRITEVEX.GiftCoupons.Controller
         private readonly GenericCommandProxy _genericCommandProxy;
         private readonly IExternalCardViewManager _cardViewManager;
         private readonly ICollectiblesApi _collectiblesApi;
-        private readonly IExecutionStrategies _executionStrategies;
 
         public GiftCouponSendCardsController(
             IUIFactory uiFactory,
@@ -56,8 +55,7 @@ namespace BRITEVEX.GiftCoupons.Controller
             GenericCommandProxy genericCommandProxy,
             IExternalCardViewManager cardViewManager,
             ICollectiblesApi collectiblesApi,
-            ICommandFactory commandFactory,
-            IExecutionStrategies executionStrategies)
+            ICommandFactory commandFactory)
             : base(
                 uiFactory,
                 overlayFactory,
@@ -72,7 +70,6 @@ namespace BRITEVEX.GiftCoupons.Controller
             _genericCommandProxy = genericCommandProxy;
             _cardViewManager = cardViewManager;
             _collectiblesApi = collectiblesApi;
-            _executionStrategies = executionStrategies;
             CouponType = CouponType.SendCardsAsGift;
         }
 
@@ -141,8 +138,7 @@ namespace BRITEVEX.GiftCoupons.Controller
                     // before tracking and the social request.
                     try
                     {
-                        await Exec.AsyncBlock(() => _collectiblesApi.GiftCard(friendsToSend.FirstOrDefault(), cardsToSend))
-                            .Build();
+                        await _collectiblesApi.GiftCard(friendsToSend.FirstOrDefault(), cardsToSend);
                     }
                     catch (Exception e)
                     {

@@ -166,13 +166,13 @@ namespace BRITEVEX.HeroesMiniGames.Controller
                 rewardModel = arenaReward;
             }
 
-            // The close button is turned on before the empty-reward check, so the player can leave
-            // even on an error path.
             if (!IsControllerAlive) return;
 
+            // The close button is turned on before the empty-reward check, so the player can leave
+            // even on an error path.
             _view.SetCloseButtonActive(true);
 
-            if (!IsControllerAlive || rewardModel.IsEmpty)
+            if (rewardModel.IsEmpty)
             {
                 _view.DoClose(HeroesOneOfThreeMiniGameViewResult.Error);
                 return;

@@ -186,7 +186,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging
                     // A new round has started while cards from the previous round are still held.
                     // They are emitted here, tagged with the new round's number, and this
                     // message's own cards are not added to any composite.
-                    if (!iterationIsTheSame && affectedCardIds.Any())
+                    if (!iterationIsTheSame)
                     {
                         if (isLast) finalizePayloads();
                         addComposite(args.Iteration);

@@ -113,8 +113,8 @@ namespace BRITEVEX.Adventures.View.Map
                 if (_gameModel.ProgressState != ProgressState.Completed)
                 {
                     _gameDownloadState = ProgressState.Awaiting;
-                    // This subscription is removed only when progress reaches Completed. If
-                    // SetModel is called again before that, a second subscription is added.
+                    // This subscription is removed when progress reaches Completed or the view is
+                    // disposed. If SetModel is called again before that, a second subscription is added.
                     FramePulse.FramePulsate += OnFramePulsate;
                 }
 
@@ -277,8 +277,8 @@ namespace BRITEVEX.Adventures.View.Map
         }
 
         /// <summary>
-        /// Detaches the Refreshed handler so the game model does not keep this view alive after
-        /// disposal.
+        /// Detaches the Refreshed and frame handlers so the game model and the frame pulse do not
+        /// keep this view alive after disposal.
         /// </summary>
         protected override void Dispose(bool disposing)
         {

@@ -11,6 +11,7 @@ using BRITEVEX.CasinoGuard.Service.Interface;
 using Monosyne.Scene.V3;
 using BRITEVEX.CasinoGuard.Rewards;
 using BRITEVEX.CasinoGuard.Tooltips.TextProvider;
+using Monosyne.Ext;
 using BRITEVEX.SkuHandler.API.Factory;
 using BRITEVEX.SkuHandler.API.Model;
 using System.Threading;
@@ -67,10 +68,7 @@ namespace BRITEVEX.CasinoGuard.SKUsIcons.Factory
             // Checked after the await so a cancelled request does not hand back an icon.
             if (token.IsCancellationRequested)
             {
-                foreach (var created in fallbackResult)
-                {
-                    created?.Dispose();
-                }
+                fallbackResult.DisposeAll();
                 token.ThrowIfCancellationRequested();
             }
 

@@ -11,6 +11,7 @@ using BRITEVEX.CasinoGuard.Service.Interface;
 using Monosyne.Scene.V3;
 using BRITEVEX.CasinoGuard.Rewards;
 using BRITEVEX.CasinoGuard.Tooltips.TextProvider;
+using Monosyne.Ext;
 using BRITEVEX.SkuHandler.API.Factory;
 using BRITEVEX.SkuHandler.API.Model;
 using System.Threading;
@@ -70,10 +71,7 @@ namespace BRITEVEX.CasinoGuard.SKUsIcons.Factory
             // returning the created icon.
             if (token.IsCancellationRequested)
             {
-                foreach (var createdIcon in fallbackResult)
-                {
-                    createdIcon?.Dispose();
-                }
+                fallbackResult.DisposeAll();
                 token.ThrowIfCancellationRequested();
             }
 

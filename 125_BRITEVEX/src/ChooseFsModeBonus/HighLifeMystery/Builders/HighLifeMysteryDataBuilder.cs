@@ -147,9 +147,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders
 					};
 					var table = JsonConvert.DeserializeAnonymousType(rewardInfo, setting);
 
-					var multiplierSettings = new { combinationId = -1, multipliers = new [] {1,2,3}}; 
-					var multiplierTable = JsonConvert.DeserializeAnonymousType(combination.info.ToString(), multiplierSettings);
-					multipliers = multiplierTable.multipliers ?? multiplierSettings.multipliers; 
+					multipliers = GetCombinationMultipliers(combination);
 					
 					freeSpinsRewardDataDto = new BonusFreeSpinsRewardDataDto(_bonusGameData,
 						(int)(table.amount),

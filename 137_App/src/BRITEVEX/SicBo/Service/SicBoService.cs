@@ -19,14 +19,13 @@ namespace BRITEVEX.SicBo.Service
     public class SicBoService : ISicBoService
     {
         private const string SicBoMultiplierMessage = "sicBo.collecting.update.multiplier";
-        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+        private readonly CompositeDisposable _subscriptions = new CompositeDisposable();
         private readonly ISicBoApi _sicBoApi;
         private readonly IExecutionStrategies _executionStrategies;
         private readonly IRenvatraMessagingService _messagingService;
         private readonly SicBoModel _model = new SicBoModel();
         private readonly SicBoConfigModel _modelConfig = new SicBoConfigModel();
         private SicBoBonusInfoModel _sicBoInfo;
-        private bool _disposed;
 
         public SicBoService(ISicBoApi sicBoApi, IExecutionStrategies executionStrategies, IRenvatraMessagingService messagingService)
         {
@@ -38,9 +37,7 @@ namespace BRITEVEX.SicBo.Service
 
         public void Dispose()
         {
-            _disposed = true;
-            _subscriptions.DisposeAll();
-            _subscriptions.Clear();
+            _subscriptions.Dispose();
         }
 
         public async Task<SicBoInfoModel> GetSicBoState(string gameId)
@@ -111,12 +108,8 @@ namespace BRITEVEX.SicBo.Service
 
         private async Task SubscribeForMessages()
         {
-            var subscription = await _messagingService.Messenger.Subscribe<MultiplierDto>(SicBoMultiplierMessage, OnNewMultiplier,
-                replayMode: global::Messaging.MessageReplayMode.Last, filter: null);
-            if (_disposed)
-                subscription.Dispose();
-            else
-                _subscriptions.Add(subscription);
+            _subscriptions.Add(await _messagingService.Messenger.Subscribe<MultiplierDto>(SicBoMultiplierMessage, OnNewMultiplier,
+                replayMode: global::Messaging.MessageReplayMode.Last, filter: null));
         }
 
         private Task OnNewMultiplier(global::Messaging.Message<MultiplierDto> response)

@@ -38,10 +38,7 @@ namespace BRITEVEX.MAAS.Machines.Components.FarmInvaders
 
         protected override void OnDispose()
         {
-            foreach ( var subscription in _subscriptions )
-            {
-                subscription.Dispose();
-            }
+            _subscriptions.DisposeAll();
             _subscriptions.Clear();
             base.OnDispose();
         }

@@ -21,7 +21,6 @@ namespace BRITEVEX.MAAS.Machines.Adapter.CustomConverters.FarmInvaders
             if(playedFreeSpinAmount == 0 && totalFreeSpins == 0)
                 return;
             
-            var oldPlayedFreeSpins = playedFreeSpinAmount;
             // Played is clamped to total, and zero becomes 1. Example: played 0, total 10 gives 1
             // of 10; played 12, total 10 gives 10.
             playedFreeSpinAmount = playedFreeSpinAmount != 0

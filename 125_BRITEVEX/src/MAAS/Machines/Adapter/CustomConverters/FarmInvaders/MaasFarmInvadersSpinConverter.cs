@@ -22,7 +22,6 @@ namespace BRITEVEX.MAAS.Machines.Adapter.CustomConverters.FarmInvaders
             if(playedFreeSpinAmount == 0 && totalFreeSpins == 0)
                 return;
             
-            var oldPlayedFreeSpins = playedFreeSpinAmount;
             // Same clamping as on restore: played 0 becomes 1, played above total becomes total.
             playedFreeSpinAmount = playedFreeSpinAmount != 0
                 ? playedFreeSpinAmount > totalFreeSpins ? totalFreeSpins : playedFreeSpinAmount

@@ -364,10 +364,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Tooltips
             
             StateMachine.Idle.Entering -= IdleOnEntered;
             StateMachine.Idle.Exited -= IdleOnExited;
-            foreach (var subscription in _subscriptions)
-            {
-                subscription.Dispose();
-            }
+            _subscriptions.DisposeAll();
             _subscriptions.Clear();
             if (_touchSolver == null)
             {
