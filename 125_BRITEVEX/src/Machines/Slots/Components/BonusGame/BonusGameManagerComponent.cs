@@ -209,7 +209,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame
             {
                 StartBonusGame();
             }
-            else
+            else if (_currentBonusGameData.Equals(bonusGameData))
             {
                 Status.State = FeatureState.Idle;
             }
