@@ -21,6 +21,10 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 
         private readonly MachinesEventAggregator _machinesEventAggregator;
 
+        private readonly AutospinFeature _autospinFeature;
+
+        private readonly SlotStateProvider _slotStateProvider;
+
         public AutoSpinPresenter(
             BottomPanelItemFactory factory,
             IAutoSpin autoSpin,
@@ -34,6 +38,8 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
             
             this._autoSpin = autoSpin;
             this._machinesEventAggregator = machinesEventAggregator;
+            this._autospinFeature = autospinFeature;
+            this._slotStateProvider = slotStateProvider;
             // Values are given before the handlers are attached.
             autoSpin.Init(autospinValues);
             autoSpin.AutoSpin += autospinFeature.BeginAutospin;
@@ -42,8 +48,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 
             slotStateProvider.StateChanged += this.SlotStateOnStateChanged;
 
-            // Only this subscription is removed in Dispose; the auto-spin and slot state handlers
-            // stay attached.
+            // This subscription and the auto-spin and slot state handlers are removed in Dispose.
             this._machinesEventAggregator.UpdateAutoSpinCounter.Subscribe(this.SetSpinCount);
         }
 
@@ -87,6 +92,10 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
         public void Dispose()
         {
             this._machinesEventAggregator.UpdateAutoSpinCounter.Unsubscribe(this.SetSpinCount);
+            this._autoSpin.AutoSpin -= this._autospinFeature.BeginAutospin;
+            this._autoSpin.StopAutoSpin -= this._autospinFeature.StopAutospin;
+            this._autoSpin.InvokePanel -= this.OnInvokePanel;
+            this._slotStateProvider.StateChanged -= this.SlotStateOnStateChanged;
         }
 
         protected virtual void SetSpinCount(int value)
