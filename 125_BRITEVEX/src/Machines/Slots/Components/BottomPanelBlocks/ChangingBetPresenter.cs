@@ -47,11 +47,11 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
                 () => !_buttonsBlock.IncreaseButtonState.HasFlag(WidgetState.Touch) 
                     || _buttonsBlock.IncreaseButtonState.HasFlag(WidgetState.Disabled) 
                     || CurrentTotalBetIsMax());
-            // The disabled check reads the increase button's state, not the decrease button's; the
+            // The disabled check reads the decrease button's own state; the
             // repeat also ends when the touch is released or the total bet reaches the minimum.
             _decreaseLongClickRepeater = new ActionRepeater(new GameTimer(RepeatInterval), OnBetDecreaseClick, 
                 () => !_buttonsBlock.DecreaseButtonState.HasFlag(WidgetState.Touch) 
-                    || _buttonsBlock.IncreaseButtonState.HasFlag(WidgetState.Disabled) 
+                    || _buttonsBlock.DecreaseButtonState.HasFlag(WidgetState.Disabled) 
                     || CurrentTotalBetIsMin());
         }
 
