@@ -45,11 +45,11 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
                 () => !_buttonsBlock.IncreaseButtonState.HasFlag(WidgetState.Touch) 
                     || _buttonsBlock.IncreaseButtonState.HasFlag(WidgetState.Disabled) 
                     || CurrentTotalBetIsMax());
-            // The disabled check reads the increase button's state; the repeat also ends on
+            // The disabled check reads the decrease button's state; the repeat also ends on
             // release or when the total bet equals MinTotalBet.
             _decreaseLongClickRepeater = new ActionRepeater(new GameTimer(RepeatInterval), OnDecreaseClick,
                 () => !_buttonsBlock.DecreaseButtonState.HasFlag(WidgetState.Touch)
-                    || _buttonsBlock.IncreaseButtonState.HasFlag(WidgetState.Disabled) 
+                    || _buttonsBlock.DecreaseButtonState.HasFlag(WidgetState.Disabled) 
                     || CurrentTotalBetIsMin());
         }
 
