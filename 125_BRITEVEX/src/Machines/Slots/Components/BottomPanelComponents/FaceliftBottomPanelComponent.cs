@@ -88,7 +88,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelComponents
         MachinesEventAggregator _machinesEventAggregator;
         private List<IDisposable> _subscribeBottomLock;
         private List<IDisposable> _subscriptions;
-        public bool IsUnlocked => _lockControlManager.IsUnlocked;
+        public bool IsUnlocked => _lockControlManager == null || _lockControlManager.IsUnlocked;
         LockControlManager _lockControlManager;
 
         CustomSpinStopPanel _spinStopPanel;
