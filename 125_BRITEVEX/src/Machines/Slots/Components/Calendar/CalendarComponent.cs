@@ -342,7 +342,7 @@ namespace BRITEVEX.Machines.Slots.Components.Calendar
         /// </summary>
         private void OnCalendarClosed()
         {
-            if (_miniGameRewards.Any())
+            if (_miniGameRewards != null && _miniGameRewards.Any())
             {
                 CheckForReward();
                 _miniGameRewards = new object[0];
