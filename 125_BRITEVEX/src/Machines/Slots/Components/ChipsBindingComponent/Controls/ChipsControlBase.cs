@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Threading.Tasks;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
@@ -32,6 +33,7 @@ namespace BRITEVEX.Machines.Slots.Components.ChipsBindingComponent.Controls
         private readonly Func<TNode> _nodeFunc;
         protected readonly ChipsControlSettings ChipsSettings;
         private bool _dataUpdated;
+        private volatile bool _disposed;
         private readonly IChipsService _chipsService;
 
         public event Action<IChipsControl> DataUpdated = a => { };
@@ -53,7 +55,7 @@ namespace BRITEVEX.Machines.Slots.Components.ChipsBindingComponent.Controls
 
             // Runs without awaiting from the constructor, so pushes may arrive before or after the
             // start data loads. If the control is disposed before the subscription completes, the
-            // subscription is never disposed.
+            // subscription is disposed as soon as it arrives.
             Subscribe(chipsSettings.GroupId, chipsService);
         }
 
@@ -90,6 +92,7 @@ namespace BRITEVEX.Machines.Slots.Components.ChipsBindingComponent.Controls
 
         public void Dispose()
         {
+            _disposed = true;
             _subscription?.Dispose();
         }
 
@@ -105,9 +108,23 @@ namespace BRITEVEX.Machines.Slots.Components.ChipsBindingComponent.Controls
 
         private async Task Subscribe(string topic, IChipsService chipsService)
         {
-            _subscription = await chipsService.Subscribe<TMessageData>(
-                string.Format(MessagePattern, topic),
-                OnDataUpdated);
+            IDisposable subscription;
+            try
+            {
+                subscription = await chipsService.Subscribe<TMessageData>(
+                    string.Format(MessagePattern, topic),
+                    OnDataUpdated);
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError(ex.ToString());
+                return;
+            }
+            _subscription = subscription;
+            if (_disposed)
+            {
+                subscription?.Dispose();
+            }
         }
 
         private async Task InitData(ChipsControlSettings chipsSettings, IChipsService chipsService)
