@@ -290,6 +290,14 @@ namespace BRITEVEX.Machines.Slots.Components.ChipsProgressBar
                         exception);
                 }
 
+                if (request != null)
+                {
+                    lock (_disposingLockObject)
+                    {
+                        _subscriptions.Remove(request);
+                    }
+                }
+
                 if (request != null && request.IsCanceled)
                 {
                     Log.Warn(LogCategory.Feature, "StartByTrigger was canceled. Trigger:" + trigger + " Tag:" +
