@@ -153,9 +153,10 @@ namespace BRITEVEX.Machines.Slots.Components.Composite
 
             // _isConf stays false until InitData runs, and InitData sets it to false again when
             // the wheel factory is configured.
+            ModifyFreeSpin confModifyFreeSpin = null;
             if (_isConf)
             {
-                _modifyFreeSpinsDtoFactory = CreateModifyFreeSpinsDto(bonusResponse);
+                confModifyFreeSpin = CreateModifyFreeSpinsDto(bonusResponse);
             }
 
             var currentResponse = StateMachine.MakeRequest.CurrentResponse;
@@ -166,7 +167,11 @@ namespace BRITEVEX.Machines.Slots.Components.Composite
             {
                 modifyResponseDto.ModifyFeatureData = new ModifyFeature(bonusResponse.FeatureMessages, bonusResponse.FeatureStates);
             }
-            if (_modifyFreeSpinsDtoFactory != null)
+            if (_isConf)
+            {
+                modifyResponseDto.ModifyFreeSpinData = confModifyFreeSpin;
+            }
+            else if (_modifyFreeSpinsDtoFactory != null)
             {
                 modifyResponseDto.ModifyFreeSpinData = _modifyFreeSpinsDtoFactory.CreateModifyFreeSpinsDto(bonusResponse, currentResponse, previousResponse);
             }
