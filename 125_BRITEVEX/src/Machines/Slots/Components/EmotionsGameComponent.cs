@@ -90,6 +90,10 @@ namespace BRITEVEX.Machines.Slots.Components
             if (!ShouldPlaySound(winAmount))
                 return;
 
+            // Detach from the previous sound so its finish cannot act on the newly chosen one.
+            if (CurrentEmotion != null)
+                CurrentEmotion.Player.PlayingFinished -= PlayerOnPlayingFinished;
+
             // Emotions must hold at least one entry here, since the index is drawn from zero up to
             // its length.
             CurrentEmotion = Emotions[Game.Random.Next(Emotions.Length)];
