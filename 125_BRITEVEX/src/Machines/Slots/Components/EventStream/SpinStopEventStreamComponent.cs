@@ -20,6 +20,7 @@ namespace BRITEVEX.Machines.Slots.Components.EventStream
 		private MachinesViewContext _globalViewContext;
 		private MachinesViewContext _gameViewContext;
 		private string _guid;
+		private int _lockCount;
 
 		#endregion
 
@@ -41,6 +42,7 @@ namespace BRITEVEX.Machines.Slots.Components.EventStream
 		protected override void OnStart()
 		{
 			base.OnStart();
+			_lockCount = 0;
 			_timer.Resume();
 
 			_globalViewContext.ContextLocked += OnContextViewLocked;
@@ -71,11 +73,19 @@ namespace BRITEVEX.Machines.Slots.Components.EventStream
 
 		private void OnContextViewUnlocked()
 		{
-			_timer.Resume();
+			if (_lockCount > 0)
+			{
+				_lockCount--;
+			}
+			if (_lockCount == 0)
+			{
+				_timer.Resume();
+			}
 		}
 
 		private void OnContextViewLocked()
 		{
+			_lockCount++;
 			_timer.Pause();
 		}
 
