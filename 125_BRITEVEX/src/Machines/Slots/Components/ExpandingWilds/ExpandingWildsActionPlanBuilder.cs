@@ -395,6 +395,7 @@ namespace BRITEVEX.Machines.Slots.Components.ExpandingWilds
             lineData.Add(animationDataItem);
 
             return new SequenceInterval(
+                startWilds.ParallelIntervalWithId(StartWildsActionId),
                 GetEnableBottomPanelAction(),
                 new ParallelInterval(stopWilds),
                 new ParallelInterval(
@@ -555,7 +556,7 @@ namespace BRITEVEX.Machines.Slots.Components.ExpandingWilds
                         // animation duration found just above.
                         if (animationData[i].Wilds.Count > 0 && this.wildActivator != null && wildIcon != null)
                         {
-                            longestDuration = wildActivator.AnimationDuration(new ReelActivatorParameters(iconIndex.Reel, wildIcon.Line, wildIcon.DrawableIndex, WildActivator.CycleAnimation));
+                            longestDuration = wildActivator.AnimationDuration(new ReelActivatorParameters(wildIcon.Reel, wildIcon.Line, wildIcon.DrawableIndex, WildActivator.CycleAnimation));
                         }
 
                         actions.Add(ActionPlans.Line.StartAnimationOnIcon(this.engine, iconIndex.Reel, iconIndex.Line, "repeated"));
