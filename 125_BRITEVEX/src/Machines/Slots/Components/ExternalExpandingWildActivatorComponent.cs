@@ -180,6 +180,8 @@ namespace BRITEVEX.Machines.Slots.Components
             Vector2D startPosition = GameEnvironment.RootScene.FindById("slot_start").TransformModel.Position;
 
             var reels = current.ViewReels;
+            for (int i = 0; i < _wildPositions.Length; i++)
+                _wildPositions[i] = -1;
             for (int reelIndex = 0; reelIndex < reels.Count; reelIndex++)
             {
                 for (int iconIndex = 0; iconIndex < reels[reelIndex].Count; iconIndex++)
