@@ -36,6 +36,7 @@ namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
 
         protected override void OnInitialize()
         {
+            Run();
         }
 
         private void Run()
