@@ -125,9 +125,16 @@ namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
         private async void Show()
         {
             var result = false;
+            var tcs = _tcs;
             if (_component != null)
             {
                 var toolTip = await LoadRemote();
+                // Dispose may have run while the assets were loading.
+                if (toolTip != null && tcs.Task.IsCompleted)
+                {
+                    toolTip.Dispose();
+                    toolTip = null;
+                }
                 if (toolTip != null)
                 {
                     var holder = _component.Scenes.BottomPanelScene.FindById<ContainerNode>(HolderId);
@@ -142,6 +149,10 @@ namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
                         {
                             Subscribe();
                             result = true;
+                        }
+                        else
+                        {
+                            Hide();
                         }
                     }
                 }
