@@ -104,17 +104,19 @@ namespace BRITEVEX.Machines.Slots.Components
                 }
                 else
                 {
-                    // This object is kept but used only when _isConfigInit is set. For the batch
-                    // and by-Y comparers the flag stays false, so OnInitialize builds a fresh
-                    // object.
+                    // This object is kept but used only when _isConfigInit is set. When no
+                    // comparer setting matches, the flag stays false, so OnInitialize builds a
+                    // fresh object.
                     _iconsSceneObject = new IconsSceneObject(Game);
                     if (data.ContainsKey("GroupedByBatchIconComparer"))
                     {
                         _iconsSceneObject.IconDrawOrderComparer = new GroupedByBatchIconComparer(data["GroupedByBatchIconComparer"].GetDoubleIntArr());
+                        _isConfigInit = true;
                     }
                     else if (data.ContainsKey("IconComparer") && data["IconComparer"].ToString() == "IconByYComparer")
                     {
                         _iconsSceneObject.IconDrawOrderComparer = new IconByYComparer();
+                        _isConfigInit = true;
                     }
                     else if (data.ContainsKey("RegularScatterIconIndex"))
                     {
