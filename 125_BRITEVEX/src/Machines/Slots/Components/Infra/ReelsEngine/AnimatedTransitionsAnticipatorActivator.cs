@@ -31,8 +31,7 @@ namespace BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine
 
 		public AnimatedTransitionsAnticipatorActivator(AbstractNode anticipatorContainer, int columns, AnimatedTransitionsNameConvention nameConvention)
 		{
-			// A null container leaves the lists null; Start would then throw on
-			// _preActivatedReels, while Stop returns early.
+			// A null container leaves the lists null; Start and Stop then return early.
 			if (anticipatorContainer == null)
 			{
 				return;
@@ -83,7 +82,10 @@ namespace BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine
 
 		public void Start(IReelActivatorParameters parameters)
 		{
-			_preActivatedReels[parameters.ReelNumber] = true;
+			if (_preActivatedReels != null)
+			{
+				_preActivatedReels[parameters.ReelNumber] = true;
+			}
 
 			if (_anticipators == null || _anticipators[parameters.ReelNumber] == null)
 			{
