@@ -135,7 +135,8 @@ namespace BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine
         public float AnimationDuration(IReelActivatorParameters parameters)
         {
             AbstractAction action;
-            if (parameters.ReelNumber < _anticipators.Count &&
+            if (_anticipators != null && parameters.ReelNumber < _anticipators.Count &&
+                _anticipators[parameters.ReelNumber] != null &&
                 _anticipators[parameters.ReelNumber].Actions.TryGetValue(
                     _nameConvention.GetStartStateName(parameters.AnimationNumber), out action))
             {
