@@ -25,7 +25,7 @@ namespace BRITEVEX.Machines.Slots.Components
             if (e.IsSimpleEvent("ClearAllDrawableLinesEvent"))
             {
                 HandleClearDrawableLines();
-                return false;
+                return true;
             }
             return base.HandleEvent(e);
         }
