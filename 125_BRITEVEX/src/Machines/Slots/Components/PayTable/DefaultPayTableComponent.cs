@@ -104,11 +104,17 @@ namespace BRITEVEX.Machines.Slots.Components.PayTable
             if (!_isPayTableShown)
             {
                 _isPayTableShown = true;
-                SetViewContext(UseGlobalViewContext ? GlobalViewContext : GameViewContext);
-                await ShowPayTable(GetSoundsScene(GameEnvironment.Sounds));
-                // Reached only when ShowPayTable completes normally; if it throws, the flag stays
-                // set and later opens are ignored.
-                _isPayTableShown = false;
+                try
+                {
+                    SetViewContext(UseGlobalViewContext ? GlobalViewContext : GameViewContext);
+                    await ShowPayTable(GetSoundsScene(GameEnvironment.Sounds));
+                }
+                finally
+                {
+                    // Reached whether ShowPayTable completes normally or throws, so later opens
+                    // are not ignored.
+                    _isPayTableShown = false;
+                }
             }
         }
 
