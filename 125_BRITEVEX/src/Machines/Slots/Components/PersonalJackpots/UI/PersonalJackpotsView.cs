@@ -142,7 +142,7 @@ namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots.UI
                     string jackpotTypeInScene = _personalJackpotsTexts[i].Id.Replace($"txt_jackpot_{resourcePrefix}", string.Empty);
                     for (var j = 0; j < model.Length; j++)
                     {
-                        if (jackpotTypeInScene == model[j].type.Replace(jackpotPrefix, string.Empty))
+                        if (jackpotTypeInScene == (string.IsNullOrEmpty(jackpotPrefix) ? model[j].type : model[j].type.Replace(jackpotPrefix, string.Empty)))
                         {
                             // Dictionary.Add throws if two scene nodes match the same model type.
                             _items.Add(model[j].type, _personalJackpotsTexts[i]);
