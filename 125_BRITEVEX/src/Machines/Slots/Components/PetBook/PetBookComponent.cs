@@ -262,6 +262,9 @@ namespace BRITEVEX.Machines.Slots.Components.PetBook
             // below relies on that.
             _subscriptions.Add(request);
             AvailablePriceDto availablePriceDto = await request.Task;
+            // Not removed while disposing, when OnDispose is still going through the list.
+            if (IsControllerAlive)
+                _subscriptions.Remove(request);
             // No tooltip while autoplay or a bonus restore holds the forced lock, or while bonus
             // games are pending.
             if(IsControllerAlive && !request.IsCanceled && availablePriceDto != null && !_forcedDisable 
