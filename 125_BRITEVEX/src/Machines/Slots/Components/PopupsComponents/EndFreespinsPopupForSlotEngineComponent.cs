@@ -93,8 +93,16 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents
             // Waits one frame before showing the big-win popup, after the animation has handed
             // control back.
             await SwitchContext.To(((GameComponent) GameEnvironment.RootScene).Game.NextFrameActionPass);
+            if (StopToken.IsCancellationRequested)
+            {
+                return;
+            }
             await ShowMegaWinPopup(current, GlobalViewContext);
 
+            if (StopToken.IsCancellationRequested)
+            {
+                return;
+            }
             _machinesEventAggregator.EnableBottomPanel.Raise();
             NotifyEndFreeSpinsPopupShown();
         }
