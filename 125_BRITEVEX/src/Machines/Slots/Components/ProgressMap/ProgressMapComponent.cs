@@ -187,7 +187,7 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressMap
         private void ForcedEnableInfoButton()
         {
             _forcedDisable = false;
-            EnableInfoButton();
+            if (_disableBottomPanelCounter == 0) EnableInfoButton();
         }
 
         private void ForcedDisableInfoButton()
@@ -232,7 +232,8 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressMap
 
         private void OnMiniGameResourcesUnavailable(MiniGameEventData miniGameEventData)
         {
-            GameEnvironment.SlotEventDispatcher.Bubble(OpenArenaEvent.Default);
+            if (miniGameEventData.SkinId == GameId)
+                GameEnvironment.SlotEventDispatcher.Bubble(OpenArenaEvent.Default);
         }
     }
 }
