@@ -550,12 +550,12 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressPanel
 						continue;
 					}
 
-					// Counts matching cells across the whole scan without resetting, so with
-					// IconSize above 1 each further match after the first IconSize-1 also counts
-					// as a win; adjustedLine points back to the first cell of the run.
+					// Counts matching cells and resets after each hit, so every IconSize matching
+					// cells yield one win; adjustedLine points back to the first cell of the run.
 					if (ProgressPanelConstants.IconSize <= ++countIconsInLine)
 					{
 						int adjustedLine = ProgressPanelConstants.IconSize > 1 ? line - countIconsInLine + 1 : line;
+						countIconsInLine = 0;
 						result.Add(new Tuple<int, int>(reel, adjustedLine));
 					}
 				}
@@ -604,6 +604,11 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressPanel
 
 			position += _pointOffset;
 			ControlNode slider = Slider;
+
+			if (_pointsFly.Count == 1)
+			{
+				treasureIndex = 0;
+			}
 
 			// The point is hidden before it is moved so it does not show at its old spot, then its
 			// fly state starts and it moves to the slider.
