@@ -161,6 +161,10 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressPanel
         {
             _minigameRequestorComponent = minigameRequestorComponent;
             CoinsPrizePool = GetCoinsPrizePool(response);
+            if (_totalWinText != null)
+            {
+                _totalWinText.TextLineRenderer.Text = CoinsPrizePool.ToCommaSeparatedStringWithFractional();
+            }
             return this;
         }
 
