@@ -259,6 +259,7 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyOnReels
                 {
                     var wins = GetPromoWins(current.WinLines, promoCoords);
                     var promoAmount = wins.Sum(l => l.WinAmount);
+                    _isOldScatterGamePromo = false;
                     // A zero promo amount (within 0.01) means the points come from a separate
                     // scatter minigame request, not from the spin's lines.
                     if (SF.Common.Utils.TypeExtensions.IsInsignificant(promoAmount, 0.01d))
@@ -416,7 +417,9 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyOnReels
                         new ParallelInterval(animActions),
                         Act.ChangeState(_injectResult.PromoSound, "default", null));
                 }),
-                new FuncIntervalAction(() => ShowLucyPopup(_isOldScatterGamePromo ? _oldScatterResponse.PossibleWins[0] : promoWins.Sum(l => l.WinAmount)), false),
+                new FuncIntervalAction(() => ShowLucyPopup(_isOldScatterGamePromo
+                    ? (_oldScatterResponse != null && _oldScatterResponse.PossibleWins != null && _oldScatterResponse.PossibleWins.Length > 0 ? _oldScatterResponse.PossibleWins[0] : 0)
+                    : promoWins.Sum(l => l.WinAmount)), false),
                 _wait);
         }
 
