@@ -192,9 +192,9 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyOnReels
 
 			if (!fakeReelsFromFeature && _iconMask != null)
 			{
-				// Per-reel mode leaves _promoIcon at -1, so with a mask set this writes -1 into
-				// the spun reels.
-				InjectPromoToSpinedReels(_promoIcon);
+				// Per-reel mode leaves _promoIcon at -1, so the first reel's own index is used
+				// for the spun reel instead.
+				InjectPromoToSpinedReels(perReelIcons ? _promoIconsPerReel[0] : _promoIcon);
 			}
 
 			// Single-icon mode gives a one-element array. Otherwise the per-reel indexes are used,
