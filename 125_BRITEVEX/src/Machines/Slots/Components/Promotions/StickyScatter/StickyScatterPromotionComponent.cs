@@ -61,9 +61,8 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.StickyScatter
             StateMachine.FreeSpinToMakeRequest.SetLazyAnimation(() => WrapCreateAnimation(baseStopToBeginFreeSpinAnim,
                 _promoInfo.PromotionStickedWildIconId));
 
-            // (PromotionStickedWildIconId + 1) / 2 uses integer division: with an icon id of 7
-            // this asks for the duration of animation 4.
-            _beforeIconChangeDelay = WildAnimator.GetAnimationDuration((_promoInfo.PromotionStickedWildIconId + 1) / 2);
+            // The icon changes halfway through the transform icon's (id + 1) animation.
+            _beforeIconChangeDelay = WildAnimator.GetAnimationDuration(_promoInfo.PromotionStickedWildIconId + StickyScatterConstants.TransformIconIdShift) / 2f;
         }
 
         private void MakeRequestOnEntered(SpinResponseEx current, SpinResponseEx previous)
