@@ -55,6 +55,7 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.StickyScatter
         private void AddPromoIconsToSpecialIconGroups()
         {
             Params.ScatterIcons.Add(_repository.PromotionSpecialScatterIconId);
+            Params.ScatterIcons.Add(_repository.PromotionSpecialScatterIconId + 2);
             Params.WildIcons.Add(_repository.PromotionStickedWildIconId);
             Params.WildIcons.Add(_repository.PromotionStickedWildIconId + 2);
         }
