@@ -83,9 +83,8 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 
 			_render.Anticipators.Add(anticipator);
 
-			// The start event is posted unless some running record differs from this call in both
-			// icon and reel.
-			if (!_anticipatorsByReels.Any(a => a.HasValue && a.Value.IconId != iconId && a.Value.ReelIndex != reelNumber))
+			// The start event is posted unless a running record already uses the same node.
+			if (!_anticipatorsByReels.Any(a => a.HasValue && a.Value.Anticipator == referencedObject.Item3))
 			{
 				((Monosyne.Scene.V3.ControlNode)referencedObject.Item3.Children[0]).PostStateMachineEvent(_animationConvention.GetStartStateName());
 			}
@@ -126,9 +125,9 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 				if (animatedObject != null)
 					_render.Anticipators.Remove(animatedObject);
 
-				// The stop event is sent only when every remaining record has a value and a reel
-				// index different from parameters.IconIndex; with an empty list, All is true.
-				if (_anticipatorsByReels.All(a => a.HasValue && a.Value.ReelIndex != parameters.IconIndex))
+				// The stop event is sent only when every remaining record has a value and uses a
+				// different node; with an empty list, All is true.
+				if (_anticipatorsByReels.All(a => a.HasValue && a.Value.Anticipator != anticipator.Value.Anticipator))
 				{
 					((Monosyne.Scene.V3.ControlNode)anticipator.Value.Anticipator.Children[0]).PostStateMachineEvent(_animationConvention.GetStopStateName());
 				}
