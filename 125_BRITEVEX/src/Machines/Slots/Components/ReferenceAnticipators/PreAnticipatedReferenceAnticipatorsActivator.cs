@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 
 		public override void Stop(IReelActivatorParameters parameters)
 		{
-			// The count covers matching records on all reels, so the stop event waits until none
+			// The count covers records of the same icon on all reels, so the stop event waits until none
 			// of them remains.
 			List<ReelAnticipatorInfo?> anticipators = AnticipatorsByReels.FindAll(info => info.HasValue && (parameters.IconIndex == -1 || info.Value.IconId == parameters.IconIndex));
 			int anticipatorsCount = anticipators.Count;
@@ -28,7 +28,7 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 				if (anticipator.Value.ReelIndex == parameters.ReelNumber)
 				{
 					AnticipatorsByReels.Remove(anticipator);
-					anticipatorsCount--;
+					anticipatorsCount = AnticipatorsByReels.FindAll(info => info.HasValue && info.Value.IconId == anticipator.Value.IconId).Count;
 
 					ReferenceAnticipator animatedObject = Render.Anticipators.Find(referenceAnticipator => referenceAnticipator.Anticipator == anticipator.Value.Anticipator && referenceAnticipator.Reel == parameters.ReelNumber);
 
@@ -39,8 +39,7 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 					{
 						((Monosyne.Scene.V3.ControlNode)anticipator.Value.Anticipator.Children[0]).PostStateMachineEvent(AnimationConvention.GetStopStateName());
 					}
-					// Only one record per call is removed.
-					break;
+					// Every matching record on this reel is removed.
 				}
 			}
 		}
