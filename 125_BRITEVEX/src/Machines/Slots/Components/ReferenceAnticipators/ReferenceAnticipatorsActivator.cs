@@ -107,9 +107,9 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 
 		protected virtual void DoStopAnticipator(IReelActivatorParameters parameters, ReelAnticipatorInfo? anticipator)
 		{
-			// Compares ReelIndex with parameters.IconIndex; with an empty list, All is true, so
+			// Compares the remaining records' IconId with this anticipator's icon; with an empty list, All is true, so
 			// the stop event is sent.
-			if (AnticipatorsByReels.All(a => a.HasValue && a.Value.ReelIndex != parameters.IconIndex))
+			if (AnticipatorsByReels.All(a => a.HasValue && a.Value.IconId != anticipator.Value.IconId))
 			{
 				((ControlNode)anticipator.Value.Anticipator.Children[0]).PostStateMachineEvent(AnimationConvention.GetStopStateName());
 			}
