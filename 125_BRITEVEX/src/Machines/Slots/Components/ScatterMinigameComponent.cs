@@ -181,7 +181,7 @@ namespace BRITEVEX.Machines.Slots.Components
         private void SetScatterButtonsPosition(SpinResponseEx current)
         {
             // Scatters are matched to icon slots in reel order, column by column, then row by row.
-            // A spin with more than SCATTER_COUNT scatter symbols indexes past the list.
+            // Scatter symbols beyond SCATTER_COUNT are not placed.
             var scatterCounter = 0;
 
             var viewReels = current.ViewReels;
@@ -201,7 +201,7 @@ namespace BRITEVEX.Machines.Slots.Components
             {
                 for (var j = 0; j < viewReels[i].Count; j++)
                 {
-                    if (viewReels[i][j] == _scatterIconIndex)
+                    if (viewReels[i][j] == _scatterIconIndex && scatterCounter < _scatterIconsWithButtons.Count)
                     {
                         var coord = _positionOnReelsDto.GetPositionOnReelsEngineDto(0).GetLocalPositionOnReels(i, j);
 
@@ -322,7 +322,7 @@ namespace BRITEVEX.Machines.Slots.Components
 
             foreach (var icon in _scatterIconsWithButtons)
             {
-                icon.Item1.PostStateMachineEvent("anim_0");
+                icon.Item1?.PostStateMachineEvent("anim_0");
             }
         }
 
@@ -390,7 +390,7 @@ namespace BRITEVEX.Machines.Slots.Components
             {
                 for (var i = 0; i < _scatterIconsWithButtons.Count; i++)
                 {
-                    if (i != selectedIndex)
+                    if (i != selectedIndex && _scatterIconsWithButtons[i].Item2 != null)
                     {
                         if (_loseAnimationDuration == 0)
                         {
@@ -420,9 +420,12 @@ namespace BRITEVEX.Machines.Slots.Components
         {
             foreach (var icon in _scatterIconsWithButtons)
             {
-                icon.Item1.PostStateMachineEvent("default");
-                icon.Item2.PostStateMachineEvent("up");
-                icon.Item2.Disabled = false;
+                icon.Item1?.PostStateMachineEvent("default");
+                if (icon.Item2 != null)
+                {
+                    icon.Item2.PostStateMachineEvent("up");
+                    icon.Item2.Disabled = false;
+                }
             }
         }
 
@@ -430,7 +433,10 @@ namespace BRITEVEX.Machines.Slots.Components
         {
             foreach (var icon in _scatterIconsWithButtons)
             {
-                icon.Item2.Disabled = true;
+                if (icon.Item2 != null)
+                {
+                    icon.Item2.Disabled = true;
+                }
             }
         }
 
