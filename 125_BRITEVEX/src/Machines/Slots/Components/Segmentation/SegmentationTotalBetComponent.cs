@@ -96,12 +96,13 @@ namespace BRITEVEX.Machines.Slots.Components.Segmentation
         }
 
         /// <summary>
-        /// Compares against NaN for an unknown feature; every comparison with NaN is false, so the
-        /// result is EqualSegment.
+        /// Returns EmptySegment for a feature that has no segment.
         /// </summary>
         public SegmentationTotalBetChangedState GetSegmentStateByCurrentBet(string featureName)
         {
             var segment = GetSegmentByFeatureName(featureName);
+            if (double.IsNaN(segment))
+                return SegmentationTotalBetChangedState.EmptySegment;
             return GetFeatureStateByTotalBet(segment);
         }
 
