@@ -34,6 +34,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
         /// </summary>
         private SkuManiaConfigurationDto _watermarksConfiguration = new SkuManiaConfigurationDto { AssetsId = string.Empty };
 
+        private bool _configurationUpdateReceived;
+
         public SkuManiaConfigurationUpdaterComponent(IEventBusService eventBusService, IDynamicAssetsService dynamicAssetsService, IIconWatermarksConfigurationStorage iconWatermarksConfigurationStorage, ISkuManiaActivation skuManiaActivation)
         {
             _eventBusService = eventBusService;
@@ -50,7 +52,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
 
             // Not awaited. The bus subscription below is made before this request completes, so an
             // update message can arrive and publish before the initial result does.
-            UpdateWatermarksConfigs();
+            UpdateWatermarksConfigs().ContinueWith(t => Log.Error(t.Exception?.ToString()), TaskContinuationOptions.OnlyOnFaulted);
 
             _eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("BRITEVEX.SkuMania", "SkuManiaConfigurationUpdate", OnUpdateConfigurationMessageReceived);
         }
@@ -61,8 +63,10 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
         /// </summary>
         private async void OnUpdateConfigurationMessageReceived(SkuManiaConfigurationDto dto)
         {
-            // An incoming update replaces the current configuration without a null check. The null
-            // is only caught later, when AssetsId is read.
+            // An incoming update replaces the current configuration once it is known to be non-null.
+            if (!ValidateResult(dto, "watermarks configuration update is null!"))
+                return;
+            _configurationUpdateReceived = true;
             _watermarksConfiguration = dto;
             await PublishUpdatedConfiguration();
         }
@@ -70,6 +74,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
         private async Task UpdateWatermarksConfigs()
         {
             var result = await _eventBusService.PublishRequest<SkuManiaConfigurationDto>("BRITEVEX.SkuMania", "SkuManiaConfiguration", new SkuManiaConfigurationRequestDto { MachineId = GameId }).Task;
+            if (_configurationUpdateReceived)
+                return;
             _watermarksConfiguration = result;
 
             if (!ValidateResult(_watermarksConfiguration, "watermarks configuration is null!"))
@@ -79,15 +85,16 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
         }
         private async Task PublishUpdatedConfiguration()
         {
-            var iconWatermarksConfiguration = await GetIconWatermarkConfiguration(_watermarksConfiguration.AssetsId);
+            var watermarksConfiguration = _watermarksConfiguration;
+            var iconWatermarksConfiguration = await GetIconWatermarkConfiguration(watermarksConfiguration.AssetsId);
 
             if (!ValidateResult(iconWatermarksConfiguration, "icon watermarks configuration is null!"))
                 return;
 
             // Storage is updated before the publish, so listeners that react to the announcement
             // can already read the configuration by key.
-            _iconWatermarksConfigurationStorage.UpdateConfigurationByKey(_watermarksConfiguration.AssetsId, iconWatermarksConfiguration);
-            _eventBusService.SerializeAndPublish("BRITEVEX.Machines.SkuMania", "SkuManiaConfigurationUpdated", _watermarksConfiguration);
+            _iconWatermarksConfigurationStorage.UpdateConfigurationByKey(watermarksConfiguration.AssetsId, iconWatermarksConfiguration);
+            _eventBusService.SerializeAndPublish("BRITEVEX.Machines.SkuMania", "SkuManiaConfigurationUpdated", watermarksConfiguration);
         }
 
         private async Task<IconWatermarksConfiguration> GetIconWatermarkConfiguration(string iconWatermarkName)
