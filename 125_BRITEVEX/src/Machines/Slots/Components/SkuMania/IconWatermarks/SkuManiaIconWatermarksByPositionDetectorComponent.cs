@@ -113,6 +113,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
 
         protected override void OnDispose()
         {
+            _skuManiaActivation.Disabled -= DisableSkuMania;
             _subscriptions.DisposeAll();
             base.OnDispose();
         }
@@ -135,8 +136,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
             // reel 3 becomes 2*5+3=13.
             var reelsCount = icons.Max(i => i.ReelIndex) + 1;
             var position = icon.LineIndex * reelsCount + icon.ReelIndex;
-            // Until the positions update arrives, _positions is null and this call would throw.
-            return _positions.Contains(position);
+            // Until the positions update arrives, _positions is null and no position matches.
+            return _positions != null && _positions.Contains(position);
         }
 
         private bool IsValidForFakeReel(int reelId, uint enumIndex)
