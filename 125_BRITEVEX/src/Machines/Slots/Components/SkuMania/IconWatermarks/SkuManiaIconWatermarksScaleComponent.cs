@@ -117,6 +117,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
 		private void Unsubscribe()
 		{
 			StateMachine.BeginMakeRequest.Entering -= SkipAnimation;
+			_skuManiaActivation.Disabled -= DisableSkuMania;
 		}
 
 		protected override void OnInitialize()
@@ -155,7 +156,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
 			// Order matters: animated copies appear before the static markers hide, the scale runs
 			// over the dimmed field, and the static markers show again only after FullReset, so
 			// markers are on screen throughout.
-			return new SeriesAction(AddAnimatedWatermarks(viewReelsWatermarkIconLocation, gameFieldPresenter), HideViewReelsWatermarks(watermarkKey), HighlightAnimation(sku, gameFieldPresenter), BuildScaleAnimationForReelEngine(viewReelsWatermarkIconLocation, gameFieldPresenter, sku), gameFieldPresenter.FullReset(), ShowViewReelsWatermarks(watermarkKey), RemoveFadeAnimation(), FinishAnimationNotification());
+			return new SeriesAction(AddAnimatedWatermarks(viewReelsWatermarkIconLocation, gameFieldPresenter), HideViewReelsWatermarks(watermarkKey), HighlightAnimation(sku, gameFieldPresenter), BuildScaleAnimationForReelEngine(viewReelsWatermarkIconLocation, gameFieldPresenter, sku), gameFieldPresenter.FullReset(), ShowViewReelsWatermarks(watermarkKey), sku.Highlight ? RemoveFadeAnimation() : new EmptyIntervalAction(), FinishAnimationNotification());
 		}
 
 		private void SkipAnimation()
