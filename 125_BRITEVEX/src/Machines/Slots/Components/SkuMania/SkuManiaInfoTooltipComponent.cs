@@ -167,6 +167,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
         private void DisableSkuMania()
         {
             Unsubscribe();
+            Scenes.FeatureTopMost.EventFilters.Remove(_eventFilter);
 
             RemoveInfoTooltip();
 
@@ -219,7 +220,14 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         private async Task CreateAndInitializeInfoTooltip()
         {
-            _skuManiaInfoTooltip = await CreateInfoTooltip();
+            try
+            {
+                _skuManiaInfoTooltip = await CreateInfoTooltip();
+            }
+            catch (Exception)
+            {
+                _skuManiaInfoTooltip = null;
+            }
 
             if (_skuManiaInfoTooltip != null)
             {
@@ -309,6 +317,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
             RemoveInfoTooltip();
 
             _subscriptions.DisposeAll();
+            if (_eventFilter != null)
+                Scenes.FeatureTopMost.EventFilters.Remove(_eventFilter);
 
             _skuManiaInfoTooltip?.Dispose();
             base.OnDispose();
@@ -347,9 +357,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         private void RemoveInfoTooltip()
         {
-            // Skipped when the tooltip never became visible, so the Opened handler stays attached
-            // and the view stays on the canvas in that case.
-            if (IsTooltipExists)
+            // Skipped when the view was never created or is no longer on the canvas.
+            if (_skuManiaInfoTooltip != null && Canvas.Children.Contains(_skuManiaInfoTooltip))
             {
                 _skuManiaInfoTooltip.Opened -= LogInfoTooltipOpened;
                 _skuManiaInfoTooltip.InfoTooltip_Default();
