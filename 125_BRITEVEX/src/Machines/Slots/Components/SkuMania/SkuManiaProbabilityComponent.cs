@@ -55,6 +55,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         private void DisableSkuMania()
         {
+            _skuManiaActivation.Disabled -= DisableSkuMania;
             _subscriptions.DisposeAll();
             _subscriptions.Clear();
         }
@@ -70,6 +71,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         protected override void OnDispose()
         {
+            _skuManiaActivation.Disabled -= DisableSkuMania;
             _subscriptions.DisposeAll();
             _subscriptions.Clear();
             base.OnDispose();
