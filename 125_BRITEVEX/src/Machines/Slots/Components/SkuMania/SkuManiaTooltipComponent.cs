@@ -149,6 +149,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         protected override void OnDispose()
         {
+            _skuManiaActivation.Disabled -= DisableSkuMania;
             RemoveTooltip();
             _skuManiaTooltip.DisposeIfNotNull();
             _subscriptions.DisposeAll();
@@ -180,7 +181,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
         private async Task CreateAndInitializeTooltip()
         {
             _skuManiaTooltip = await CreateTooltip();
-            if (_skuManiaTooltip != null)
+            if (_skuManiaTooltip != null && _skuManiaActivation.IsEnabled)
             {
                 // The watermark node is attached now even if its image arrives later; SetStream
                 // fills it in place.
