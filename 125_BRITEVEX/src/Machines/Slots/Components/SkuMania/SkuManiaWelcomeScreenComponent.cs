@@ -90,6 +90,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
         /// </summary>
         private void DisableSkuMania()
         {
+            _skuManiaActivation.Disabled -= DisableSkuMania;
             Unsubscribe();
             _subscriptions.DisposeAll();
             _subscriptions.Clear();
@@ -107,6 +108,9 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         protected override void OnDispose()
         {
+            _skuManiaActivation.Disabled -= DisableSkuMania;
+            if (_skuManiaWelcomePopup != null && _popupScene != null && _popupScene.Children.Contains(_skuManiaWelcomePopup))
+                _popupScene.RemoveChild(_skuManiaWelcomePopup);
             _skuManiaWelcomePopup?.Dispose();
             _subscriptions.DisposeAll();
             base.OnDispose();
@@ -226,8 +230,10 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
             if (IsPopupExists)
             {
                 await _skuManiaWelcomePopup.Hide();
+                _skuManiaWelcomePopup.Closed -= OnWelcomePopupClosed;
                 _popupScene.RemoveChild(_skuManiaWelcomePopup);
                 _skuManiaWelcomePopup.Dispose();
+                NotifyWelcomePopupCompleted();
                 StateMachine.BeginMakeRequest.Entering -= HideWelcomePopup;
             }
         }
