@@ -183,6 +183,7 @@ public class SlotActivitiesNotificationComponent : SlotComponentBase, IEventHand
         GameEnvironment.GameStateMachine.MakeRequest.Entered -= MakeRequestOnEntered;
         GameEnvironment.GameStateMachine.Idle.Entered -= IdleEntered;
         GameEnvironment.GameStateMachine.Idle.Exited -= IdleExit;
+        GameEnvironment.GameStateMachine.InitGame.Exited -= InitGameExited;
         _subscriptions.DisposeAll();
     }
 
