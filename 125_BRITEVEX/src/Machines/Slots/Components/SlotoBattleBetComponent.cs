@@ -95,6 +95,7 @@ namespace BRITEVEX.Machines.Slots.Components
         {
             _messengerSubscriptionTokens.DisposeIfNotNull();
             _eventSubscriptionToke.DisposeIfNotNull();
+            base.OnDispose();
         }
     }
 }
