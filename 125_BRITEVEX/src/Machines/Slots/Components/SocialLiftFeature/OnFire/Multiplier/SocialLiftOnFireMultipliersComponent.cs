@@ -124,6 +124,7 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.OnFire.Multiplier
         /// </summary>
         private bool showMultipliersReady = false;
         private bool isAvailable = false;
+        private bool freeSpinsHooked = false;
 
         public SocialLiftOnFireMultipliersComponent(IEventBusService eventBusService, IUIFactory uiFactory, IGameSession gameSession,
             IChipsService chipsService, IRemoteAssetsHandler assetsHandler, IFeatureProvider featureProvider)
@@ -151,7 +152,7 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.OnFire.Multiplier
             _mainView = await InitialiseOnFireCoinsMultipliers();
             if (_mainView == null)
             {
-                // Clearing the flag keeps OnStart and OnStop from hooking free-spin events for a
+                // Clearing the flag keeps OnStart from hooking free-spin events for a
                 // view that does not exist.
                 isAvailable = false;
                 return;
@@ -168,21 +169,23 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.OnFire.Multiplier
             base.OnStart();
             if (isAvailable)
             {
-                // The handlers are attached only while started and detached in OnStop under the
-                // same flag. That keeps += and -= balanced as long as the flag does not change
+                // The handlers are attached only while started and detached in OnStop when they
+                // were attached here. That keeps += and -= balanced even if isAvailable changes
                 // between the two calls.
                 GameEnvironment.SlotState.StartGeneralFreeSpins += OnStartFreeSpins;
                 GameEnvironment.SlotState.StopGeneralFreeSpins += OnStopFreeSpins;
+                freeSpinsHooked = true;
             }
         }
 
         protected override void OnStop()
         {
             base.OnStop();
-            if (isAvailable)
+            if (freeSpinsHooked)
             {
                 GameEnvironment.SlotState.StartGeneralFreeSpins -= OnStartFreeSpins;
                 GameEnvironment.SlotState.StopGeneralFreeSpins -= OnStopFreeSpins;
+                freeSpinsHooked = false;
             }
         }
 
