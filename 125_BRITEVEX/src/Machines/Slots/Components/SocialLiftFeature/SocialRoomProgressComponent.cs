@@ -192,6 +192,7 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature
         /// </summary>
         private void ForceUpdateProgress(SocialRoomProgressUpdateDto updateDto)
         {
+            this._animationPlayer.StopChannel(UpdateProgressChannel);
             this._progressBar.Numeric.SetValues(0, updateDto.CurrentProgress, updateDto.Size);
             this._postponedProgressUpdates.Clear();
         }
