@@ -74,7 +74,7 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
             _lockByKeys.Add(key);
 
             _soundManager.Lock(key);
-            Log.Info($"Lock key:{key} all keys{_lockByKeys.ToArray()}");
+            Log.Info($"Lock key:{key} all keys{string.Join(",", _lockByKeys)}");
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
             _lockByKeys.Remove(key);
 
             _soundManager.Unlock(key);
-            Log.Info($"Unlock key:{key} all keys{_lockByKeys.ToArray()}");
+            Log.Info($"Unlock key:{key} all keys{string.Join(",", _lockByKeys)}");
         }
 
         /// <summary>
