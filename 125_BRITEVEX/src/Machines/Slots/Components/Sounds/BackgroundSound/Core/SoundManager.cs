@@ -26,6 +26,11 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
         /// </summary>
         private Dictionary<string, bool> _shouldRestoreSound = new Dictionary<string, bool>();
 
+        /// <summary>
+        /// True while both slots still hold the player set in Initialize.
+        /// </summary>
+        private bool _slotsSharePlayer;
+
         public SoundManager(
             ISoundPresenter presenter
             , IFramePulse pulser
@@ -43,6 +48,7 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
             // Both slots start on the same player, so the first switch only happens when the
             // presenter returns a different one.
             _previousSoundPlayer.SetPlayer(player);
+            _slotsSharePlayer = true;
         }
 
         /// <summary>
@@ -55,7 +61,11 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
             if (_currentSoundPlayer.EqualsPlayer(player).IsFalse())
             {
                 //stop prev sound and set player
-                _previousSoundPlayer.Stop();
+                if (!_slotsSharePlayer)
+                {
+                    _previousSoundPlayer.Stop();
+                }
+                _slotsSharePlayer = false;
                 var temp = _previousSoundPlayer;
                 _previousSoundPlayer = _currentSoundPlayer;
                 _currentSoundPlayer = temp;
@@ -76,8 +86,8 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
 
         public void Lock(string key)
         {
-            // Only a playing sound is affected; a paused or stopped one needs no restore record
-            // for this key.
+            // Only a playing sound is affected; a paused or stopped one gets a restore record for
+            // this key only when another key still holds a pending restore.
             if (Player.State == PlayerState.Playing)
             {
                 // A sound already fading out to Stopped is stopped at once and not marked for
@@ -91,6 +101,10 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
                     _shouldRestoreSound[key] = Player.TargetState == PlayerState.Playing;
                     Player.Pause();
                 }
+            }
+            else if (_shouldRestoreSound.ContainsValue(true))
+            {
+                _shouldRestoreSound[key] = true;
             }
         }
 
