@@ -88,12 +88,18 @@ namespace BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.Core
         }
         
         /// <summary>
-        /// No target state change, and a running fade is not interrupted; its volume updates keep
-        /// running alongside the new one.
+        /// No target state change. A fade with a duration replaces a running fade; a pending stop
+        /// or pause is kept and happens when the new fade finishes.
         /// </summary>
         public void ChangeVolume(float volume, int duration = 0)
         {
-            ChangeVolumeInternal(volume, duration);
+            System.Action onDone = null;
+            if (duration > 0 && _action != null && _action.IsDone.IsFalse() && State != _targetState)
+            {
+                if (_targetState == PlayerState.Stopped) onDone = _player.Stop;
+                else if (_targetState == PlayerState.Paused) onDone = _player.Pause;
+            }
+            ChangeVolumeInternal(volume, duration, onDone);
         }
 
         public bool EqualsPlayer(AbstractPlayer player)
