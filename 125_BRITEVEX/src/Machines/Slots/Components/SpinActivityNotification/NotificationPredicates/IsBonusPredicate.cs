@@ -14,10 +14,11 @@ namespace BRITEVEX.Machines.Slots.Components.SpinActivityNotification.Notificati
     {
         public bool Evaluate(SpinResponseEx currentResponse, SpinActivityDto spinActivityDto)
         {
-            // FeaturesTrigger is not null-checked here, unlike the jackpot predicates.
+            // FeaturesTrigger is null-checked here, like the jackpot predicates.
             return
                 currentResponse.Bonus || 
                 currentResponse.SurpriseType == (int) SurpriseType.StandardBonus ||
+                currentResponse.FeaturesTrigger != null &&
                 currentResponse.FeaturesTrigger
                     .ByTargetType("USER")
                     .ByWinType(FeaturesType.Bonus)
