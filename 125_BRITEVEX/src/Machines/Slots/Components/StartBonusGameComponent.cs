@@ -70,6 +70,7 @@ namespace BRITEVEX.Machines.Slots.Components
         /// </summary>
         protected override void OnStart()
         {
+            base.OnStart();
             StateMachine.MakeRequestToBonus.Triggered += OnMakeRequestToBonusTriggered;
             IsRestore = false;
         }
