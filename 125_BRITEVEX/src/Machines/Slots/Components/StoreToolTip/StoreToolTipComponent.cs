@@ -142,6 +142,26 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
 
             GameEnvironment.GameStateMachine.EndOfFreeSpins.Exited -= OnEndOfFreeSpinsEntered;
 
+            if(_storeButton != null)
+            {
+                _storeButton.Clicked -= CloseTooltip;
+            }
+
+            if(_toolTip != null)
+            {
+                ButtonNode btnClose = _toolTip.BfSearch<ButtonNode>("btn_later");
+                if(btnClose != null)
+                {
+                    btnClose.Clicked -= CloseTooltip;
+                }
+
+                ButtonNode btnShow = _toolTip.BfSearch<ButtonNode>("btn_sure");
+                if(btnShow != null)
+                {
+                    btnShow.Clicked -= OpenStore;
+                }
+            }
+
             base.OnDispose();
         }
 
@@ -183,7 +203,7 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
                 _disableBottomPanelCounter = 0;
             }
 
-            if(_disableBottomPanelCounter == 0)
+            if(_disableBottomPanelCounter == 0 && !_forcedDisable)
             {
                 EnableButton();
             }
@@ -330,10 +350,15 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
         {
             // The button is optional; the tooltip must exist, because _toolTip is dereferenced
             // without a null check.
+            if(_storeButton != null)
+            {
+                _storeButton.Clicked -= CloseTooltip;
+            }
             _storeButton = GameEnvironment.RootScene.BfSearch<ButtonNode>(StoreCalendarButtonId);
             if(_storeButton != null)
             {
-                // Init can trigger more than once, so each run adds these click handlers again.
+                // Init can trigger more than once, so any handler from an earlier run is removed first.
+                _storeButton.Clicked -= CloseTooltip;
                 _storeButton.Clicked += CloseTooltip;
             }
 
@@ -342,12 +367,14 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
             ButtonNode btnClose = _toolTip.BfSearch<ButtonNode>("btn_later");
             if(btnClose != null)
             {
+                btnClose.Clicked -= CloseTooltip;
                 btnClose.Clicked += CloseTooltip;
             }
 
             ButtonNode btnShow = _toolTip.BfSearch<ButtonNode>("btn_sure");
             if(btnShow != null)
             {
+                btnShow.Clicked -= OpenStore;
                 btnShow.Clicked += OpenStore;
             }
         }
