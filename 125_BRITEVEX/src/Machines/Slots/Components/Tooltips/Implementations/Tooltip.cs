@@ -151,6 +151,7 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.Implementations
         /// </summary>
         private void IdleAnimation()
         {
+            _waitFinished = false;
             if (Configuration.HasIdleState)
             {
                 PlayAnimationAndSubscribe(_idleChannelId, GetIdleAnimation(), OnIdleRepeat);
