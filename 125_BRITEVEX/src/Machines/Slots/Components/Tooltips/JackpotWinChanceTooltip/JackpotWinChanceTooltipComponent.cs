@@ -179,9 +179,9 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.JackpotWinChanceTooltip
             {
                 Log.Error("The bet ranges configuration is wrong");
                 NreJackpotBetRanges range = null;
-                // Ascending by upper bound, and each later match overwrites, so this keeps the
-                // covering range with the largest upper bound.
-                foreach (var nreJackpotBetRanges in config.OrderBy(x => x.to))
+                // Descending by upper bound, and each later match overwrites, so this keeps the
+                // covering range with the smallest upper bound.
+                foreach (var nreJackpotBetRanges in config.OrderByDescending(x => x.to))
                 {
                     if (totalBet <= nreJackpotBetRanges.to)
                     {
