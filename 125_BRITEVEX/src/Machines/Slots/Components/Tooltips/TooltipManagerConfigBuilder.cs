@@ -71,9 +71,10 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips
                 string tooltipId = tooltipData["tooltipId"].Str();
                 string resourceId = tooltipData["resourceId"].Str();
                 int timeOut = tooltipData["timeOut"].Int();
-                // The TryParse result is ignored, so an unknown or misspelled close behaviour
-                // silently becomes the enum's default value.
-                Enum.TryParse(tooltipData["closeBehaviourType"].Str(), out TooltipCloseBehaviourType closeBehaviourType);
+                // Close behaviour matching ignores case; an unknown or misspelled close behaviour
+                // throws so bad data fails while loading.
+                if (!Enum.TryParse(tooltipData["closeBehaviourType"].Str(), true, out TooltipCloseBehaviourType closeBehaviourType))
+                    throw new ArgumentException($"closeBehaviourType: {tooltipData["closeBehaviourType"].Str()} for {nameof(TooltipManagerConfigBuilder)} is not supported");
                 string contentType = tooltipData["contentType"].Str();
                 // Convert.ToUInt32 throws OverflowException for a negative timeOut, so a bad value
                 // fails while loading rather than later.
