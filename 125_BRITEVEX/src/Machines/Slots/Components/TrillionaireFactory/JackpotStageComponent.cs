@@ -67,14 +67,15 @@ namespace BRITEVEX.Machines.Slots.Components.TrillionaireFactory
             if (_trillionaireFactoryComponent.ModuleInitializationStatus != InitializeType.Initialized) return;
 
             Log.Info("JackpotStageComponent is starting...");
+            var subscriptions = _subscriptions;
             _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.ContributiveBonus", "RequestJackpotStages", OnJackpotStagesRequested));
             _subscriptions.Add(_eventBusService.Subscribe<WaitActionAndData>("BRITEVEX.ContributiveBonus", "TryUpdateJackpotStagesProgress", TryShowStageProgress));
             _subscriptions.Add(_eventBusService.Subscribe<double>("BRITEVEX.ContributiveBonus", "JackpotStagesRewarded", OnStageReward));
             
             // Push subscriptions are made before the initial fetch so updates arriving during the
             // retry delays are not lost.
-            _subscriptions.Add(await _chipsService.SubscribeForRawData("chips.collecting.update.trillionierStageData", OnJackpotStageDataReceived));
-            _subscriptions.Add(await _chipsService.SubscribeForRawData("chips.collecting.update.trillionierStageWin", OnJackpotStageRewardDataReceived));
+            if (!AddIfStillStarted(subscriptions, await _chipsService.SubscribeForRawData("chips.collecting.update.trillionierStageData", OnJackpotStageDataReceived))) return;
+            if (!AddIfStillStarted(subscriptions, await _chipsService.SubscribeForRawData("chips.collecting.update.trillionierStageWin", OnJackpotStageRewardDataReceived))) return;
             
             _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.ContributiveBonus", "ShowingJackpotStagesUpdated", OnStageProgressViewUpdated));
 
@@ -97,12 +98,25 @@ namespace BRITEVEX.Machines.Slots.Components.TrillionaireFactory
         }
 
         /// <summary>
-        /// Disposes every subscription, including those added after awaits; a stop during the retry
-        /// loop still lets later awaits add subscriptions afterwards.
+        /// Disposes every subscription, including those added after awaits; subscriptions that
+        /// complete after a stop are disposed immediately instead of being kept.
         /// </summary>
         protected override void OnStop()
         {
             _subscriptions.DisposeAll();
+            _subscriptions = new List<IDisposable>();
+        }
+
+        private bool AddIfStillStarted(List<IDisposable> subscriptions, IDisposable subscription)
+        {
+            if (subscriptions == _subscriptions)
+            {
+                subscriptions.Add(subscription);
+                return true;
+            }
+
+            subscription.Dispose();
+            return false;
         }
 
         private void PublishJackpotStage(JackpotStageDataModel data)
