@@ -51,7 +51,7 @@ namespace BRITEVEX.Machines.Slots.Components.WaitEventsOnPreloader
 
             var subscriptions = new List<EventSubscriptionsModel>();
             // With an empty Configs nothing ever reaches SuccessHandler, so the returned task
-            // stays pending.
+            // is completed right after the subscriptions are stored.
             foreach (var waitEventDto in Configs)
             {
                 var successSubscription = EventBusUtil.CreateSubscription(_eventBusService,
@@ -86,13 +86,18 @@ namespace BRITEVEX.Machines.Slots.Components.WaitEventsOnPreloader
             }
 
             _subscriptions = subscriptions;
+            if (_subscriptions.Count == 0)
+            {
+                Finish();
+                _taskCompletionSource.TrySetResult(Unit.Nothing);
+            }
 
             foreach (WaitEventDto preloaderEvent in Configs)
             {
                 _eventBusService.PublishSimple(preloaderEvent.pushEvent.Topic, preloaderEvent.pushEvent.Event);
             }
 
-            // On timeout the task is neither completed nor faulted; callers awaiting it keep
+            // On timeout the task is cancelled like a fail event, so callers awaiting it stop
             // waiting.
             return _taskCompletionSource.Task;
         }
@@ -150,6 +155,7 @@ namespace BRITEVEX.Machines.Slots.Components.WaitEventsOnPreloader
             Log.Error("Timeout. Responses has not got");
             CleanAllSubscriptions();
             Finish();
+            _taskCompletionSource.TrySetException(new OperationCanceledException("Timeout. Responses has not got"));
         }
 
         private void CleanAllSubscriptions()
