@@ -79,6 +79,8 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
         // infinite or NaN time.
         var brakingTime = new Vector2D(0, y1).Y / Math.Abs(brakingInfo.Velocity.Y);
 
+        if (brakingInfo.Velocity.Y != 0)
+        {
         integratedTime[reelIndex] = brakingTime / integratedDest[reelIndex];
 
         var interp = new VelocityInterpolation().WithParameters(1.0f, Vector2D.One, Vector2D.Zero, Vector2D.LinearInterpolation)
@@ -87,6 +89,12 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
         // curve covers the same distance.
         var integratedTimeCurrent = integrationHelper.Integrate(interp, 1/integratedTime[reelIndex]);
         integratedTime[reelIndex] = brakingTime / (integratedTimeCurrent);
+        }
+        else
+        {
+          // A stopped symbol keeps the unit duration of the stop-easing curve.
+          integratedTime[reelIndex] = 1.0f;
+        }
         
 
         var brakingInterpolation = new VelocityInterpolation().WithParameters(integratedTime[reelIndex],
@@ -106,7 +114,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
         entityArray[i].AddComponent<VelocityInterpolation>(ComponentNames.BrakingInterpolate,
           brakingInterpolation);
         entityArray[i].AddComponent<Vector2D>(ComponentNames.FinalPosition,
-          new Vector2D(brakingInfo.Position.X, line * config.SymbolSize.Y));
+          new Vector2D(brakingInfo.Position.X, line * config.SymbolSize.Y + config.Offset.Y));
         entityArray[i].AddComponent<uint>(ComponentNames.FinalEnumerationIndex,
           enumeration + (uint)config.LineCount);
 
