@@ -108,6 +108,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component
                 && CurrentResponse.Spin.FreeSpinsWon > 0
                 && CurrentResponse.Spin.NextSpinWillBeFreeSpin)
             {
+                WasImmediatelyStopped = false;
                 return;
             }
 
