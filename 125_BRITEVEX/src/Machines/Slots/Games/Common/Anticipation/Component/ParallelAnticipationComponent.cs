@@ -42,8 +42,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component
             {
                 return;
             }
-			// Keyed by reel only, so the same reel index on different engines shares a channel.
-			string channelId = GetChannelIdForReel(reel);
+			// Keyed by engine and reel, so the same reel index on different engines gets its own channel.
+			string channelId = GetChannelIdForReel(reel) + "_" + engineIndex;
             if (!_channels.Contains(channelId))
             {
 	            _channels.Add(channelId);
