@@ -84,9 +84,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic
         private static ReelLinePositionIconInfo[] CalculateFeaturedIconInfos(AnticipationDtoConvertorContext context)
         {
             var currentReelIndex = context.LowLevelDto.ReelIndex;
+            var currentGameFieldIndex = context.LowLevelDto.GameFieldIndex;
             var targetIconIds = context.Config.TargetIconIds;
-            // Icons are matched only by reel index, not by game field.
-            return context.Response.Icons.Where(icon => icon.ReelIndex == currentReelIndex).Where(icon => targetIconIds.Contains(icon.IconId)).ToArray();
+            // Icons are matched by game field and reel index.
+            return context.Response.Icons.Where(icon => icon.GameFieldIndex == currentGameFieldIndex && icon.ReelIndex == currentReelIndex).Where(icon => targetIconIds.Contains(icon.IconId)).ToArray();
         }
     }
 }
