@@ -91,7 +91,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Base
                     ReferenceAnticipator referenceAnticipator = new ReferenceAnticipator()
                     {
                         Anticipator = reelObj,
-                        Position = context.ReferenceAnticipatorsRenderObject.GetGameComponent().TransformModel.InvertTransformVector(ref position),
+                        Position = AnticipatorsRenderObject.GetGameComponent().TransformModel.InvertTransformVector(ref position),
                         GameField = gameFieldIndex,
                         Reel = i,
                         AnticipatorId = anticipatorConfig.AnticipatorId
