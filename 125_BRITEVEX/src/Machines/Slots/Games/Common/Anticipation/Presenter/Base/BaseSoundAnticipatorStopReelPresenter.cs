@@ -105,9 +105,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Base
                     if (gameField == null)
                     {
                         Log.Error(LogCategory.Machine, $"AnticipationResourceConfig for {anticipatorId} not found");
-                        // This returns rather than continues, so anticipators listed after a
-                        // missing config get no sounds loaded.
-                        return;
+                        // This continues, so anticipators listed after a missing config still
+                        // get their sounds loaded.
+                        continue;
                     }
                     AddSoundForReelIndexes(sceneObjectSource, anticipatorId, gameField);
                 }
@@ -149,9 +149,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Base
                 if (anticipatorSceneObject == null)
                 {
                     Log.Error(LogCategory.Machine | LogCategory.Resources, $"Anticipation resource {fullAnticipatorName} not found");
-                    // Returns on the first missing resource, so the later reels of this
-                    // anticipator are skipped too.
-                    return;
+                    // Skips only the missing resource, so the later reels of this
+                    // anticipator are still loaded.
+                    continue;
                 }
                 AddSoundAnticipatorForReelIndex(anticipatorSceneObject, anticipatorId, reelIndex);
             }
