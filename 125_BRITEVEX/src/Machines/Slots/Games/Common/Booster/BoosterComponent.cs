@@ -195,11 +195,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Booster
                     // while the hide plays.
                     _betManager.SetBetsFeaturesMode(BetsFeaturesMode.Available);
                     _eventBusService.PublishSimple("InternalSlot", "ActualizeBet");
-                    await _activeBooster.EndBooster();
-                    GameEnvironment.SlotEventDispatcher.Dispatch(new SimpleEventWithId(EndBoosterEvent));
-                    // _activeBooster is cleared only after EndBooster completes; a second end
-                    // check during the await would see the same booster again.
+                    // _activeBooster is cleared before EndBooster is awaited, so a second end
+                    // check during the await does not see the same booster again.
+                    var endingBooster = _activeBooster;
                     _activeBooster = null;
+                    await endingBooster.EndBooster();
+                    GameEnvironment.SlotEventDispatcher.Dispatch(new SimpleEventWithId(EndBoosterEvent));
                 }
             }
         }
