@@ -20,6 +20,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Booster
         private readonly GameTimer _gameTimer;
         private readonly ButtonNode _closeBtn;
         private readonly ControlNode _endPopup;
+        private bool _closing;
 
         public EndBoosterPopup(
             ControlNode node,
@@ -49,6 +50,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Booster
         {
             _closeBtn.PostStateMachineEvent("up");
             await _endPopup.PostStateMachineEventAsync("show");
+            if (_closing)
+                return;
             _gameTimer.Elapsed += ClosePopup;
             _gameTimer.Start();
         }
@@ -59,6 +62,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Booster
         /// </summary>
         private async void ClosePopup()
         {
+            _closing = true;
             _closeBtn.Clicked -= ClosePopup;
             _gameTimer.Elapsed -= ClosePopup;
             _widgetNode.TouchEvent -= _touchAction;
