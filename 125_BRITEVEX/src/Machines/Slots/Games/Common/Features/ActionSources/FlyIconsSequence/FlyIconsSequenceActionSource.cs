@@ -142,6 +142,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyIconsSe
 
             // One presenter serves the whole chain of icons, so it is hidden and disposed once,
             // after the last flight, and before the resource it draws from is disposed.
+            animation.Create();
             var gameFieldPresenter = new GameFieldPresenter.GameFieldPresenter(new ByIconLocationPositionProvider(actionFeatureContext.PositionOnReelsDto), _featureHolder, new ReferenceResourceProvider(animation.Instance, null));
             gameFieldPresenter.Init();
 
