@@ -130,8 +130,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyReferen
         IActionFeatureContext actionFeatureContext)
     {
       ResourceReference resourceReferenceByPath = featureBuilderViewInfo.GetResourceReferenceByPath(FlyingIconsResourcePath);
-      // All references under the pre path are released, but none are fetched for the post path.
+      // All references under the pre and post paths are released.
       var allResourceReferencesByPath = featureBuilderViewInfo.GetAllResourceReferencesByPath(_flyingIconsPreResourcePath);
+      var allPostResourceReferencesByPath = featureBuilderViewInfo.GetAllResourceReferencesByPath(_flyingIconsPostResourcePath);
       var actions = new List<AbstractIntervalAction>();
       // Each presenter is hidden before it is disposed, and its resources are released only after
       // that, inside one quick series.
@@ -143,6 +144,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyReferen
       actions.Add(_gamePostFieldPresenter.HideAll());
       actions.Add(_gamePostFieldPresenter.Dispose());
       foreach (ResourceReference assetInstanceResource in allResourceReferencesByPath)
+      {
+        actions.Add(new DisposeResourceAction(assetInstanceResource));
+      }
+      foreach (ResourceReference assetInstanceResource in allPostResourceReferencesByPath)
       {
         actions.Add(new DisposeResourceAction(assetInstanceResource));
       }
