@@ -99,6 +99,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyReferen
       IActionFeatureContext actionFeatureContext)
     {
       ResourceReference resourceReference = featureBuilderViewInfo.GetResourceReferenceByPath(FlyingIconsResourcePath);
+      resourceReference.Create();
       GameFieldPresenter gameFieldPresenter = new GameFieldPresenter(
         new ByIconLocationPositionProvider(actionFeatureContext.PositionOnReelsDto), FeatureHolder,
         new ReferenceResourceProvider(resourceReference.Instance, _framePulseProvider));
@@ -159,9 +160,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyReferen
     {
       ResourceReference resourceReferenceByPath =
         featureBuilderViewInfo.GetResourceReferenceByPath(this.FlyingIconsResourcePath);
-      // The resource instance is created here before its duration is read, so the instance must
-      // exist before FindById is called.
-      resourceReferenceByPath.Create();
+      // The resource instance is created here if missing before its duration is read, so the instance
+      // must exist before FindById is called.
+      if (resourceReferenceByPath.Instance == null)
+        resourceReferenceByPath.Create();
       IActionBuilder builder = ParallelActionBuilder.CreateActionBuilder();
       // Every icon shares one duration taken from the "show" state, which makes the move to the
       // pin end together with the state animation.
