@@ -92,7 +92,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
                 if (!_isFadeInAdded)
                 {
                     return new SeriesAction(
-                        GetNoWinFadeInAnimation(_noWinHolder != null ? _noWinHolder.TransformModel.Color : _noWinHolderColor, _noWinHolder),
+                        GetNoWinFadeInAnimation(_noWinHolderColor, _noWinHolder),
                         new ParallelInterval(frameIntervalActions));
                 }
                 else
@@ -118,7 +118,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
                 if (!_isFadeInAdded)
                 {
                     return new SeriesAction(
-                        GetNoWinFadeInAnimation(_noWinHolder != null ? _noWinHolder.TransformModel.Color : _noWinHolderColor, _noWinHolder),
+                        GetNoWinFadeInAnimation(_noWinHolderColor, _noWinHolder),
                         new ParallelInterval(frameIntervalActions));
                 }
                 else
