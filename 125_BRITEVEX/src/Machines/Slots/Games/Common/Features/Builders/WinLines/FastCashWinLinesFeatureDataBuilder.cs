@@ -39,9 +39,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
             var animationAllLinesDataItem = CreateAnimationAllLinesDataItem(winLineData.GetCurrentWinLines(), viewReelsData.GetCurrentViewReels());
             FastCashAnimationLinesData = CreateFastCashAnimationLineDataItem(winLineData.GetCurrentWinLines(), viewReelsData.GetCurrentViewReels());
             var animationFramedLinesDataItems = CreateAnimationFramedLinesDataItems(winLineData.GetCurrentWinLines(), viewReelsData.GetCurrentViewReels());
-            // The cash data item is never null here, so a DTO is built whenever there is any win
-            // at line index 0.
-            if (animationFramedLinesDataItems.Count > 0 || FastCashAnimationLinesData != null)
+            // The cash data item is never null here, so its icons decide whether it holds any cash
+            // win.
+            if (animationFramedLinesDataItems.Count > 0 || FastCashAnimationLinesData.IconsBatch.Count > 0)
             {
                 var context = new LineConfigContext(IsFreespinSlotState(), IsIconBatch(animationAllLinesDataItem.IconsBatch));
                 var lineConfigInfo = LineConfigBuilderContainer.GetLineConfigInfoBuilder(context);
