@@ -161,12 +161,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FlyIcon
             Status.State = FeatureState.Ran;
             if (IsFeatureDisabledBySegmentation())
             {
+                ReleaseFlyIconResource();
                 Status.State = FeatureState.Idle;
                 return;
             }
 
             if (!Dto.IsAvailable || GameEnvironment.SlotState.IsFreespins)
             {
+                ReleaseFlyIconResource();
                 Status.State = FeatureState.Idle;
                 return;
             }
@@ -195,6 +197,17 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FlyIcon
             _resourceProvider.Dispose();
             _resource = null;
             Status.State = FeatureState.Idle;
+        }
+
+        private void ReleaseFlyIconResource()
+        {
+            if (_resource?.Parent != null)
+            {
+                ((ContainerNode)_resource.Parent).RemoveChild(_resource, ComponentRemoveMode.Dispose);
+            }
+            _resourceProvider.DisposeIfNotNull();
+            _resourceProvider = null;
+            _resource = null;
         }
 
         public void TrySkip()
