@@ -21,7 +21,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Icons
         private readonly ICompositeTotalBet _compositeTotalBet;
         private readonly MultiEngineIconModelComponent _iconModelComponent;
         private readonly MultiEngineReelEngineComponent _reelEngineComponent;
-        private readonly NumberFormatter _formatter;
+        private NumberFormatter _formatter;
 
         /// <summary>
         /// Offsets are added to a scatter icon id to address its fake-reel, view-reel and replaced
@@ -38,7 +38,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Icons
             MultiEngineReelEngineComponent reelEngineComponent)
         {
             // Runs before any object initializer, so a FormatterType set on construction does not
-            // affect this formatter.
+            // affect this formatter until OnInitialize rebuilds it.
             _formatter = new NumberFormatter(FormatterType);
             _compositeTotalBet = compositeTotalBet;
             _iconModelComponent = iconModelComponent;
@@ -62,6 +62,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Icons
         protected override void OnInitialize()
         {
             base.OnInitialize();
+            _formatter = new NumberFormatter(FormatterType);
             // All three icon sets get text at startup so every visible variant shows the current
             // bet value.
             UpdateIconsByScatterBucksInfo(FakeReelsIconOffset);
