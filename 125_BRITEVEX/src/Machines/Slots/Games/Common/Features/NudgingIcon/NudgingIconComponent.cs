@@ -196,7 +196,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.NudgingIcon
                 LockUnlockBottomPanel();
                 // Resetting the flag lets the next run add the finish sound again.
                 _isFinishSoundAdded = false;
-                nodesToRemove.ForEach(x => x.RemoveAllChildren());
+                nodesToRemove.ForEach(x =>
+                {
+                    x.RemoveAllChildren();
+                    ((ContainerNode)x.Parent)?.RemoveChild(x);
+                });
                 RefillNudgingIconsMap();
                 Status.State = FeatureState.Idle;
             });
