@@ -58,11 +58,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WildAnimationOnPayLine
 
 		    allShowActions.AddIf(_bellSound != null, new PlaySoundOnceAction(() => _bellSound));
             
-            // The builder's current contents are built and then added back into the same builder
-            // before the final build.
-            allShowActions.Add(allShowActions.Build());
+            // The builder's current contents are built once into the final action.
+            var allShowAction = allShowActions.Build();
 
-		    return allShowActions.Build();
+		    return allShowAction;
 		}
 	}
 }
