@@ -111,11 +111,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WildReelFeature
             var showActions = wildReelFeatureDto.WildReelsLocations
                 .Select(location => gameFieldPresenter.Show(WildId, location)).ToArray();
 
-            // With no full-wild reels nothing plays, and the presenter and resource are not
+            // With no full-wild reels nothing plays, and the presenter and resource are
             // disposed here.
             if (wildReelFeatureDto.WildReelsLocations.Count == 0)
             {
-                return new EmptyIntervalAction();
+                return SeriesActionBuilder.CreateActionBuilder()
+                    .AddAction(gameFieldPresenter.Dispose())
+                    .AddAction(new DisposeResourceAction(wildReelResource)).Build();
             }
             // The animation and the show actions start in parallel, so the icons appear as the
             // animation begins; hiding, disposing and releasing the resource wait until it has
