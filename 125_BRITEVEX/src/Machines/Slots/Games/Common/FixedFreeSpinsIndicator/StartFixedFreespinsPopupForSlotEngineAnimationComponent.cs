@@ -37,6 +37,16 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FixedFreeSpinsIndicator
                 // Additional free spins during a running series play the respin animation.
                 var popup = IsAdditionalFreespins(current, previous) ? "OnStartRespins" : "OnStartFreespins";
 
+                if (ArtMainEngine == null)
+                {
+                    StateMachine.Resume();
+                    if (!AnimationPlayerComponent.StopToken.IsCancellationRequested)
+                    {
+                        Next();
+                    }
+                    return;
+                }
+
                 AnimationPlayerComponent.PlayAnimationAndSubscribe(popup,
                     ArtMainEngine.BuildAnimation(popup),
                     id =>
