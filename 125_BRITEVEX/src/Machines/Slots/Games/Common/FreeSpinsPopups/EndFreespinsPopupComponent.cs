@@ -91,11 +91,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups {
 				// Unsubscribes inside the handler so the opened event is dispatched once per
 				// popup.
 				GameEnvironment.SlotEventDispatcher.Dispatch(new SimpleEventWithId("EndFsPopupOpenedEventId"));
-				// With a null popup this line throws, because Opened is used without a null check.
+				// Runs only for a non-null popup, because Opened is subscribed only then.
 				endFreeSpinsPopup.Opened -= onOpened;
 			};
 
-			endFreeSpinsPopup.Opened += onOpened;
+			if (endFreeSpinsPopup != null) {
+				endFreeSpinsPopup.Opened += onOpened;
+			}
 
 			OpenPopup(endFreeSpinsPopup);
 
