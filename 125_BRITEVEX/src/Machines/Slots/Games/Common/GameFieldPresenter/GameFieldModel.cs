@@ -67,6 +67,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter
             // position; the default snapshot is kept.
             if (_iconsReferenceSource.ContainsKey(iconLocation))
             {
+                _referenceObj.ReferenceSources.Remove(_iconsReferenceSource[iconLocation]);
                 _iconsReferenceSource.Remove(iconLocation);
             }
             Show(key, iconLocation);
