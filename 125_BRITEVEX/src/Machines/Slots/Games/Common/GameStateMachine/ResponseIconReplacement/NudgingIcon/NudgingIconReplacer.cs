@@ -36,8 +36,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconRepl
             if (data.ContainsKey("nudgingIconReplacerConfig"))
                 _nudgingIconReplacerConfig = data["nudgingIconReplacerConfig"].ToObject<NudgingIconReplacerConfig>();
             
-            // With no config both flags stay false, so a spin is handled only if it is neither a
-            // free spin nor a regular spin.
+            // With no config both flags stay false and no spin is handled.
             if (_nudgingIconReplacerConfig != null)
             {
                 _detectFreeSpins = _nudgingIconReplacerConfig.ReplacerActiveModes.Contains("FreeSpins");
@@ -49,6 +48,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconRepl
 
         public bool TryReplaceIcons(IconReplaceContext iconReplaceContext)
         {
+            if (_nudgingIconReplacerConfig == null)
+                return false;
+
             // The spin is skipped only when both the free-spin flag and the regular-spin flag
             // differ from the configured modes.
             if (iconReplaceContext.SpinResponse.Spin.WasFreeSpin != _detectFreeSpins
@@ -182,8 +184,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconRepl
                     {
                         UpdateIconsInDictionary(iconReel, upgradeWinInfo, _initialIcons);
                     }
-                    else if (_initialIcons.ContainsKey(iconReel)
-                        && _initialIcons[iconReel].All(x => x.position != upgradeWinInfo.position))
+                    else if (!_initialIcons.ContainsKey(iconReel)
+                        || _initialIcons[iconReel].All(x => x.position != upgradeWinInfo.position))
                     {
                         UpdateIconsInDictionary(iconReel, upgradeWinInfo, _nudgeIcons);
                     }
