@@ -327,8 +327,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconReels
         }
 
         /// <summary>
-        /// Rebuilds each stopped entity's local and world cells. The world Y and height are scaled
-        /// by the screen to projection ratio.
+        /// Rebuilds each stopped entity's local and world cells. The world cell is scaled on both
+        /// axes by the screen to projection ratio.
         /// </summary>
         private void UpdateCells()
         {
@@ -350,8 +350,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconReels
                     var localPosition = entity.Get<Monosyne.Vector2D>(_positionIndex);
                     var localCell = new Monosyne.RectangleF(localPosition.X, localPosition.Y, _reelEngine.ReelConfig.SymbolSize.X, _reelEngine.ReelConfig.SymbolSize.Y);
                     var worldPosition = containerNode.TransformModel.InvertTransformVector(ref localPosition);
-                    // Only Y is screen scaled here. X uses the node scale alone.
-                    var worldCell = new Monosyne.RectangleF(worldPosition.X, worldPosition.Y * scaleCalculator.ScreenScaleY, worldSymbolSize.X, worldSymbolSize.Y * scaleCalculator.ScreenScaleY);
+                    // Both X and Y are screen scaled here.
+                    var worldCell = new Monosyne.RectangleF(worldPosition.X * scaleCalculator.ScreenScaleX, worldPosition.Y * scaleCalculator.ScreenScaleY, worldSymbolSize.X * scaleCalculator.ScreenScaleX, worldSymbolSize.Y * scaleCalculator.ScreenScaleY);
 
                     _rotationProvider.SetLocalCell(reel, line, localCell);
                     _rotationProvider.SetWorldCell(reel, line, worldCell);
