@@ -84,7 +84,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations.
             var parallelFlyActionBuilder = ParallelActionBuilder.CreateActionBuilder();
             foreach (var groupWatermarkIconLocation in groupsWatermarkIconLocation)
             {
-                parallelFlyActionBuilder.Add(BuildFlyAnimationForReelEngine(configuration, viewReelsWatermarkIconLocation.Count, firstPosition, lastPosition, groupWatermarkIconLocation, gameFieldPresenter, destination));
+                parallelFlyActionBuilder.Add(BuildFlyAnimationForReelEngine(configuration, viewReelsWatermarkIconLocation.Count,
+                    groupWatermarkIconLocation.Key == firstReelLinePositionIconInfo.GameFieldIndex ? firstPosition : int.MinValue,
+                    groupWatermarkIconLocation.Key == lastReelLinePositionIconInfo.GameFieldIndex ? lastPosition : int.MinValue,
+                    groupWatermarkIconLocation, gameFieldPresenter, destination));
             }
             seriesActionBuilder.Add(parallelFlyActionBuilder.Build());
             // After every badge has landed the presenter is reset before the channel disposes it.
@@ -140,8 +143,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations.
                 parallelActionBuilder.Add(gameFieldPresenter.SizeToPinCenter(string.Empty, viewReelWatermarksLocation,
                     destinationObject, iconWatermarksFlyConfiguration.FlyDuration));
                 seriesAnimationBuilder.Add(parallelActionBuilder.Build());
-                // Positions are compared by value; if another field holds an icon at the same
-                // position, it publishes too.
+                // Positions are compared by value; only the field holding the first or last badge
+                // receives its real position.
                 if (viewReelWatermarksLocation.Position == firstIconWatermarkLinearPosition)
                 {
                     seriesAnimationBuilder.Add(new FuncIntervalAction(() =>
