@@ -37,13 +37,17 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurati
 
         public void UpdateConfigurationByKey(string watermarkKey, IconWatermarksConfiguration config)
         {
-            // An invalid update removes the key's configuration but raises no event, so listeners
-            // keep the key. Its size array also stays.
+            // An invalid update removes the key's configuration and raises Removed, so listeners
+            // drop the key. Its size array stays.
             if (!IsConfigurationValid(config))
             {
                 if (_watermarkKeyToConfigurationMap.ContainsKey(watermarkKey))
                 {
+                    var removedConfig = _watermarkKeyToConfigurationMap[watermarkKey];
                     _watermarkKeyToConfigurationMap.Remove(watermarkKey);
+                    // The removed configuration is passed on, because listeners pick their events by
+                    // its types.
+                    ConfigurationUpdated.Invoke(watermarkKey, ConfigurationUpdateType.Removed, removedConfig);
                 }
                 
                 return;
@@ -60,7 +64,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurati
             else
             {
                 _watermarkKeyToConfigurationMap.Add(watermarkKey, config);
-                _watermarkKeyToSizesMap.Add(watermarkKey, CalculateIconWatermarkSize(config.WatermarkSizeAspectRatio));
+                _watermarkKeyToSizesMap[watermarkKey] = CalculateIconWatermarkSize(config.WatermarkSizeAspectRatio);
                 updateType = ConfigurationUpdateType.Added;
             }
             
