@@ -131,10 +131,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurati
             public string detectorType;
             public object detectorConfiguration;
             /// <summary>
-            /// Read as an integer and widened to float, so fractional ratios in the asset are not
-            /// kept.
+            /// Read as a float, so fractional ratios in the asset are kept.
             /// </summary>
-            public int watermarkSizeAspectRatio;
+            public float watermarkSizeAspectRatio;
             public string location;
             public string animationType;
             public object animationConfiguration;
