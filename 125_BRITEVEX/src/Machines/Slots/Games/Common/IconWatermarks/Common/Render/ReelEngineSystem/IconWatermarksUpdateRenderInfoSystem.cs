@@ -234,9 +234,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
                 AbstractNode staticResource = this._iconWatermarksStaticResourceProviderFacade.GetResource(watermarkKey, this._reelEngineId, reelId, lineId, drawId);
                 if (staticResource == null)
                 {
-                    // A missing resource returns from the method rather than continuing, so the
-                    // remaining keys for this icon are skipped too.
-                    return;
+                    // A missing resource skips only this key; the remaining keys for this icon
+                    // are still processed.
+                    continue;
                 }
 
                 var configuration = this._iconWatermarksConfigurationStorage.GetConfigurationByKey(watermarkKey);
@@ -247,9 +247,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
                 Vector2D watermarkPositionOffset = this._iconWatermarksOffsetCalculator.Calculate(watermarkSize, this._reelEngineId, configuration.Location);
                 if (!Vector2D.IsValid(ref watermarkPositionOffset))
                 {
-                    // This also stops at the first bad key, so later keys for the same icon are
-                    // not added.
-                    return;
+                    // Only this bad key is skipped; later keys for the same icon are still
+                    // added.
+                    continue;
                 }
 
                 var iconWatermarkViewUpdater = this._iconWatermarkViewUpdaterProvider.GetViewUpdater(this._reelEngineId, reelId, lineId, drawId, enumIndex);
