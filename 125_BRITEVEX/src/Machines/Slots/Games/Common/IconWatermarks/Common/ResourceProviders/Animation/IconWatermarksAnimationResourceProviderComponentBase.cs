@@ -70,7 +70,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
 		
 		protected override void OnDispose()
 		{
-			// Providers still in the active map are not disposed here.
+			// Providers still in the active map are disposed here as well.
+			foreach (T provider in _watermarkKeyToInnerProviderMap.Values)
+			{
+				provider.Dispose();
+			}
+			_watermarkKeyToInnerProviderMap.Clear();
+			
 			foreach (string key in _preparedForDisposeProviders.Keys)
 			{
 				_preparedForDisposeProviders[key].Dispose();
@@ -91,17 +97,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
 			
 			if (type == ConfigurationUpdateType.Removed)
 			{
-				// Indexes the active map without checking, so Removed for a key that was never
-				// added throws.
-				if (!_preparedForDisposeProviders.ContainsKey(watermarkKey))
+				// Removed for a key that is not in the active map is ignored.
+				if (_watermarkKeyToInnerProviderMap.TryGetValue(watermarkKey, out T removedProvider))
 				{
-					// Only the first removed provider is kept per key; after re-adding and
-					// removing the same key again, the newer provider is not stored for disposal.
-					_preparedForDisposeProviders.Add(watermarkKey, _watermarkKeyToInnerProviderMap[watermarkKey]);
-				}
-
-				if (_watermarkKeyToInnerProviderMap.ContainsKey(watermarkKey))
+					// Every removed provider is kept; a key removed again is stored under a unique key.
+					string disposeKey = _preparedForDisposeProviders.ContainsKey(watermarkKey) ? watermarkKey + Guid.NewGuid() : watermarkKey;
+					_preparedForDisposeProviders.Add(disposeKey, removedProvider);
 					_watermarkKeyToInnerProviderMap.Remove(watermarkKey);
+				}
 			}
 			else
 			{
@@ -138,11 +141,15 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
 			if (DisposeToken.IsCancellationRequested)
 				return;
 			
-			// On failure the provider is disposed but stays in the active map under its key.
+			// On failure the provider is removed from the active map and disposed.
 			if (!result)
 			{
 				_eventBusPublisher.PublishSimple("BRITEVEX.IconWatermarks", "WatermarksResourceDownloadFailed");
-				resourceProvider.Dispose();
+				if (_watermarkKeyToInnerProviderMap.TryGetValue(watermarkKey, out T mappedProvider) && EqualityComparer<T>.Default.Equals(mappedProvider, resourceProvider))
+				{
+					_watermarkKeyToInnerProviderMap.Remove(watermarkKey);
+					resourceProvider.Dispose();
+				}
 			}
 		}
 
