@@ -70,14 +70,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
                 return true;
             }
 
-            // The id is recorded before the load, so a later call with this id returns true even
-            // if this load failed or was cancelled.
-            _watermarkAssetId = watermarkAssetId;
-
-            var watermarkStream = await _dynamicAssetsService.GetMediaAssetWithCache(_watermarkAssetId, IconWatermark, cancellationToken);
+            var watermarkStream = await _dynamicAssetsService.GetMediaAssetWithCache(watermarkAssetId, IconWatermark, cancellationToken);
             if (watermarkStream == null)
             {
-                _logger.Error(LogCategory.Machine, $"There is no icon watermark asset by id '{_watermarkAssetId}'. " +
+                _logger.Error(LogCategory.Machine, $"There is no icon watermark asset by id '{watermarkAssetId}'. " +
                                                    $"Resource provider will not update watermark resource on asset '{watermarkAssetId}'");
                 return false;
             }
@@ -90,7 +86,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
             }
 
             // The same stream is handed to every engine's node.
+            DisposeWatermarkNodes(_preparedWatermarkNodes);
             _preparedWatermarkNodes = CreateWatermarkNode(watermarkKey, watermarkStream);
+
+            // The id is recorded only after the load succeeded, so a failed or cancelled load is
+            // retried by a later call with this id.
+            _watermarkAssetId = watermarkAssetId;
 
             _hasPreparedUpdatedWatermarks = true;
             return true;
