@@ -55,15 +55,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
                 return false;
             }
 
-            // The key and the prepared flag are both set before the request. A later
-            // UpdateWatermarks can therefore swap in a null prepared set when the request fails or
-            // is cancelled.
-            _watermarkName = watermarkKey;
-            _hasPreparedUpdatedWatermarks = true;
-
-            if (await _assetsHandler.RequestAndWait(_watermarkName, cancellationToken) == false)
+            // The key and the prepared flag are set only once the prepared set has been created.
+            if (await _assetsHandler.RequestAndWait(watermarkKey, cancellationToken) == false)
             {
-                _log.Error(LogCategory.Machine, $"There is no icon watermark asset tag with id '{_watermarkName}'. " +
+                _log.Error(LogCategory.Machine, $"There is no icon watermark asset tag with id '{watermarkKey}'. " +
                                                 $"Resource provider will not update watermark resource on asset '{watermarkKey}'");
                 return false;
             }
@@ -73,7 +68,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
                 return false;
             }
 
+            DisposeWatermarkNodes(_preparedWatermarkNodes);
             _preparedWatermarkNodes = CreateWatermarkNodes(watermarkKey, resourcePath, sceneFactory);
+            _watermarkName = watermarkKey;
+            _hasPreparedUpdatedWatermarks = true;
 
             return true;
         }
