@@ -114,14 +114,19 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourcePro
 			if (DisposeToken.IsCancellationRequested)
 				return;
 			
-			// Called even on failure, then the provider is disposed but stays in the map under its
-			// key.
+			// Called even on failure, then the provider is disposed and dropped from the map if it is
+			// still mapped under its key.
 			resourceProvider.UpdateWatermarks();
 
 			if (!result)
 			{
 				_eventBusPublisher.PublishSimple("BRITEVEX.IconWatermarks", "WatermarksResourceDownloadFailed");
-				_watermarkKeyToInnerProviderMap[watermarkKey].Dispose();
+				T mappedProvider;
+				if (_watermarkKeyToInnerProviderMap.TryGetValue(watermarkKey, out mappedProvider) && ReferenceEquals(mappedProvider, resourceProvider))
+				{
+					_watermarkKeyToInnerProviderMap.Remove(watermarkKey);
+					resourceProvider.Dispose();
+				}
 			}
 		}
 		
