@@ -110,9 +110,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.SlotoStories
                 return false;
             }
 
-            // Only the fly section is checked. A null watermarksDetectorConfiguration would throw
-            // when .type is read below.
-            if (iconWatermarksConfiguration.watermarksFlyConfiguration == null)
+            // Both the fly and detector sections must be present, since each is read below.
+            if (iconWatermarksConfiguration.watermarksFlyConfiguration == null ||
+                iconWatermarksConfiguration.watermarksDetectorConfiguration == null)
             {
                 Log.Error(LogCategory.Machine, $"Cannot parse animation config by asset name '{iconWatermarkName}'. Json config is null. Icon watermark will not be updated on '{iconWatermarkName}'");
                 return false;
