@@ -57,7 +57,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
                 {
                     numOfSpins = nreSpinResult.previousTotalGiftSpins;
                     totalWin = nreSpinResult.giftFreeSpinsWin;
-                    currentWin = nreSpinResult.giftFreeSpinsWin;
+                    currentWin = Math.Round(totalWin / formulaMultiplier, 2);
                 }
             }
 
