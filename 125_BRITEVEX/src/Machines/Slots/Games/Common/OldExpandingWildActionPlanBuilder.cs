@@ -191,7 +191,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 
                             if (iconIndexWild != null)
                             {
-                                animationDuration = wildActivator.AnimationDuration(new ReelActivatorParameters(iconIndex.Reel, iconIndexWild.Line, iconIndexWild.DrawableIndex, WildActivator.CycleAnimation));
+                                animationDuration = wildActivator.AnimationDuration(new ReelActivatorParameters(iconIndexWild.Reel, iconIndexWild.Line, iconIndexWild.DrawableIndex, WildActivator.CycleAnimation));
                             }
                         }
 
