@@ -58,8 +58,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Popups.Rules
                 OnClosePopup();
                 return;
             }
-            // The handler is added on every close call and never removed, so repeated closes add
-            // more handlers.
+            // The handler is removed before it is added, so repeated closes keep a single
+            // handler.
+            state.EnterAction.Done -= OnClosePopup;
             state.EnterAction.Done += OnClosePopup;
             _controlNode.StateMachine.SendEvent(new Monosyne.Events.ParamEvent<string>("hide"));
         }
