@@ -183,8 +183,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.Configuration
             // Second layer check
             foreach (var token in configuration[Configurations].Value<JArray>())
             {
-                // If an array entry is not an object, this conversion throws instead of returning
-                // false.
+                // An array entry that is not an object fails validation.
+                if (token.Type != JTokenType.Object)
+                {
+                    errorDescription = string.Format(errorDescription, Configurations);
+                    return false;
+                }
+
                 var configToken = token.Value<JObject>();
                 if (!configToken.TryGetValue(DetectorType, out jToken) || configToken[DetectorType].Type != JTokenType.String)
                 {
