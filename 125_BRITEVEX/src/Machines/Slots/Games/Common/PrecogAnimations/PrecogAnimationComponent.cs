@@ -203,6 +203,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations
                 // the feature is enabled.
                 GameEnvironment.GameStateMachine.MakeRequest.Entering -= DisablePanel;
             }
+
+            base.OnDispose();
         }
 
         /// <summary>
