@@ -58,11 +58,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ReelsJackpot
         }
 
         /// <summary>
-        /// Unlike the bet variant there is no null check, so a bet change before any feature event
-        /// has arrived fails here.
+        /// A bet change before any feature event has arrived is ignored here.
         /// </summary>
         protected void UpdateReelsJackpots()
         {
+            if (FeaturesEventDto == null)
+            {
+                return;
+            }
             // Stopping first makes each bet change restart the animation.
             ActionActivator.Stop();
             ActionActivator.Action = FeaturesEventDto.GetAnimationById("Reels Jackpot", "Update Set");
