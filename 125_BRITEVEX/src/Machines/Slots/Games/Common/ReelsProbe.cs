@@ -406,10 +406,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common
             Random rnd = randomSource ?? new Random();
             for (int i = 0; i < shift.Length; i++)
             {
-                // Random.Next excludes its upper bound, so the shift is drawn from 0 to Length-2
-                // and the last offset is never picked directly; a reel of length 1 gives
-                // Next(0,0), which returns 0.
-                shift[i] = rnd.Next(0, reels[i].Length - 1);
+                // Random.Next excludes its upper bound, so the shift is drawn from 0 to Length-1
+                // and every offset can be picked; a reel of length 1 gives Next(0,1), which
+                // returns 0.
+                shift[i] = rnd.Next(0, reels[i].Length);
 
                 if (symbols.Count > 0)
                     shift[i] = GetSymbolShift(symbols, reels[i], shift[i]);
