@@ -33,6 +33,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.TotalBetMode.Selector {
         private double _baseBetBeforeOpenPopup;
         private bool _isSubscribed;
         private bool _isIntroPopupActivated;
+        private bool _isModeSelected;
 
         public TotalBetModeSelectorComponent(MachinesUIFactory machineUiFactory, BetManager betManager, IEventBusService eventBusService, ITotalBetMode totalBetModeComponent) {
             _machineUiFactory = machineUiFactory;
@@ -120,12 +121,20 @@ namespace BRITEVEX.Machines.Slots.Games.Common.TotalBetMode.Selector {
             // multiplier, so base 20 in mode 3x gives 60.
             _baseBetBeforeOpenPopup = _totalBetModeComponent.GetBaseTotalBet;
             _totalBetModeSelectorPopup.SetData(_totalBetModeComponent.TotalBetMultipliers, _baseBetBeforeOpenPopup);
+            _isModeSelected = false;
             _totalBetModeSelectorPopup.OnClicked += OnClickEx;
             await this.ShowPopup(_totalBetModeSelectorPopup, GlobalViewContext.CreateChild());
+            // A popup closed without a pick is forgotten; after a pick TotalBetsUpdated still
+            // applies the new mode.
+            if (_totalBetModeSelectorPopup == popup && !_isModeSelected) {
+                popup.OnClicked -= OnClickEx;
+                _totalBetModeSelectorPopup = null;
+            }
             _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelUnlockByManager", "TotalBetModeSelectorComponent");
         }
 
         private void OnClickEx(int betRange) {
+            _isModeSelected = true;
             // The mode change is published on the bus, and TotalBetModeComponent handles it there,
             // so the multiplier is updated before the bets are reloaded.
             _eventBusService.Publish("TotalBet", "UpdateTotalBetMode", betRange);
