@@ -26,6 +26,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		/// </summary>
 		public void Start()
 		{
+			Stop();
 			_animator = new Animator(Game.FramePulse);
 			_animator.LinearInterpolation(Duration, 0, DurationInFrames, frameNum => Frame = (int) frameNum);
 		}
