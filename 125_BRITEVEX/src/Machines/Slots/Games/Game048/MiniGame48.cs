@@ -61,12 +61,13 @@ namespace BRITEVEX.Machines.Slots.Games.Game048
 			// reveal is replayed and the game then moves into round 2 with the full picks count.
 			if (bonusMessage.values == null || bonusMessage.values.Length == 0)
 			{
-				_picks = _currentTotalPicks = RestoreIcons[RestoreIndex];
+				_picks = RestoreIcons[RestoreIndex];
+				_currentTotalPicks = 0;
 				var firstRoundMessage = GetFirstRoundMessage(RestoreIndex, RestoreIcons.OfType<object>());
 				firstRoundMessage.SetPicksManually = true;
 				RestoreMessages.Add(firstRoundMessage);
 				
-				var nextRoundMessageData = new RoundMessage { Picks = _currentTotalPicks };
+				var nextRoundMessageData = new RoundMessage { Picks = _picks };
 				nextRoundMessageData.SetValue("scene_type", "level2");
 				RestoreMessages.Add(new NextRoundMessage(2, nextRoundMessageData));
 				return new NextRoundMessage(1, startRound);
@@ -133,7 +134,8 @@ namespace BRITEVEX.Machines.Slots.Games.Game048
 					message.SelectionArgs.RestoreDefaults = true;
 					yield return message;
 					// The opened box goes back into the held queue so it rejoins the cycle later.
-					_listQueue.Enqueue(GetCicleBoxMessage(LastSelection.Index));
+					if (_listQueue.All(i => i.Key != LastSelection.Index))
+						_listQueue.Enqueue(GetCicleBoxMessage(LastSelection.Index));
 					if (GameState== BonusState.Closed)
 					{
 						_santaAnimationWasActivated = false;
