@@ -93,7 +93,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game289.Slot
             }
             // For extra spins the popup closes on its own once the "more" state's enter action is
             // done.
-            if (_isAdditional)
+            if (_isAdditional && eventKey != string.Empty)
             {
                 ((ControlNode)_currentPopupTheme).StateMachine.FindStateById<Monosyne.Fsm.BaseState>(eventKey).EnterAction.Done += OnDone;
             }
