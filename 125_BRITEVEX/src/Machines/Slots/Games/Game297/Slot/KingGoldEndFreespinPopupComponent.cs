@@ -22,15 +22,21 @@ namespace BRITEVEX.Machines.Slots.Games.Game297.Slot
 		{
 			// Resetting at the start of each request lets the next end of free spins show the
 			// popup again.
-			StateMachine.BeginMakeRequest.Entering += () => { _wasPopupShown = false; };
+			StateMachine.BeginMakeRequest.Entering += OnBeginMakeRequestEntering;
 			StateMachine.EndOfFreeSpins.ParamedEntering += OnEndOfFreeSpinsEntering;
 			base.OnStart();
 		}
 
 		protected override void OnStop()
 		{
+			StateMachine.BeginMakeRequest.Entering -= OnBeginMakeRequestEntering;
 			StateMachine.EndOfFreeSpins.ParamedEntering  -= OnEndOfFreeSpinsEntering;
 			base.OnStop();
+		}
+
+		private void OnBeginMakeRequestEntering()
+		{
+			_wasPopupShown = false;
 		}
 
 		private async void OnEndOfFreeSpinsEntering(SpinResponseEx current, SpinResponseEx previous)
