@@ -95,11 +95,20 @@ namespace BRITEVEX.Machines.Slots.Games.Game305.Slot
         }
 
         /// <summary>
-        /// Auto spins reuse the free-spin plan, so they also pause and resume the background sound.
+        /// Auto spins add the block video like regular spins and leave the free-spin background sound alone.
         /// </summary>
         public override AbstractIntervalAction BuildAutoSpinsLineAnimation(List<Line> winLines, List<List<int>> viewReels, ISpinConfig config, IReelSoundModel sounds)
         {
-            return BuildFreeSpinsLineAnimation(winLines, viewReels, config, sounds);
+            var stack = _stackDetector.GetSuperStack(viewReels, winLines);
+            if (!stack.IsValid)
+            {
+                return base.BuildAutoSpinsLineAnimation(winLines, viewReels, config, sounds);
+            }
+
+            return new SequenceInterval(
+                global::ReelsEngine.BaseGame.ActionPlans.Sounds.Stop(sounds.GetStartSpinSound()),
+                GetSuperStackAction(stack),
+                base.BuildAutoSpinsLineAnimation(winLines, viewReels, config, sounds));
         }
 
         public override AbstractIntervalAction BuildScatterLineAnimation(List<Line> winLines, List<List<int>> viewReels, ISpinConfig config, IAnticipationConfig anticipatorConfig, IReelSoundModel sounds)
