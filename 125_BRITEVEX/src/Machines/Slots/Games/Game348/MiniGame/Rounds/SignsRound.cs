@@ -161,6 +161,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game348.MiniGame.Rounds
 
                 // Restored signs are disabled so they cannot be picked a second time.
                 node.Disabled = true;
+                _selected.Add(index);
                 node.ToState("win");
                 textControl.ChangeText("X{0}", response.Icons[i]);
                 textControl.ToState("pick_win");
