@@ -48,7 +48,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game348.Slot
             {
                 // Symbol 13 uses the node offset by the reel count. Example with 5 reels: reel 2
                 // uses "bonus_7".
-                var reel = _bonusReels.Contains(reelIndex) ? reelIndex + _reelsCount : _bonusReels[1];
+                var reel = _bonusReels.Contains(reelIndex + _reelsCount) ? reelIndex + _reelsCount : _bonusReels[1];
                 return _bonusIcons[reel];
             }
 
