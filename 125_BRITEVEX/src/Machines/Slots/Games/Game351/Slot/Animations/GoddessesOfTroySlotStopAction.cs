@@ -255,9 +255,9 @@ namespace BRITEVEX.Machines.Slots.Games.Game351.Slot.Animations
                 acceleration |= !isCurrentAnticipationLocked && isAppearAtCurrentReel
                                 && successfulAttempts[index] == this.AnticipationConfig.MinIconsForWin[index] - 1;
 
-                // show is overwritten, not combined, so only the last anticipation icon decides
+                // show is combined across all anticipation icons, so any live icon can set
                 // it. It can be true only on reel index 2.
-                show = !isCurrentAnticipationLocked && isAppearAtCurrentReel && reel == 2;
+                show |= !isCurrentAnticipationLocked && isAppearAtCurrentReel && reel == 2;
                 animate |= !isCurrentAnticipationLocked && isAppearAtCurrentReel;
 
                 if (!this.IsLocked[index] && isCurrentAnticipationLocked)
