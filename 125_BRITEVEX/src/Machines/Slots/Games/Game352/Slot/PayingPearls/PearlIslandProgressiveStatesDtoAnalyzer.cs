@@ -168,7 +168,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.PayingPearls
 		private void HandleFreespinRecovery()
 		{
 			string animId = this.GetInitialStateAnimationId(_currentState.CurrentProgress,
-				((ResponseState<SpinResponseEx>)GameEnvironment.GameStateMachine.MakeRequest).CurrentResponse.IsCollapsing, false);
+				IsResponseCollapsing(((ResponseState<SpinResponseEx>)GameEnvironment.GameStateMachine.MakeRequest).CurrentResponse ?? base.StartGameResponse), false);
 			base.Parent.DispatchDivingEvent(new FeatureAnimationTransferEvent(animId, null, _currentState));
 		}
 
