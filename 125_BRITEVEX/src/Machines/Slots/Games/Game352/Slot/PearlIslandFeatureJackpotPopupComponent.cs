@@ -40,12 +40,17 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot
         {
             bool isGiant = jackpotType == PearlISlandConstants.BigJackpotId;
 
-            // If a popup is still held from an earlier call, it is reused with its old amount and
-            // type instead of the new ones.
+            // Each call builds its own popup; the series takes it over when it is played.
             PreparePopup(winAmount, isGiant);
+            var popupScene = _popupScene;
+            var showingBehavior = _emptyShowingBehavior;
+            _popupScene = null;
+            _emptyShowingBehavior = null;
 
             var prepareAction = new FuncIntervalAction(() =>
             {
+                _popupScene = popupScene;
+                _emptyShowingBehavior = showingBehavior;
                 _disposable = _emptyShowingBehavior.Show(_customPopupRootComponent.PopupsScene, _popupScene);
             }, true);
 
@@ -56,8 +61,8 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot
 
             return new SeriesAction(
                 prepareAction,
-                _popupScene.GetShowPopupAction(),
-                _popupScene.WaitForBackButtonPressAction,
+                popupScene.GetShowPopupAction(),
+                popupScene.WaitForBackButtonPressAction,
                 freeResourcesAction);
         }
 
