@@ -54,13 +54,15 @@ namespace BRITEVEX.Machines.Slots.Games.Game355.Slot.Bonus
 
         private void RestoreBonusAnimation()
         {
-            // The bottom panel is disabled before the recovery animation is registered, so the
-            // player cannot act while the bonus resumes.
-            _machinesEventAggregator.DisableBottomPanel.Raise();
             // The popup action is created lazily, only when the InitToBonusRecovery transition
-            // actually runs.
+            // actually runs. The bottom panel is disabled at that point, so the player cannot act
+            // while the bonus resumes.
             StateMachineExtensions.SetLazyAnimation<InitToBonusRecovery<SpinResponseEx>>(StateMachine.InitToBonusRecovery,
-                () => _welcomeBonusGameComponent.ShowPopup());
+                () =>
+                {
+                    _machinesEventAggregator.DisableBottomPanel.Raise();
+                    return _welcomeBonusGameComponent.ShowPopup();
+                });
         }
 
         protected override AbstractIntervalAction CreateBonusAnimation(BaseActionPlanBuilder apb,
