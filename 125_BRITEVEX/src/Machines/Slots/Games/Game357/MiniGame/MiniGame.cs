@@ -156,9 +156,9 @@ namespace BRITEVEX.Machines.Slots.Games.Game357.MiniGame
 				ToggleSpinButton(false);
 
 				var dto = await processor.Process<PickDto>(result, converter);
-				// The spin is final only when both wheels moved and no re-spin follows; only then
-				// is the prize sector left visible.
-				await Scene.StartActionAsync(BuildWheelsAnimation(dto, _spinBoth, _spinBoth && !dto.ReSpin));
+				// The spin is final only when no re-spin follows; only then is the prize sector
+				// left visible.
+				await Scene.StartActionAsync(BuildWheelsAnimation(dto, _spinBoth, !dto.ReSpin));
 
 				proceed = dto.ReSpin;
 				// After a re-spin only the inner wheel turns; the outer result is already fixed.
