@@ -78,7 +78,7 @@ namespace BRITEVEX.Machines.Slots.Info
             Scope = scope;
             return _components.Select(t =>
             {
-                var component = _controllerContext.Create(t.Type, Scope);
+                var component = _controllerContext.Create(t.Type, scope);
                 t.InitializeAction?.Invoke(component);
 
                 return component;
@@ -325,7 +325,7 @@ namespace BRITEVEX.Machines.Slots.Info
             _components[index] = new ComponentType(_components[index].Type, _components[index].BaseType,
                 o =>
                 {
-                    if (_components[index] != null && prev != null)
+                    if (prev != null)
                         prev(o);
                     GetAction(initializeAction)(o);
                 }, _components[index].AliasTypes);
