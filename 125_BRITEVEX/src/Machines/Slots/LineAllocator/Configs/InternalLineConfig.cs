@@ -15,6 +15,7 @@ namespace BRITEVEX.Machines.Slots.LineAllocator.Configs
 		protected readonly ContainerNode _scene;
 		protected readonly ReelsConfig _reelsConfig;
 		protected readonly InputConfig _config;
+		private readonly HashSet<int> _offsetLines = new HashSet<int>();
 
 		public InternalLineConfig(ContainerNode scene, ReelsConfig reelsConfig, InputConfig config)
 		{
@@ -51,7 +52,8 @@ namespace BRITEVEX.Machines.Slots.LineAllocator.Configs
 			for (int i = 0; i < lineItemsCount; i++)
 			{
 				// Offsets are applied before either placement branch.
-				PrepareCellsOffset(i);
+				if (_offsetLines.Add(i))
+					PrepareCellsOffset(i);
 
 				var startName = (FastString) _config.Lines[i].StartID;
 				var endName = (FastString) _config.Lines[i].EndID;
