@@ -73,6 +73,7 @@ namespace BRITEVEX.Machines.Tournamania.View
         }
         private bool _shrink = false;
         private bool _needToShowAceTooltip;
+        private bool _aceTouchHandlerAdded;
 
         /// <summary>
         /// Состояние jackpot бара
@@ -210,9 +211,12 @@ namespace BRITEVEX.Machines.Tournamania.View
             _aceContainer.Hidden = false;
 
             _touchObjectPrizePool.Disabled = true;
-            // Adds a handler on every call; repeated calls without re-creating the node stack
-            // duplicate handlers.
-            _touchObjectAceIndication.TouchEvent += (w, e) => e.FilterEvent<UpEvent>(ShowAceTooltip);
+            // Adds the handler only on the first call, so repeated calls do not stack handlers.
+            if (!_aceTouchHandlerAdded)
+            {
+                _touchObjectAceIndication.TouchEvent += (w, e) => e.FilterEvent<UpEvent>(ShowAceTooltip);
+                _aceTouchHandlerAdded = true;
+            }
             _touchObjectAceIndication.Disabled = false;
             // Drops any earlier timer first so that only one 10-second toggle is pending.
             DisposeAceIndicationTimer();
@@ -239,6 +243,7 @@ namespace BRITEVEX.Machines.Tournamania.View
 
             _aceContainer.Hidden = true;
             _aceTooltip.Hidden = true;
+            _touchObjectPrizePool.Disabled = false;
 
             // Re-arms the automatic tooltip for the next InitAceIndication.
             _needToShowAceTooltip = true;
