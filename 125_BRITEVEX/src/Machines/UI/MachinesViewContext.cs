@@ -82,12 +82,16 @@ namespace BRITEVEX.Machines.UI
         public async Task<OperationResult<T>> ShowModal<T, TContentScene>(IContentViewWithResult<T, TContentScene> contentViewWithResult, CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior = null)
             where TContentScene : AbstractNode
         {
-            // The hold is taken before awaiting and released after; if the inner call throws,
-            // Release is not reached and the hold stays taken.
+            // The hold is taken before awaiting and released after, also when the inner call throws.
             _holdAction.Hold();
-            var result = await _viewContext.ShowModal(contentViewWithResult, cancellationToken, showingBehavior);
-            _holdAction.Release();
-            return result;
+            try
+            {
+                return await _viewContext.ShowModal(contentViewWithResult, cancellationToken, showingBehavior);
+            }
+            finally
+            {
+                _holdAction.Release();
+            }
         }
 
         public Task<OperationResult<T>> ShowModal<T>(IContentViewWithResult<T> contentViewWithResult, CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior = null)
@@ -100,9 +104,14 @@ namespace BRITEVEX.Machines.UI
             where TContentScene : AbstractNode
         {
             _holdAction.Hold();
-            var result = await _viewContext.Show(contentViewWithResult, cancellationToken, showingBehavior);
-            _holdAction.Release();
-            return result;
+            try
+            {
+                return await _viewContext.Show(contentViewWithResult, cancellationToken, showingBehavior);
+            }
+            finally
+            {
+                _holdAction.Release();
+            }
         }
 
         public async Task<IViewContext> Lock(CancellationToken cancellationToken = default(CancellationToken))
