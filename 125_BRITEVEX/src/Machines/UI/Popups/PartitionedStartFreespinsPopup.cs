@@ -52,7 +52,7 @@ namespace BRITEVEX.Machines.UI.Popups
         public virtual PartitionedStartFreespinsPopup IsAdditional(bool isAdditional)
         {
             control.StateMachine.SendEvent(new ParamEvent<string>(ShowStateName));
-            if (isAdditional || _startButtons == null)
+            if (isAdditional || _startButtons == null || _startButtons.Count == 0)
             {
                 var state = control.StateMachine.FindStateById<BaseState>(ShowStateName);
                 if (state != null)
