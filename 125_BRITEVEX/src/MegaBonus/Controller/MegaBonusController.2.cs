@@ -537,10 +537,10 @@ namespace BRITEVEX.MegaBonus.Controller
 
             if (_megaBonusOptions.IsBonanzaActive)
             {
-                // The booster is expressed as a percent of the base values: BoosterMultiplier ×
-                // 100 × 0.5. With a booster of 2 this is 100 percent, so a base of 500 becomes
+                // The booster is expressed as a percent of the base values: (BoosterMultiplier -
+                // 1) × 100. With a booster of 2 this is 100 percent, so a base of 500 becomes
                 // 1000.
-                ApplyMultiplier(currentValues, baseValues, _megaBonusOptions.BoosterMultiplier * 100 * 0.5);
+                ApplyMultiplier(currentValues, baseValues, (_megaBonusOptions.BoosterMultiplier - 1) * 100);
                 await ShowMegaBonanzaMultiplierAnimation(_megaBonusOptions.BoosterMultiplier);
                 if (!IsControllerAlive)
                 {
@@ -1524,7 +1524,7 @@ namespace BRITEVEX.MegaBonus.Controller
 
             // The banner is applied only when the settings are valid, and a stopped controller
             // takes the error branch.
-            if (IsControllerAlive && _settingsModel != MegaBonusSettingsModel.Empty)
+            if (IsControllerAlive && _settingsModel != null && _settingsModel != MegaBonusSettingsModel.Empty)
             {
                 _screen.SetGoldenSpinMultiplier((int)_settingsModel.BaseBonusMultiplier);
                 _screen.SetBannerContent(banner);
