@@ -7,6 +7,7 @@ using SF.Common.Utils;
 using BRITEVEX.Missions.API.Models;
 using BRITEVEX.Missions.Dto;
 using BRITEVEX.Missions.Validator;
+using System.Globalization;
 using System.Linq;
 using XLog;
 
@@ -137,9 +138,9 @@ namespace BRITEVEX.Missions.Builder
 
             try
             {
-                // double.Parse uses the current culture, so "1.5" may fail or misread where the
-                // decimal separator is a comma.
-                return double.Parse(goalValueModel.Value.ToString());
+                // Text and parsing both use the invariant culture, so "1.5" reads the same on
+                // every device.
+                return double.Parse(System.Convert.ToString(goalValueModel.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
             }
             catch (System.Exception)
             {
