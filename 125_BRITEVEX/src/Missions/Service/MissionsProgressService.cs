@@ -22,6 +22,7 @@ namespace BRITEVEX.Missions.Service
 	{
 		private const string GoalProgressMessage = "RuleEngine.GoalProgressed";
 		private const string GoalAchievedMessage = "RuleEngine.GoalAchieved";
+		private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger("MissionsProgressService");
 		
 		private readonly IRenvatraMessagingService _messagingService;
 		private readonly IMissionsModelsBuilder _modelsBuilder;
@@ -44,7 +45,9 @@ namespace BRITEVEX.Missions.Service
 			_modelsBuilder = modelsBuilder;
 
 		    // The task is not awaited, so the constructor returns before the subscriptions exist.
-		    Subscribe();
+		    Subscribe().ContinueWith(
+		        t => Log.Error("MissionsProgressService subscription failed", t.Exception),
+		        TaskContinuationOptions.OnlyOnFaulted);
 		}
 
 		private async Task Subscribe()
