@@ -88,6 +88,7 @@ namespace BRITEVEX.MissionsBoosters.Service
                     MessageReplayMode.QueryDeferred);
             if (DisposeToken.IsCancellationRequested)
             {
+                goalProgressSubscription.DisposeIfNotNull();
                 goalAchievedSubscription.DisposeIfNotNull();
                 return;
             }
