@@ -376,8 +376,9 @@ namespace BRITEVEX.MolezillaSocialBonusGame.GameContainer {
             // Players is indexed by reel position, so it must hold at least as many entries as
             // there are reels (8).
             for (var i = 0; i < _reels.Length; i++) {
-                // The handler is added on every spin and never removed, so each spin adds another
-                // subscription to the same reel.
+                // The handler is removed before being added, so each reel keeps a single
+                // subscription across spins.
+                _reels[i].ReelStopped -= OnReelsStopped;
                 _reels[i].ReelStopped += OnReelsStopped;
                 // Start times are staggered by 50 ms and durations grow by 200 ms, e.g. reel 3
                 // starts at 150 ms and spins 1600 ms, so reels stop left to right.
