@@ -67,7 +67,7 @@ namespace BRITEVEX.MoulinRougeBonus.BonusGameContainer
         public AbstractIntervalAction BuildRestoreAnimation(MoulinRougeBonusStartModel dto,
             IActionFactoryContainer actionFactoryContainer)
         {
-            var builder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder.CreateParallel(actionFactoryContainer);
+            var builder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder.CreateSeries(actionFactoryContainer);
             AppendInitValuesSetting(builder, dto);
             AppendInitSetsProgress(builder, dto.SetsProgress);
             AppendInitAnimations(builder, true);
