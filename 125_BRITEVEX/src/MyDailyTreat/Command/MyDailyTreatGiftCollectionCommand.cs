@@ -121,8 +121,14 @@ namespace BRITEVEX.MyDailyTreat.Command
             var balance = _balanceProvider.Balance;
             var coinsAmount = response.GetCoinRewardAmount();
             balance.SetRealBalanceSilent(balance.RealBalance + coinsAmount, coinsAmount);
-            await PlayCoinsAnimation(coinsStartPoint).ThrowIfCancelled(stopToken);
-            balance.DecreaseDelta(coinsAmount);
+            try
+            {
+                await PlayCoinsAnimation(coinsStartPoint).ThrowIfCancelled(stopToken);
+            }
+            finally
+            {
+                balance.DecreaseDelta(coinsAmount);
+            }
         }
 
         private Task CollectGemsFlow(UserBonusSkuUnitResultModel skuUnitResult, Monosyne.Scene.V3.ContainerNode gemsIndicationPlaceholder, CancellationToken stopToken)
