@@ -49,6 +49,10 @@ namespace BRITEVEX.MyDailyTreat.Controller
             // On a creation failure the view is null and Cancel has already run, and that is
             // expected to make IsControllerAlive false.
             _calendarView = await CreateCalendarView();
+            if (_calendarView == null)
+            {
+                return;
+            }
             // The controller can be stopped while awaiting the view, so check before building
             // presenters on it.
             if (!IsControllerAlive)
