@@ -44,6 +44,10 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino
         {
             _animationPlayer.Dispose();
 
+            _btn_jpTouch.TouchEvent -= HideJackpotTooltip;
+            _btn_touch.TouchEvent -= HideTooltips;
+            _btn_backToGame.Clicked -= BackButtonClicked;
+
             _btn_info.Clicked -= ShowTooltips;
             
             _btn_no.Clicked -= CloseAndSubscribe;
