@@ -46,6 +46,7 @@ namespace BRITEVEX.MysteryGift.Service
                     .ReturnOnRecoverableException(func, new Service.Dto.PlayMysteryBonusResponseDto()))
                 .Build();
 
+            response = response ?? new Service.Dto.PlayMysteryBonusResponseDto();
             // A missing options array becomes an empty array so the model never holds null
             // options.
             var options = (response.options == null) ? new MysteryGiftBonusOptionModel[0] :
@@ -61,6 +62,7 @@ namespace BRITEVEX.MysteryGift.Service
                 .With(func => _executionStrategies.ReturnOnRecoverableException(func, new Service.Dto.MysteryGiftBonusSettingsDto()))
                 .Build();
 
+            settings = settings ?? new Service.Dto.MysteryGiftBonusSettingsDto();
             return new MysteryGiftBonusSettingsModel(settings.maxWinAmount);
         }
 
