@@ -151,13 +151,16 @@ namespace BRITEVEX.NordaTra.View {
 		}
 
 		/// <summary>
-		/// Values at or below 0.00001 skip the animation. The text keeps its old value, but the
-		/// stored previous value still becomes the new one, so the next animation starts from that
+		/// Values at or below 0.00001 skip the animation. The text shows the placeholder instead, and
+		/// the stored previous value still becomes the new one, so the next animation starts from that
 		/// near-zero value.
 		/// </summary>
 		private void UpdateAverageBet(double averageBet) {
 			if (averageBet > 0.00001f) {
 				IncrementTextAnimation(_txt_average_bet, _previousAverageBet, averageBet, BalanceIncrementingTime);
+			}
+			else {
+				_txt_average_bet.ChangeText(FormatTextValue(averageBet));
 			}
 			_previousAverageBet = averageBet;
 		}
