@@ -285,7 +285,7 @@ namespace OneClickMiniGame.Controller
                 {
                     // Runs synchronously at once if the token is already cancelled. Otherwise it
                     // tears everything down on a lobby request while Result is still pending.
-                    _miniGameInterruptTokenSource.Token.Register(() =>
+                    var interruptRegistration = _miniGameInterruptTokenSource.Token.Register(() =>
                     {
                         showingBehavior.Dispose();
                         lockedContext.Dispose();
@@ -313,6 +313,8 @@ namespace OneClickMiniGame.Controller
                     {
                         return;
                     }
+
+                    interruptRegistration.Dispose();
                         
                     // The ended event is published only for a completed result. A null result from
                     // a NoResponseException still falls through to cleanup without it.
