@@ -46,7 +46,10 @@ namespace BRITEVEX.Pachinko.Command.EventBus
 			}
 			// Nothing is shown if loading gave no popup or the request was cancelled meanwhile.
 			if (tutorialPopup == null || prams.Token.IsCancellationRequested)
+			{
+				tutorialPopup?.Dispose();
 				return;
+			}
 			await prams.ViewContext.Show<Monosyne.Unit, AbstractNode>(tutorialPopup, prams.Token, null);
 		}
 	}
