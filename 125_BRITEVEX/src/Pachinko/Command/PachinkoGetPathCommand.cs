@@ -117,9 +117,11 @@ namespace BRITEVEX.Pachinko.Command
             }
 
             PachinkoPathsDto dto = await _configLoader.LoadFromWeb<PachinkoPathsDto>(pathKey);
-            // A null result from a failed load is also cached under this key, so later calls
-            // return null without retrying.
-            pathCache.TryAdd(pathKey, dto);
+            // A null result from a failed load is not cached, so a later call retries the fetch.
+            if (dto != null)
+            {
+                pathCache.TryAdd(pathKey, dto);
+            }
             return dto;
         }
 
