@@ -31,9 +31,13 @@ namespace BRITEVEX.Pachinko.Command.Startup
                 var marker = await _uiFactory.CreateAsync<PachinkoJackpotMarker, MultiSceneResourceAttribute>(true, tag, stopToken);
                 if (stopToken.IsCancellationRequested || marker == null)
                 {
-                    // Markers that were already created and added to the list are not disposed
-                    // here.
+                    // Markers that were already created and added to the list are disposed
+                    // here as well.
                     marker.DisposeIfNotNull();
+                    foreach (var created in jpMarkers)
+                    {
+                        created.DisposeIfNotNull();
+                    }
                     return new List<PachinkoJackpotMarker>();
                 }
 
