@@ -56,6 +56,7 @@ namespace BRITEVEX.Pachinko.Command.Startup
             
             if (popup == null)
             {
+                ball.DisposeIfNotNull();
                 Log.Info("Can't create pachinko popup view.");
                 return null;
             }
