@@ -84,6 +84,11 @@ namespace BRITEVEX.Pachinko.Controller
             // Any failure is reported as the Empty result, which cancels the controller before any
             // view work starts.
             _jackpotResultModel = await _pachinkoService.GetJackpot(968002, _dataStorage.GameModel.BoardType);
+            if (!IsControllerAlive)
+            {
+                return;
+            }
+
             if (_jackpotResultModel == PachinkoJackpotResultModel.Empty)
             {
                 Log.Error("Failed to collect pachinko jackpot");
