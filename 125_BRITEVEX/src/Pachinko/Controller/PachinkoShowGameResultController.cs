@@ -178,6 +178,7 @@ namespace BRITEVEX.Pachinko.Controller
             await SetupIcons(popup);
             if (!IsControllerAlive)
             {
+                popup.Dispose();
                 return null;
             }
 
@@ -227,6 +228,7 @@ namespace BRITEVEX.Pachinko.Controller
                 await _commandFactory.Get<PachinkoCreateSkuIconsCommand>().Execute(wonSkusCount, 0, StopToken);
             if (!IsControllerAlive)
             {
+                skuIconViews?.ForEach(view => view?.Dispose());
                 return;
             }
 
@@ -277,8 +279,8 @@ namespace BRITEVEX.Pachinko.Controller
                     return;
                 }
 
-                // Without coins no animation runs and no finish event arrives, so the popup stays
-                // open.
+                // Without coins no animation runs and no finish event arrives, so the popup is
+                // closed directly below.
                 if (_rewardsCollector.Coins > 0 && IsControllerAlive)
                 {
                     _eventBusService.Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
@@ -293,6 +295,11 @@ namespace BRITEVEX.Pachinko.Controller
                     case PachinkoCollectRewardResult.NotCollected:
                         TrackRewardCollectFailed();
                         break;
+                }
+
+                if (_rewardsCollector.Coins <= 0 && IsControllerAlive)
+                {
+                    FinishAnimation();
                 }
             }
         }
