@@ -148,6 +148,7 @@ namespace BRITEVEX.Pachinko.Controller
             // board is never switched to deluxe.
             if (flowCancellation.IsCancellationRequested)
             {
+                flowCancellation.Dispose();
                 Complete(false);
                 return;
             }
@@ -163,6 +164,7 @@ namespace BRITEVEX.Pachinko.Controller
                 flowCancellation
             );
 
+            flowCancellation.Dispose();
             // A verified payment whose flow status is not Success still completes with false here.
             Complete(_paymentFlowStatus == PaymentFlowStatus.Success);
         }
@@ -218,7 +220,7 @@ namespace BRITEVEX.Pachinko.Controller
 
         /// <summary>
         /// Returns null when the page has no jackpot ball benefit, which the caller treats as a
-        /// failed impression. In that case the created popup is not disposed.
+        /// failed impression. In that case the created popup is disposed here.
         /// </summary>
         private async Task<PachinkoBuyDeluxePopupBase> PrepareHeatPopup(CancellationTokenSource cancellationToken)
         {
@@ -229,6 +231,7 @@ namespace BRITEVEX.Pachinko.Controller
             int jackpotBalls = GetJackpotPurchaseBallsAmount();
             if (jackpotBalls == -1)
             {
+                popup.DisposeIfNotNull();
                 return null;
             }
             await _commandFactory.Get<PachinkoHeatCustomizeBuyDeluxePopupCommand>().Execute(popup, _deluxeGamePreview, jackpotBalls, cancellationToken.Token);
