@@ -125,6 +125,7 @@ namespace BRITEVEX.Pachinko.Trigger.Service
 
 		private void SubscribeToPachinkoReceived()
 		{
+			UnsubscribeFromPachinkoReceived();
 			_pachinkoReceivedSubscriptionToken = _eventBusService.Subscribe<CollectUserBonusResponse>("LevelRushTopic", "LevelRushBonusCollectedEvent", OnBonusCollected);
 			_pachinkoReceivedRallySubscriptionToken = _eventBusService.Subscribe<CollectUserBonusResponse>("LevelRushRallyTopic", "LevelRushRallyBonusCollectedEvent", OnBonusCollected);
 			_pachinkoDeluxeRestoreSubscriptionToken = _eventBusService.Subscribe<CollectUserBonusResponse>("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", OnBonusCollectRestored);
@@ -291,7 +292,7 @@ namespace BRITEVEX.Pachinko.Trigger.Service
 			Log.Info("Slot Ready.");
 			ParentControllerTag = "SlotController";
 			// Ready can arrive again without a close in between; the previous tokens are then
-			// overwritten without being disposed.
+			// disposed before new ones are taken.
 			SubscribeToPachinkoReceived();
 			CheckRecovery();
 		}
