@@ -38,8 +38,13 @@ namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer
             UpdateAvailableItems(startModel, clickModel);
 
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
+            Action<WidgetNode, AbstractTouchEvent> onItemTouched = null;
             // Cancelling finishes the wait with index -1 rather than a cancelled task.
-            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.ButtonClicked)));
+            var cancellationTokenRegistration = token.Register(() =>
+            {
+                UnsubscribeItems(items, onItemTouched);
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.ButtonClicked));
+            });
 
             Task<UserActionResult> task = taskCompletionSource.Task.ContinueWith(t =>
             {
@@ -49,7 +54,6 @@ namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer
                 return t.Result;
             });
 
-            Action<WidgetNode, AbstractTouchEvent> onItemTouched = null;
             onItemTouched = (selectedItem, touchEvent) =>
             {
                 // Only the release of a touch counts; handlers are removed before completing so a
