@@ -31,7 +31,15 @@ namespace BRITEVEX.NotreDameBonus.BonusGameContainer
             Log.Info(LogCategory.Machine, "Waiting for user input begins.");
             // Cancelling resolves the task with id -1. A cancel arriving after a tap leaves the
             // tap's result in place.
-            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.None)));
+            var cancellationTokenRegistration = token.Register(() =>
+            {
+                buttonSpin.TouchEvent -= OnTouchEvent;
+                buttonSpin.Disabled = true;
+                closeButton.TouchEvent -= OnTouchEvent;
+                infoButton.TouchEvent -= OnTouchEvent;
+                buttonSpin.PostStateMachineEvent("dis");
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.None));
+            });
             // The continuation disposes the cancellation registration once any result arrives.
             var userInputTask = taskCompletionSource.Task.ContinueWith(task =>
             {
