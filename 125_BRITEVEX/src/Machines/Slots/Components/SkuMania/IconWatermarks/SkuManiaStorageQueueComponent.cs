@@ -54,6 +54,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
 
 		protected override void OnDispose()
 		{
+			_skuManiaActivation.Disabled -= DisableSkuMania;
 			_subscriptions.DisposeAll();
 			_subscriptions.Clear();
 			base.OnDispose();
