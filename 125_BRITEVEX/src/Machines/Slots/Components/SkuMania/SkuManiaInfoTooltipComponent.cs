@@ -314,6 +314,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         protected override void OnDispose()
         {
+            _skuManiaActivation.Disabled -= DisableSkuMania;
             RemoveInfoTooltip();
 
             _subscriptions.DisposeAll();
