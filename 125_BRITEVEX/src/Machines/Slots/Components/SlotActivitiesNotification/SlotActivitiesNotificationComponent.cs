@@ -185,6 +185,7 @@ public class SlotActivitiesNotificationComponent : SlotComponentBase, IEventHand
         GameEnvironment.GameStateMachine.Idle.Exited -= IdleExit;
         GameEnvironment.GameStateMachine.InitGame.Exited -= InitGameExited;
         _subscriptions.DisposeAll();
+        base.OnDispose();
     }
 
     /// <summary>
