@@ -185,6 +185,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyIconsSe
 
         private AbstractIntervalAction BuildFlyIconAnimation(IActionFeatureContext actionFeatureContext, IReadOnlyList<ReelLinePositionIconInfo> icons, ResourceReference animation)
         {
+            animation.Create();
             var gameFieldPresenter = new GameFieldPresenter.GameFieldPresenter(new ByIconLocationPositionProvider(actionFeatureContext.PositionOnReelsDto), _featureHolder, new ReferenceResourceProvider(animation.Instance, null));
             gameFieldPresenter.Init();
 
