@@ -174,7 +174,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.SlotoStories
     public class SlotoStoriesIconWatermarksConfiguration : SF.Common.Dto.IDto
     {
         public SlotoStoriesDetectorConfiguratiponDTO watermarksDetectorConfiguration;
-        public int watermarkSizeAspectRatio;
+        public float watermarkSizeAspectRatio;
         public string location;
         public SlotoStoriesIconWatermarksFlyConfigurationDTO watermarksFlyConfiguration;
         
