@@ -104,6 +104,43 @@ namespace Game.Tests
             Assert.Equal(0.3f, _app.Host.Run(() => panel._progress.Numeric.Value), 3);
         }
 
+        [Fact]
+        public async Task AStoryWatermarkWhoseConfigLacksItsDetectorSectionIsToldAsFailed()
+        {
+            // A watermarks config with its fly section and no detector section.
+            _server.Store("assets", "[" + Pack("mark-2", "icon_watermark_config", 3, "{\"watermarksFlyConfiguration\":{\"flyTargetId\":\"coins\"}}") + "," +
+                Pack("panel-1", "panel", 3, "{\"lines\":[]}") + "," + Pack("chars-1", "panelCharacters", 3, "{\"characters\":[]}") + "]");
+            _server.Store("stories/story", "{\"flamesAmount\":7,\"step\":{\"id\":\"step-1\",\"chapterIndex\":2,\"runId\":1," +
+                "\"uiData\":{\"assetId\":\"panel-1\",\"charactersAssetId\":\"chars-1\"},\"choices\":[{\"id\":\"go\"}]},\"mission\":{\"status\":\"inactive\"}}");
+            _app.Resolve<DynamicConfigStore>().Set("story:included_machines", new[] { 503 });
+            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.Stories);
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            var bus = _session.Resolve<IEventBusService>();
+            var watermarksFailed = 0;
+            using var machineWatermarks = bus.SubscribeSimple("BRITEVEX.IconWatermarks", "WatermarksConfigurationUpdateFailed",
+                () => System.Threading.Interlocked.Exchange(ref watermarksFailed, 1));
+            Machine15.Load(_app, _server, _session, id: 503);
+
+            // Asked once the slot's watermarks updater listens.
+            FeatureLogin.WaitUntil(() =>
+            {
+                try
+                {
+                    bus.PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.IconWatermarks", "UpdateSlotoStoriesIconWatermarks",
+                        new UpdateSlotoStoriesIconWatermarksDto { WatermarkName = "mark-2", WatermarkKey = "Stories" });
+                    return true;
+                }
+                catch (EventBus.Request.Exceptions.EventBusNoSubscribersException)
+                {
+                    return false;
+                }
+            });
+
+            // The machine's watermarks updater tells the update failed.
+            FeatureLogin.WaitUntil(() => System.Threading.Volatile.Read(ref watermarksFailed) == 1);
+        }
+
         public void Dispose()
         {
             if (_session != null)
