@@ -794,6 +794,32 @@ namespace Game.Tests
                 return new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(id).ComponentsTypes.ToList();
         }
 
+        private sealed class HighestRandom : Random
+        {
+            public override int Next(int minValue, int maxValue) => maxValue - 1;
+        }
+
+        [Fact]
+        public void FakeReelsCanStopAtTheLastPositionOfAReel()
+        {
+            // The highest draw turns reel {4,5,6} to start at its last icon.
+            var reels = BRITEVEX.Machines.Slots.Games.Common.ReelsProbe.PrepareSpinedReels(
+                new BRITEVEX.Machines.Slots.Info.SlotParams(3, 1), new[] { new[] { 4, 5, 6 } }, new HighestRandom());
+            Assert.Equal(new[] { 6, 4, 5 }, reels[0]);
+        }
+
+        [Fact]
+        public void DespicableWolfSymbol13WithoutItsReelsNodeTakesTheFallback()
+        {
+            // Machine 348's scene with symbol 1's nodes (bonus_0..4) and only bonus_5 of symbol 13's.
+            var icons = new Monosyne.Scene.V3.ContainerNode(_app.Game);
+            for (var i = 0; i < 6; i++)
+                icons.AddChild(new Monosyne.Scene.V3.ControlNode(_app.Game) { Id = "bonus_" + i });
+            var model = new BRITEVEX.Machines.Slots.Games.Game348.Slot.DespicableWolfIconModel(icons, null,
+                new BRITEVEX.Machines.Slots.Games.Common.DefaultIconNameConvention(), string.Empty, 5);
+            Assert.Equal("bonus_1", model.Icon(2, 13).Id);
+        }
+
         public void Dispose()
         {
             _app.Dispose();
