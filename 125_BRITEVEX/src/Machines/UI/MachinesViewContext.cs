@@ -117,7 +117,16 @@ namespace BRITEVEX.Machines.UI
         public async Task<IViewContext> Lock(CancellationToken cancellationToken = default(CancellationToken))
         {
             _holdAction.Hold();
-            var viewContext = await _viewContext.Lock(cancellationToken);
+            IViewContext viewContext;
+            try
+            {
+                viewContext = await _viewContext.Lock(cancellationToken);
+            }
+            catch
+            {
+                _holdAction.Release();
+                throw;
+            }
             // Returned context releases this hold on Dispose, so each Lock must be paired with one
             // Dispose of its result.
             return new MachinesViewContext(viewContext, _holdAction, true);
