@@ -1129,9 +1129,8 @@ namespace BRITEVEX.MegaBonus.Controller
                     spinResponse.likePercent, spinResponse.friendsBonusAmount, spinResponse.friendsPercent, spinResponse.totalAmount);
             }
 
-            // The service path reports failure as Empty. If the cast gives null, that is not
-            // caught here.
-            if (!IsControllerAlive || _spinModel == MegaBonusSpinModel.Empty)
+            // The service path reports failure as Empty; a null from the cast is a failure too.
+            if (!IsControllerAlive || _spinModel == null || _spinModel == MegaBonusSpinModel.Empty)
             {
                 Log.Warn(LogCategory.Feature | LogCategory.Api, $"Failed to Spin MegaBonus of type {BonusType}");
                 _analytics.LogEvent(DailyBonusEvents.MegaBonusErrorEvent(BonusType,
