@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
@@ -46,6 +47,26 @@ namespace Game.Tests
             // No milestone at the service: the empty milestone.
             Assert.Same(MilestoneProgressModel.Empty,
                 await _session.Resolve<IMissionsService>().GetMilestoneProgressAsync("saga", "m-1", "ms-2", CancellationToken.None));
+        }
+
+        [Fact]
+        public async Task AGoalsDecimalTextIsReadAlikeWhereTheDeviceUsesADecimalComma()
+        {
+            _server.Store("saga/missions/m-1/milestones/ms-1/progress",
+                "{\"tasks\":[{\"ruleId\":\"r-1\",\"taskId\":\"t-1\",\"laneId\":\"l-1\",\"status\":\"ACTIVE\",\"goal\":{\"values\":[{\"propertyName\":\"value\",\"value\":\"2.5\"}]}," +
+                "\"state\":{\"entries\":[{\"propertyName\":\"value\",\"value\":1}]}}]}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var milestone = await _session.Resolve<IMissionsService>().GetMilestoneProgressAsync("saga", "m-1", "ms-1", CancellationToken.None);
+                Assert.Equal(2.5d, Assert.Single(milestone.Tasks).GoalValue);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
