@@ -597,6 +597,9 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy
             // Throws NullReferenceException if WithData never ran, because the player is created
             // only there.
             _animationPlayer.Dispose();
+            _btn_jpTouch.TouchEvent -= HideJackpotTooltip;
+            _btn_touch.TouchEvent -= HideTooltips;
+            _btn_backToGame.Clicked -= BackButtonClicked;
             _btn_info.Clicked -= ShowTooltips;
             _btn_no.Clicked -= CloseAndSubscribe;
             _btn_yes.Clicked -= CloseAndSelect;
