@@ -64,6 +64,17 @@ namespace Game.Tests
             Assert.Empty(played.Options);
         }
 
+        [Fact]
+        public async Task ANullBodyReadsAsAPlayWithoutOptionsAndNoMaxWin()
+        {
+            _server.Store("mystery_bonus/play", "null");
+            _server.Store("mystery_bonus/settings", "null");
+            var service = _session.Resolve<IMysteryGiftBonusService>();
+
+            Assert.Empty((await service.PlayMysteryBonus(0)).Options);
+            Assert.Equal(0, (await service.GetMysteryBonusSettings()).MaxWinAmount);
+        }
+
         public void Dispose()
         {
             _app.Host.Run(() => _session.Dispose());

@@ -95,6 +95,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABonusCollectedAfterTheArenaIsReadyTwiceOpensItsBoardOnce()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
+                .GetAwaiter().GetResult();
+            var collected = JsonConvert.DeserializeObject<BRITEVEX.UserBonuses.API.Model.UserBonuses.CollectUserBonusResponse>(
+                "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":146,\"skuData\":{\"boardId\":\"b-3\"}}}]}");
+
+            _app.Host.Run(() => EventBus.Extensions.EventBusServiceExtensions.PublishSimple(_session.Resolve<IEventBusService>(), "BRITEVEX.Arena", "ArenaReady"));
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("LevelRushTopic", "LevelRushBonusCollectedEvent", collected));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
+            System.Threading.Thread.Sleep(500);
+            Assert.Single(_server.RequestsTo("pachinko/start"));
+        }
+
+        [Fact]
         public void ABoardTheElevatorGaveIsOpenedOnTheArenaAndItsRoundAskedForAtTheServer()
         {
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
