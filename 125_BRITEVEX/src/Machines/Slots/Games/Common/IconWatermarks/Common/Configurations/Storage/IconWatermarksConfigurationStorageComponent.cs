@@ -81,12 +81,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurati
         {
             if (_watermarkKeyToConfigurationMap.ContainsKey(watermarkKey))
             {
-                var watermarkName = _watermarkKeyToConfigurationMap[watermarkKey].WatermarkName;
+                var removedConfig = _watermarkKeyToConfigurationMap[watermarkKey];
+                var watermarkName = removedConfig.WatermarkName;
                 // The size entry is left in place, so GetWatermarkSize still returns the old size
                 // after removal.
                 _watermarkKeyToConfigurationMap.Remove(watermarkKey);
                 _log.Info($"Icon Watermark Configuration for watermark key '{watermarkKey}' and watermark name {watermarkName} has been removed.");
-                ConfigurationUpdated(watermarkKey, ConfigurationUpdateType.Removed, null);
+                ConfigurationUpdated(watermarkKey, ConfigurationUpdateType.Removed, removedConfig);
             }
         }
         
