@@ -54,7 +54,7 @@ namespace BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine
 		public void ResetActivatedReels(int reel)
 		{
 			// Only a reset for reel 0 clears the flags, so a full clear happens once per spin.
-			if (reel != 0)
+			if (reel != 0 || _activatedReels == null)
 			{
 				return;
 			}
@@ -72,7 +72,7 @@ namespace BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine
 		{
 			// After an immediate stop, reels are no longer marked activated, so Stop sends them to
 			// default instead of end.
-			if (!_isImmediatelyStop)
+			if (!_isImmediatelyStop && _activatedReels != null)
 			{
 				_activatedReels[reel] = true;
 			}
@@ -153,9 +153,9 @@ namespace BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine
 		public float AnimationDuration(IReelActivatorParameters parameters)
 		{
 			AbstractAction action;
-			// Returns milliseconds. It assumes the action is an interval action and the reel's
-			// anticipator is non-null.
-			if (parameters.ReelNumber < _anticipators.Count &&
+			// Returns milliseconds. It assumes the action is an interval action.
+			if (_anticipators != null && parameters.ReelNumber < _anticipators.Count &&
+			    _anticipators[parameters.ReelNumber] != null &&
 			    _anticipators[parameters.ReelNumber].Actions.TryGetValue(
 				    _nameConvention.GetIconStateName(parameters.AnimationNumber), out action))
 			{
