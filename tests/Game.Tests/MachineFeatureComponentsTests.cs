@@ -104,6 +104,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCalendarClosedAfterAMiniGameThatEndedWithoutRewardsEnablesItsButtonAgain()
+        {
+            _server.Store("client/calendar/year-1", "{\"pinDay\":34,\"pinMonth\":2,\"pinDayOfMonth\":3,\"dayFeatures\":[]}");
+            _server.Store("client/game/calendar-game", "{\"games\":[]}");
+            _server.Store("state/values", "{\"averageTotalBet_23\":25000}");
+            var bus = LogIn();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext));
+            LoadMachine("{\"name\":\"CalendarComponent\",\"CalendarId\":\"year-1\",\"CalendarResourceTag\":\"calendar\",\"MonthResourceTag\":\"calendar_month\"," +
+                "\"MiniGameId\":\"calendar-game\",\"MiniGameSkinId\":5}");
+            FeatureLogin.WaitUntil(() => FindInSlot<ButtonNode>("calendar_button")?.Disabled == false);
+            _app.Host.Run(() => FindInSlot<ButtonNode>("calendar_button").Tap());
+            Assert.True(FindInSlot<ButtonNode>("calendar_button").Disabled);
+
+            // The wheel's end names no rewards; the calendar is closed after it.
+            _app.Host.Run(() => bus.Publish<object>("BRITEVEX.MiniGameService", "BRITEVEX.EvroTecWheelMiniGameFinished", "{}"));
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Calendar", "BRITEVEX.CalendarClosed"));
+            Assert.Equal(false, FindInSlot<ButtonNode>("calendar_button")?.Disabled);
+        }
+
+        [Fact]
         public void TheMachinesPetBookComponentBuildsTheBookFromItsPackageAndItsStoreButtonOpensTheBookAndItsStore()
         {
             _server.Store("client/state", "[{\"name\":\"pets_1\",\"status\":\"IN_PROGRESS\",\"sessionUid\":\"page-1\",\"collections\":[" +
