@@ -34,10 +34,7 @@ namespace BRITEVEX.Pachinko.Command.Startup
                     // Markers that were already created and added to the list are disposed
                     // here as well.
                     marker.DisposeIfNotNull();
-                    foreach (var created in jpMarkers)
-                    {
-                        created.DisposeIfNotNull();
-                    }
+                    jpMarkers.DisposeAll();
                     return new List<PachinkoJackpotMarker>();
                 }
 

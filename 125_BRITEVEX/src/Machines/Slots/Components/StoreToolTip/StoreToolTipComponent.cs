@@ -357,8 +357,7 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
             _storeButton = GameEnvironment.RootScene.BfSearch<ButtonNode>(StoreCalendarButtonId);
             if(_storeButton != null)
             {
-                // Init can trigger more than once, so any handler from an earlier run is removed first.
-                _storeButton.Clicked -= CloseTooltip;
+                // Init can trigger more than once; the handler from an earlier run was removed above.
                 _storeButton.Clicked += CloseTooltip;
             }
 

@@ -418,7 +418,7 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyOnReels
                         Act.ChangeState(_injectResult.PromoSound, "default", null));
                 }),
                 new FuncIntervalAction(() => ShowLucyPopup(_isOldScatterGamePromo
-                    ? (_oldScatterResponse != null && _oldScatterResponse.PossibleWins != null && _oldScatterResponse.PossibleWins.Length > 0 ? _oldScatterResponse.PossibleWins[0] : 0)
+                    ? _oldScatterResponse?.PossibleWins?.FirstOrDefault() ?? 0
                     : promoWins.Sum(l => l.WinAmount)), false),
                 _wait);
         }

@@ -41,15 +41,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurati
             // drop the key. Its size array stays.
             if (!IsConfigurationValid(config))
             {
-                if (_watermarkKeyToConfigurationMap.ContainsKey(watermarkKey))
-                {
-                    var removedConfig = _watermarkKeyToConfigurationMap[watermarkKey];
-                    _watermarkKeyToConfigurationMap.Remove(watermarkKey);
-                    // The removed configuration is passed on, because listeners pick their events by
-                    // its types.
-                    ConfigurationUpdated.Invoke(watermarkKey, ConfigurationUpdateType.Removed, removedConfig);
-                }
-                
+                RemoveConfigurationByKey(watermarkKey);
                 return;
             }
 
@@ -87,6 +79,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurati
                 // after removal.
                 _watermarkKeyToConfigurationMap.Remove(watermarkKey);
                 _log.Info($"Icon Watermark Configuration for watermark key '{watermarkKey}' and watermark name {watermarkName} has been removed.");
+                // The removed configuration is passed on, because listeners pick their events by
+                // its types.
                 ConfigurationUpdated(watermarkKey, ConfigurationUpdateType.Removed, removedConfig);
             }
         }
