@@ -148,9 +148,9 @@ namespace BRITEVEX.Pachinko.Utils
                 if (collectedBonus != null)
                 {
                     _userBonusService.RemoveBonus(collectedBonus.BonusType, collectedBonus.BonusId);
-                    // The returned task is not awaited, so follow-ups run without ordering and
-                    // their exceptions are not observed here.
-                    additionalAction?.Invoke(collectedBonus, cancellationToken);
+                    // The returned task is awaited, so follow-ups run in order and their
+                    // exceptions are observed here.
+                    if (additionalAction != null) await additionalAction(collectedBonus, cancellationToken);
                 }
             }
         }
