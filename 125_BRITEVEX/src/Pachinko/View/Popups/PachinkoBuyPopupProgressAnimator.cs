@@ -42,6 +42,10 @@ namespace BRITEVEX.Pachinko.View.Popups
 		public void AnimateProgress(IFramePulse framePulse)
 		{
 			_progressAnimator = _animatorFactory.Create(framePulse, 0d, SetProgressValue, null, UpdateProgressStep, true);
+			if (_progress < 1)
+			{
+				return;
+			}
 			_progressCounter++;
 			_progressAnimator.Animate(_progressCounter/(double)_progressSize, 50);
 		}
