@@ -55,6 +55,7 @@ namespace BRITEVEX.Pachinko.View.Presenter
             {
                 View.ShowYellowBall();
             }
+            _ballShown = _ballCount != 0;
 
             // Sets the count directly with no tween at game start.
             UpdateReward(_ballCount);
