@@ -515,6 +515,7 @@ namespace BRITEVEX.PaymentPageFacelift.Controller
 
             if (!IsControllerAlive)
             {
+                stream.Dispose();
                 return;
             }
 
@@ -701,6 +702,11 @@ namespace BRITEVEX.PaymentPageFacelift.Controller
                 Result = false,
                 viewContextId = ViewContext.Id
             };
+            if (_model == null)
+            {
+                return Task.FromResult(result);
+            }
+
             // Collects only the option price maps that contain the requested currency.
             Dictionary<CurrencyId, OptionalPrice>[] optionCurrency = _model.CardHolders.SelectMany(holder => holder.Cards).SelectMany(card => card.Options).Select(option => option.OptionalPrices).Where(pair => pair.ContainsKey((CurrencyId)dataArg.currencyId)).ToArray();
 
