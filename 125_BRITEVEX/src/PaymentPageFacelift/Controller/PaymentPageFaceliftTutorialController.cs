@@ -65,8 +65,10 @@ namespace BRITEVEX.PaymentPageFacelift.Controller
             if (_featureProvider.IsSegmentIdEnabled(GameFeature.PaymentPageFaceliftInfoButton))
             {
                 _remoteAssetsHandlder.RequestResources("paymentPage");
-                // Handlers are added in OnStart but removed only in OnDispose, so starting more
-                // than once before disposal adds them again.
+                // Handlers are removed before being added in OnStart, so starting more than once
+                // before disposal keeps a single subscription each.
+                _pagePopup.InfoClicked -= ShowRequiredVideo;
+                _pagePopup.EnteringAnimationFinished -= TryShowEnteringTutorial;
                 _pagePopup.InfoClicked += ShowRequiredVideo;
                 _pagePopup.EnteringAnimationFinished += TryShowEnteringTutorial;
             }
