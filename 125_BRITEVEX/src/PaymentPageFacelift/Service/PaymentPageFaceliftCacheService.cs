@@ -53,8 +53,9 @@ namespace BRITEVEX.PaymentPageFacelift.Service
 				if (_model == PaymentPageTemplateModel.Empty && !ct.IsCancellationRequested)
 				{
 					// The token only stops the task from starting; once the fetch runs, its result
-					// is stored even if cancellation comes later.
-					_model = await Task.Run(() => _service.GetPaymentPage(null, PaymentPageType.PaymentPageV2), ct);
+					// is stored even if cancellation comes later, unless UpdateModel has set a model meanwhile.
+					var fetched = await Task.Run(() => _service.GetPaymentPage(null, PaymentPageType.PaymentPageV2), ct);
+					Interlocked.CompareExchange(ref _model, fetched, PaymentPageTemplateModel.Empty);
 				}
 			}
 			catch (TaskCanceledException)
