@@ -113,10 +113,13 @@ namespace BRITEVEX.PaymentPageFacelift.View.Banner
         {
             base.OnInitialize();
             _bannersTransition.TouchEvent += OnTouch;
-            // Only the first two indicators are wired for clicks, and they report fixed indices 0
-            // and 1.
+            // Every indicator is wired for clicks and reports its index in the trimmed list.
             _indicator_0.Clicked += OnClickFirstIndicator;
             _indicator_1.Clicked += OnClickSecondIndicator;
+            _indicator_2.Clicked += OnClickThirdIndicator;
+            _indicator_3.Clicked += OnClickFourthIndicator;
+            _indicator_4.Clicked += OnClickFifthIndicator;
+            _indicator_5.Clicked += OnClickSixthIndicator;
         }
 
         protected override void OnDeinitialize()
@@ -124,6 +127,10 @@ namespace BRITEVEX.PaymentPageFacelift.View.Banner
             _bannersTransition.TouchEvent -= OnTouch;
             _indicator_0.Clicked -= OnClickFirstIndicator;
             _indicator_1.Clicked -= OnClickSecondIndicator;
+            _indicator_2.Clicked -= OnClickThirdIndicator;
+            _indicator_3.Clicked -= OnClickFourthIndicator;
+            _indicator_4.Clicked -= OnClickFifthIndicator;
+            _indicator_5.Clicked -= OnClickSixthIndicator;
             base.OnDeinitialize();
         }
 
@@ -191,12 +198,41 @@ namespace BRITEVEX.PaymentPageFacelift.View.Banner
 
         private void OnClickFirstIndicator()
         {
-            OnClickIndicator(0);
+            ReportIndicatorClick(_indicator_0);
         }
         
         private void OnClickSecondIndicator()
         {
-            OnClickIndicator(1);
+            ReportIndicatorClick(_indicator_1);
+        }
+
+        private void OnClickThirdIndicator()
+        {
+            ReportIndicatorClick(_indicator_2);
+        }
+
+        private void OnClickFourthIndicator()
+        {
+            ReportIndicatorClick(_indicator_3);
+        }
+
+        private void OnClickFifthIndicator()
+        {
+            ReportIndicatorClick(_indicator_4);
+        }
+
+        private void OnClickSixthIndicator()
+        {
+            ReportIndicatorClick(_indicator_5);
+        }
+
+        private void ReportIndicatorClick(ButtonNode indicator)
+        {
+            var index = _indicators.IndexOf(indicator);
+            if (index >= 0)
+            {
+                OnClickIndicator(index);
+            }
         }
         
         #endregion
