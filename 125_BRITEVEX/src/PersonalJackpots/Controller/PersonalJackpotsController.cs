@@ -86,6 +86,11 @@ namespace BRITEVEX.PersonalJackpots.Controller
             _personalJackpotsService.UpdatePersonalJackpotsAction -= OnUpdatePersonalJackpotsAction;
             _subscriptions.DisposeAll();
             _subscriptions.Clear();
+            foreach (var keys in _modelKeyToUpdateGroupKey)
+            {
+                _personalJackpotsService.RemoveSubscriberByKey(keys[GroupKeyIndex]);
+            }
+            _modelKeyToUpdateGroupKey.Clear();
             _personalJackpotsModels.Clear();
         }
 
@@ -122,6 +127,11 @@ namespace BRITEVEX.PersonalJackpots.Controller
                 // nothing is registered.
                 if (IsControllerAlive)
                 {
+                    if (IsKeyInvalid(initData.Key, true))
+                    {
+                        return;
+                    }
+
                     _personalJackpotsService.AddSubscriberForUpdatePersonalJackpotsMessages(initData.GroupKey);
                     _personalJackpotsModels.Add(initData.Key, personalJackpotsModel);
                     _modelKeyToUpdateGroupKey.Add(new string[] { initData.Key, initData.GroupKey } );
@@ -154,7 +164,10 @@ namespace BRITEVEX.PersonalJackpots.Controller
                 // Any other failure, including a malformed response, is reported as a wrong
                 // response.
                 Log.Error("Service sent not valid response", ex);
-                Debugger.Break();
+                if (Debugger.IsAttached)
+                {
+                    Debugger.Break();
+                }
                 if (IsControllerAlive)
                 {
                     await ShowErrorPopup(ViewContext);
@@ -187,7 +200,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
         }
 
         /// <summary>
-        /// No try/catch: a faulting request escapes this async void handler.
+        /// A faulting request is logged and handled as an unavailable service.
         /// </summary>
         private async void OnGetDataFromServer(PersonalJackpotsData data)
         {
@@ -196,7 +209,16 @@ namespace BRITEVEX.PersonalJackpots.Controller
                 return;
             }
 
-            var personalJackpotsModel = await _personalJackpotsService.GetPersonalJackpotsModel(data);
+            PersonalJackpotsModel personalJackpotsModel;
+            try
+            {
+                personalJackpotsModel = await _personalJackpotsService.GetPersonalJackpotsModel(data);
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Service sent not valid response", ex);
+                personalJackpotsModel = null;
+            }
 
             if (IsControllerAlive)
             {
