@@ -77,11 +77,14 @@ namespace BRITEVEX.PetBook.BookComponents
                 _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaLockByManager", "PetBook");
 
                 var pageModel = _pagesController.GetPageByGuid(guid);
-                // A missing page is only logged. pageModel stays null and is still passed on to
-                // the popup and later reset.
+                // A missing page is logged and skipped, after unlocking the bottom panel and
+                // cheat area again.
                 if (pageModel == null)
                 {
                     Log.Error(LogCategory.Feature, "Can not find PetBook page by Guid:" + guid);
+                    _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelUnlockByManager", "PetBook");
+                    _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaUnLockByManager", "PetBook");
+                    continue;
                 }
 
                 var openedPetBookPopup = _petBookPopupFactory.GetOpenedPetBookPopup();
