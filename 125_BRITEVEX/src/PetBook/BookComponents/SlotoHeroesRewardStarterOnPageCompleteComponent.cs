@@ -123,9 +123,8 @@ namespace BRITEVEX.PetBook.BookComponents
                 break; // only one page is possible to complete after spin
             }
 
-            // This always yields false, even after the reward was collected, so the result does
-            // not report success.
-            return false;
+            // Reached only after the reward was collected, so the result reports success.
+            return true;
         }
 
         private async Task WaitOnPlayClicked(PetBookPopup petBookPopup)
@@ -135,13 +134,13 @@ namespace BRITEVEX.PetBook.BookComponents
 
             void Action()
             {
-                taskCompletionSource.SetResult();
+                taskCompletionSource.TrySetResult();
             }
 
             playButton.Clicked += Action;
-            // The click handler is detached on close, but if the popup closes before play is
-            // pressed the awaited task never completes.
-            petBookPopup.Closed += result => { playButton.Clicked -= Action; };
+            // The click handler is detached on close, and closing the popup before play is
+            // pressed also completes the awaited task.
+            petBookPopup.Closed += result => { playButton.Clicked -= Action; taskCompletionSource.TrySetResult(); };
 
             await taskCompletionSource.Task;
         }
