@@ -90,6 +90,7 @@ namespace BRITEVEX.PetBook.BookComponents
             // Labels are set before the animations start, so the pages show the new tags while the
             // duplicates fly.
             _pagesController.SetAdditionalLabels(_labelsData);
+            if (petBookPopup == null) return;
             await StartFlyTwinkAnimations(_labelsData, petBookPopup);
 
             // The component may be disposed during the delay; the counters are animated only if it
