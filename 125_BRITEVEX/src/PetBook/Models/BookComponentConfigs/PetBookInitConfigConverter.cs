@@ -35,8 +35,8 @@ namespace BRITEVEX.PetBook.Models.BookComponentConfigs
 		};
 
         /// <summary>
-        /// These instances are shared across every Convert call on this converter. FromDto mutates
-        /// them, so later calls overwrite earlier results.
+        /// These instances only name the core types; every Convert call creates fresh instances of
+        /// them, so FromDto never touches configs returned by an earlier call.
         /// </summary>
         private IBookComponentConfig[] _coreBookComponents =
         {
@@ -71,7 +71,7 @@ namespace BRITEVEX.PetBook.Models.BookComponentConfigs
         {
             var configs = new PetBookAndComponentsConfig();
 
-            var bookComponentConfigs = new List<IBookComponentConfig>(_coreBookComponents);
+            var bookComponentConfigs = new List<IBookComponentConfig>(Array.ConvertAll(_coreBookComponents, c => (IBookComponentConfig)Activator.CreateInstance(c.GetType())));
             var configBuilders = GetConfigBuilders();
 			
             // Unknown names are ignored. A core name listed here adds a second config of the same
