@@ -207,7 +207,7 @@ namespace BRITEVEX.PetBook.Models
 		
 		/// <summary>
 		/// Runs only when something was deferred, and needs View to be set. The non-animated path
-		/// leaves the meter flags set.
+		/// clears all deferred flags.
 		/// </summary>
 		public async void UpdateCounters(bool animateCounters)
 		{
@@ -219,6 +219,8 @@ namespace BRITEVEX.PetBook.Models
 				View.UpdateDuplicateMeter(DuplicatesMeterProgress, DuplicatesMeterSize);
 				View.UpdateFreeSpinsCounter(_freeSpinsCount);
 				_freeSpinsCountChanged = false;
+				_duplicatesMeterChanged = false;
+				_duplicatesMeterFinished = false;
 				return;
 			}
 
