@@ -54,9 +54,9 @@ namespace BRITEVEX.PetBook.Tutorial.View
             {
                 if (Parent == null)
                 {
-                    // With no parent the node's own position already serves as the local origin,
-                    // so the rectangle is taken straight from the transform.
-                    return new[] {new Rectangle(TransformModel.Position, new Size(_holder_mask.BoundingRect.Width, _holder_mask.BoundingRect.Height))};
+                    // With no parent the world space already serves as the local space,
+                    // so the rectangle is taken straight from the holder's world origin.
+                    return new[] {new Rectangle(_holder_mask.CalculateLocalToWorld(Vector2D.Zero), new Size(_holder_mask.BoundingRect.Width, _holder_mask.BoundingRect.Height))};
                 }
                 else
                 {
