@@ -51,13 +51,15 @@ namespace BRITEVEX.PetBook.Tutorial.View
 
         public override Task Show()
         {
-            // Subscribes on each show; the handler removes itself after the first press, so a
-            // press before each show is needed to avoid doubling up.
+            // Subscribes on each show; any earlier subscription is removed first so handlers
+            // never double up.
+            _btn_next.TouchEvent -= ButtonNodeOnTouchEvent;
             _btn_next.TouchEvent += ButtonNodeOnTouchEvent;
             return _ftue_tooltip.PostStateMachineEventAsync("show");
         }
         public override Task Hide()
         {
+            _btn_next.TouchEvent -= ButtonNodeOnTouchEvent;
             return _ftue_tooltip.PostStateMachineEventAsync("hide");
         }
         private void ButtonNodeOnTouchEvent(WidgetNode widgetNode, Monosyne.Events.AbstractTouchEvent abstractTouchEvent)
