@@ -49,13 +49,14 @@ namespace BRITEVEX.PetBook.Tutorial.View
 
         public override Task Show()
         {
-            // Each show adds the handler again; it only goes away after a touch, so repeated shows
-            // without a touch stack handlers.
+            // Each show attaches the handler once; it goes away after a touch or on hide.
+            _btn_next.TouchEvent -= ButtonNodeOnTouchEvent;
             _btn_next.TouchEvent += ButtonNodeOnTouchEvent;
             return _ftue_tooltip.PostStateMachineEventAsync("show");
         }
         public override Task Hide()
         {
+            _btn_next.TouchEvent -= ButtonNodeOnTouchEvent;
             return _ftue_tooltip.PostStateMachineEventAsync("hide");
         }
         private void ButtonNodeOnTouchEvent(WidgetNode widgetNode, Monosyne.Events.AbstractTouchEvent abstractTouchEvent)
