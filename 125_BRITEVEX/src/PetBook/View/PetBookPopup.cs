@@ -67,8 +67,8 @@ namespace BRITEVEX.PetBook.View
             _needOpenPetStore = openStore;
             _forceDisabledStoreButton = false;
 
-            // Handlers are attached on every call, so calling WithData twice on one instance
-            // subscribes the button handlers twice.
+            // Handlers are re-attached on every call, replacing any earlier subscriptions on this
+            // instance.
             InitComponents();
             if (startPage != null)
             {
@@ -96,20 +96,26 @@ namespace BRITEVEX.PetBook.View
             _nextButton = Scene.BfSearch<ButtonNode>(PetBookUIConstants.NextButtonId);
             if (_nextButton != null)
             {
+                _nextButton.Clicked -= ShowNextPage;
                 _nextButton.Clicked += ShowNextPage;
             }
 
             _prevButton = Scene.BfSearch<ButtonNode>(PetBookUIConstants.PrevButtonId);
             if (_prevButton != null)
             {
+                _prevButton.Clicked -= ShowPrevPage;
                 _prevButton.Clicked += ShowPrevPage;
             }
 
             var closeBtnNode = Scene.BfSearch<WidgetNode>(PetBookUIConstants.ClosePopUpButtonId);
-            _closeButton = new PetBookAttentionButton(closeBtnNode, PetBookUIConstants.ClosePopUpButtonGlowState);
-            // Always true after the constructor; the close node itself is used without a null
-            // check, unlike the other buttons.
-            if (_closeButton != null)
+            var closeButtonCreated = _closeButton == null;
+            if (closeButtonCreated)
+            {
+                _closeButton = new PetBookAttentionButton(closeBtnNode, PetBookUIConstants.ClosePopUpButtonGlowState);
+            }
+            // The close button is created once per instance; the close node itself is used
+            // without a null check, unlike the other buttons.
+            if (closeButtonCreated && _closeButton != null)
             {
                 _closeButton.OnClick += () => DoClose(false);
             }
@@ -117,18 +123,21 @@ namespace BRITEVEX.PetBook.View
             var playButton = Scene.BfSearch<ButtonNode>(PetBookUIConstants.PlayButtonId);
             if(playButton != null)
             {
-                playButton.Clicked += () => DoClose(false);
+                playButton.Clicked -= CloseFromPlayButton;
+                playButton.Clicked += CloseFromPlayButton;
             }
 
             _infoButton = Scene.BfSearch<ButtonNode>(PetBookUIConstants.InfoButtonId);
             if (_infoButton != null)
             {
+                _infoButton.Clicked -= ShowInfoPage;
                 _infoButton.Clicked += ShowInfoPage;              
             }
 
             _storeButton = Scene.BfSearch<ButtonNode>(PetBookUIConstants.OpenStoreButtonId);
             if (_storeButton != null)
             {
+                _storeButton.Clicked -= OpenStore;
                 _storeButton.Clicked += OpenStore; 
             }            
 
@@ -138,6 +147,11 @@ namespace BRITEVEX.PetBook.View
             {
                 page.InitArt(_popupControlNode);
             }   
+        }
+
+        private void CloseFromPlayButton()
+        {
+            DoClose(false);
         }
 
         private int GetEnabledPagesCount()
@@ -321,12 +335,13 @@ namespace BRITEVEX.PetBook.View
         {
             var enabledPagesCount = GetEnabledPagesCount();
             var pages = _pagesController.GetPages();
+            var enabledPages = pages.Where(a => a.IsEnabled).ToList();
             for (int i = 0; i < pages.Count; i++)
             {
                 var pageModel = pages[i];
-                // Marks the current page by comparing the raw page index against a position among
-                // enabled pages; the two only line up when no earlier page is disabled.
-                var currentPage = (i == _currentPageIndex % enabledPagesCount);
+                // Marks the current page by comparing the page's position among enabled pages
+                // against the current position.
+                var currentPage = (enabledPages.IndexOf(pageModel) == _currentPageIndex % enabledPagesCount);
                 pageModel.UpdateCounters(currentPage);
             }
         }
