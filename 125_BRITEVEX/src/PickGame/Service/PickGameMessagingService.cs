@@ -27,6 +27,7 @@ namespace BRITEVEX.PickGame.Service
         private readonly PickGameModelsBuilder _pickGameModelsBuilder;
 
         private IDisposable[] _subscriptionTokens;
+        private bool _disposed;
 
         /// <summary>
         /// Handlers start as no-op delegates so Invoke never meets a null event.
@@ -67,6 +68,11 @@ namespace BRITEVEX.PickGame.Service
 
             _subscriptionTokens = new[]
                 {pickGameAvailableSubscription, extraPicksAddedSubscription, goalProgressedSubscription, goalAchievedSubscription};
+
+            if (_disposed)
+            {
+                _subscriptionTokens.DisposeAll();
+            }
         }
 
         private Task OnProgressUpdated(Message<PickGameProgressMessage> progressMessage)
@@ -109,8 +115,12 @@ namespace BRITEVEX.PickGame.Service
 
         public void Dispose()
         {
-            // Disposing before the subscriptions finish leaves the tokens null.
-            _subscriptionTokens.DisposeAll();
+            // Disposing before the subscriptions finish leaves the tokens null; they are disposed once subscribing completes.
+            _disposed = true;
+            if (_subscriptionTokens != null)
+            {
+                _subscriptionTokens.DisposeAll();
+            }
         }
     }
 }
