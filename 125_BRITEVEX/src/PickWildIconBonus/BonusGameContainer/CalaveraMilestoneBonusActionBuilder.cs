@@ -36,7 +36,6 @@ namespace BRITEVEX.PickWildIconBonus.BonusGameContainer
             // "step_1_item_[0..9]" resources.
             builder.State.ChangeState(CalaveraMilestoneConstants.ItemsElement, "step_" + dto.RoundId);
             builder.State.ChangeState(CalaveraMilestoneConstants.BgSoundElement, "play");
-            builder.Sound.PlaySound(CalaveraMilestoneConstants.IntroSoundElement);
             builder.State.ChangeState(CalaveraMilestoneConstants.IntroTextSelectorElement, "step_" + dto.RoundId);
             builder.State.WaitState(CalaveraMilestoneConstants.BonusMainElement, "intro");
             return builder.Build();
