@@ -34,7 +34,6 @@ namespace BRITEVEX.PickWildIconBonus.BonusGameContainer
             // mapping, 0 to 2.
             animationBuilder.State.ChangeState(WildRaceMilestoneConstants.ItemsElement, "step_" + dto.RoundId);
             animationBuilder.State.ChangeState(WildRaceMilestoneConstants.BgSoundElement, "play");
-            animationBuilder.Sound.PlaySound(WildRaceMilestoneConstants.IntroSoundElement);
             animationBuilder.State.ChangeState(WildRaceMilestoneConstants.IntroTextSelectorElement, "step_" + dto.RoundId);
             animationBuilder.State.WaitState(WildRaceMilestoneConstants.BonusMainElement, "intro");
             
