@@ -99,7 +99,12 @@ namespace BRITEVEX.PiggyBank.Command
             }
 
             if (cancellationToken.IsCancellationRequested)
+            {
+                _popup.Popup.Dispose();
+                _animator?.Dispose();
+                _animator = null;
                 return;
+            }
 
             _closePopupCts = new CancellationTokenSource();
             // The popup closes either on outside cancellation or when Recover cancels
@@ -145,6 +150,7 @@ namespace BRITEVEX.PiggyBank.Command
                 _popup.InfoButtonClicked -= ShowFeatureInfo;
                 _popup.Popup.Dispose();
                 _closePopupCts?.Dispose();
+                linkedTokenSource.Dispose();
 
                 _animator?.Dispose();
                 _animator = null;
@@ -221,7 +227,14 @@ namespace BRITEVEX.PiggyBank.Command
                 _animator = null;
             }
 
-            _closePopupCts.Cancel();
+            try
+            {
+                _closePopupCts.Cancel();
+            }
+            catch (ObjectDisposedException)
+            {
+                // The popup has already closed.
+            }
         }
 
         #endregion
