@@ -194,12 +194,13 @@ namespace BRITEVEX.PiggyBank.Controller
             _popup.BuyBreakPiggyBank += BuyBreakPiggyBank;
 
             bool viewCompleted;
+            CancellationTokenSource combinedToken = null;
             try
             {
                 // The linked token ends the Show call either when the controller stops or when
                 // ClosePopup or a finished break animation cancels _closePopupCts.
                 _closePopupCts = new CancellationTokenSource();
-                var combinedToken = CancellationTokenSource.CreateLinkedTokenSource(StopToken, _closePopupCts.Token);
+                combinedToken = CancellationTokenSource.CreateLinkedTokenSource(StopToken, _closePopupCts.Token);
 
                 _popup.SetAmountAndCost(
                     _piggyBankService.Data, 
@@ -227,6 +228,7 @@ namespace BRITEVEX.PiggyBank.Controller
             }
             finally
             {
+                combinedToken?.Dispose();
                 _closePopupCts.Dispose();
                 // The buy handler is detached after the popup closes so a late tap cannot start a
                 // second payment.
