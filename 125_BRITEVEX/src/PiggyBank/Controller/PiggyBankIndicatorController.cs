@@ -42,6 +42,7 @@ namespace BRITEVEX.PiggyBank.Controller
         private IPiggyPromotionView _piggyPromo;
         private IDisposable _levelUpSubscription;
         private bool _wasShownUnlockedState;
+        private Task _pendingButtonCreation;
 
         public PiggyBankIndicatorController(ContainerNode indicationContainer, IControllerFactory controllerFactory,
             CommandFactory commandFactory, IPiggyBankService piggyBankService, IPiggyBankSettings piggyBankSettings,
@@ -86,6 +87,7 @@ namespace BRITEVEX.PiggyBank.Controller
                 var quickBuyController = _controllerFactory.CreateEx<PiggyBankQuickBuyController>()
                     .WithContext(ViewContext).Build();
                 AddController(quickBuyController);
+                _wasShownUnlockedState = true;
             }
             else
             {
@@ -159,7 +161,7 @@ namespace BRITEVEX.PiggyBank.Controller
             {
                 // This sets the initial visual state, because FullStateChanged only reports later
                 // changes.
-                _piggyBankButton.ShowSleepingPiggy();
+                _piggyBankButton?.ShowSleepingPiggy();
             }
         }
 
@@ -173,19 +175,19 @@ namespace BRITEVEX.PiggyBank.Controller
                 _eventBusService.Subscribe<PiggyBankBadgeData>(
                     "Promotions.UI",
                     "UpdatePiggyBadgeMoreCoins",
-                    evt => UpdateIndicationWithArgument(_piggyPromo.UpdatePiggyBadgeMoreCoinsPercentage, evt.MoreCoinsPercentage)),
+                    evt => UpdateIndicationWithArgument(p => _piggyPromo.UpdatePiggyBadgeMoreCoinsPercentage(p), evt.MoreCoinsPercentage)),
                 _eventBusService.SubscribeSimple(
                     "Promotions.UI",
                     "ShowPiggyDayBadge",
-                    () => UpdateIndication(_piggyPromo.ShowPiggyDayBadge)),
+                    () => UpdateIndication(() => _piggyPromo.ShowPiggyDayBadge())),
                 _eventBusService.SubscribeSimple(
                     "Promotions.UI",
                     "ShowPiggyHappyHourBadge",
-                    ()=> UpdateIndication(_piggyPromo.ShowPiggyHappyHourBadge)),
+                    ()=> UpdateIndication(() => _piggyPromo.ShowPiggyHappyHourBadge())),
                 _eventBusService.SubscribeSimple(
                     "Promotions.UI",
                     "HidePiggyBadge",
-                    ()=> UpdateIndication(_piggyPromo.HidePiggyBadge)),
+                    ()=> UpdateIndication(() => _piggyPromo.HidePiggyBadge())),
                 _eventBusService.Subscribe<SpinResponseResultData>(
                     "BRITEVEX.Machines:MachinesActivity",
                     "SpinResponseDataUpdated",
@@ -245,12 +247,12 @@ namespace BRITEVEX.PiggyBank.Controller
             {
                 SubscribeForService();
                 SubscribeForEventBus();
-                _piggyBankButton.ShowUnlockedPiggy();
+                _piggyBankButton?.ShowUnlockedPiggy();
                 _eventBusService.PublishSimple("BRITEVEX.PiggyBank.API", "PiggyLockedStateChanged");
                 _wasShownUnlockedState = true;
             }
 
-            _piggyBankButton.ShowLevelUp();
+            _piggyBankButton?.ShowLevelUp();
         }
 
         private async void OnPiggyBankClick()
@@ -275,23 +277,27 @@ namespace BRITEVEX.PiggyBank.Controller
         {
             if (isFull)
             {
-                _piggyBankButton.ShowSleepingPiggy();
+                _piggyBankButton?.ShowSleepingPiggy();
             }
             else
             {
-                _piggyBankButton.HideSleepingPiggy();
+                _piggyBankButton?.HideSleepingPiggy();
             }
         }
 
         /// <summary>
         /// Promotion events can arrive before the button exists, so the button is created lazily
-        /// first. The action runs even if creation failed or was skipped.
+        /// first. The action is skipped if creation failed or was skipped.
         /// </summary>
         private async void UpdateIndication(System.Action action)
         {
             if (_piggyBankButton == null)
             {
-                await CreatePiggyButton(StopToken);
+                await EnsurePiggyButton();
+            }
+            if (_piggyBankButton == null)
+            {
+                return;
             }
             action();
         }
@@ -300,9 +306,33 @@ namespace BRITEVEX.PiggyBank.Controller
         {
             if (_piggyBankButton == null)
             {
-                await CreatePiggyButton(StopToken);
+                await EnsurePiggyButton();
+            }
+            if (_piggyBankButton == null)
+            {
+                return;
             }
             action(argument);
+        }
+
+        private async Task EnsurePiggyButton()
+        {
+            if (_pendingButtonCreation == null)
+            {
+                _pendingButtonCreation = CreatePiggyButton(StopToken);
+            }
+            var pending = _pendingButtonCreation;
+            try
+            {
+                await pending;
+            }
+            finally
+            {
+                if (_pendingButtonCreation == pending)
+                {
+                    _pendingButtonCreation = null;
+                }
+            }
         }
 
         private void HandleSlotSpin(bool isFreeSpin)
