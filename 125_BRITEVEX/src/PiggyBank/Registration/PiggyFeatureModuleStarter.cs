@@ -130,6 +130,7 @@ namespace BRITEVEX.PiggyBank.Registration
             // was not ready or the container was missing; there is nothing to remove then.
             if (_piggyBankIndicatorController == null)
             {
+                _indicationContainer = null;
                 Log.Error("Top panel is null");
                 return;
             }
