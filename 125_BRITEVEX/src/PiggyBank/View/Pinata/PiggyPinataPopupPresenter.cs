@@ -63,7 +63,7 @@ namespace BRITEVEX.PiggyBank.View.Pinata
             View.PiggyButton.Clicked += HandleBuyClicked;
             View.CloseButton.Clicked += ClosePopup;
             View.InfoButton.Clicked += HandleInfoButtonClicked;
-            View.PromotionIndicationBtn.Clicked += () => PerksPlusButtonClicked();
+            View.PromotionIndicationBtn.Clicked += HandlePromotionIndicationClicked;
             View.Shown += PopupShown;
         }
 
@@ -256,6 +256,11 @@ namespace BRITEVEX.PiggyBank.View.Pinata
             BuyBreakPiggyBank();
         }
 
+        void HandlePromotionIndicationClicked()
+        {
+            PerksPlusButtonClicked();
+        }
+
         public void EnableInfoBtn()
         {
             View.InfoButton.Disabled = false;
@@ -299,6 +304,7 @@ namespace BRITEVEX.PiggyBank.View.Pinata
             View.PiggyButton.Clicked -= HandleBuyClicked;
             View.CloseButton.Clicked -= ClosePopup;
             View.InfoButton.Clicked -= HandleInfoButtonClicked;
+            View.PromotionIndicationBtn.Clicked -= HandlePromotionIndicationClicked;
             View.Shown -= PopupShown;
             (_piggyProgressAnimator).DisposeIfNotNull();
             (_pinataProgressAnimator).DisposeIfNotNull();
