@@ -162,12 +162,22 @@ namespace BRITEVEX.PiggyBank.View.Pinata
         }
 
         /// <summary>
-        /// Every call adds another fade handler. TrySetResult makes repeated completions harmless.
+        /// Keeps a single fade handler attached. TrySetResult makes repeated completions harmless.
         /// </summary>
         void CompleteFlow()
         {
-            View.FadeFinished += () => _breakTask.TrySetResult(Unit.Nothing);
+            View.PiggyButton.Clicked -= CompleteFlow;
+            View.CloseButton.Clicked -= CompleteFlow;
+            View.BackPressed -= CompleteFlow;
+            View.FadeFinished -= OnFadeFinished;
+            View.FadeFinished += OnFadeFinished;
             View.FadeToBlack();
+        }
+
+        void OnFadeFinished()
+        {
+            View.FadeFinished -= OnFadeFinished;
+            _breakTask.TrySetResult(Unit.Nothing);
         }
 
         void StopHandAnimationLoop()
@@ -192,6 +202,7 @@ namespace BRITEVEX.PiggyBank.View.Pinata
             View.CloseButton.Clicked -= CompleteFlow;
             View.BackPressed -= CompleteFlow;
             View.HandAnimationLoopFinished -= StopHandAnimationLoop;
+            View.FadeFinished -= OnFadeFinished;
             _balanceAnimator.DisposeIfNotNull();
             // Completes any pending Break task so that awaiting code never hangs when the view
             // goes away without a fade.
