@@ -33,6 +33,7 @@ namespace BRITEVEX.PiggyBank.View.Utils
             
             if (stopToken.IsCancellationRequested || promoView == null)
             {
+                (promoView as System.IDisposable)?.Dispose();
                 return null;
             }
             
