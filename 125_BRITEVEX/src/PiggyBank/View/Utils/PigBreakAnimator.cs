@@ -70,6 +70,8 @@ namespace BRITEVEX.PiggyBank.View.Utils
         public async void AutoflowRun()
         {
             _autoAnimationCts = new CancellationTokenSource();
+            var autoToken = _autoAnimationCts.Token;
+            var token = _cts.Token;
             
             do
             {
@@ -79,12 +81,12 @@ namespace BRITEVEX.PiggyBank.View.Utils
                 // step.
                 if (_autoStep >= 6) break;
 
-                if (_autoAnimationCts.Token.IsCancellationRequested)
+                if (autoToken.IsCancellationRequested)
                 {
                     break;
                 }
             }
-            while (!_cts.Token.IsCancellationRequested);
+            while (!token.IsCancellationRequested);
         }
 
         /// <summary>
