@@ -25,7 +25,7 @@ namespace BRITEVEX.PiggyBank.View.Utils
 		{
 			// Wall-clock milliseconds; a change in the system clock can skew the gaps between
 			// samples.
-			var now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+			var now = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond;
 
 			// The first reading, and readings inside the cooldown after a shake, only reset the
 			// baseline.
