@@ -63,6 +63,7 @@ namespace BRITEVEX.PlayerProfile.Controller
         private PlayerProfileModel _model;
 
         private NotificationsViewModel _notificationModel;
+        private HelloViewModel _helloViewItem;
         private IPlayerProfileNavigation _navigation;
 
         private readonly IPlayerProfileHomeItemsBindingBuilder _bindingBuilder;
@@ -161,8 +162,12 @@ namespace BRITEVEX.PlayerProfile.Controller
             var scrollItems = filter.Select(m => m.Info).ToList();
 
             var helloViewItem = new HelloViewModel(_model.LoginMode, _model.IsUserInClan, _model.Name);
-            // Each rebuild adds another handler to UserNameChanged, and every header built before
-            // stays subscribed.
+            // Each rebuild moves the UserNameChanged handler from the previous header to the new one.
+            if (_helloViewItem != null)
+            {
+                _model.UserNameChanged -= _helloViewItem.SetUserInfo;
+            }
+            _helloViewItem = helloViewItem;
             _model.UserNameChanged += helloViewItem.SetUserInfo;
             scrollItems.Insert(0, helloViewItem);
             return scrollItems;
@@ -330,6 +335,11 @@ namespace BRITEVEX.PlayerProfile.Controller
         /// </summary>
         protected override void OnDispose()
         {
+            if (_helloViewItem != null)
+            {
+                _model.UserNameChanged -= _helloViewItem.SetUserInfo;
+                _helloViewItem = null;
+            }
             _homeView.DisposeIfNotNull();
         }
 
