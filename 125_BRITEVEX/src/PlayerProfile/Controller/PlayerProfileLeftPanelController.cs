@@ -178,8 +178,9 @@ namespace BRITEVEX.PlayerProfile.Controller
 
 		protected override void OnStop()
 		{
-			// PageChanged from OnStart stays attached here.
+			// PageChanged from OnStart is detached here.
 			_profileView.EditPlayerProfileClicked -= EditPlayerProfileClicked;
+			_navigation.PageChanged -= OnPageChanged;
 			_model.AvatarChanged -= OnAvatarChanged;
 			_eventBusService.PublishSimple("BRITEVEX.PlayerProfile", "PlayerProfileClosed");
 		}
