@@ -208,8 +208,8 @@ namespace BRITEVEX.PlayerProfile.Controller
 				else
 				{
 					await SetupPageController(newPage, navigationToken);
-					// _pageController is null only when the page has no controller. A failed
-					// initialization leaves it set but removed.
+					// _pageController is null when the page has no controller or its
+					// initialization failed.
 					if (!IsControllerAlive || navigationToken.IsCancellationRequested || _pageController == null)
 					{
 						return;
@@ -245,14 +245,26 @@ namespace BRITEVEX.PlayerProfile.Controller
 				using (OverlayFactory.Show(ViewContext))
 				{
 					_pageController = CreatePageController(newPage);
+					if (_pageController == null)
+						return;
 					// The controller is cached and added before the page details are fetched, so a
-					// cancel at this point leaves it cached without content.
+					// cancel at this point removes it again.
 					AddController(_pageController);
+					var pageController = _pageController;
 
 					PlayerProfilePageData pageData = await _getPageDetailsCommand.Execute(newPage);
 
-					if (!IsControllerAlive || navigationToken.IsCancellationRequested)
+					if (!IsControllerAlive)
 						return;
+
+					if (navigationToken.IsCancellationRequested)
+					{
+						_cachedControllers.Remove(newPage);
+						RemoveController(pageController);
+						if (_pageController == pageController)
+							_pageController = null;
+						return;
+					}
 
 					bool initializeSucceed =
 						await _pageController.TryInitializePageContent(_viewPopup.SubFeaturesContainer, pageData);
@@ -262,6 +274,7 @@ namespace BRITEVEX.PlayerProfile.Controller
 						//failed to setup controller, remove it and return
 						_cachedControllers.Remove(newPage);
 						RemoveController(_pageController);
+						_pageController = null;
 						return;
 					}
 				}
@@ -287,6 +300,8 @@ namespace BRITEVEX.PlayerProfile.Controller
 			}
 
 			// When no facade matches the page, pageController is still null here.
+			if (pageController == null)
+				return null;
 			pageController.SetNavigation(_navigation);
 			// Add throws if the page is already cached, which holds only because
 			// SetupPageController checks the cache first.
