@@ -40,6 +40,8 @@ namespace BRITEVEX.PlayerProfile.InnerCircleBenefits.Controller
 		/// </summary>
 		protected override async void OnStart()
 		{
+			try
+			{
 			// The overlay is shown while the config, perks and view load, and is hidden on every
 			// exit path.
 			_overlay = OverlayFactory.Show(ViewContext);
@@ -74,6 +76,11 @@ namespace BRITEVEX.PlayerProfile.InnerCircleBenefits.Controller
 			HideOverlay();
 			await ViewContext.Show(_view, StopToken);
 			Complete(Unit.Nothing);
+			}
+			catch (Exception)
+			{
+				CompleteInternal();
+			}
 		}
 
 		protected override void OnStop()
