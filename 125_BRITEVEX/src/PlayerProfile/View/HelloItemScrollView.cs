@@ -47,11 +47,12 @@ namespace BRITEVEX.PlayerProfile.View
         }
 
         /// <summary>
-        /// Subscribes to the model on every call, so handing the same model in twice makes each
-        /// later change run the update twice.
+        /// Drops the subscription to the previous model and subscribes to the given one.
         /// </summary>
         public void SetData(HelloViewModel model, int tag)
         {
+            if (_model != null)
+                _model.UserInfoChanged -= UpdateDataModel;
             _model = model;
             _model.UserInfoChanged += UpdateDataModel;
             UpdateViewName();
