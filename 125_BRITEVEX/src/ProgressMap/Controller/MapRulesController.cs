@@ -61,6 +61,13 @@ namespace BRITEVEX.ProgressMap.Controller
 
 		protected override void OnStop()
 		{
+			if (this._infoPopup != null)
+			{
+				this._infoPopup.ClosePopup -= this.DoClose;
+				this._holder.RemoveChild(this._infoPopup, ComponentRemoveMode.DisposeChildren);
+				this._infoPopup.Dispose();
+				this._infoPopup = null;
+			}
 		}
 
 		protected override void OnDispose()
@@ -78,6 +85,7 @@ namespace BRITEVEX.ProgressMap.Controller
 			// cannot be shown again.
 			this._holder.RemoveChild(this._infoPopup, ComponentRemoveMode.DisposeChildren);
 			this._infoPopup.Dispose();
+			this._infoPopup = null;
 			this.Complete(Unit.Nothing);
 		}
 
