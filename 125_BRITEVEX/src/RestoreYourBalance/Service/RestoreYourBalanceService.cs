@@ -28,6 +28,7 @@ namespace BRITEVEX.RestoreYourBalance.Service
         private readonly ISlotomaniaMessagingService _messagingService;
         private readonly SlotomaniaAnalytics _analytics;
         private IDisposable _messengerSubscriptionToken;
+        private volatile bool _disposed;
         private RestoreYourBalanceModel _lastRestoreYourBalanceModel;
 
         public event Action RestoreYourBalanceReceived = () => { };
@@ -67,6 +68,7 @@ namespace BRITEVEX.RestoreYourBalance.Service
 
         public void Dispose()
         {
+            _disposed = true;
             UnsubscribeForRestoreYourBalanceMessages();
         }
 
@@ -78,7 +80,13 @@ namespace BRITEVEX.RestoreYourBalance.Service
         {            
             // ReplayLatest hands over the most recent offer even if it arrived before this
             // subscription.
-            _messengerSubscriptionToken = await _messagingService.Messenger.Subscribe<RestoreYourBalanceModel>(HandleRestoreYourBalanceMessage, RestoreYourBalanceMessageType, MessageReplayMode.ReplayLatest);
+            var token = await _messagingService.Messenger.Subscribe<RestoreYourBalanceModel>(HandleRestoreYourBalanceMessage, RestoreYourBalanceMessageType, MessageReplayMode.ReplayLatest);
+            if (_disposed)
+            {
+                token.DisposeIfNotNull();
+                return;
+            }
+            _messengerSubscriptionToken = token;
         }
 
         private void UnsubscribeForRestoreYourBalanceMessages()
