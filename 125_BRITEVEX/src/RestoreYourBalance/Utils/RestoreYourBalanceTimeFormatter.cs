@@ -19,10 +19,10 @@ namespace BRITEVEX.RestoreYourBalance.Utils
             var elapsedTime = TimeSpan.FromMinutes(Math.Ceiling(milliseconds / (double)MillisecondsInMinute));            
             var daysString = GetDaysString(elapsedTime, textResolver, restoreYourBalancePopup);
 
-            // Days show only from one day upward, and only when the hour part is above 23 or the
+            // Days show only from one day upward, and only when the total hours are above 23 or the
             // minute part is at least 56; other values fall through to the hours and minutes text.
             if (elapsedTime.Days != 0
-                && (elapsedTime.Hours > 23 || elapsedTime.Minutes >= 56))
+                && (elapsedTime.TotalHours > 23 || elapsedTime.Minutes >= 56))
             {
                 return daysString;
             }
