@@ -103,10 +103,16 @@ namespace BRITEVEX.RollingOffer
                 return;
 
             _rollingOfferInProgress = true;
-            await RunRollingOfferFlow();
-            // If the flow throws, this line is skipped and the flag stays true, which blocks later
-            // event requests.
-            _rollingOfferInProgress = false;
+            try
+            {
+                await RunRollingOfferFlow();
+            }
+            finally
+            {
+                // The flag is cleared even if the flow throws, so later event requests are not
+                // blocked.
+                _rollingOfferInProgress = false;
+            }
         }
         
         private async void OnBuyResultReceived(PaymentPageType pageType)
