@@ -41,8 +41,8 @@ namespace BRITEVEX.RollingOffer
             var configuration = await _commandFactory.Get<IGetSegmentIdsCommand>().Execute(_relatedFeatureIds);
             var result = configuration.ToArray();
             
-            // The interpolated array prints its type name, not its contents.
-            Log.Info($"RollingOffer | Related feature ids updated! {result}");
+            // The enabled ids are joined so the log shows the contents of the array.
+            Log.Info($"RollingOffer | Related feature ids updated! {string.Join(", ", result)}");
             
             // Keeps the order of _relatedFeatureIds. For example, ids [A,B,C] with only B enabled
             // give [false,true,false].
