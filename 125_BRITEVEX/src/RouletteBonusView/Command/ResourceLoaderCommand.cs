@@ -35,7 +35,7 @@ namespace BRITEVEX.RouletteBonusView.Command
                 () => !token.IsCancellationRequested
                     ? function()
                     : default(T),
-                token,
+                CancellationToken.None,
                 TaskCreationOptions.DenyChildAttach,
                 scheduler);
         }
