@@ -151,12 +151,14 @@ namespace BRITEVEX.RouletteBonusView.Controller
                 if (!IsControllerAlive)
                 {
                     Log.Info("Roulette Bonus View Controller - IsControllerAlive = false");
-                    return;
+                    loadResult = default;
                 }
-                
-                loadResult =
-                    await _commandFactory.Get<ResourceLoaderCommand>().Execute(resourceName, resourcePath, 
-                        StopToken, Canvas.Game.Platform.LoadingThreadEnvironment.TaskScheduler);
+                else
+                {
+                    loadResult =
+                        await _commandFactory.Get<ResourceLoaderCommand>().Execute(resourceName, resourcePath, 
+                            StopToken, Canvas.Game.Platform.LoadingThreadEnvironment.TaskScheduler);
+                }
             }
 
             // Loading can take a while, so the controller may have died in the meantime; returning
@@ -164,6 +166,7 @@ namespace BRITEVEX.RouletteBonusView.Controller
             if (!IsControllerAlive)
             {
                 Log.Info("Roulette Bonus View Controller - IsControllerAlive = false");
+                ReleaseLoadingContainer(container, viewContext);
                 return;
             }
 
@@ -172,6 +175,7 @@ namespace BRITEVEX.RouletteBonusView.Controller
             if (loadResult.IsCancelled)
             {
                 Log.Info("Roulette Bonus View Controller - check if resource is null");
+                ReleaseLoadingContainer(container, viewContext);
                 NavigateToLobby();
                 return;
             }
@@ -189,6 +193,13 @@ namespace BRITEVEX.RouletteBonusView.Controller
             // Listeners get the resource id so they can tell which bonus finished loading.
             _eventBusService.Publish("BRITEVEX.CasinoBonusView", "InitBonusViewResourceComplete",
                 casinoBonusViewDto.identifier.ResourceId);
+        }
+
+        private void ReleaseLoadingContainer(ContainerNode container, ViewContext viewContext)
+        {
+            (container.Parent as ContainerNode)?.RemoveChild(container, ComponentRemoveMode.Dispose);
+            viewContext.Dispose();
+            container.Dispose();
         }
 
         private void InitResource(CasinoBonusBLViewDtoModel casinoBonusViewDto, AbstractNode resource,
@@ -362,7 +373,7 @@ namespace BRITEVEX.RouletteBonusView.Controller
 
         private void HideInfo()
         {
-            _rouletteView.CloseInfo();
+            _rouletteView?.CloseInfo();
         }
 
         /// <summary>
@@ -428,11 +439,11 @@ namespace BRITEVEX.RouletteBonusView.Controller
             {
                 using (OverlayFactory.Show(lockedContext))
                 {
-                    // The error popup is awaited but does not end the method; execution continues
-                    // afterwards.
+                    // The error popup is awaited and then ends the method.
                     if (_casinoBonusBLOpenByGuidDto.casinoBonusBLBonusInfoModel == null)
                     {
                         await ShowInternetErrorPopup();
+                        return;
                     }
 
                     if (!IsControllerAlive)
