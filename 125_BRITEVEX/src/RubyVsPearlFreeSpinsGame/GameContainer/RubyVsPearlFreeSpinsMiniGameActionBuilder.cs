@@ -416,7 +416,7 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
             {
                 Random random = new Random();
                 wedgeActiveCard = _startGameWheelWedges.Any() ? _startGameWheelWedges[random.Next(_startGameWheelWedges.Count)] : RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap[random.Next(1, 26)];
-                actionBuilder.State.ChangeState("segment_"+$"{RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap[wedgeActiveCard]}", "start_game", false);
+                actionBuilder.State.ChangeState("segment_"+$"{wedgeActiveCard}", "start_game", false);
             }
 
             actionBuilder.Wheel.Stop("wheel", wedgeActiveCard)
