@@ -182,9 +182,9 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
                 cachedKeys += string.Format("/{0}", key);
             }
             var cachedValues = string.Empty;
-            foreach (var key in RubyStaticCoinsValuesToIconsCacheMap.Keys)
+            foreach (var value in RubyStaticCoinsValuesToIconsCacheMap.Values)
             {
-                cachedValues += string.Format("/{0}", key);
+                cachedValues += string.Format("/{0}", value);
             }
             _logger.Debug("RubyStaticCoinsValuesToIconsCacheMap has " + cachedKeys);
             _logger.Debug("RubyStaticCoinsValuesToIconsCacheMap has " + cachedValues);
@@ -195,9 +195,9 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
                 cachedKeys += string.Format("/{0}", key);
             }
             cachedValues = string.Empty;
-            foreach (var key in PearlStaticCoinsValuesToIconsCacheMap.Keys)
+            foreach (var value in PearlStaticCoinsValuesToIconsCacheMap.Values)
             {
-                cachedValues += string.Format("/{0}", key);
+                cachedValues += string.Format("/{0}", value);
             }
             _logger.Debug("PearlStaticCoinsValuesToIconsCacheMap has " + cachedKeys);
             _logger.Debug("PearlStaticCoinsValuesToIconsCacheMap has " + cachedValues);
