@@ -55,11 +55,11 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
         public string GetIconIdFromMappingByReelPosition(int currentReelPosition, int currentReel)
         {
             var initialIndex = _fakeReelsMapPointer + currentReelPosition >= _fakeReels.Length
-                ? _fakeReels.Length - _fakeReelsMapPointer
+                ? _fakeReelsMapPointer + currentReelPosition - _fakeReels.Length
                 : _fakeReelsMapPointer + currentReelPosition;
             var indexOffset = _mapPointerOffsets[currentReel];
             indexOffset = initialIndex + indexOffset >= _fakeReels.Length
-                ? _fakeReels.Length - (initialIndex + indexOffset)
+                ? indexOffset - _fakeReels.Length
                 : indexOffset;
             return _fakeReels[initialIndex + indexOffset];
         }
