@@ -165,6 +165,7 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
                     .General.Delay(3000)
                     .Event.SerializeAndPublishEvent("SocialBonusFinish", new SocialBonusFinishData { SocialBonusId = string.Empty })
                     .Event.DispatchEvent("PersonalJackpots.RemoveAdditionalPanelInfo", new[] { "DisposeRubyVsPearlJackpotPanel" })
+                    .Sound.StopSound("bg_sound")
                     .Group.End();
             }
 
