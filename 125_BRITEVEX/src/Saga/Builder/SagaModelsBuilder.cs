@@ -194,9 +194,9 @@ namespace BRITEVEX.Saga.Builder
 
             // Width is max X plus min X plus one island width, so the right margin mirrors the
             // left, and never less than the screen width. X from 50 to 1800 with width 200 gives
-            // 2050. Max and Min need at least one island model.
+            // 2050. With no island models, max X and min X count as 0.
             return new SagaWorldConfigModel(
-                (int)System.Math.Max(islandModels.Max(i => i.X) + islandModels.Min(i => i.X) + islandSize.Width, screenSize.Width),
+                (int)System.Math.Max(islandModels.Select(i => i.X).DefaultIfEmpty().Max() + islandModels.Select(i => i.X).DefaultIfEmpty().Min() + islandSize.Width, screenSize.Width),
                 (int)screenSize.Height,
                 islandModels,
                 pathModels);
@@ -265,8 +265,8 @@ namespace BRITEVEX.Saga.Builder
                 if (linkConfig == null)
                 {
                     Log.Error($"Config Island Path from {island.IslandId} or to {islandLinkId} does not have correct target data.");
-                    // Break ends the loop, so links after a missing target are not built either.
-                    break;
+                    // Only this link is skipped; later links of the island are still built.
+                    continue;
                 }
 
                 // The endpoint with the smaller x is always the start, whichever island owns the
