@@ -432,8 +432,8 @@ namespace BRITEVEX.Saga.Controller.Island
 
         /// <summary>
         /// Unsubscribes first so repeated taps cannot open several popups, and resubscribes only
-        /// after the popup and tutorial tooltip chain ends. It needs _onlyIslandsTutorialController
-        /// to be set, and TryAddIslandsTutorial sets it only in the only-islands flow.
+        /// after the popup and tutorial tooltip chain ends. The tooltip is shown only when
+        /// _onlyIslandsTutorialController is set, and TryAddIslandsTutorial sets it only in the only-islands flow.
         /// </summary>
         private async void OpenStarStreakInfoPopup()
         {
@@ -444,8 +444,14 @@ namespace BRITEVEX.Saga.Controller.Island
                 .OrderBy(m => m.PointsNeeded)
                 .ToList();
             
-            await Observable.FromAsync(Presenter.HideStreakTooltip)
-                .Then(() => RunStreakInfoPopupController(streakRewards), StopToken)
+            var popupTask = Observable.FromAsync(Presenter.HideStreakTooltip)
+                .Then(() => RunStreakInfoPopupController(streakRewards), StopToken);
+            if (_onlyIslandsTutorialController == null)
+            {
+                await popupTask.Then(SubscribeOnStarStreakClick, StopToken);
+                return;
+            }
+            await popupTask
                 .Then(_onlyIslandsTutorialController.ShowTutorialNewMachineUnlockedTooltip, StopToken)
                 .Then(SubscribeOnStarStreakClick, StopToken);
         }
