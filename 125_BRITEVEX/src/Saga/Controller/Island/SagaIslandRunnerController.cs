@@ -67,6 +67,10 @@ namespace BRITEVEX.Saga.Controller.Island {
       _assetsService.GetMediaAssetsWithCache(_worldModel.AssetId, new[] { "eventIslandImage" }, StopToken, true);
 
     private Task<bool> StoreIslandAssets(Dictionary<string, Stream> assets) {
+      if (assets == null) {
+        return Task.FromResult(false);
+      }
+
       _assetsProvider.Store(assets);
 
       return Task.FromResult(true);
