@@ -91,7 +91,7 @@ namespace BRITEVEX.Saga.Controller.Machine.Widget
                     return;
                 }
                 
-                if (!request.ViewContext.IsAlive)
+                if (!request.ViewContext.IsAlive || _widgetController != null)
                 {
                     return;
                 }
