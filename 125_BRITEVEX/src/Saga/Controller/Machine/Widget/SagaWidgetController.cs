@@ -121,8 +121,8 @@ namespace BRITEVEX.Saga.Controller.Machine.Widget
             }
             
             _widgetView = await UIFactory.CreateAndInitializeAsync<SagaWidgetView>(StopToken);
-            // Either a null view or a stopped controller ends registration here.
-            if(_widgetView == null || !IsControllerAlive)
+            // A null view ends registration here.
+            if(_widgetView == null)
             {
                 Log.Error("Can't create widget, possible SagaWidgetView is null");
                 return;
