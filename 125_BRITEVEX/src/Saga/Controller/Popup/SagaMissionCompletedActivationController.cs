@@ -58,11 +58,11 @@ namespace BRITEVEX.Saga.Controller.Popup
 
             string completedTaskId = achievedTask.TaskId;
 
-            // An unknown task id is only logged; it is still added as finished, which raises the
-            // finished count and can change both first and last checks.
+            // An unknown task id is logged and ignored, so it never changes the finished count.
             if (!_currentTasksMap.ContainsKey(completedTaskId))
             {
                 Log.Error("Can't find completed task id in current step");
+                return;
             }
 
             // Marks the task finished before counting so the checks below include it.
