@@ -74,9 +74,10 @@ namespace BRITEVEX.Saga.Controller.Popup
             if (_controllerParams.Rewards.Count < RewardsAmount)
             {
                 Log.Error($"Rewards amount less than {RewardsAmount}, streak info popup will not be shown");
-                // Complete does not return early here, so SetData still runs with the short list
-                // after the error result is set.
+                // Complete does not stop execution, so return explicitly after the error result
+                // is set.
                 Complete(SagaPopupResult.Error);
+                return Task.FromResult(false);
             }
             return Presenter.SetData(_controllerParams.Rewards, _controllerParams.StarsAmount, StopToken);
         }
