@@ -120,15 +120,15 @@ namespace BRITEVEX.Saga.Controller
 
         protected override Task<bool> TrySetData()
         {
-            // Only the display is trimmed to three, e.g. five rewards show the first three; but
-            // since the field itself is replaced, post-processing in Process also receives only
-            // those three.
+            // Only the display is trimmed to three, e.g. five rewards show the first three;
+            // post-processing in Process still receives every collected reward.
+            var displayedRewards = _collectedRewards;
             if (_collectedRewards.Length > MaxRewardsAmount)
             {
-                _collectedRewards = _collectedRewards.Take(MaxRewardsAmount).ToArray();
+                displayedRewards = _collectedRewards.Take(MaxRewardsAmount).ToArray();
             }
             
-            return Presenter.AddRewards(_collectedRewards,
+            return Presenter.AddRewards(displayedRewards,
                 _controllerParams.AssetIds.FirstOrDefault(),
                 StopToken);
         }
