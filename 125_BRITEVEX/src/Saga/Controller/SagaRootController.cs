@@ -19,6 +19,7 @@ namespace BRITEVEX.Saga.Controller
 
         private Lobby.SagaLobbyMainController _lobbyMainController;
         private Machine.SagaMachineMainController _machineMainController;
+        private bool _rebuildScreenController;
 
         public SagaRootController(AutofacExtensions.Factories.IControllerFactory controllerFactory,
             IObservableViewContext observableViewContext,
@@ -41,6 +42,12 @@ namespace BRITEVEX.Saga.Controller
 
             _sagaCommunicationController = _controllerFactory.CreateEx<SagaCommunicationController>().Build();
             AddController(_sagaCommunicationController);
+
+            if (_rebuildScreenController)
+            {
+                _rebuildScreenController = false;
+                OnViewContextChanged();
+            }
         }
 
         private void OnViewContextChanged()
@@ -91,6 +98,12 @@ namespace BRITEVEX.Saga.Controller
 
         protected override void OnStop()
         {
+            _observableViewContext.ViewContextChanged -= OnViewContextChanged;
+
+            _rebuildScreenController = _lobbyMainController != null || _machineMainController != null;
+            DestroyLobbyController();
+            DestroyMachineController();
+
             if (_sagaCommunicationController != null)
             {
                 RemoveController(_sagaCommunicationController);
@@ -99,8 +112,7 @@ namespace BRITEVEX.Saga.Controller
 
         protected override void OnDispose()
         {
-            // Unsubscribing only here means view changes that arrive after OnStop can still create
-            // screen controllers.
+            // The handler is also removed in OnStop; removing it again here has no effect.
             _observableViewContext.ViewContextChanged -= OnViewContextChanged;
         }
     }
