@@ -22,11 +22,11 @@ namespace BRITEVEX.Saga.Model
 				.Where(i => currentIsland.Links.Contains(i.IslandId))
 				.OrderBy(i => i.Index).ToArray();
 
-			// FirstOrDefault over ascending order picks the lowest linked index below the current
-			// one, e.g. links 1,3 from 5 give 1.
-			result[SagaNavigationType.PreviousIsland] = availableList.FirstOrDefault(i => i.Index < currentIsland.Index) ?? SagaIslandPreviewModel.Empty;
-			// LastOrDefault picks the highest linked index above, e.g. links 6,9 from 5 give 9.
-			result[SagaNavigationType.NextIsland] = availableList.LastOrDefault(i => i.Index > currentIsland.Index) ?? SagaIslandPreviewModel.Empty;
+			// LastOrDefault over ascending order picks the highest linked index below the current
+			// one, e.g. links 1,3 from 5 give 3.
+			result[SagaNavigationType.PreviousIsland] = availableList.LastOrDefault(i => i.Index < currentIsland.Index) ?? SagaIslandPreviewModel.Empty;
+			// FirstOrDefault picks the lowest linked index above, e.g. links 6,9 from 5 give 6.
+			result[SagaNavigationType.NextIsland] = availableList.FirstOrDefault(i => i.Index > currentIsland.Index) ?? SagaIslandPreviewModel.Empty;
 
 			return result;
 		}
