@@ -32,6 +32,7 @@ namespace BRITEVEX.Saga.Service
         private readonly SagaUserStateStorage _sagaUserState;
         private readonly ISlotomaniaMessagingService _messagingService;
         private IDisposable _subscription;
+        private bool _disposed;
         public event Action<SagaTaskAchievedModel> TaskAchieved = a => {};
 
         public SagaService(
@@ -49,8 +50,8 @@ namespace BRITEVEX.Saga.Service
             _sagaUserState = sagaUserState;
             _messagingService = messagingService;
             // Fire-and-forget: the constructor does not wait, so messages sent before the
-            // subscription finishes are not received, and a Dispose before then leaves
-            // _subscription null.
+            // subscription finishes are not received, and a Dispose before then releases
+            // the subscription as soon as it arrives.
             SubscribeOnUpdates();
         }
 
@@ -59,8 +60,14 @@ namespace BRITEVEX.Saga.Service
         /// </summary>
         private async void SubscribeOnUpdates()
         {
-            _subscription = await _messagingService.Messenger.Subscribe<SagaTaskAchievedDto>(
+            var subscription = await _messagingService.Messenger.Subscribe<SagaTaskAchievedDto>(
                 SagaTaskCompletedMessage, OnTaskCompleted);
+            if (_disposed)
+            {
+                subscription?.Dispose();
+                return;
+            }
+            _subscription = subscription;
         }
 
         private Task OnTaskCompleted(Message<SagaTaskAchievedDto> message)
@@ -151,6 +158,7 @@ namespace BRITEVEX.Saga.Service
 
         public void Dispose()
         {
+            _disposed = true;
             _subscription?.Dispose();
         }
     }
