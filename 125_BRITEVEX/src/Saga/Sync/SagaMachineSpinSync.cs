@@ -36,6 +36,7 @@ namespace BRITEVEX.Saga.Sync
         {
             // A new source is created for each spin. Callers who awaited the previous spin's task
             // are not held by this new spin.
+            _syncTask.TrySetResult(Unit.Nothing);
             _syncTask = new TaskCompletionSource<Unit>();
         }
 
