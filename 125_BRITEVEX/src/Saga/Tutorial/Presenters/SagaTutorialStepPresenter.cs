@@ -117,6 +117,7 @@ namespace BRITEVEX.Saga.Tutorial.Presenters
             if (_timer != null)
             {
                 _timer.Elapsed -= SetupRemoveEvents;
+                _timer.Stop();
             }
         }
     }
