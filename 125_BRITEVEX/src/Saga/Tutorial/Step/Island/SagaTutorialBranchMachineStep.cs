@@ -76,14 +76,15 @@ namespace BRITEVEX.Saga.Tutorial.Step.Island
             {
                 var target = targetMachines[i];
 
-                // Arrows are created one at a time; on failure every slot is passed to DisposeAll,
-                // including ones never filled.
+                // Arrows are created one at a time; on failure the arrow not yet added is disposed
+                // along with the container, which cleans up the arrows already added to it.
                 arrows[i] = await _uiFactory.CreateAndInitializeAsync<SagaTutorialMachineBranchingArrowView>(token);
 
                 if (token.IsCancellationRequested || arrows[i] == null)
                 {
                     Log.Error("Failed to create asset");
-                    arrows.DisposeAll();
+                    arrows[i]?.Dispose();
+                    container.Dispose();
 
                     return null;
                 }
