@@ -111,7 +111,8 @@ namespace BRITEVEX.Saga.Validator
 				// islandId only has to be non-null here, not non-empty; coordinates must be zero
 				// or more.
 				result = result && dto.islands.All(i => 
-				ValidationRules.CheckNotNull(i.islandId)
+				ValidationRules.CheckNotNull(i)
+				&& ValidationRules.CheckNotNull(i.islandId)
 				&& ValidationRules.CheckFloatNotLess(i.x, 0)
 				&& ValidationRules.CheckFloatNotLess(i.y, 0));
 				return result;
@@ -129,12 +130,12 @@ namespace BRITEVEX.Saga.Validator
 		}
 
 		/// <summary>
-		/// The caller makes sure the island is not null, but sagaPoints itself is read without a
-		/// null check.
+		/// The caller makes sure the island is not null; a null sagaPoints fails the check.
 		/// </summary>
 		private bool ValidateSagaPoints(SagaPointsDto sagaPoints)
 		{
 			return
+				ValidationRules.CheckNotNull(sagaPoints) &&
 				ValidationRules.CheckIntNotLess(sagaPoints.currentSagaPoints, 0) &&
 				ValidationRules.CheckIntNotLess(sagaPoints.sagaPointsGoal, 0);
 		}
