@@ -15,6 +15,7 @@ namespace BRITEVEX.Saga.View.Fog
   public class SagaCloudView : UIControlV3, ISagaCloudView
   {
     private const string sceneName = "Saga/Island/sceneFog.object";
+    private static readonly Random SharedRandom = new Random();
     private Action _idleAnimation;
     private Action _fadeOutAnimation;
     private const float MovingVal = 0.2f;
@@ -27,7 +28,7 @@ namespace BRITEVEX.Saga.View.Fog
 
     public SagaCloudView(ContainerNode rootNode, IHierarchicContentManager contentManager) : base(rootNode, contentManager)
     {
-      Random rnd = new Random();
+      Random rnd = SharedRandom;
       // Chooses one of the four fog looks, fog_0 to fog_3; the upper bound of Next is exclusive.
       var randomBackground = rnd.Next(0,4);
       _fogContainer.PostStateMachineEvent("fog_" + randomBackground);
