@@ -53,7 +53,10 @@ namespace BRITEVEX.Saga.View.Fog
         var cloudView = await _uiFactory.CreateAndInitializeAsync<SagaCloudView>(stopToken);
         // Stops when cancelled, leaving any clouds already added in place.
         if (stopToken.IsCancellationRequested)
+        {
+          (cloudView as System.IDisposable)?.Dispose();
           return false;
+        }
         cloudView.CloudTransformModel.PositionX = cloudModel.PositionX;
         cloudView.CloudTransformModel.PositionY = cloudModel.PositionY;
         fogContentProvider.FogHolder.AddChild(cloudView);
