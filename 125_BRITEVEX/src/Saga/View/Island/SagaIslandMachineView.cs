@@ -73,6 +73,8 @@ namespace BRITEVEX.Saga.View.Island
 			// The colour node is created once and reused, so the grey and colour state survives
 			// every later icon swap.
 			_colorNode = new ColorCorrectionNode(Game);
+			// Saturation 1 starts the icon in full colour.
+			_colorNode.ColorCorrectionModel.Saturation = 1f;
 			_btnMachine.Clicked += OnMachineClicked;
 		}
 
@@ -111,9 +113,8 @@ namespace BRITEVEX.Saga.View.Island
 			_colorNode.BoundingRect = _iconMachines.BoundingRect;
 			stream.AddCustomImage(_colorNode);
 			// The saturation effect must be attached before the grey and colour calls can have any
-			// visible result. Saturation 1 starts the icon in full colour.
+			// visible result. The saturation already set on the node is kept.
 			_colorNode.RenderStates.Effect = new Saturation(_iconMachines.RenderSupport);
-			_colorNode.ColorCorrectionModel.Saturation = 1f;
 		}
 
 		public void SetMachineIconGray()
