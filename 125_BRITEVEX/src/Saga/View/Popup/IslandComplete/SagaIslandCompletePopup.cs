@@ -28,6 +28,8 @@ namespace BRITEVEX.Saga.View.Popup.IslandComplete
 		/// </summary>
 		public event Action<SagaPopupResult> StartClosing;
 
+		private bool _isClosing;
+
 		public SagaIslandCompletePopup(ContainerNode node, IHierarchicContentManager contentManager)
 			: base(node, contentManager)
 		{
@@ -53,7 +55,7 @@ namespace BRITEVEX.Saga.View.Popup.IslandComplete
 		private void OnClosingWithNothing()
 		{
 			// Removing all three button handlers first means only the first click starts closing;
-			// the back button stays active.
+			// later back presses are ignored as well.
 			Unsubscribe();
 			StartClosing(SagaPopupResult.Nothing);
 		}
@@ -66,11 +68,14 @@ namespace BRITEVEX.Saga.View.Popup.IslandComplete
 
 		protected override void OnBackButton()
 		{
+			if (_isClosing)
+				return;
 			OnClosingWithNothing();
 		}
 
 		private void Unsubscribe()
 		{
+			_isClosing = true;
 			_btnClose.Clicked -= OnClosingWithNothing;
 			_btnStay.Clicked -= OnClosingWithNothing;
 			_btnContinue.Clicked -= OnClosingWithSuccess;
