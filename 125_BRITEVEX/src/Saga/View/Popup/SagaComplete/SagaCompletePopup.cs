@@ -30,6 +30,8 @@ namespace BRITEVEX.Saga.View.Popup.SagaComplete
 		/// </summary>
 		public event Action<SagaPopupResult> StartClosing;
 
+		private bool _closingStarted;
+
 		public SagaCompletePopup(ContainerNode node, IHierarchicContentManager contentManager)
 			: base(node, contentManager)
 		{
@@ -62,7 +64,7 @@ namespace BRITEVEX.Saga.View.Popup.SagaComplete
 		private void OnClosingWithSuccess()
 		{
 			// Unsubscribing first stops a second click from starting another close sequence. The
-			// back button is never unsubscribed, though, so it can still raise the event again.
+			// back button is ignored once a close sequence has started.
 			Unsubscribe();
 			StartClosing(SagaPopupResult.Success);
 		}
@@ -72,11 +74,14 @@ namespace BRITEVEX.Saga.View.Popup.SagaComplete
 		/// </summary>
 		protected override void OnBackButton()
 		{
+			if (_closingStarted)
+				return;
 			OnClosingWithNothing();
 		}
 
 		private void Unsubscribe()
 		{
+			_closingStarted = true;
 			_btnContinue.Clicked -= OnClosingWithSuccess;
 		}
 
