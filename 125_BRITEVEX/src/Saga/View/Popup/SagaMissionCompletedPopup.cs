@@ -45,6 +45,7 @@ namespace BRITEVEX.Saga.View.Popup
         public BitmapTextNode _youLegendTxt;
         public BitmapTextNode _theMistIsGoneTxt;
         public MultilineBitmapTextNode _youCanNowPlay;
+        private bool _isClosing;
 
         public SagaMissionCompletedPopup(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
         {
@@ -94,13 +95,23 @@ namespace BRITEVEX.Saga.View.Popup
 
         /// <summary>
         /// async void: the close waits for the "hide" state-machine transition to finish, then the
-        /// base close runs. Exceptions cannot be awaited by callers, and a second click during the
-        /// hide can close twice.
+        /// base close runs. Exceptions cannot be awaited by callers, and further close requests
+        /// during the hide are ignored.
         /// </summary>
         public override async void DoClose(SagaPopupResult result)
         {
-            await _popup.PostStateMachineEventAsync("hide");
-            base.DoClose(result);
+            if (_isClosing)
+                return;
+            _isClosing = true;
+            try
+            {
+                await _popup.PostStateMachineEventAsync("hide");
+                base.DoClose(result);
+            }
+            finally
+            {
+                _isClosing = false;
+            }
         }
 
         /// <summary>
