@@ -157,8 +157,11 @@ namespace BRITEVEX.Saga.View.Presenter
             else if (
                 _previousStatus != SagaIslandStepStatus.Open &&
                 _stepModel.Status == SagaIslandStepStatus.Open &&
-                currentOpenedMilestone.PointsNeeded == _lastOpenedMilestone.PointsNeeded)
+                (currentOpenedMilestone.PointsNeeded == _lastOpenedMilestone.PointsNeeded ||
+                 (currentOpenedMilestone.PointsNeeded > _lastOpenedMilestone.PointsNeeded &&
+                  newDashModel.CurrentPoints <= _dashPointsState.CurrentPoints)))
             {
+                _lastOpenedMilestone = currentOpenedMilestone;
                 SetJackpotStateWithAnimation(currentOpenedMilestone);
             }
             // Stored last so the old values above are compared against the previous model.
