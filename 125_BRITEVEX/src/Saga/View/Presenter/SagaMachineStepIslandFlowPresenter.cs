@@ -183,7 +183,10 @@ namespace BRITEVEX.Saga.View.Presenter
             {
                 if (GameModel.ProgressState != ProgressState.Invalidated)
                 {
-                    _gameDownloadState = ProgressState.ReadyToDownload;
+                    if (_gameDownloadState != ProgressState.Downloading)
+                    {
+                        _gameDownloadState = ProgressState.ReadyToDownload;
+                    }
                     SubscribeOnFramePulsate();
                 }
             }
@@ -251,6 +254,7 @@ namespace BRITEVEX.Saga.View.Presenter
                 case ProgressState.Invalidated:
                     UnSubscribeOnFramePulsate();
                     View.ShowLoadFinishAnimation();
+                    _gameDownloadState = ProgressState.Invalidated;
                     break;
                 case ProgressState.ReadyToDownload:
                     if (GameModel.ProgressState != _gameDownloadState)
