@@ -38,13 +38,19 @@ namespace BRITEVEX.Saga.View.Presenter
 
 		private Task<Unit> AddRewardItems(SagaStreakRewardItemView[] rewardItemViews)
 		{
-			// Only the first collected reward gets an icon even when several are passed in.
+			// Only the first collected reward gets an icon, as the popup has one reward placeholder;
+			// the views made for the others are disposed.
 			var iconView = rewardItemViews.FirstOrDefault();
 
 			if (iconView != null)
 			{
 				View.RewardIconsContainer.AddChild(iconView);
 				iconView.Show();
+			}
+
+			foreach (var otherView in rewardItemViews.Skip(1))
+			{
+				otherView?.Dispose();
 			}
 			
 			return Task.FromResult(Unit.Nothing);
