@@ -54,8 +54,8 @@ namespace BRITEVEX.Saga.View.Presenter
 			View.EventIslandClicked += OnEventIslandClicked;
 
 			_iconTimer = new GameTimer(Second, GameTimer.TimerMode.ScaledPeriodic);
-			// Stopped right after creation and started in ActivateTimer only after an immediate
-			// first tick, so the text is filled before the first period passes.
+			// Stopped right after creation and started in ActivateTimer after an immediate
+			// first tick while time remains, so the text is filled before the first period passes.
 			_iconTimer.Stop();
 			_iconTimer.Elapsed += OnTimerTick;
 
@@ -83,7 +83,12 @@ namespace BRITEVEX.Saga.View.Presenter
 
 		private void ActivateTimer()
 		{
-			OnTimerTick();
+			// An island already expired here is reported on the first period, once handlers
+			// have subscribed.
+			if (TimeLeft().Ticks > 0)
+			{
+				OnTimerTick();
+			}
 			_iconTimer.Start();
 		}
 
