@@ -26,8 +26,13 @@ namespace BRITEVEX.Saga.View
 			foreach (var key in assets.Keys)
 			{
 				// TryAdd keeps the first node for a key; a duplicate key in a later call is
-				// ignored and its stream is not wrapped.
-				_storage.TryAdd(key, new ImageStreamNode(_game).SetStream(assets[key]));
+				// ignored and its node and stream are disposed.
+				var node = new ImageStreamNode(_game).SetStream(assets[key]);
+				if (!_storage.TryAdd(key, node))
+				{
+					node.Dispose();
+					assets[key].Dispose();
+				}
 			}
 		}
 
