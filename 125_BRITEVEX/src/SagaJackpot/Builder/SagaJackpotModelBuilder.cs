@@ -47,7 +47,7 @@ namespace BRITEVEX.SagaJackpot.Builder
             {
                 // Plain substring match: a subSkuId that contains "grand" matches the grand tier
                 // even if it also contains another tier name.
-                SagaJackpotSpinInfoDto spinInfoDto = dto.packagesForBet.FirstOrDefault(p => !string.IsNullOrEmpty(p.subSkuId) && p.subSkuId.Contains(jackpotType.Key));
+                SagaJackpotSpinInfoDto spinInfoDto = dto.packagesForBet.FirstOrDefault(p => !string.IsNullOrEmpty(p.subSkuId) && p.subSkuId.IndexOf(jackpotType.Key, StringComparison.OrdinalIgnoreCase) >= 0);
                 if (spinInfoDto == null)
                 {
                     Log.Warn($"There no BetRanges data for JackpotType = {jackpotType}");
