@@ -157,6 +157,11 @@ namespace BRITEVEX.SagaJackpot.Controller
         {
             // A level-up can unlock new total bets, so lock thresholds are recalculated and the
             // panel refilled.
+            if (!_withLocks || _jackpotFullSpinInfoModel == null)
+            {
+                return;
+            }
+
             CalculateBetRangesForPanel().Then(FillPanelWithData, StopToken);
         }
 
