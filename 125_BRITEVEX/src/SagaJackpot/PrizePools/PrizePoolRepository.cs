@@ -133,6 +133,11 @@ namespace BRITEVEX.SagaJackpot.PrizePools
             {
                 _activeInstanceId = instanceId;
                 _currentJackpotModel = _jackpotModel.Jackpots.FirstOrDefault(j => j.JackpotInstanceId == _activeInstanceId, CommunalJackpotModel.Empty);
+                if (_currentJackpotActiveGames != null && _currentJackpotModel.ActiveMiniGames != null)
+                {
+                    _currentJackpotActiveGames = _currentJackpotModel.ActiveMiniGames;
+                    _currentJackpotMaxAvailableJackpotIndex = _currentJackpotModel.MaxAvailableJackpotIndex;
+                }
                 HandleRestoring();
             }
         }
