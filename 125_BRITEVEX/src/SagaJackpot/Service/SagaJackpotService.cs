@@ -26,6 +26,7 @@ namespace BRITEVEX.SagaJackpot.Service
         public event Action SagaJackpotConfigUpdated = () => { };
 
         private IDisposable _subscription;
+        private bool _disposed;
 
         public SagaJackpotService(IExecutionStrategies executionStrategies, ISagaJackpotApi api, ISagaJackpotModelBuilder modelsBuilder, ISlotomaniaMessagingService messagingService)
         {
@@ -35,13 +36,19 @@ namespace BRITEVEX.SagaJackpot.Service
             _messagingService = messagingService;
 
             // Fire-and-forget: the subscription completes later, so a Dispose before it finishes
-            // leaves _subscription null and the late subscription is never disposed here.
+            // leaves _subscription null and the late subscription is disposed once it arrives.
             SubscribeOnUpdates();
         }
 
         private async void SubscribeOnUpdates()
         {
-            _subscription = await _messagingService.Messenger.SubscribeEmptyMessage(SagaJackpotConfigUpdateMessage, OnMessageReceived);
+            var subscription = await _messagingService.Messenger.SubscribeEmptyMessage(SagaJackpotConfigUpdateMessage, OnMessageReceived);
+            if (_disposed)
+            {
+                subscription?.Dispose();
+                return;
+            }
+            _subscription = subscription;
         }
 
         private Task OnMessageReceived()
@@ -63,6 +70,7 @@ namespace BRITEVEX.SagaJackpot.Service
 
         public void Dispose()
         {
+            _disposed = true;
             _subscription?.Dispose();
         }
     }
