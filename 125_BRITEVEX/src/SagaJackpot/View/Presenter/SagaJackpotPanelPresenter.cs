@@ -133,9 +133,10 @@ namespace BRITEVEX.SagaJackpot.View.Presenter
             if (winner != SagaJackpotWinnerModel.Empty)
             {
                 _runningWinnersAnimations[index] = true;
-                // A tier without bet data counts as unlocked here, because the count check fails
-                // before indexing.
-                var isPrizeLocked = _jackpotViewModels.Count > index && _jackpotViewModels[index].IsLocked;
+                // A tier without bet data counts as unlocked here, because its lookup resolves to
+                // Empty.
+                var jackpotViewModel = GetJackpotBetLockViewModelByType(_allJackpotTypes[index]);
+                var isPrizeLocked = jackpotViewModel != SagaJackpotBetLockViewModel.Empty && jackpotViewModel.IsLocked;
                 // The flag stays set until the animation completes, so later ticks return early
                 // instead of overwriting the winner.
                 await View.ShowWinner(winner.WinnerName, index, isPrizeLocked);
