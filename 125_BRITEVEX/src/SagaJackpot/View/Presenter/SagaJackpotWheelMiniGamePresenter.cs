@@ -134,9 +134,9 @@ namespace BRITEVEX.SagaJackpot.View.Presenter
             if (_wheelFirstCircleTiltAnimator != null && View != null)
             {
                 _wheelFirstCircleTiltAnimator.WheelUpdate -= View.AnimateCursor;
-                _wheelFirstCircleTiltAnimator.Dispose();
             }
 
+            _wheelFirstCircleTiltAnimator.DisposeIfNotNull();
             _wheelSecondCircleTiltAnimator.DisposeIfNotNull();
             _wheelThirdCircleTiltAnimator.DisposeIfNotNull();
             _wheelFirstCircleTiltAnimator = null;
