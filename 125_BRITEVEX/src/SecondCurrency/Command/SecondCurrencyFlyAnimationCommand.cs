@@ -57,6 +57,7 @@ namespace BRITEVEX.SecondCurrency.Command
 
                 if (token.IsCancellationRequested)
                 {
+                    view.Dispose();
                     return;
                 }
                 
