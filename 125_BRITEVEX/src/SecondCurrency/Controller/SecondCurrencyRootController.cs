@@ -97,6 +97,7 @@ namespace BRITEVEX.SecondCurrency.Controller
             if (_secondCurrencyBalanceController == null)
             {
                 Log.Warn("Controller is null");
+                _indicationContainer = null;
                 return;
             }
             
@@ -141,7 +142,7 @@ namespace BRITEVEX.SecondCurrency.Controller
                 {
                     // Creation runs later through the thread environment, so liveness is rechecked
                     // at that time.
-                    if (this.IsControllerAlive)
+                    if (this.IsControllerAlive && _secondCurrencyBalanceController == null && _indicationContainer != null)
                     {
                         _secondCurrencyBalanceController = _controllerFactory.CreateEx<SecondCurrencyBalanceController>(_indicationContainer).Build();
                         _secondCurrencyBalanceController.SetViewContext(this.ViewContext);
