@@ -43,6 +43,10 @@ namespace BRITEVEX.SecondCurrency.Model
                 Value = value;
                 LastUpdateDataTs = updateDataTs;
             }
+            else if (updateDataTs > LastUpdateDataTs)
+            {
+                LastUpdateDataTs = updateDataTs;
+            }
 
             return isActual;
         }
