@@ -49,6 +49,7 @@ namespace BRITEVEX.SecondCurrency.Service
 		private readonly ISecondCurrencyApi _secondCurrencyApi;
 		private readonly IExecutionStrategies _executionStrategies;
 		private IDisposable[] _subscriptionTokens;
+		private bool _disposed;
 
 		public event Action<double, CurrencyId, BalanceUpdateType> OnBalanceChanged = delegate { };
 		public event Action<SecondCurrencyInfo> SecondCurrencyChanged = delegate { };
@@ -142,12 +143,19 @@ namespace BRITEVEX.SecondCurrency.Service
 			var token = await _messagingService.Messenger.Subscribe<SeccondCurrencyBalanceUpdateMessage>(BalanceUpdate,
 				OnBalanceUpdateMessage, null, MessageReplayMode.ReplayLastMessage);
 
+			if (_disposed)
+			{
+				token?.Dispose();
+				return;
+			}
+
 			_subscriptionTokens = new[] { token };
 		}
 
 		public void Dispose()
 		{
-			_subscriptionTokens.DisposeAll();
+			_disposed = true;
+			_subscriptionTokens?.DisposeAll();
 		}
 
 		public double GetCurrencyBalance(CurrencyId currencyId)
