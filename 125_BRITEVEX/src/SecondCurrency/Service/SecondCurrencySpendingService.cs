@@ -40,8 +40,8 @@ namespace BRITEVEX.SecondCurrency.Service
 				result = SecondCurrencySpendingResultType.PurchaseFailed;
 			}
 
-			// The result always reports Gems, whatever currencyId was passed.
-			return new SecondCurrencySpendingResult(result, 0, CurrencyId.Gems);
+			// The result reports the currencyId that was passed.
+			return new SecondCurrencySpendingResult(result, 0, currencyId);
 		}
 	}
 }
