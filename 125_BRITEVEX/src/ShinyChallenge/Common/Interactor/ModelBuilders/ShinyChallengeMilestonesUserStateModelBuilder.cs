@@ -44,7 +44,7 @@ namespace BRITEVEX.ShinyChallenge.Common.Interactor.ModelBuilders
                 var isAchieved = milestone.points <= dto.currentPoints;
                 // A milestone is last achieved when the next one is not reached. In the example,
                 // that is the milestone at 250.
-                var isLastAchieved = isAchieved && (sortedMilestones.Count > i + 1 && sortedMilestones[i + 1].points > dto.currentPoints);
+                var isLastAchieved = isAchieved && (sortedMilestones.Count == i + 1 || sortedMilestones[i + 1].points > dto.currentPoints);
                 // The next milestone to achieve is the first unachieved one. It is either the
                 // first milestone or the one right after the last achieved. In the example, that
                 // is the milestone at 500.
