@@ -93,7 +93,7 @@ namespace BRITEVEX.ShinyChallenge.Common.Interactor
         /// Matching ignores case, so "Coins" and "coins" both map to Coins.
         /// </summary>
         private static ShinyChallengeRewardType RewardNameToRewardType(string rewardName) {
-            switch (rewardName.ToUpper())
+            switch (rewardName?.ToUpperInvariant())
             {
                 case "COINS":
                     return ShinyChallengeRewardType.Coins;
