@@ -63,6 +63,8 @@ namespace BRITEVEX.ShinyChallenge.Common.View
 
         private readonly int _defaultLayoutDrawOrder;
 
+        private float _centringShift;
+
         public ContainerNode CoinRewardContainerNode => _coinsBounds;
 
         public ShinyChallengeView(ContainerNode node, Monosyne.Content.IHierarchicContentManager contentManager,
@@ -308,6 +310,14 @@ namespace BRITEVEX.ShinyChallenge.Common.View
         private async Task<ShinyChallengeCardsView[]> InitializeLayoutContainers(CancellationToken token)
         {
             var layoutContainers = new ShinyChallengeCardsView[RowsCount];
+            if (_layoutContainers != null)
+            {
+                foreach (var oldContainer in _layoutContainers)
+                {
+                    oldContainer?.DetachFromParent();
+                }
+            }
+
             for (var i = 0; i < RowsCount; ++i)
             {
                 var placeholder = _layoutHolders[i];
@@ -359,8 +369,10 @@ namespace BRITEVEX.ShinyChallenge.Common.View
             var offset = -_setsScrollHolder.TransformModel.PositionX;
             _setsScrollHolder.TransformModel.Position = new Vector2D(0, 0);
             // Centres the cards in wider content: with content 1000 and holder 600, holders move
-            // by 200 minus the old offset.
-            var delta = new Vector2D((scrollAreaWidth - placeholderWidth) / 2f - offset, 0);
+            // by 200, less the centring already applied, minus the old offset.
+            var centring = (scrollAreaWidth - placeholderWidth) / 2f;
+            var delta = new Vector2D(centring - _centringShift - offset, 0);
+            _centringShift = (float)centring;
 
             _placeSetContainerHolder1.TransformModel.Position += delta;
             _placeSetContainerHolder2.TransformModel.Position += delta;
