@@ -105,9 +105,9 @@ namespace BRITEVEX.ShinyChallenge.Header.Milestones.Presenter
             foreach (var reward in milestoneModel.Rewards)
             {
                 if (reward.SkuId == 0)
-                    state = state == MilestoneItemState.Unknown ? MilestoneItemState.Coins : MilestoneItemState.CoinsAndCards;
+                    state = state == MilestoneItemState.Unknown || state == MilestoneItemState.Coins ? MilestoneItemState.Coins : MilestoneItemState.CoinsAndCards;
                 else
-                    state = state == MilestoneItemState.Unknown ? MilestoneItemState.Cards : MilestoneItemState.CoinsAndCards;
+                    state = state == MilestoneItemState.Unknown || state == MilestoneItemState.Cards ? MilestoneItemState.Cards : MilestoneItemState.CoinsAndCards;
             }
 
             return state;
