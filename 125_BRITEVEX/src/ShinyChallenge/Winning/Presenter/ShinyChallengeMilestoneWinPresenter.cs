@@ -65,11 +65,13 @@ namespace BRITEVEX.ShinyChallenge.Winning.Presenter
         {
             var reward = _interactor.GetCoinsReward();
             var url = _interactor.GetPrizeUrl();
-            // When there is no prize url and coins round to zero, the presenter completes, yet the
-            // popup is still filled and shown below.
+            // When there is no prize url and coins round to zero, the milestone is acquired and the
+            // presenter completes without filling or showing the popup.
             if (!string.IsNullOrEmpty(url) == false && reward.IsInsignificant(0.01))
             {
+                AcquireMilestone();
                 Complete();
+                return Task.FromResult(Unit.Nothing);
             }
 
             _view.SetCoinsReward(reward.ToCommaSeparatedString());
