@@ -44,7 +44,7 @@ namespace BRITEVEX.SicBo.Command
                 return null;
             }
 
-            if (resource.Id != null)
+            if (resource.Id == null)
                 resource.Id = "ResourceLoaderCommand:" + resourcePath;
 
             return resource;
