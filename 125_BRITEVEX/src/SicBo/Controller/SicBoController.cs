@@ -280,9 +280,18 @@ namespace BRITEVEX.SicBo.Controller
             _eventBusService.PublishSimple("BRITEVEX.SicBoWrapper", "CloseSicBo");
         }
 
-        protected void OnPlay(string[] data)
+        protected async void OnPlay(string[] data)
         {
-            Play(data);
+            try
+            {
+                await Play(data);
+            }
+            catch (Exception e)
+            {
+                Log.Error("SicBo. Play failed: " + e);
+                if (IsControllerAlive)
+                    Complete(false);
+            }
         }
 
         /// <summary>
@@ -299,6 +308,9 @@ namespace BRITEVEX.SicBo.Controller
                 Complete(false);
                 return;
             }
+
+            if (!IsControllerAlive || _sicBoView == null)
+                return;
 
             await _sicBoView.ShowResult(sicBoResult);
         }
@@ -360,6 +372,8 @@ namespace BRITEVEX.SicBo.Controller
             }
 
             var dto = await _chipsService.GetState(GameId);
+            if (!IsControllerAlive || dto == null)
+                return;
             _chipsService.SetAverageBet(dto.AverageBet);
             PrepareViewData();
             _sicBoView?.AutoShowInfo();
