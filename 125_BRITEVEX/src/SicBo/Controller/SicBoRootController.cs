@@ -33,6 +33,8 @@ namespace BRITEVEX.SicBo.Controller
 
         private const string FeatureName = "SicBo";
 
+        private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger("SicBoRootController");
+
         protected readonly List<IDisposable> Subscriptions = new List<IDisposable>();
         
         private readonly IControllerFactory _controllerFactory;
@@ -87,16 +89,22 @@ namespace BRITEVEX.SicBo.Controller
             await PlaySicBoBonus(cf => cf.OnSicBoOpenBonus(SicBoGameParams.Create(_missionsGameId, _defaultResourceId)));
         }
 
-        protected void OnSicBoOpenSkuBonus(BonusCollectedItemParams[] userBonusSkuUnits)
+        protected async void OnSicBoOpenSkuBonus(BonusCollectedItemParams[] userBonusSkuUnits)
         {
-            SicBoOpenSkuBonus(userBonusSkuUnits);
+            await SicBoOpenSkuBonus(userBonusSkuUnits);
         }
         protected async void OnSicBoOpenByGuid(OpenSicBoParams openSicBoParams)
         {
             // The requester's completion source is set after the child controller finishes,
             // whatever its result.
-            await PlaySicBoBonus(cf => cf.OnSicBoOpenBonusByGuid(new InitBonusGameDto(SicBoGameParams.Create(openSicBoParams.GameOwner, _defaultResourceId), openSicBoParams.GameGuid)));
-            openSicBoParams.CompletionSource.SetResult();
+            try
+            {
+                await PlaySicBoBonus(cf => cf.OnSicBoOpenBonusByGuid(new InitBonusGameDto(SicBoGameParams.Create(openSicBoParams.GameOwner, _defaultResourceId), openSicBoParams.GameGuid)));
+            }
+            finally
+            {
+                openSicBoParams.CompletionSource.SetResult();
+            }
         }
 
         private async Task SicBoOpenSkuBonus(BonusCollectedItemParams[] userBonusSkuUnits)
@@ -109,7 +117,15 @@ namespace BRITEVEX.SicBo.Controller
                 if (!IsControllerAlive)
                     continue;
 
-                await PlaySicBoBonus(cf => cf.OnSicBoOpenBonusByGuid(new InitBonusGameDto(SicBoGameParams.Create(_defaultGameId, _defaultResourceId), sicBo.Result)));
+                // A failed round is logged and the remaining rounds are still played.
+                try
+                {
+                    await PlaySicBoBonus(cf => cf.OnSicBoOpenBonusByGuid(new InitBonusGameDto(SicBoGameParams.Create(_defaultGameId, _defaultResourceId), sicBo.Result)));
+                }
+                catch (Exception e)
+                {
+                    Log.Error("SicBo. Gifted round failed: " + e);
+                }
             }
         }
         private Task PlaySicBoBonus(Action<SicBoController> action)
