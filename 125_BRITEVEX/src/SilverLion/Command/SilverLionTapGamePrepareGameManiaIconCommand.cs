@@ -46,13 +46,15 @@ namespace BRITEVEX.SilverLion.Command
             
             holder.AddChild(webImageNode);
 
-            // Unlike the SKU parser, this has no null guard. A machine id missing from the
-            // repository throws here.
-            var gameIconUrl = _gamesProvider.GamesRepository.GetById(gameId).GameIconUrl;
+            // A machine id missing from the repository leaves the holder without an icon.
+            var gameInfo = _gamesProvider.GamesRepository.GetById(gameId);
             
             // Setting Url after the node is attached lets the image load into a holder that is
             // already sized.
-            webImageNode.Url = gameIconUrl;
+            if (gameInfo != null)
+            {
+                webImageNode.Url = gameInfo.GameIconUrl;
+            }
 
             return holder;
         }
