@@ -123,7 +123,7 @@ namespace BRITEVEX.SilverLion.Controller
 		{
 			Log.Log(XLog.LogLevel.Info, $"Request assets for tag: {"silver_lion_game_2_0"} with timeout: {DownloadMainResourceTimeout}");
 			var baseResourcesDownloaded = await RequestResources("silver_lion_game_2_0");
-			if (!IsControllerAlive)
+			if (!IsControllerAlive || !baseResourcesDownloaded)
 			{
 				return false;
 			}
@@ -234,6 +234,11 @@ namespace BRITEVEX.SilverLion.Controller
 					foreach (var item in _additionalSku)
 					{
 						item.Value.DisposeIfNotNull();
+					}
+
+					foreach (var node in icon ?? new AbstractNode[0])
+					{
+						node.DisposeIfNotNull();
 					}
 
 					return false;
