@@ -59,7 +59,20 @@ namespace BRITEVEX.SilverLion.Controller
 
         protected override void OnStart()
         {
-            StartPopupFlow();
+            RunPopupFlow();
+        }
+
+        private async Task RunPopupFlow()
+        {
+            try
+            {
+                await StartPopupFlow();
+            }
+            catch (Exception e)
+            {
+                Log.Log(LogLevel.Error, "Popup flow failed: " + e);
+                Complete(false);
+            }
         }
 
         private async Task StartPopupFlow()
