@@ -77,6 +77,7 @@ namespace BRITEVEX.SilverLion.Presenter
         private IProgressAnimator _bowlProgressAnimator;
         private SubscriptionToken _appPausedSubscriptionToken;
         private SubscriptionToken _appResumedSubscriptionToken;
+        private bool _isResuming;
 
         private Dictionary<int, AbstractNode> _additionalSku;
         private Dictionary<int, string> _skuTextData;
@@ -304,10 +305,23 @@ namespace BRITEVEX.SilverLion.Presenter
         /// </summary>
         private async Task ResumeGame()
         {
-            await View.OnGameResumed();
-            _countDownTimer.Reset(DateTime.UtcNow + TimeSpan.FromSeconds(_roundTime));
-            _countDownTimer.Start();
-            _gameStateHolder.CurrentState = SilverLionTapGameState.InGame;
+            if (_isResuming)
+            {
+                return;
+            }
+
+            _isResuming = true;
+            try
+            {
+                await View.OnGameResumed();
+                _countDownTimer.Reset(DateTime.UtcNow + TimeSpan.FromSeconds(_roundTime));
+                _countDownTimer.Start();
+                _gameStateHolder.CurrentState = SilverLionTapGameState.InGame;
+            }
+            finally
+            {
+                _isResuming = false;
+            }
         }
 
         private void OnReadyForSetJackpot()
@@ -461,7 +475,9 @@ namespace BRITEVEX.SilverLion.Presenter
             _currentCoinsAmount = 0;
             _currentGemsAmount = 0;
             _tapsCount = 0;
-            // New animators are created, and the old ones are not disposed here.
+            // New animators are created, and the old ones are disposed first.
+            _bowlProgressAnimator.DisposeIfNotNull();
+            _timerProgressAnimator.DisposeIfNotNull();
             _bowlProgressAnimator =
                 _animatorFactory.Create(View.FramePulse, 0, UpdateProgressIndication);
             _timerProgressAnimator =
