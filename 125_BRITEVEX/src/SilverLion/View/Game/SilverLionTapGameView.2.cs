@@ -536,7 +536,7 @@ namespace BRITEVEX.SilverLion.View.Game
 
             // The sku node is moved from its animated holder to the final holder; if not there,
             // only the new placement happens.
-            skuContainers.Item2.RemoveChild(sku, ComponentRemoveMode.Dispose);
+            skuContainers.Item2.RemoveChild(sku, ComponentRemoveMode.Scene);
             SetRewardToHolder(sku, skuContainers.Item3);
 
             // The star count follows the text length, e.g. a text of length 3 posts "star_3".
