@@ -70,12 +70,11 @@ namespace BRITEVEX.SkuHandler.Assets
         }
 
         /// <summary>
-        /// One fetch is made per SKU. Duplicate formatted keys are fetched again, but storage keeps
-        /// only the first stream.
+        /// One fetch is made per distinct formatted key. Duplicate formatted keys are fetched once.
         /// </summary>
         private Task RunDynamicAssetsTasks<T>(T[] skus, string assetKey, CancellationToken token) where T : SkuModel
         {
-            var mediaAssets = skus.Select(r => _assetsFormatter.FormatRewardSku(r)).ToArray();
+            var mediaAssets = skus.Select(r => _assetsFormatter.FormatRewardSku(r)).Distinct().ToArray();
             var dynamicAssetsTasks = new List<Task>();
 
             foreach (var mediaAsset in mediaAssets)
