@@ -83,7 +83,13 @@ namespace BRITEVEX.SkuHandler.Factory
             var result = _uiFactory.CreateAndInitialize<T>();
 
             // A null from the UI factory is passed back as null without attaching a presenter.
-            return result == null ? null : CreateWithOwner(result);
+            var owned = result == null ? null : CreateWithOwner(result);
+            if (result != null && owned == null)
+            {
+                result.Dispose();
+            }
+
+            return owned;
         }
 
         public T CreateWithOwner<T>(T skuOwner) where T : class, ISkuOwner
