@@ -106,6 +106,7 @@ namespace BRITEVEX.SkuHandler.Factory
             // If any owner is missing, the method returns null.
             if (token.IsCancellationRequested || iconOwners.Any(iconOwner => iconOwner == null))
             {
+                iconOwners.Each(iconOwner => iconOwner.DisposeIfNotNull());
                 return null;
             }
 
