@@ -48,7 +48,7 @@ namespace BRITEVEX.SkuMania.Controllers
         /// </summary>
         protected override void OnInitialize()
         {
-            InitializeSubscriptions();
+            InitializeSubscriptions().ContinueWith(t => Log.Error($"SkuMania subscriptions failed: {t.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
         }
 
         protected override void OnStart()
@@ -124,14 +124,14 @@ namespace BRITEVEX.SkuMania.Controllers
         }
 
         /// <summary>
-        /// Returns null when the service failed or the machine has no watermark. Probabilities are
-        /// not null-checked here, unlike in the update path.
+        /// Returns null when the service failed, the machine has no watermark, or the watermark has
+        /// no probabilities list.
         /// </summary>
         private async Task<SkuManiaConfigurationDto> HandleConfigurationRequest(SkuManiaConfigurationRequestDto request, CancellationTokenSource cancellationTokenSource)
         {
             var machineConfiguration = await _skuManiaService.GetConfiguration(request.MachineId);
             var watermarkDto = machineConfiguration?.watermarks?.FirstOrDefault();
-            if (watermarkDto == null)
+            if (watermarkDto?.probabilities == null)
             {
                 return null;
             }
