@@ -329,10 +329,10 @@ namespace BRITEVEX.SlotoBossSocialBonus.GameContainer.AnimationBuilders
             {
                 UpdateKeepTradeMultipliers(data, builder);
                 builder.Sound.PlaySound(Objects.SoundLastVaultOpening, false);
-                // Equal to the keep multiplier means the kept vault won. Any other value,
-                // including when both multipliers are equal and the trade was meant, shows the
-                // trade vault.
-                if (data.CurrentPlayer.Multiplier == data.KeepMultiplier)
+                // Equal to the keep multiplier means the kept vault won, unless both multipliers
+                // are equal and the trade was chosen. Any other case shows the trade vault.
+                if (data.CurrentPlayer.Multiplier == data.KeepMultiplier
+                    && !(data.KeepMultiplier == data.TradeMultiplier && data.CurrentPlayer.SelectedItem == 27))
                 {
                     KeepShowAnimation(builder);
                 }
