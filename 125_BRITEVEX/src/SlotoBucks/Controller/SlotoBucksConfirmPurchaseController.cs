@@ -180,7 +180,7 @@ namespace BRITEVEX.SlotoBucks.Controller
         {
             // The analytics values are: none when cancelled, sloto_bucks when accepted, and coins
             // when declined.
-            string choice = result.IsCancelled
+            string choice = result.IsCancelled || result.Result == ConfirmationDialogResult.Cancelled
                                 ? "none"
                                 : result.Result == ConfirmationDialogResult.Accepted
                                     ? "sloto_bucks"
