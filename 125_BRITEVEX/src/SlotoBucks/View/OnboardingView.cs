@@ -271,7 +271,7 @@ namespace BRITEVEX.SlotoBucks.View
             await Task.Delay(GCPToInfoPopupStepDelay);
             // Closing during the 3000 ms wait ends here; Dispose has already detached the GCP
             // handlers because the step is still GCP.
-            if (IsDisposed)
+            if (IsDisposed || _currentStep != OnboardingStepType.GCP)
             {
                 return;
             }
@@ -292,13 +292,13 @@ namespace BRITEVEX.SlotoBucks.View
 
         private async void BtnInfoPopupClose_OnTouchEvent(WidgetNode widgetNode, AbstractTouchEvent touchEvent)
         {
+            // Accepted while the touch is still being dispatched, before the delay.
+            touchEvent.Accept();
             await Task.Delay(BtnAnimDelay);
             if (IsDisposed)
             {
                 return;
             }
-            // Accepted only after the delay, and only if the popup is still open.
-            touchEvent.Accept();
             ShowStashTooltip();
         }
 
