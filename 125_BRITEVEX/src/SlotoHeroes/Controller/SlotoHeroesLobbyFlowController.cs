@@ -62,13 +62,16 @@ namespace BRITEVEX.SlotoHeroes.Controller
         protected override void OnStart()
         {
             Log.Info(LogCategory.Feature, "SlotoHeroesLobbyFlowController - OnStart");
+            // Removing first keeps a single handler when the one from OnInitialize is still attached.
+            _slotoHeroesService.OnInitMessageReceived -= InitByMessage;
+            _slotoHeroesService.OnInitMessageReceived += InitByMessage;
         }
 
         protected override void OnStop()
         {
             Log.Info(LogCategory.Feature, "SlotoHeroesLobbyFlowController - OnStop");
             // The arena subscription stays until OnDispose, but the init handler is removed here,
-            // so a restart after a stop sees no more init messages.
+            // and OnStart attaches it again on a restart.
             _slotoHeroesService.OnInitMessageReceived -= InitByMessage;
         }
 
