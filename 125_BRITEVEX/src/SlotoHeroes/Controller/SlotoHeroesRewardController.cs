@@ -68,9 +68,12 @@ namespace BRITEVEX.SlotoHeroes.Controller
                 return EventBus.Events.Data.UnitSerializable.Nothing;
             }
 
-            // Collect is awaited before the reward actions run, but the actions run even if the
+            // Collect is awaited before the reward actions run; the actions are skipped if the
             // controller died during collect or the response was null.
-            await CollectUserBonus(bonusInfo);
+            if (!await CollectUserBonus(bonusInfo))
+            {
+                return EventBus.Events.Data.UnitSerializable.Nothing;
+            }
             ApplyRewardActions(bonusInfo);
             return EventBus.Events.Data.UnitSerializable.Nothing;
         }
@@ -133,12 +136,12 @@ namespace BRITEVEX.SlotoHeroes.Controller
             return UserBonus.Empty;
         }
         
-        private async Task CollectUserBonus(UserBonus bonusInfo)
+        private async Task<bool> CollectUserBonus(UserBonus bonusInfo)
         {
             var response = await _userBonusService.Collect(bonusInfo.BonusId, bonusInfo.BonusType, true);
             if (!IsControllerAlive)
             {
-                return;
+                return false;
             }
 
             // A null response leaves the bonus in local storage, so a later request with the same
@@ -148,6 +151,8 @@ namespace BRITEVEX.SlotoHeroes.Controller
                 Log.Info(LogCategory.Feature, "SlotoHeroes Bonus collected. Removing from storage.");
                 _userBonusService.RemoveBonus(response.BonusType, response.BonusId);
             }
+
+            return response != null;
         }
 
         private static bool IsMFeSlotReward(UserBonus bonusInfo)
