@@ -146,7 +146,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
 
         /// <summary>
         /// Order matters: the model must exist before the average bet, balance and indicator steps
-        /// use it. If the view fails to create, the steps below still run.
+        /// use it. If the view fails to create, the steps below are skipped.
         /// </summary>
         private async Task CreateWidget()
         {
@@ -171,6 +171,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             catch (Exception e)
             {
                 Log.Error(LogCategory.Feature | LogCategory.Create, $"Can not create SlotoHeroes widget view", e);
+                return;
             }
 
             // The view await may end after the controller stops; nothing further is wired then.
@@ -188,7 +189,15 @@ namespace BRITEVEX.SlotoHeroes.Controller
 
         private async Task InitAverageBet()
         {
-            var averageBet  = await GetAverageBet();
+            double averageBet = 0;
+            try
+            {
+                averageBet = await GetAverageBet();
+            }
+            catch (Exception e)
+            {
+                Log.Error(LogCategory.Feature, "Can not get AverageBet.", e);
+            }
 
             if (!IsControllerAlive)
                 return;
@@ -267,7 +276,13 @@ namespace BRITEVEX.SlotoHeroes.Controller
         
         private async Task SubscribeAverageBetUpdate()
         {
-            _subscriptions.Add(await _chipsService.SubscribeForRawData("chips.collecting.update.slotoheroes", OnAverageBetUpdated));
+            var subscription = await _chipsService.SubscribeForRawData("chips.collecting.update.slotoheroes", OnAverageBetUpdated);
+            if (!IsControllerAlive)
+            {
+                subscription?.Dispose();
+                return;
+            }
+            _subscriptions.Add(subscription);
         }
 
         /// <summary>
