@@ -126,15 +126,15 @@ namespace BRITEVEX.SlotoHeroes.Data.PetBookConfigs
         public string PageCompleteCountKey;
 
         /// <summary>
-        /// The count key is written under "AverageBetKey" rather than its field name, so anything
-        /// reading this dictionary must look up that key.
+        /// The count key is written under its field name, so anything reading this dictionary
+        /// must look up that key.
         /// </summary>
         public IDictionary<string, object> Serialize()
         {
             return new Dictionary<string, object>
             {
                 {nameof(Name), Name},
-                {"AverageBetKey", PageCompleteCountKey},
+                {nameof(PageCompleteCountKey), PageCompleteCountKey},
             };
         }
 
