@@ -10,8 +10,8 @@ namespace BRITEVEX.SlotoStore.Commands
         public string Execute(TimeSpan timeToNextBonus, string hoursMinutesShortened,
             string hoursShortened, string minutesShortened)
         {
-            // Hours ignores whole days, so 1 day 2 hours 5 minutes formats as 2 hours 5 minutes.
-            var hours = timeToNextBonus.Hours;
+            // Hours include whole days, so 1 day 2 hours 5 minutes formats as 26 hours 5 minutes.
+            var hours = (int)timeToNextBonus.TotalHours;
             if (hours > 0)
             {
                 // Under one minute past the hour, only the hour is shown; 3:00:40 formats as 3
