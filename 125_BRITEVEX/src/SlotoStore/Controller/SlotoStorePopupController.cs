@@ -79,6 +79,11 @@ namespace BRITEVEX.SlotoStore.Controller
             // Must run after both presenters exist, since it uses the main presenter and the
             // navigation presenter.
             TrySetPresentersData();
+            if (Result.IsCompleted)
+            {
+                _popup.Dispose();
+                return;
+            }
 
             _navigationPresenter.PageChanged += OnPageChanged;
             _mainPresenter.PopupShown += SlotoStorePopupWasShown;
