@@ -73,14 +73,17 @@ namespace BRITEVEX.SlotoStore.Controller
             if (!_viewContextProvider.TryGet(parameter.ViewContextId, out var viewContext))
             {
                 Log.Error($"Can't open Sloto Store -> View Context {parameter.ViewContextId} is invalid");
+                cts.Dispose();
                 return null;
             }
 
-            return _contextlessControllerRunner.Run<SlotoStoreController, PaymentPageResult>(
+            var task = _contextlessControllerRunner.Run<SlotoStoreController, PaymentPageResult>(
                 this,
                 controller => { controller.SetViewContext(viewContext); },
                 null,
                 cts.Token);
+            task.ContinueWith(_ => cts.Dispose(), TaskContinuationOptions.ExecuteSynchronously);
+            return task;
         }
         
         protected override void OnStop()
