@@ -92,8 +92,8 @@ namespace BRITEVEX.SlotoStore.Presenter
                 return;
             }
 
-            // Reset to 0 so that the first tick whose minute differs from 0 redraws the text.
-            _countMinutes = 0;
+            // Reset to -1 so that the first tick always redraws the text.
+            _countMinutes = -1;
             _countDownTimer.Reset(DateTime.UtcNow + TimeSpan.FromSeconds(storeBonusModel.TimeToNextBonusSec));
             _countDownTimer.Start();
             _countDownTimer.Tick += OnTimerUpdate;
