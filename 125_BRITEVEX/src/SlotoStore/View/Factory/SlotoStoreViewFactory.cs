@@ -55,10 +55,12 @@ namespace BRITEVEX.SlotoStore.View.Factory
             
             T onject = await _uiFactory.CreateAndInitializeAsync<T>(cancellationToken);
             
-            // On cancellation the created view is disposed but still returned, so callers must
-            // check the token themselves.
+            // On cancellation the created view is disposed and null is returned.
             if(cancellationToken.IsCancellationRequested || onject == null)
+            {
                 onject.DisposeIfNotNull();
+                return null;
+            }
             
             return onject;
         }
