@@ -40,15 +40,18 @@ namespace BRITEVEX.SlotoStore.View.Scroll.Factory
         }
 
         /// <summary>
-        /// The view may be null when assets are missing or loading was cancelled; setting Id would
-        /// then throw.
+        /// The view may be null when assets are missing or loading was cancelled; it is then
+        /// returned without an Id.
         /// </summary>
         private async Task<T> GetOptionView<T>(CancellationToken cancellationToken)
             where T : UIControlV3, IDisposable
         {
             T optionView = await _viewProvider.GetMainView<T>(cancellationToken);
 
-            optionView.Id = TileId;
+            if (optionView != null)
+            {
+                optionView.Id = TileId;
+            }
 
             return optionView;
         }
