@@ -101,8 +101,8 @@ namespace BRITEVEX.SocialBonus.Controller
                 _socialBonusLocation = SocialBonusLocation.Undefined;
             }));
 
-            // Cancelling the token resets flow state. Cancel runs when no game holder exists, and
-            // the same token also aborts asset loading and the lifecycle.
+            // Cancelling the token resets flow state. The same token also aborts asset loading
+            // and the lifecycle.
             _flowLifecycleTokenSource.Token.Register(OnFlowLifecycleCanceled);
             
             _stateController = _controllerFactory.CreateEx<SocialBonusGameStateController>(_eventBusService).Build();
@@ -129,7 +129,7 @@ namespace BRITEVEX.SocialBonus.Controller
             _startParams = GetStartParams(stepData.Type);
             if (_startParams == null)
             {
-                _flowLifecycleTokenSource.Cancel();
+                OnFlowLifecycleCanceled();
                 return;
             }
 
@@ -139,6 +139,7 @@ namespace BRITEVEX.SocialBonus.Controller
             var resourcesLoaded = await RequestResources(_startParams.Configuration);
             if (!resourcesLoaded)
             {
+                _startParams.GameContainer.DisposeIfNotNull();
                 DisposeStartParams();
                 return;
             }
@@ -197,11 +198,12 @@ namespace BRITEVEX.SocialBonus.Controller
                 // suffix.
                 startParams.Configuration = _socialBonusGameActivator.Activator(gameType + "SocialRoom");
                 // Breadth-first search for the holder node. Without one, the step is skipped and
-                // the flow state is reset by cancellation.
+                // the flow state is reset.
                 var holderNode = Canvas.BfSearch<AbstractNode>(startParams.Configuration.HolderId) as ContainerNode;
                 if (holderNode == null)
                 {
                     Log.Debug("No suitable holder found. Social bonus start skipped to next server play event");
+                    startParams.Configuration.Dispose();
                     return null;
                 }
                 // The node is detached in a slot; FlowLifecycleController shows it over the slot
