@@ -140,9 +140,9 @@ namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift
 
         private async Task ShowBonusReadyPopup(StampRewardModel rewardModel)
         {
-            // Stored in a field because CollectClicked later collects this bonus.
-            _bonus = await GetBonus();
-            if (_bonus == null || !IsControllerAlive)
+            // Stored in a field once the popup is built, because CollectClicked later collects this bonus.
+            var bonus = await GetBonus();
+            if (bonus == null || !IsControllerAlive)
                 return;
 
             // Locking the view context makes popups queue rather than overlap. Liveness is checked
@@ -157,13 +157,14 @@ namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift
                 // the popup is shown.
                 using (OverlayFactory.Show(lockedContext))
                 {
-                    popupView = await InitPopup(_bonus, rewardModel);
+                    popupView = await InitPopup(bonus, rewardModel);
                 }
 
                 if (popupView == null || !IsControllerAlive) {
                     return;
                 }
 
+                _bonus = bonus;
                 await this.ShowPopup(popupView, lockedContext);
             }
         }
@@ -266,13 +267,19 @@ namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift
             // Replaced only after the popup is successfully built, so a failed init leaves the
             // previous state, usually completed.
             _animationTaskCompletionSource = new TaskCompletionSource<bool>();
+            _bonus = null;
         
             Log.Info("Start show stamps reward popup");
-            await this.ShowPopup(presenter.Popup, viewContext);
-            Log.Info("Finish show stamps reward popup");
-            
-            // Not reached if ShowPopup throws, so waiters would stay blocked.
-            _animationTaskCompletionSource.TrySetResult(true);
+            try
+            {
+                await this.ShowPopup(presenter.Popup, viewContext);
+                Log.Info("Finish show stamps reward popup");
+            }
+            finally
+            {
+                // Completed even if ShowPopup throws, so waiters are released.
+                _animationTaskCompletionSource.TrySetResult(true);
+            }
         }
 
         private async Task<PaymentPageFaceliftStampRewardPopupView> InitPopup(UserBonus bonus, StampRewardModel rewardModel)
@@ -336,10 +343,13 @@ namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift
         {
             // Unsubscribes first so repeated clicks cannot collect the bonus twice.
             _rewardPopupPresenter.CollectClicked -= CollectClicked;
+            var bonus = _bonus;
+            _bonus = null;
             
             try
             {
-                await CollectStampCardBonus(_bonus);
+                if (bonus != null)
+                    await CollectStampCardBonus(bonus);
             }
             catch (Exception ex)
             {
