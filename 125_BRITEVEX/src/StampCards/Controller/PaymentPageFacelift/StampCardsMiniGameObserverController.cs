@@ -78,10 +78,12 @@ public class StampCardsMiniGameObserverController : ControllerBase {
         _animationTaskCompletionSource = new TaskCompletionSource<bool>();
 
         var parameters = new StampCardsMiniGamePopupController.Parameters(stampRewardModel);
-        await this.CreateAndAddController<StampCardsMiniGamePopupController, Monosyne.Unit>(_controllerFactory, _overlayFactory, cf => cf.CreateEx<StampCardsMiniGamePopupController>(parameters), viewContext: viewContext, stopToken: StopToken);
-
-        // Not reached if the popup controller throws, so waiters would stay blocked.
-        _animationTaskCompletionSource.TrySetResult(true);
+        try {
+            await this.CreateAndAddController<StampCardsMiniGamePopupController, Monosyne.Unit>(_controllerFactory, _overlayFactory, cf => cf.CreateEx<StampCardsMiniGamePopupController>(parameters), viewContext: viewContext, stopToken: StopToken);
+        } finally {
+            // Also reached if the popup controller throws, so waiters are released.
+            _animationTaskCompletionSource.TrySetResult(true);
+        }
     }
 
     private async void HandleMiniGameReady() {
