@@ -98,6 +98,9 @@ namespace BRITEVEX.StampCards.Controller
                 _popup.Opened -= OnPopupOpened;
                 _popup.Dispose();
             }
+
+            _overlayToken.DisposeIfNotNull();
+            _overlayToken = null;
         }
 
         protected override void OnDispose(){}
