@@ -107,6 +107,7 @@ namespace BRITEVEX.StampCards.Controller
             // Subscriptions are disposed before the box controllers are removed, so a late init
             // event cannot add a controller after cleanup.
             _eventBusSubscriptions.DisposeAll();
+            RemovePaymentPageFaceliftController();
             RemoveExtraBenefitsBoxControllers();
         }
 
