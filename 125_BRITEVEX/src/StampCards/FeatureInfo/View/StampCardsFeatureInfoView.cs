@@ -117,8 +117,16 @@ namespace BRITEVEX.StampCards.FeatureInfo.View
         {
             ClearDots();
 
-            var linkedToken = CancellationTokenSource.CreateLinkedTokenSource(token, _disposeToken.Token).Token;
-            _pageDots = await _dotFactory.CreateDots(count, linkedToken);
+            var linkedSource = CancellationTokenSource.CreateLinkedTokenSource(token, _disposeToken.Token);
+            var linkedToken = linkedSource.Token;
+            try
+            {
+                _pageDots = await _dotFactory.CreateDots(count, linkedToken);
+            }
+            finally
+            {
+                linkedSource.Dispose();
+            }
 
             // After cancellation the factory returns an empty array, so nothing is left to attach.
             if(linkedToken.IsCancellationRequested) return;
@@ -166,6 +174,7 @@ namespace BRITEVEX.StampCards.FeatureInfo.View
             {
                 dot.Touched -= HandleDotClicked;
                 _dotsHolder.RemoveChild(dot);
+                dot.Dispose();
             }
 
             _pageDots = Array<StampCardFeatureInfoPageDotView>.Empty;
