@@ -111,7 +111,7 @@ namespace BRITEVEX.StampCards.View.Reward
             // This turns the multiplier into a whole bonus percentage, rounded up. For example,
             // 1.255 gives 25.5 and shows "+26%". Values below 1 are clamped, so they show "+0%".
             // Invariant culture keeps a locale from changing the number format.
-            var finalMultiplier = Math.Ceiling((Math.Max(multiplier, 1) - 1) * 100)
+            var finalMultiplier = Math.Ceiling(Math.Round((Math.Max(multiplier, 1) - 1) * 100, 10))
                 .ToString(CultureInfo.InvariantCulture);
             _multiplierTxt.TextRenderer.Text = "+" + finalMultiplier + "%";
         }
