@@ -509,6 +509,7 @@ namespace BRITEVEX.StampCards.View.Reward.Presenter
 
             _countDownTimer.Tick -= UpdateCountDownTimerText;
             _countDownTimer.Expire -= OnTimerExpire;
+            _countDownTimer.Stop();
 
             _playAnimator.PlayAnimationFinished -= OnPlayAnimationFinished;
             _playAnimator.Dispose();
