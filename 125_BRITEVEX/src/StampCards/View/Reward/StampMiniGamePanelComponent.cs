@@ -31,7 +31,8 @@ namespace BRITEVEX.StampCards.View.Reward
 			// The handlers are subscribed even when setup was skipped. Dispose removes them.
 			_miniGameBottomPanel.OnShowNewStampIt += ShowNewStampItText;
 			_miniGameBottomPanel.OnHideNewStampIt += HideNewStampItText;
-			_miniGameBottomPanel.OnStartStampHitAnimation += ShowHitStamp;
+			if (!_additionalParameters.IsPreview)
+				_miniGameBottomPanel.OnStartStampHitAnimation += ShowHitStamp;
 			_miniGameBottomPanel.OnStampIcon += ShowStaticStampIcon;
 			_miniGameBottomPanel.OnShockWave += ShowShockWave;
 		}
@@ -249,6 +250,7 @@ namespace BRITEVEX.StampCards.View.Reward
               _miniGameBottomPanel.OnShowNewStampIt -= ShowNewStampItText;
               _miniGameBottomPanel.OnHideNewStampIt -= HideNewStampItText;
               _miniGameBottomPanel.OnStartStampHitAnimation -= ShowHitStamp;
+              _miniGameBottomPanel.OnStartStampHitAnimation -= ShowHitOnFirstIndex;
               _miniGameBottomPanel.OnStampIcon -= ShowStaticStampIcon;
               _miniGameBottomPanel.OnShockWave -= ShowShockWave;
           }
