@@ -189,9 +189,9 @@ namespace BRITEVEX.StarDiceBonus.Controller
                 }
             }
 
-            // Guards both paths. The migration path can reach here with a model that is not Empty,
-            // so any later read of the model has to allow for that.
-            if (!IsControllerAlive || starDiceBonusRollModel == StarDiceBonusRollModel.Empty)
+            // Guards both paths. On the migration path the cast gives null when no roll came back or
+            // the model is of another type.
+            if (!IsControllerAlive || starDiceBonusRollModel == null || starDiceBonusRollModel == StarDiceBonusRollModel.Empty)
             {
                 Complete(Unit.Nothing);
                 return;
@@ -336,13 +336,15 @@ namespace BRITEVEX.StarDiceBonus.Controller
                 return;
             }
 
-            var collectBonusResponse = await CollectBonus();
+            var collectedBalance = _featureProvider.IsFeatureIdEnabled(GameFeatureString.TimeBonusesApiMigration)
+                ? (await CollectBonus())?.balance
+                : (await CollectBonusLegacy())?.balance;
 
             // A null response means a strategy already showed a popup, so the balance is left
             // unchanged.
-            if (collectBonusResponse != null)
+            if (collectedBalance != null)
             {
-                _balanceProvider.Balance.SetRealBalance(collectBonusResponse.balance);
+                _balanceProvider.Balance.SetRealBalance(collectedBalance.Value);
             }
         }
 
