@@ -32,7 +32,7 @@ namespace BRITEVEX.Stories.Controller
     /// <summary>
     /// Drives one machine's story session. Each step takes the aggregator lock before awaiting and
     /// releases it after, so spinning stays blocked while the step runs. Early returns on failure
-    /// or after the controller stops leave that lock taken.
+    /// or after the controller stops release that lock as well.
     /// </summary>
     public class StoriesFlowController : ControllerBase
     {
@@ -171,11 +171,12 @@ namespace BRITEVEX.Stories.Controller
         {
             Log1.Debug("StartFlow -> Lock");
             _storiesEventAggregator.Lock();
-            // Returns while still locked. The matching Unlock further down is never reached on
-            // this path.
+            // Releases the lock before returning, since the matching Unlock further down is never
+            // reached on this path.
             if (!_observableViewContext.CanViewContextShow)
             {
                 Log.Error("ViewContext is null");
+                _storiesEventAggregator.Unlock();
                 return;
             }
 
@@ -186,6 +187,7 @@ namespace BRITEVEX.Stories.Controller
             if (!IsControllerAlive)
             {
                 Log.Info("Failed to handle get cut scene status. Controller Stopped");
+                _storiesEventAggregator.Unlock();
                 return;
             }
 
@@ -193,6 +195,7 @@ namespace BRITEVEX.Stories.Controller
             {
                 Log.Info("Failed to handle get cut scene status. Invalid response");
                 StopFeature();
+                _storiesEventAggregator.Unlock();
                 return;
             }
 
@@ -202,6 +205,7 @@ namespace BRITEVEX.Stories.Controller
             if (!IsControllerAlive)
             {
                 Log.Info("Flow canceled after restoring mfe rewards");
+                _storiesEventAggregator.Unlock();
                 return;
             }
 
@@ -248,6 +252,7 @@ namespace BRITEVEX.Stories.Controller
             {
                 Log.Error("Failed to handle submit choice result. invalid response");
                 StopFeature();
+                _storiesEventAggregator.Unlock();
                 return;
             }
 
@@ -255,6 +260,7 @@ namespace BRITEVEX.Stories.Controller
             if (!IsControllerAlive)
             {
                 Log.Info("Flow canceled after mfe rewards");
+                _storiesEventAggregator.Unlock();
                 return;
             }
 
@@ -265,6 +271,7 @@ namespace BRITEVEX.Stories.Controller
             {
                 Log.Info("Story start flow cancelled after dynamic asset update");
                 StopFeature();
+                _storiesEventAggregator.Unlock();
                 return;
             }
 
@@ -438,7 +445,10 @@ namespace BRITEVEX.Stories.Controller
 
             var genericError = await _uiFactory.CreateAndInitializeAsync<GenericErrorPopup>(CancellationToken.None);
             if (!IsControllerAlive || genericError == null)
+            {
+                genericError?.Dispose();
                 return;
+            }
 
             using (genericError)
             {
