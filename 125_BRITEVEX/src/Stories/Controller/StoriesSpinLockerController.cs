@@ -69,6 +69,7 @@ namespace BRITEVEX.Stories.Controller
             _storiesEventAggregator.Lock -= OnEventLock;
             _storiesEventAggregator.Unlock -= OnEventUnlock;
             RemoveSlotActivitiesEventHandlers();
+            DoUnlock();
         }
 
         protected override void OnDispose()
