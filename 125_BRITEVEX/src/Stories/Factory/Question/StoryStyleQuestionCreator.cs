@@ -96,6 +96,7 @@ namespace BRITEVEX.Stories.Factory.Question
 
             if (_disposeTokenSource.IsCancellationRequested || _view == null)
             {
+                _view?.Dispose();
                 return null;
             }
 
@@ -119,6 +120,11 @@ namespace BRITEVEX.Stories.Factory.Question
                 if (button != null)
                 {
                     buttons.Add(button);
+                }
+
+                if (_disposeTokenSource.IsCancellationRequested)
+                {
+                    break;
                 }
             }
 
@@ -176,10 +182,12 @@ namespace BRITEVEX.Stories.Factory.Question
 
             var button = await _uiFactory.CreateAsync<StoryStyleChoiceButton, SceneResourcePathPatternAttribute>(true, _resourceId, _disposeTokenSource.Token);
 
-            // A button created just before cancellation is not disposed on this path.
+            // A button created just before cancellation is disposed on this path, as is its image.
             if (_disposeTokenSource.IsCancellationRequested)
             {
                 Log.Info($"Canceled button creation choice {choice.Id}");
+                button?.Dispose();
+                (image as IDisposable)?.Dispose();
                 return null;
             }
 
