@@ -96,6 +96,8 @@ namespace BRITEVEX.Stories.Presenters.Common
         
         private void OnTimerElapsed()
         {
+            View.SceneTouched -= OnViewSceneTouched;
+            StopTimer();
             SetAnswerChosen();
         }
 
