@@ -228,13 +228,27 @@ namespace BRITEVEX.Stories.Presenters.MysteryStories
                 abstractNode?.Dispose();
             }
 
-            View.SceneClicked -= SwitchLine;
+            View.SceneClicked -= OnSceneClicked;
             // Cancelling lets pending loads and line setup return early instead of touching a view
             // that has been disposed.
             _disposeTokenSource.Cancel();
             _autoSwitchTimer.Stop();
             
             _soundPlayer?.Dispose();
+            ResetSoundPlayers();
+
+            foreach (var player in _speechSounds.Values)
+            {
+                player?.Dispose();
+            }
+
+            foreach (var player in _emotionSounds.Values)
+            {
+                player?.Dispose();
+            }
+
+            _speechSounds.Clear();
+            _emotionSounds.Clear();
 
             base.OnViewDispose();
         }
@@ -267,7 +281,7 @@ namespace BRITEVEX.Stories.Presenters.MysteryStories
         {
             await SetupNextLine();
 
-            if (_currentLineIndex < _cutSceneModel.Lines.Length)
+            if (!_disposeTokenSource.IsCancellationRequested && _currentLineIndex < _cutSceneModel.Lines.Length)
             {
                 ShowLine();
             }
@@ -374,6 +388,7 @@ namespace BRITEVEX.Stories.Presenters.MysteryStories
                     TryPlayLineSounds();
                     RemoveActiveCharacter(lineModel.CharacterId);
                     _activeCharacters[lineModel.SpeakerId] = lineModel.CharacterId;
+                    _previousActiveCharacterId = lineModel.CharacterId;
                     _previousActiveSpeakerId = lineModel.SpeakerId;
                     SetCharacterState(isAnimated, charNode, lineModel.CharacterId, lineModel.CharacterAnimation);
                     return true;
@@ -397,6 +412,7 @@ namespace BRITEVEX.Stories.Presenters.MysteryStories
                 TryPlayLineSounds();
                 RemoveActiveCharacter(lineModel.CharacterId);
                 _activeCharacters.Add(lineModel.SpeakerId, lineModel.CharacterId);
+                _previousActiveCharacterId = lineModel.CharacterId;
                 _previousActiveSpeakerId = lineModel.SpeakerId;
                 SetCharacterState(isAnimated, charNode, lineModel.CharacterId, lineModel.CharacterAnimation);
                 return true;
