@@ -296,9 +296,9 @@ namespace BRITEVEX.Stories.Presenters.SlotoStories
                 return;
             }
             string characterId = _cutSceneModel.Lines[prevLineIndex].CharacterId;
-            // The scan starts at prevLineIndex itself, whose speaker is characterId, so it always
-            // returns on the first pass and nothing below it runs.
-            for (int index = prevLineIndex; index < _cutSceneModel.Lines.Length; ++index)
+            // The scan starts at the current line, so it returns only when characterId speaks
+            // again later in the cut scene.
+            for (int index = prevLineIndex + 1; index < _cutSceneModel.Lines.Length; ++index)
             {
                 if (_cutSceneModel.Lines[index].CharacterId == characterId)
                 {
@@ -334,6 +334,8 @@ namespace BRITEVEX.Stories.Presenters.SlotoStories
             await Task.WhenAll(characterTask, characterNameImageTask);
             if (_disposeTokenSource.Token.IsCancellationRequested)
             {
+                characterTask.Result?.Dispose();
+                characterNameImageTask.Result?.Dispose();
                 return false;
             }
             // Returns false, without caching, on cancellation or a null asset, so a later line
@@ -351,6 +353,7 @@ namespace BRITEVEX.Stories.Presenters.SlotoStories
 
             if (characterNameImage == null)
             {
+                characterImage.Dispose();
                 return false;
             }
             // Add throws on a duplicate id; this can happen if two loads for the same id overlap,
