@@ -306,12 +306,17 @@ namespace BRITEVEX.Stories.Views.Common
                 _flyTarget - initialPosition,
                 x => controlNode.TransformModel.PositionX = x);
 
-            await controlNode.PostStateMachineEventAsync(flyState, cancellationToken);
-
-            // The animator is disposed and draw order restored even on cancellation; only the
-            // reset to default and the position restore are skipped.
-            animator.Dispose();
-            DrawOrder = savedDrawOrder;
+            try
+            {
+                await controlNode.PostStateMachineEventAsync(flyState, cancellationToken);
+            }
+            finally
+            {
+                // The animator is disposed and draw order restored even on cancellation; only the
+                // reset to default and the position restore are skipped.
+                animator.Dispose();
+                DrawOrder = savedDrawOrder;
+            }
 
             if (cancellationToken.IsCancellationRequested)
             {
