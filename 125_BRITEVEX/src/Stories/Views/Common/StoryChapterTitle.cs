@@ -66,6 +66,9 @@ namespace BRITEVEX.Stories.Views.Common
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                Disposing();
+
             // Unsubscribed before the base dispose while the node is still reachable.
             _touchScene.TouchEvent -= OnTouchEvent;
             base.Dispose(disposing);
