@@ -124,11 +124,11 @@ namespace BRITEVEX.Stories.Views.Common
                 return Task.CompletedTask;
             }
 
-            // When animating, this line dereferences _flamesNode and the "fly" node without a null
-            // check, unlike the lines above.
+            // When animating, a missing _flamesNode or "fly" node yields a completed task, like the
+            // lines above.
             return _flamesNode
-                .BfSearch<ControlNode>("fly")
-                .PostStateMachineEventAsync("show", cancellationToken);
+                ?.BfSearch<ControlNode>("fly")
+                ?.PostStateMachineEventAsync("show", cancellationToken) ?? Task.CompletedTask;
         }
 
         #endregion
