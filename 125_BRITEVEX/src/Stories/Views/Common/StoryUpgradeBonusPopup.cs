@@ -40,6 +40,7 @@ namespace BRITEVEX.Stories.Views.Common
 		private readonly ControlNode _sceneControl;
 		private readonly ButtonNode[] _buttons;
 		private readonly BitmapTextNode[] _optionPriceTextNode;
+		private bool _isSubscribed;
 		public ButtonNode _btn_0;
 		public ButtonNode _btn_1;
 		public ButtonNode _btn_2;
@@ -108,9 +109,8 @@ namespace BRITEVEX.Stories.Views.Common
 		public async Task Show(CancellationToken token)
 		{
 			await _sceneControl.PostStateMachineEventAsync(ShowState, token);
-			// Clicks are hooked only after the show animation has finished uncancelled. Each
-			// uncancelled Show adds another set of handlers, so calling Show twice raises
-			// OptionSelected twice per click.
+			// Clicks are hooked only after the show animation has finished uncancelled. The
+			// handlers are added once, so a later Show does not add another set.
 			if (!token.IsCancellationRequested)
 				Subscribe();
 		}
@@ -156,6 +156,9 @@ namespace BRITEVEX.Stories.Views.Common
 
 		private void Subscribe()
 		{
+			if (_isSubscribed)
+				return;
+			_isSubscribed = true;
 			for (var i = 0; i < ButtonsCount; i++)
 			{
 				// Copies the loop variable so each lambda captures its own index.
