@@ -91,6 +91,11 @@ namespace BRITEVEX.StoriesMissions.Controller
             var slotActivities = await _eventBusService.PublishRequest<SlotActivitiesDto>(
                 "BRITEVEX.Machines", 
                 "GetInitialSlotActivities").Task;
+            if (!IsControllerAlive)
+            {
+                Log.Info($"Controller {(!IsControllerAlive).TrueFalseString()} stopped");
+                return;
+            }
             _viewModel.UpdateSlotState(StoriesMissionsModelsBuilder.BuildMissionSlotState(slotActivities));
         }
 
