@@ -20,6 +20,7 @@ namespace BRITEVEX.StoriesMissions.Presenter
         private readonly IStoriesMissionProgressProvider _progressProvider;
         private readonly IRemoteAssetsHandler _remoteAssetsHandler;
         private Dictionary<int, PanelLineAssetModel> _progressAssets;
+        private int _imageRequestId;
 
         private bool IsAssetSet => !_progressAssets.IsNullOrEmpty();
         
@@ -46,7 +47,7 @@ namespace BRITEVEX.StoriesMissions.Presenter
 
         /// <summary>
         /// Returns true only when the initial step has an asset and its image load was not cut
-        /// short by disposal; the text is set only in that case.
+        /// short by disposal or a newer load; the text is set only in that case.
         /// </summary>
         public async Task<bool> SetAssets(Dictionary<int, PanelLineAssetModel> progressAssets, int initialStep)
         {
@@ -124,6 +125,7 @@ namespace BRITEVEX.StoriesMissions.Presenter
         {
             if (_progressAssets.TryGetValue(step, out var asset))
             {
+                var requestId = ++_imageRequestId;
                 var image = await _webImageNodeProvider.GetNodeWithImage(
                     asset.CharacterImageUrl,
                     _disposeTokenSource.Token,
@@ -131,6 +133,12 @@ namespace BRITEVEX.StoriesMissions.Presenter
                 
                 // After disposal the view must not be touched, so false is returned.
                 if (_disposeTokenSource.IsCancellationRequested)
+                {
+                    return false;
+                }
+
+                // A newer load was started meanwhile, so this result is outdated.
+                if (requestId != _imageRequestId)
                 {
                     return false;
                 }
