@@ -40,7 +40,7 @@ namespace BRITEVEX.StoriesMissions.Presenter {
                 _panelCharacterPresenter.SetFreeSpinsMode(true);
                 // During free spins assets load in the background and Initialize does not wait for
                 // them.
-                Task.Run(InitPanelAssets);
+                InitPanelAssetsInBackground();
             } 
             else if (_viewModel.StoriesMissionPanelUiConfig.IsActive) {
                 _panelCharacterPresenter.SetFreeSpinsMode(false);
@@ -69,6 +69,13 @@ namespace BRITEVEX.StoriesMissions.Presenter {
         public void Dispose() {
             _viewModel.SlotStateUpdated -= OnSlotStateUpdated;
             _viewModel.PanelUiConfigUpdated -= OnPanelUiConfigUpdated;
+        }
+
+        /// <summary>
+        /// async void: a failure is raised on the caller's context instead of being dropped.
+        /// </summary>
+        private async void InitPanelAssetsInBackground() {
+            await Task.Run(InitPanelAssets);
         }
 
         private Task InitPanelAssets() {
