@@ -49,6 +49,7 @@ namespace BRITEVEX.StoriesMissions.Provider.Progress
 
         private void OnPanelInfoReceivedHandler(PanelInfoDto panelInfo)
         {
+            _currentProgress = panelInfo.Progress;
             UpdateProgress(panelInfo.Progress);
         }
 
