@@ -35,8 +35,15 @@ namespace BRITEVEX.PickWildIconBonus.BonusGameContainer
             UpdateAvailableItems(startModel, clickModel);
 
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
-            // Cancellation resolves with index -1 instead of faulting the task.
-            var cancellationTokenRegistration = token.Register(() => taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Normal)));
+            SubscribeItems(items, SelectItem);
+            // Cancellation resolves with index -1 instead of faulting the task, and releases the items.
+            var cancellationTokenRegistration = token.Register(() =>
+            {
+                if (taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Normal)))
+                {
+                    UnsubscribeItems(items, SelectItem);
+                }
+            });
 
             var resultTask = taskCompletionSource.Task.ContinueWith(task =>
                                                                     {
@@ -44,7 +51,6 @@ namespace BRITEVEX.PickWildIconBonus.BonusGameContainer
                                                                         return task.Result;
                                                                     }
                                                                     );
-            SubscribeItems(items, SelectItem);
             return resultTask;
 
             // Only the touch-up event counts as a tap. Items are unsubscribed before the result is
