@@ -71,12 +71,14 @@ namespace BRITEVEX.PetBook.Tutorial.View
 
         public override Task Show()
         {
+            _btn_next.TouchEvent -= ButtonNodeOnTouchEvent;
             _btn_next.TouchEvent += ButtonNodeOnTouchEvent;
             return _ftue_tooltip.PostStateMachineEventAsync("show");
         }
         
         public override Task Hide()
         {
+            _btn_next.TouchEvent -= ButtonNodeOnTouchEvent;
             return _ftue_tooltip.PostStateMachineEventAsync("hide");
         }
 
@@ -88,7 +90,7 @@ namespace BRITEVEX.PetBook.Tutorial.View
             
             Btn_next_Down();
             // Unsubscribing after the first press keeps the down state from firing twice; Show
-            // subscribes again, so calling Show twice without a press doubles the handler.
+            // subscribes again once, and Hide unsubscribes.
             _btn_next.TouchEvent -= ButtonNodeOnTouchEvent;
         }
         
