@@ -34,11 +34,11 @@ namespace BRITEVEX.PetBook.Tutorial.View
         {
             get
             {
-                // Without a parent the area sits at this node's own position; the mask holder's
-                // position is then not used, only its size.
+                // Without a parent the world space already serves as the local space, so the
+                // area sits at the mask holder's world origin.
                 if (Parent == null)
                 {
-                    return new[] { new Rectangle(TransformModel.Position, new Size(_holder_mask.BoundingRect.Width, _holder_mask.BoundingRect.Height))};
+                    return new[] { new Rectangle(_holder_mask.CalculateLocalToWorld(Vector2D.Zero), new Size(_holder_mask.BoundingRect.Width, _holder_mask.BoundingRect.Height))};
                 }
 
                 // Maps the mask holder's origin from world space into the parent's space so the
