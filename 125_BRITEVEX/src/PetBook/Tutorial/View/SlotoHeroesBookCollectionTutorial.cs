@@ -32,11 +32,11 @@ namespace BRITEVEX.PetBook.Tutorial.View
         {
             get
             {
-                // Without a parent the area sits at this node's own position and only the holder's
-                // size is used.
+                // Without a parent the world space already serves as the local space, so the
+                // area sits at the holder's world origin.
                 if (Parent == null)
                 {
-                    return new[] { new Rectangle(TransformModel.Position, new Size(_holder_mask.BoundingRect.Width, _holder_mask.BoundingRect.Height))};
+                    return new[] { new Rectangle(_holder_mask.CalculateLocalToWorld(Vector2D.Zero), new Size(_holder_mask.BoundingRect.Width, _holder_mask.BoundingRect.Height))};
                 }
 
                 // Converts the holder's world origin into parent space so the fade cutout matches
