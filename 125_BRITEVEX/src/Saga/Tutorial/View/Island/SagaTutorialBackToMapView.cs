@@ -46,10 +46,10 @@ namespace BRITEVEX.Saga.Tutorial.View.Island
         {
             get
             {
-                // Without a parent there is no space to convert into, so the view's own position
-                // is returned.
+                // Without a parent there is no space to convert into, so the mask place's world
+                // origin is returned.
                 if (this.Parent == null)
-                    return new[] {this.TransformModel.Position};
+                    return new[] {this._maskPlace.CalculateLocalToWorld(Monosyne.Vector2D.Zero)};
                 // The mask place origin is taken to world space and then into the parent's space,
                 // matching the space of TransformModel.Position.
                 var worldPosition = this._maskPlace.CalculateLocalToWorld(Monosyne.Vector2D.Zero);
