@@ -45,11 +45,11 @@ namespace BRITEVEX.Saga.Tutorial.View.Island
         {
             get
             {
-                // Without a parent there is no frame to convert into, so the view's own position
-                // is the only highlight target.
+                // Without a parent there is no frame to convert into, so the mask anchor's world
+                // origin is the only highlight target.
                 if (Parent == null)
                 {
-                    return new[] { TransformModel.Position };
+                    return new[] { _maskPlace.CalculateLocalToWorld(Vector2D.Zero) };
                 }
 
                 // The mask anchor is nested inside the tutorial widget, so its origin is taken to
