@@ -92,6 +92,26 @@ namespace Game.Tests
             Assert.Equal(("other", StatusCodeDto.KeyNotExist), (unknown.Key, unknown.StatusCode));
         }
 
+        [Fact]
+        public void AKeyAddedTwiceBeforeTheServerAnswersIsInitializedOnceAndTheSecondIsToldTheKeyExists()
+        {
+            _server.Store(State, "{\"jackpots\":[{\"type\":\"pj_mini\",\"prizePool\":{\"prizePoolType\":\"mini\",\"prizePool\":100," +
+                                 "\"expression\":\"prizePool+totalBet*2\"}}]}");
+            var data = new PersonalJackpotsData { Key = "cg", GroupKey = "g1", CurrentTotalBet = 5 };
+
+            // Two of the slot's parts add the same key at once, before the server has answered either.
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<IEventBusService>().Publish(Topic, "PersonalJackpots.AddKeys", data);
+                _app.Resolve<IEventBusService>().Publish(Topic, "PersonalJackpots.AddKeys", data);
+            });
+
+            Assert.Equal("cg", Next<PersonalJackpotsInfoDto>().Key);
+            var exists = Next<ErrorInfoDto>();
+            Assert.Equal(("cg", StatusCodeDto.KeyAlreadyExist), (exists.Key, exists.StatusCode));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root(), "btn_ok")));
+        }
+
         private ContainerNode Root() => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
         private void Send(string name, PersonalJackpotsData data) =>
