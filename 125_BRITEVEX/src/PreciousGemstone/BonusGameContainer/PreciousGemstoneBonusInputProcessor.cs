@@ -33,31 +33,36 @@ namespace BRITEVEX.PreciousGemstone.BonusGameContainer
             UpdateAvailableItems(startModel, clickModel);
             Log.Info(LogCategory.Machine, "Waiting for user input begins.");
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
+            Action<WidgetNode, AbstractTouchEvent> onItemTouched = null;
             // Cancelling completes the wait with index -1 as an Input result, not as a cancelled
-            // task.
+            // task, and detaches the items first.
             var cancellationTokenRegistration = token.Register(() =>
-                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Input)));
+            {
+                UnsubscribeItems(items, onItemTouched);
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Input));
+            });
             var waiter = taskCompletionSource.Task.ContinueWith(task =>
             {
                 // The continuation releases the token registration whichever way the wait ends.
                 cancellationTokenRegistration.Dispose();
                 return task.Result;
             });
-            Action<WidgetNode, AbstractTouchEvent> onItemTouched = null;
             onItemTouched = (selectedItem, touchEvent) =>
             {
                 // Only touch release counts as a pick; other touch events are ignored.
                 if (!(touchEvent is UpEvent))
                     return;
                 // Every widget is unsubscribed before the result is set, so a second touch cannot
-                // call SetResult again, which would throw.
+                // set the result again.
                 UnsubscribeItems(items, onItemTouched);
                 var result = selectedItem.Id == "btn_moreInfo"
                     ? new UserActionResult(0, UserActionType.InfoDialog)
                     : new UserActionResult(Array.IndexOf(items, selectedItem), UserActionType.Input);
                 taskCompletionSource.TrySetResult(result);
             };
-            SubscribeItems(items, onItemTouched);
+            // An already cancelled token has completed the wait above; the items then stay off.
+            if (!taskCompletionSource.Task.IsCompleted)
+                SubscribeItems(items, onItemTouched);
 
             return waiter;
         }
