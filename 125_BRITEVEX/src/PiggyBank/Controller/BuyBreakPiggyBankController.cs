@@ -494,7 +494,14 @@ namespace BRITEVEX.PiggyBank.Controller
 
                 // Closing the popup through its token makes Show return not completed, so
                 // ShowPiggyPopup does not call Complete a second time.
-                _closePopupCts.Cancel();
+                try
+                {
+                    _closePopupCts.Cancel();
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The popup has already closed.
+                }
             }
 
             _trsService.UpdateLoyaltyStatus();
