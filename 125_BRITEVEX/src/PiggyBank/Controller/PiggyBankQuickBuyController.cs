@@ -347,6 +347,7 @@ namespace BRITEVEX.PiggyBank.Controller
                 finally
                 {
                     _popup.Shown -= OnPiggyPopupShown;
+                    combinePopupToken.Dispose();
                 }
             }
             catch (AppException e)
