@@ -37,7 +37,10 @@ namespace BRITEVEX.PiggyBank.View.Factory
             {
                 var pinataPopup = await _uiFactory.CreateAndInitializeAsync<PiggyPinataPopup>(stopToken);
                 if (stopToken.IsCancellationRequested || pinataPopup == null)
+                {
+                    pinataPopup?.Dispose();
                     return null;
+                }
                 return new PiggyBankViewFactoryResult
                 {
                     PopupView = _presenterFactory.Create<PiggyPinataPopupPresenter, IPiggyPinataPopup>(pinataPopup),
@@ -47,7 +50,10 @@ namespace BRITEVEX.PiggyBank.View.Factory
 
             var popup = await _uiFactory.CreateAndInitializeAsync<BuyBreakPiggyBankPopup>(stopToken);
             if (stopToken.IsCancellationRequested || popup == null)
+            {
+                popup?.Dispose();
                 return null;
+            }
             return new PiggyBankViewFactoryResult { PopupView = popup, BreakAnimator = new PigBreakAnimator(popup) };
         }
 
@@ -59,7 +65,10 @@ namespace BRITEVEX.PiggyBank.View.Factory
             {
                 var pinataButton = await _uiFactory.CreateAndInitializeAsync<PiggyPinataButtonView>(stopToken);
                 if (stopToken.IsCancellationRequested || pinataButton == null)
+                {
+                    pinataButton?.Dispose();
                     return null;
+                }
                 indicator = _presenterFactory.Create<PiggyPinataButtonViewPresenter, IPiggyPinataButton>(pinataButton);
                 promoContainer = pinataButton.PromoContainer;
             }
@@ -67,14 +76,20 @@ namespace BRITEVEX.PiggyBank.View.Factory
             {
                 var button = await _uiFactory.CreateAndInitializeAsync<PiggyBankButtonView>(stopToken);
                 if (stopToken.IsCancellationRequested || button == null)
+                {
+                    button?.Dispose();
                     return null;
+                }
                 indicator = button;
                 promoContainer = button.PromoContainer;
             }
 
             var promo = await _createPromoViewCommand.Execute(stopToken, promoContainer);
             if (promo == null)
+            {
+                indicator.IndicatorView.Dispose();
                 return null;
+            }
             return new PiggyIndicatorViewFactoryResult { Indicator = indicator, Promo = promo };
         }
     }
