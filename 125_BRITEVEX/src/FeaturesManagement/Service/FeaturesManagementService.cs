@@ -29,6 +29,7 @@ namespace BRITEVEX.FeaturesManagement.Service
 
 		private FeaturesModel _features = FeaturesModel.Empty;
 		private IDisposable _subscription;
+		private bool _disposed;
 
 		public FeaturesManagementService(IExecutionStrategies executionStrategies, IFeaturesManagementApi api,
 			IFeaturesManagementModelsBuilder modelsBuilder, IRenvatraMessagingService messagingService)
@@ -49,6 +50,7 @@ namespace BRITEVEX.FeaturesManagement.Service
 		{
 			_subscription = await _messagingService.Messenger
 				.Subscribe<FeaturesDto>(data => OnFeaturesReceived(data), FeaturesUpdatedMessage);
+			if (_disposed) _subscription.DisposeIfNotNull();
 		}
 
 		private Task<bool> OnFeaturesReceived(global::Messaging.Message<FeaturesDto> data)
@@ -102,7 +104,8 @@ namespace BRITEVEX.FeaturesManagement.Service
 
 		public void Dispose()
 		{
-			// Safe to call before the subscription has been assigned.
+			// Safe to call before the subscription has been assigned; it is disposed once it arrives.
+			_disposed = true;
 			_subscription.DisposeIfNotNull();
 		}
 	}
