@@ -26,6 +26,7 @@ namespace BRITEVEX.UserInfo
         private readonly IUserInfoModelBuilder _builder;
         private readonly IExecutionStrategies _executionStrategies;
         private IDisposable _userInfoSubscription;
+        private bool _disposed;
 
         private static readonly Logger Log = LogManager.Default.GetLogger("UserInfoService");
 
@@ -35,13 +36,14 @@ namespace BRITEVEX.UserInfo
             _builder = builder;
             _executionStrategies = executionStrategies;
             // The subscription is started without awaiting, so an update that arrives before it
-            // completes is not seen, and Dispose before then finds no subscription to end.
+            // completes is not seen, and a subscription that completes after Dispose is ended then.
             SubscribeForUpdates(messagingService);
         }
 
         private async void SubscribeForUpdates(ISlotomaniaMessagingService messagingService)
         {
             _userInfoSubscription = await messagingService.Messenger.Subscribe<UserLevelInfoDto>(UserLevelInfoUpdatedMessageType, OnUserLevelInfoUpdated);
+            if (_disposed) _userInfoSubscription.DisposeIfNotNull();
         }
 
         public event Action ProgressChanged = () => { };
@@ -167,6 +169,7 @@ namespace BRITEVEX.UserInfo
 
         public void Dispose()
         {
+            _disposed = true;
             _userInfoSubscription.DisposeIfNotNull();
         }
 
