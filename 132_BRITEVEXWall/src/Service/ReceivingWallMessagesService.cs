@@ -17,6 +17,7 @@ namespace BRITEVEX.Wall.Service
         private readonly IRenvatraMessagingService _messagingService;
         private readonly IWallMessageBuildingService _messageBuildingService;
         private IDisposable _subscriptionToken;
+        private bool _disposed;
 
         public ReceivingWallMessagesService(IRenvatraMessagingService messagingService, IWallMessageBuildingService messageBuildingService)
         {
@@ -24,7 +25,7 @@ namespace BRITEVEX.Wall.Service
             _messageBuildingService = messageBuildingService;
 
             // The subscription starts in the constructor as async void, so Dispose can run before
-            // the token is assigned; the null check there covers that case.
+            // the token is assigned; the token is then disposed when it arrives.
             Subscribe();
         }
 
@@ -33,6 +34,7 @@ namespace BRITEVEX.Wall.Service
             _subscriptionToken = await _messagingService.Messenger.Subscribe<GettingWallMessagesResponseDto>(
                 "wall.messages",
                 HandleNewMessage);
+            if (_disposed) _subscriptionToken?.Dispose();
         }
 
         private async Task HandleNewMessage(Message<GettingWallMessagesResponseDto> messageInfo)
@@ -47,6 +49,7 @@ namespace BRITEVEX.Wall.Service
 
         public void Dispose()
         {
+            _disposed = true;
             _subscriptionToken?.Dispose();
         }
     }
