@@ -20,6 +20,7 @@ namespace BRITEVEX.BoardGame.Service
 		private readonly List<BoardMessageHandler<BoardMovesReceivedModel>> _subscribers = new List<BoardMessageHandler<BoardMovesReceivedModel>>();
 		private readonly object _subscriptionLock = new object();
 		private IDisposable _subscription;
+		private bool _disposed;
 
 		public BoardMovesReceivedNotifyService(IRenvatraMessagingService messagingService, BoardMovesReceivedModelBuilder builder)
 		{
@@ -30,6 +31,7 @@ namespace BRITEVEX.BoardGame.Service
 		private async void Subscribe(IRenvatraMessagingService messagingService)
 		{
 			_subscription = await messagingService.Messenger.Subscribe<MovesReceivedMessageDto>(MovesReceivedMessage, OnMovesReceived);
+			if (_disposed) _subscription?.Dispose();
 		}
 
 		public IDisposable SubscribeForMovesUpdates(BoardType boardType, Action<BoardMovesReceivedModel> handler)
@@ -68,6 +70,7 @@ namespace BRITEVEX.BoardGame.Service
 
 		public void Dispose()
 		{
+			_disposed = true;
 			_subscription?.Dispose();
 		}
 	}
