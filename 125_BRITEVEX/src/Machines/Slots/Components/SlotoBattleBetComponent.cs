@@ -46,12 +46,13 @@ namespace BRITEVEX.Machines.Slots.Components
         
         /// <summary>
         /// async void: the token is assigned only when the subscription completes. A dispose that
-        /// runs earlier sees a null token, and the subscription that completes afterwards is never
-        /// disposed.
+        /// runs earlier sees a null token, so the subscription that completes afterwards is disposed
+        /// here.
         /// </summary>
         private async void SubscribeForSlotoBattleUpdatedMessages()
         {
             _messengerSubscriptionTokens = await _slotomaniaMessagingService.Messenger.Subscribe<string>(SlotoBattleReloadBetsMessage, OnReloadBetsSlotoBattle, null);
+            if (!IsControllerAlive) _messengerSubscriptionTokens.DisposeIfNotNull();
         }
 
         private void OnSlotoBattlesStatusChange(bool isStarted)
