@@ -19,6 +19,7 @@ using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.UserBonuses.API.Model.Dto;
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Server;
 using SF.Common.Model;
@@ -170,6 +171,54 @@ namespace Game.Tests
                 return _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null;
             }, 30000);
             FeatureLogin.WaitUntil(() => Balance == 1250000);
+        }
+
+        [Fact]
+        public void A_level_up_with_the_piggy_unlocked_from_the_start_announces_no_lock_change()
+        {
+            var container = _app.Host.Run(() => new ContainerNode(_app.Game));
+            var bus = _app.Resolve<IEventBusService>();
+            var ready = 0;
+            var lockChanges = 0;
+            using (_app.Host.Run(() => bus.SubscribeSimple("StartStopSlot", "SubscriptionsTopPanelReady", () => ready++)))
+            using (_app.Host.Run(() => bus.SubscribeSimple("BRITEVEX.PiggyBank.API", "PiggyLockedStateChanged", () => lockChanges++)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelInitialized",
+                    new Dictionary<string, ContainerNode> { ["PiggyBankModule"] = container }));
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => ready) == 1);
+
+                // The player levels up while the piggy, unlocked since the start, shows its unlocked state already.
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LevelUp", "LevelUpFinished", 12));
+                _app.Host.Idle(200);
+
+                Assert.Equal((1, 0), _app.Host.Run(() => (ready, lockChanges)));
+                Assert.Single(_app.Host.Run(() => container.Children.OfType<PiggyBankButtonView>().ToList()));
+            }
+        }
+
+        [Fact]
+        public void A_full_piggy_without_its_top_panel_button_still_lets_the_top_panel_hear_the_piggy()
+        {
+            // The player's segments, got again, keep the piggy and its cap but not its button; the piggy is full.
+            _server.Store("v2/7", "{\"balance\":2000000,\"goal\":1000000,\"piggyCap\":2000000}");
+            _server.Store("game_features/v2", "{\"segmentIds\":[" + (int)GameFeature.Piggy + "," + (int)GameFeature.PiggyBankCap + "],\"featureIds\":[]}");
+            new SF.Common.Utils.TaskResultNode.TaskResultNodeChain(_session.Resolve<BRITEVEX.Segmentation.Extenders.GetGameFeaturesExtender>(),
+                _session.Resolve<BRITEVEX.Segmentation.Extenders.SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+            _app.Host.Run(() => _session.Resolve<IPiggyBankService>().RefreshPiggyBank());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IPiggyBankService>().IsPiggyBankFull));
+
+            var container = _app.Host.Run(() => new ContainerNode(_app.Game));
+            var bus = _app.Resolve<IEventBusService>();
+            var ready = 0;
+            using (_app.Host.Run(() => bus.SubscribeSimple("StartStopSlot", "SubscriptionsTopPanelReady", () => ready++)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelInitialized",
+                    new Dictionary<string, ContainerNode> { ["PiggyBankModule"] = container }));
+
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => ready) == 1);
+            }
+            Assert.Empty(_app.Host.Run(() => container.Children.ToList()));
+            Assert.Same(bus, _app.Resolve<IEventBusService>());
         }
 
         [Fact]
