@@ -47,9 +47,13 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
 
             _taskCompletionSource = new TaskCompletionSource<UserActionResult>();
 
-            // Cancelling completes the wait with id -1 as a touch, so callers must treat -1 as "no
-            // coin".
-            var cancellationToken = token.Register(() => _taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Touch)));
+            // Cancelling detaches the handlers and completes the wait with id -1 as a touch, so
+            // callers must treat -1 as "no coin".
+            var cancellationToken = token.Register(() =>
+            {
+                UnSubscribeAll();
+                _taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Touch));
+            });
 
             // The cancellation registration is released once the wait completes, whichever way it
             // ended.
