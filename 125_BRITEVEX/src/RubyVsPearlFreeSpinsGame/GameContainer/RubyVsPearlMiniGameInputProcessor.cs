@@ -31,6 +31,7 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 			// Cancellation completes with -1 unless the result is already set (autoplay or a touch).
 			using (token.Register(delegate
 			{
+				autoplayCheckBox.TouchEvent -= OnTouch;
 				_taskCompletionSource.TrySetResult(new UserActionResult(-1));
 			}))
 			{
@@ -41,7 +42,7 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		private void OnTouch(WidgetNode checkBox, Monosyne.Events.AbstractTouchEvent args)
 		{
 			// The handler is removed before completing, so a second touch cannot set the result
-			// twice; a touch after a cancel leaves the -1 as it is.
+			// twice.
 			checkBox.TouchEvent -= OnTouch;
 			_taskCompletionSource.TrySetResult(new UserActionResult());
 		}
