@@ -107,6 +107,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnOpenPrizeStepsRewardsAreAllCreditedThoughItsPopupShowsThree()
+        {
+            // The prize gives four coin rewards.
+            _server.Store("collect", "{\"rewardResults\":[" + string.Join(",", new[] { 1000, 2000, 3000, 4000 }.Select(amount =>
+                "{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":" + amount + "}}")) + "]}");
+            var balance = _session.Resolve<BRITEVEX.Contracts.Balance.IBalance>();
+            _app.Host.Run(() => balance.SetRealBalance(1000));
+            var island = OpenIsland("Open");
+
+            _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandPrizeView>(island)._btnOpen.Tap());
+            BRITEVEX.Saga.View.CollectReward.SagaCollectRewardRewardPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.CollectReward.SagaCollectRewardRewardPopup>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
+            // The popup has room for three of them; closing it credits all four.
+            _app.Host.Run(() => popup._btnClose.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) != 1000);
+            Assert.Equal(11000, _app.Host.Run(() => balance.RealBalance));
+        }
+
+        [Fact]
         public void TheWidgetInAnotherMachineTakesThePlayerToTheSagasMapAndIsland()
         {
             StoreWorld();
@@ -130,6 +151,30 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing).NavigationType ==
                     (int)SagaNavigationType.MapAndIsland);
             }
+        }
+
+        [Fact]
+        public void TwoWidgetRequestsOfTheMachineGetOneSagaWidget()
+        {
+            StoreWorld();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+            var bus = _app.Resolve<IEventBusService>();
+            var registrator = new Registrator();
+
+            // The machine's widget host asks twice at once, before the saga's info has come.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    for (var i = 0; i < 2; i++)
+                        bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                            _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.Saga }, WidgetFlow.MAIN, 42));
+                });
+                return registrator.Widget.Task.Wait(1000);
+            });
+
+            _app.Host.Idle(1000);
+            Assert.Equal(1, registrator.Registered);
         }
 
         [Fact]
@@ -166,6 +211,28 @@ namespace Game.Tests
                 "\",\"payload\":{\"taskId\":\"t-1\"}}");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaMissionCompletedPopup>(
                 _app.Resolve<IObservableViewContext>().ViewContext.View)) != null);
+        }
+
+        [Fact]
+        public void ATaskAchievedThatIsNotInTheMachinesStepShowsNoMissionCompleted()
+        {
+            OpenMachinePanel();
+            var achieved = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            _session.Resolve<BRITEVEX.Saga.Service.ISagaService>().TaskAchieved += task => achieved.Enqueue(task.TaskId);
+            Func<bool> popupShown = () => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaMissionCompletedPopup>(
+                _app.Resolve<IObservableViewContext>().ViewContext.View)) != null;
+
+            // The server tells a task achieved that the step does not have: its mission is not completed.
+            _server.Push("messaging", "{\"id\":\"t9\",\"type\":\"" + BRITEVEX.Saga.Service.SagaService.SagaTaskCompletedMessage +
+                "\",\"payload\":{\"taskId\":\"t-9\"}}");
+            FeatureLogin.WaitUntil(() => achieved.Contains("t-9"));
+            _app.Host.Idle(1500);
+            Assert.False(popupShown());
+
+            // The step's own task achieved completes it.
+            _server.Push("messaging", "{\"id\":\"t1\",\"type\":\"" + BRITEVEX.Saga.Service.SagaService.SagaTaskCompletedMessage +
+                "\",\"payload\":{\"taskId\":\"t-1\"}}");
+            FeatureLogin.WaitUntil(popupShown);
         }
 
         [Fact]
@@ -259,9 +326,14 @@ namespace Game.Tests
         {
             public readonly System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Saga.View.Widget.SagaWidgetView> Widget =
                 new System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Saga.View.Widget.SagaWidgetView>();
+            public int Registered;
 
             public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : BRITEVEX.Widgets.API.WidgetModelBase
-                where TView : BRITEVEX.Widgets.API.WidgetViewBase<TModel> => Widget.TrySetResult(view as BRITEVEX.Saga.View.Widget.SagaWidgetView);
+                where TView : BRITEVEX.Widgets.API.WidgetViewBase<TModel>
+            {
+                System.Threading.Interlocked.Increment(ref Registered);
+                Widget.TrySetResult(view as BRITEVEX.Saga.View.Widget.SagaWidgetView);
+            }
 
             public void UnregisterWidget(BRITEVEX.Widgets.API.WidgetModelBase model)
             {
