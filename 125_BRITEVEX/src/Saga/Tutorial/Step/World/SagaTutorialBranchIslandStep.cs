@@ -83,12 +83,13 @@ namespace BRITEVEX.Saga.Tutorial.Step.World
             {
                 arrows[i] = await _uiFactory.CreateAndInitializeAsync<SagaTutorialIslandBranchingArrowView>(token);
 
-                // Already created arrows are disposed on failure; the container owns nothing yet
-                // that needs cleanup.
+                // On failure the arrow not yet added is disposed along with the container, which
+                // cleans up the arrows already added to it.
                 if (token.IsCancellationRequested || arrows[i] == null)
                 {
                     Log.Error("Failed to create asset");
-                    arrows.DisposeAll();
+                    arrows[i]?.Dispose();
+                    container.Dispose();
                     return null;
                 }
 
