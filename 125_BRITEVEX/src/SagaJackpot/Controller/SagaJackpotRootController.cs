@@ -18,6 +18,7 @@ namespace BRITEVEX.SagaJackpot.Controller
 		private readonly IObservableViewContext _observableViewContext;
 		private SagaJackpotLobbyMainController _lobbyMainController;
 		private SagaJackpotMachineMainController _machineMainController;
+		private bool _rebuildScreenController;
 
 		public SagaJackpotRootController( IControllerFactory controllerFactory, IObservableViewContext observableViewContext)
 		{
@@ -32,6 +33,12 @@ namespace BRITEVEX.SagaJackpot.Controller
 		protected override void OnStart()
 		{
 			_observableViewContext.ViewContextChanged += OnViewContextChanged;
+
+			if (_rebuildScreenController)
+			{
+				_rebuildScreenController = false;
+				OnViewContextChanged();
+			}
 		}
 
 		private void OnViewContextChanged()
@@ -81,6 +88,11 @@ namespace BRITEVEX.SagaJackpot.Controller
 
 		protected override void OnStop()
 		{
+			_observableViewContext.ViewContextChanged -= OnViewContextChanged;
+
+			_rebuildScreenController = _lobbyMainController != null || _machineMainController != null;
+			DestroyLobbyController();
+			DestroyMachineController();
 		}
 
 		protected override void OnDispose()
