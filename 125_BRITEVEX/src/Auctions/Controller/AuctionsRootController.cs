@@ -18,6 +18,7 @@ namespace BRITEVEX.Auctions.Controller
 
 		private AuctionsMachineMainController _machineMainController;
 		private AuctionsLobbyMainController _lobbyMainController;
+		private bool _rebuildScreenController;
 
 		public AuctionsRootController(ICommandFactory commandFactory, IControllerFactory controllerFactory, IObservableViewContext observableViewContext)
 		{
@@ -45,8 +46,14 @@ namespace BRITEVEX.Auctions.Controller
 
 		protected override void OnStart()
 		{
-			// Handled from start on, but removed only in OnDispose, not in OnStop.
+			// Handled from start to stop.
 			_observableViewContext.ViewContextChanged += OnViewContextChanged;
+
+			if (_rebuildScreenController)
+			{
+				_rebuildScreenController = false;
+				OnViewContextChanged();
+			}
 		}
 
 		private void OnViewContextChanged()
@@ -98,6 +105,11 @@ namespace BRITEVEX.Auctions.Controller
 
 		protected override void OnStop()
 		{
+			_observableViewContext.ViewContextChanged -= OnViewContextChanged;
+
+			_rebuildScreenController = _lobbyMainController != null || _machineMainController != null;
+			DestroyMachineFlowsController();
+			DestroyLobbyFlowsController();
 		}
 
 		protected override void OnDispose()
