@@ -732,7 +732,8 @@ namespace BRITEVEX.Saga.View.Presenter
             var milestoneToShow = _islandCombinedModel.DashPointsModel.FreeMilestoneToShow;
 
             // This applies only in the only-islands flow. Icons are built for every SKU of the
-            // free milestone reward, but AddRewardItems shows only the first one.
+            // free milestone reward, but AddRewardItems shows only the first one and disposes the
+            // others.
             return Observable.FromAsync(() => _skuIconFactory.CreateManyWithViewAsync<SagaPointsRewardItemView, BundleSkuUnitModel>(
                         milestoneToShow.FreeReward.BundleModel.AllSkuUnits, "saga_dynamic_skus", token))
                     .Then(views => AddRewardItems(views, milestoneToShow.PointsNeeded), token)
@@ -759,6 +760,11 @@ namespace BRITEVEX.Saga.View.Presenter
                 View.SetOnlyIslandsPointsProgress(_islandCombinedModel.DashPointsModel.CurrentPoints, pointsForMilestone);
                 View.AddSagaPointsReward(view);
                 view.Show();
+            }
+
+            foreach (var otherView in views.Skip(1))
+            {
+                otherView?.Dispose();
             }
 
             return true;
