@@ -236,6 +236,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATasksGoalReachedDuringASpinWhoseBonusGoesOnInFreeSpinsIsShownInThePanel()
+        {
+            var panel = OpenMachinePanel();
+            Func<string> progress = () => _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.View.Panel.SagaPanelProgressItemView>(panel.Content)._amountBalanceamountProgressTxt.First().TextRenderer.Text);
+            var bus = _app.Resolve<IEventBusService>();
+            var started = false;
+            using (_app.Host.Run(() => bus.SubscribeSimple("SagaTopicInternal", "UpdatePanelAnimationStarted", () => started = true)))
+            {
+                // The player spins and the spin's bonus runs; meanwhile the task's goal is pushed as reached, and the panel
+                // waits for the spin to end.
+                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted"));
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                    new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, true, false, false, false, true)));
+                _server.Push("messaging", "{\"id\":\"g1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":\"r-1\",\"laneId\":\"l-1\"," +
+                    "\"goalAchieved\":true,\"userState\":\"{\\\"entries\\\":[{\\\"propertyName\\\":\\\"value\\\",\\\"value\\\":50}]}\"}}");
+                FeatureLogin.WaitUntil(() => started);
+            }
+            Assert.Equal("20/50", progress());
+
+            // The bonus goes on in free spins, then the slot is idle: the panel shows the goal reached.
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "FreeSpinStarted"));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, true)));
+            FeatureLogin.WaitUntil(() => progress() == "50/50");
+        }
+
+        [Fact]
         public void TheLobbyIconsDataIsAnsweredWithTheSagasTimeAndArt()
         {
             StoreWorld();
