@@ -78,6 +78,23 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("taps_game/play"));
         }
 
+        [Fact]
+        public void AnOfferTakenWhoseBonusTheServerFailsToCollectEndsTheGameWithoutPlayingIt()
+        {
+            _server.Enqueue("user_bonuses/sl-1/collect", 500, "{\"code\":\"500\",\"message\":\"Internal error\"}");
+            var popup = Offered();
+            var closed = false;
+            using var subscription = _session.Resolve<EventBus.IEventBusService>().SubscribeDeserializableData<EventBus.Events.Data.UnitSerializable>(
+                "BRITEVEX.SilverLion", "SilverLionTapGameClosed", _ => closed = true);
+
+            _app.Host.Run(() => popup._btn_start.Tap());
+
+            // The game ends, leaving the screen to the flows after it.
+            FeatureLogin.WaitUntil(() => closed);
+            Assert.Single(_server.RequestsTo("user_bonuses/sl-1/collect"));
+            Assert.Empty(_server.RequestsTo("taps_game/play"));
+        }
+
         /// <summary>A round of the taps service: a second long, one tap's coins queued, a coin SKU on the side spheres.</summary>
         private const string Round = "{\"TapInfos\":[{\"TapId\":0,\"TapRewards\":[{\"Type\":\"COINS\",\"Value\":{\"value\":100}}]}],\"Duration\":1,\"Jackpot\":1000," +
             "\"InitTiles\":{\"Left\":[1],\"Center\":[],\"Right\":[2]},\"PrasBenefits\":{\"ExtraTime\":0}," +

@@ -42,6 +42,12 @@ namespace Game.Tests
                 "{\"name\":\"PetBookComponent\",\"FormatType\":\"bookComponentsLikeObjs\",\"bookComponents\":[{\"name\":\"Pages\",\"MinPageCount\":1,\"MaxPageCount\":3}]}," +
                 "{\"name\":\"PetStoreComponent\",\"PetStoreResourceTag\":\"heroes_store\",\"PetStoreId\":\"store-3\"}]}");
             _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":2,\"balance\":120}]}");
+            // The book's scenes (blank), read with the content at the start.
+            foreach (var scene in new[] { "PetBook/pet_book@.object", "PetBook/pet_book_info@.object" })
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.Combine(_root, scene)));
+                System.IO.File.WriteAllText(System.IO.Path.Combine(_root, scene), "");
+            }
             // The tutorials are on; the feature's first-time tutorial is given by the test that needs it.
             _server.Store("public/tutorials/step", "{\"tutorials\":[]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
@@ -134,6 +140,28 @@ namespace Game.Tests
 
             _app.Host.Run(() => Bus.SerializeAndPublish("BRITEVEX.SilverLion", "SilverLionTapGameClosed", new Fields()));
             Assert.True(restored.TryTake(out _, TimeSpan.FromSeconds(10)));
+        }
+
+        [Fact]
+        public void TheFeaturesBookCountsItsPagesCompletionsFromTheCollectionSetItsConfigNames()
+        {
+            // The book's parts, with its pages' completions counted from the collection set "heroes_done".
+            System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "SlotoHeroes/Widget/config/json/conf.json"), "{\"Components\":[" +
+                "{\"name\":\"SlotoHeroesWidget\",\"SecondCurrencyKey\":2,\"AverageBetKey\":\"hero_avg\",\"SecondCurrencyFormat\":\"{0} gems\"}," +
+                "{\"name\":\"PetBookComponent\",\"FormatType\":\"bookComponentsLikeObjs\",\"bookComponents\":[" +
+                "{\"name\":\"Pages\",\"MinPageCount\":1,\"MaxPageCount\":1,\"ItemsPerPageCount\":2,\"PageItemsKeyFormat\":\"pets_{0}\",\"ServerPageIds\":[\"1\"]," +
+                "\"FreeSpinCountKeyFormat\":\"pet_fs_{0}\",\"DuplicateCountKeyFormat\":\"pet_dup_{0}\"}," +
+                "{\"name\":\"PetBookPopupFactory\",\"PetBookResourceTag\":\"pet_book\",\"PetBookResourcePath\":\"PetBook/pet_book@.object\"," +
+                "\"PetBookInfoResourcePath\":\"PetBook/pet_book_info@.object\"},{\"name\":\"PetBookChipsService\"},{\"name\":\"PetBookCollectionService\"}," +
+                "{\"name\":\"PageCompleteCountFromCollections\",\"PageCompleteCountKey\":\"heroes_done\"}]}," +
+                "{\"name\":\"PetStoreComponent\",\"PetStoreResourceTag\":\"heroes_store\",\"PetStoreId\":\"store-3\"}]}");
+            _server.Store("client/state", "[]");
+            _server.Store("state/valuesByName", "{}");
+            var widget = GiveTheWidget();
+
+            // The widget's tap opens the book, which asks for its pages' sets and the set that counts their completions.
+            _app.Host.Run(() => widget._widgetBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("client/state").Any(r => Uri.UnescapeDataString(r.Body + r.Query).Contains("heroes_done")));
         }
 
         [Fact]
