@@ -44,9 +44,8 @@ namespace BRITEVEX.SlotoStore.Presenter.Tiles
 
             View.HideStoreBonus();
 
-            // Resetting to zero makes the first tick whose minutes differ from zero redraw the
-            // countdown text.
-            _countMinutes = 0;
+            // Resetting to -1 makes the first tick always redraw the countdown text.
+            _countMinutes = -1;
             _countDownTimer.Tick += OnTimerUpdate;
             _countDownTimer.Reset(DateTime.UtcNow + TimeSpan.FromSeconds(timeLeft.Value));
             _countDownTimer.Start();
