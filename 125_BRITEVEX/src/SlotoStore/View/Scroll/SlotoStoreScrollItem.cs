@@ -118,7 +118,7 @@ namespace BRITEVEX.SlotoStore.View.Scroll
 
             // Checked after the await because the item may have been disposed while the view was
             // loading.
-            if (_itemCts.IsCancellationRequested)
+            if (_itemCts.IsCancellationRequested || largeOptionView == null)
                 return;
 
             // The presenter is created for the view before data is pushed, so it is in place when
@@ -141,7 +141,7 @@ namespace BRITEVEX.SlotoStore.View.Scroll
             ItemSize = _placeOptionRegular.BoundingRect.Size();
             SlotoStoreTile smallOptionView = await _scrollContentFactory.GetStandardOptionView(_itemCts.Token);
 
-            if (_itemCts.IsCancellationRequested)
+            if (_itemCts.IsCancellationRequested || smallOptionView == null)
                 return;
             
             _presenterFactory.Create<SlotoStoreStoreBonusItemPresenter, ISlotoStoreStoreBonusContentView>(smallOptionView);
@@ -164,7 +164,7 @@ namespace BRITEVEX.SlotoStore.View.Scroll
             
             SlotoStoreSmallTile smallOptionView = await _scrollContentFactory.GetSmallOptionView(_itemCts.Token);
 
-            if (_itemCts.IsCancellationRequested)
+            if (_itemCts.IsCancellationRequested || smallOptionView == null)
                 return;
             
             _presenterFactory.Create<SlotoStoreStoreBonusItemPresenter, ISlotoStoreStoreBonusContentView>(smallOptionView);
@@ -182,7 +182,7 @@ namespace BRITEVEX.SlotoStore.View.Scroll
                 // Reuses the variable, so the first tile's reference is no longer held here once
                 // the second one loads.
                 smallOptionView = await _scrollContentFactory.GetSmallOptionView(_itemCts.Token);
-                if (_itemCts.IsCancellationRequested)
+                if (_itemCts.IsCancellationRequested || smallOptionView == null)
                     return;
                 
                 _presentersFactory(smallOptionView).SetData(model.TileContentModels[1]);
