@@ -8,6 +8,7 @@ using BRITEVEX.SocialBonus.View;
 using BRITEVEX.SocialLift.Contracts;
 using EventBus;
 using EventBus.Events.Data;
+using EventBus.Extensions;
 using Server;
 using SF.Common.UI.Controls.V3;
 using Xunit;
@@ -95,6 +96,42 @@ namespace Game.Tests
                 _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View))) != null, 30000);
             var avatars = _app.Host.Run(() => panel._panel.FindByType<WebImageNode>().ToDictionary(a => a.Id, a => a.Url));
             Assert.Equal(new Dictionary<string, string> { ["user_0"] = _server.BaseUrl + "avatars/me.png", ["user_3"] = _server.BaseUrl + "avatars/ann.png" }, avatars);
+        }
+
+        /// <summary>A step that comes while the player is in the social room, whose scene has no place for the game, is skipped; a
+        /// mole game step the player then plays in a slot still starts the game with its players panel.</summary>
+        [Fact]
+        public void AStepTheSocialRoomHasNoPlaceForIsSkippedAndALaterGameInASlotStillStarts()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            _app.Host.Run(() =>
+            {
+                bus.PublishSimple("BRITEVEX.SocialLift", "SocialRoomOpened");
+                bus.SerializeAndPublish("BRITEVEX.SocialBonus", "SocialBonusStep", new Data(new Dictionary<string, object>
+                {
+                    ["Type"] = "RubyVsPearl", ["RoundId"] = 0, ["Data"] = "{}", ["GameOver"] = false, ["PlayingUsers"] = new[] { me }
+                }));
+                bus.PublishSimple("BRITEVEX.SocialLift", "SocialRoomClosed");
+
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 492);
+                bus.SerializeAndPublish("BRITEVEX.SocialLift", "SocialLiftRoomState", new SocialLiftRoomStateDto
+                {
+                    users = new[] { new SocialLiftUserDto { positionType = "SLOT_MACHINE", positionId = 0, userId = me, image = _server.BaseUrl + "avatars/me.png", characterType = 2, isCurrentUser = true } }
+                });
+                bus.SerializeAndPublish("BRITEVEX.SocialBonus", "SocialBonusStep", new Data(new Dictionary<string, object>
+                {
+                    ["Type"] = "molezilla", ["RoundId"] = 0, ["GameOver"] = false, ["PlayingUsers"] = new[] { me },
+                    ["Data"] = "{\"roundId\":0,\"level\":0,\"startLevel\":true,\"moleHealth\":10,\"moleHealthDiff\":0,\"moleHealthMax\":10," +
+                               "\"moleMultipliers\":[2,3,5],\"moleRunawayMultipliers\":[1,2,3],\"moleState\":0,\"uid\":\"mz-1\",\"players\":[" +
+                               string.Join(",", Enumerable.Range(0, 8).Select(seat => "{\"slotId\":" + seat + (seat == 0 ? ",\"userId\":\"" + me + "\"" : "") +
+                                   ",\"health\":3,\"healthDiff\":0,\"itemType\":1,\"multiplier\":1,\"multiplierDiff\":0}")) + "]}"
+                }));
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SocialBonusGamePanelView>(
+                _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View)) != null, 30000);
         }
 
         private StateReply State(IEventBusService bus, string bonusType)

@@ -396,6 +396,33 @@ namespace Game.Tests
             _app.Host.Run(() => controller.Dispose());
         }
 
+        /// <summary>Once the completed card's bonus is collected, closing the popup of stamps granted afterwards collects nothing
+        /// more.</summary>
+        [Fact]
+        public void Closing_the_popup_of_stamps_granted_after_a_collected_card_collects_the_card_s_bonus_no_more()
+        {
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"sc-1\",\"bonusType\":\"StampCardCompleted\"," +
+                                          "\"skuUnits\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":50000}}]}]}");
+            _server.Store("user_bonuses/sc-1/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":50000}}}]}");
+            SignIn(new GameFeature[0]);
+            var (context, controller) = StartTheRewardController();
+            _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"bonus.created\",\"payload\":{\"bonusId\":\"sc-1\",\"bonusType\":\"StampCardCompleted\"," +
+                                      "\"bonusTypeId\":\"LuckyStampCard1\",\"additionalData\":{\"previousStampsAmount\":5,\"grantedStampsAmount\":1," +
+                                      "\"targetStampsAmount\":6,\"bonusMultiplier\":1,\"stampTypes\":\"REGULAR\",\"baseReward\":50000}}}");
+            FeatureLogin.WaitUntil(() => RewardPopup(context) != null, 30000);
+            _app.Host.Run(() => RewardPopup(context)._btnCollect.Tap());
+            FeatureLogin.WaitUntil(() => RewardPopup(context) == null, 30000);
+
+            _server.Push("messaging", "{\"id\":\"m3\",\"type\":\"stamps.granted\",\"payload\":{\"previousStampsAmount\":0,\"grantedStampsAmount\":1," +
+                                      "\"targetStampsAmount\":6,\"bonusMultiplier\":1,\"stampTypes\":[\"REGULAR\"],\"source\":\"PURCHASE\",\"expireIn\":60000}}");
+            FeatureLogin.WaitUntil(() => RewardPopup(context) != null, 30000);
+            _app.Host.Run(() => RewardPopup(context)._btnClose.Tap());
+            FeatureLogin.WaitUntil(() => RewardPopup(context) == null);
+
+            Assert.Single(_server.RequestsTo("user_bonuses/sc-1/collect"));
+            _app.Host.Run(() => controller.Dispose());
+        }
+
         /// <summary>What the stamp cards tell of a payment page's stamps, as they serialize it.</summary>
         private sealed class StampsShown : IFastDeserializable
         {

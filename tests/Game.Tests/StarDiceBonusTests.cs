@@ -111,6 +111,33 @@ namespace Game.Tests
             Assert.Equal(31000, _session.Resolve<IBalanceProvider>().Balance.RealBalance);
         }
 
+        /// <summary>When the dice art cannot be downloaded, the roll is told in a popup whose collect button collects the win with
+        /// the legacy dice call, whose balance the player then has.</summary>
+        [Fact]
+        public void WithoutTheDiceArtThePopupOfTheRollCollectsItsWin()
+        {
+            _server.Store("star_dice_bonus/spin", "{\"winIndex\":4,\"winMultiplier\":4,\"jokerMultiplier\":2,\"baseAmount\":1000,\"totalAmount\":4000}");
+            _server.Store("star_dice_bonus/collect", "{\"bonusValue\":4000,\"balance\":54000}");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            ((BRITEVEX.RemoteResourcesExtensions.Assets.RemoteAssetsHandler)_app.Resolve<BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsHandler>())
+                .FailDownload("dice_bonus");
+            System.Threading.Tasks.Task<UnitSerializable> answer = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (answer == null || answer.IsFaulted)
+                    answer = _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.StarDiceBonus", "PlayStarDiceBonus", UnitSerializable.Nothing).Task);
+                return !answer.IsFaulted;
+            });
+
+            BRITEVEX.CommonViews.Popups.GenericPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.CommonViews.Popups.GenericPopup>(Screen))) != null);
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+
+            FeatureLogin.WaitUntil(() => answer.IsCompleted);
+            Assert.Single(_server.RequestsTo("star_dice_bonus/collect"));
+            Assert.Equal(54000, _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+        }
+
         [Fact]
         public void TheFakeBonusRollsAndCollectsItsDiceWithoutTheServer()
         {
