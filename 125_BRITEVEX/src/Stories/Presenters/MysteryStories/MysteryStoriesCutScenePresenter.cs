@@ -636,6 +636,8 @@ namespace BRITEVEX.Stories.Presenters.MysteryStories
                 !characterTask.IsCompleted ||
                 !characterNameImageTask.IsCompleted)
             {
+                characterTask.Result?.Dispose();
+                characterNameImageTask.Result?.Dispose();
                 return;
             }
 
@@ -650,6 +652,7 @@ namespace BRITEVEX.Stories.Presenters.MysteryStories
             
             if (characterNameNode == null)
             {
+                characterNode.Dispose();
                 return;
             }
 
