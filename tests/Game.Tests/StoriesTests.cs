@@ -266,6 +266,24 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => SpinButtonState.StartsWith("up"));
         }
 
+        [Fact]
+        public async Task LeavingTheStoryMachineWhileItsCutSceneRunsLeavesNoOverlayOnTheLobby()
+        {
+            await EnterAStoryMachine();
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            Assert.NotNull(Find<ContainerNode>(OverlayFactory.OverlayId));
+
+            // The player goes back to the lobby while the cut scene runs.
+            var disposed = 0;
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", () => System.Threading.Interlocked.Exchange(ref disposed, 1)))
+            {
+                _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
+                FeatureLogin.WaitUntil(() => System.Threading.Volatile.Read(ref disposed) == 1);
+            }
+
+            Assert.Null(Find<ContainerNode>(OverlayFactory.OverlayId));
+        }
+
         private string SpinButtonState => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(Screen, "SpinBtn").StateMachine.ActiveState.Id);
 
         [Fact]
