@@ -172,14 +172,13 @@ namespace BRITEVEX.SagaJackpot
 
         private float GetAccelerationTotalAngles()
         {
-            // Integer division: 2500 ms becomes 2 s here, while GetRotationAngle uses exact float
-            // seconds.
-            return GetAccelerationAngle(_accelerationDuration / MilisecondsInSecond);
+            // Exact float seconds, matching GetRotationAngle.
+            return GetAccelerationAngle(_accelerationDuration / (float) MilisecondsInSecond);
         }
 
         private float GetBrakingTotalAngles()
         {
-            int brakingDurationSeconds = _brakingDuration / MilisecondsInSecond;
+            float brakingDurationSeconds = _brakingDuration / (float) MilisecondsInSecond;
             return GetBrakingValue() * brakingDurationSeconds * brakingDurationSeconds / 2 * 360;
         }
 
