@@ -175,15 +175,13 @@ namespace BRITEVEX.AdventuresJackpot
 
         private float GetAccelerationTotalAngles()
         {
-            // This uses integer division, so the duration counts in whole seconds. 2000 ms becomes
-            // 2.
-            return GetAccelerationAngle(_accelerationDuration / MilisecondsInSecond);
+            // Exact float seconds, matching GetRotationAngle.
+            return GetAccelerationAngle(_accelerationDuration / (float) MilisecondsInSecond);
         }
 
         private float GetBrakingTotalAngles()
         {
-            // This is also integer division. 3000 ms becomes 3.
-            var brakingDuration = _brakingDuration / MilisecondsInSecond;
+            var brakingDuration = _brakingDuration / (float) MilisecondsInSecond;
             return GetBrakingValue() * brakingDuration * brakingDuration / 2 * AdventuresJackpotConfiguration.FullCircleDegrees;
         }
 
