@@ -181,11 +181,11 @@ namespace BRITEVEX.AdventuresJackpot.View.Presenter
             if (_wheelFirstCircleTiltAnimator != null && View != null)
             {
                 _wheelFirstCircleTiltAnimator.WheelUpdate -= View.AnimateCursor;
-                _wheelFirstCircleTiltAnimator.Dispose();
             }
 
             // Disposing unsubscribes the animators from the frame pulse, which stops any spin
             // still running.
+            _wheelFirstCircleTiltAnimator.DisposeIfNotNull();
             _wheelSecondCircleTiltAnimator.DisposeIfNotNull();
             _wheelThirdCircleTiltAnimator.DisposeIfNotNull();
             _wheelFirstCircleTiltAnimator = null;
