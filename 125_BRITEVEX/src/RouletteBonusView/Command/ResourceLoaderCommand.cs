@@ -82,8 +82,8 @@ namespace BRITEVEX.RouletteBonusView.Command
                 return result;
             }
 
-            // The id is replaced only when the scene already has one; a null id stays null.
-            if (resource.Id != null)
+            // The id is set only when the scene has none; an existing id is kept.
+            if (resource.Id == null)
             {
                 resource.Id = "ResourceLoaderCommand:" + resourcePath;
             }
