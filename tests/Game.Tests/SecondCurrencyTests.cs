@@ -80,6 +80,24 @@ namespace Game.Tests
             Assert.Equal(((int)TransactionSourceType.GemIndicator, (int)PaymentPageTabs.Gems), (opened[0].TransactionSourceTypeValue, opened[0].PaymentPageTabsValue));
         }
 
+        /// <summary>A balance push of the same balance with a newer timestamp, then an older push (sent earlier, arriving
+        /// late) of another balance: the older one is not taken.</summary>
+        [Fact]
+        public void AnOlderBalancePushArrivingAfterANewerOneOfTheSameBalanceIsNotTaken()
+        {
+            var balance = _session.Resolve<ISecondCurrencyBalanceService>();
+            FeatureLogin.WaitUntil(() => balance.GetCurrencyBalance(CurrencyId.Gems) == 150);
+            var changes = new System.Collections.Concurrent.ConcurrentQueue<double>();
+            balance.OnBalanceChanged += (value, currency, type) => changes.Enqueue(value);
+
+            foreach (var (id, balanceAfter, timestamp) in new[] { ("m1", 170, 1000), ("m2", 170, 3000), ("m3", 160, 2000), ("m4", 190, 4000) })
+                _server.Push("messaging", "{\"id\":\"" + id + "\",\"type\":\"ips.balance.update\",\"payload\":" +
+                    "{\"delta\":10,\"newBalance\":" + balanceAfter + ",\"timestamp\":" + timestamp + ",\"currencyId\":2,\"eventType\":\"PURCHASE\"}}");
+
+            FeatureLogin.WaitUntil(() => balance.GetCurrencyBalance(CurrencyId.Gems) == 190);
+            Assert.Equal(new[] { 170d, 190d }, changes.ToArray());
+        }
+
         [Fact]
         public async Task SpendsGemsAndAfterARunOutOfferTopsTheBalanceUpTriesTheShortPurchaseOnceMore()
         {

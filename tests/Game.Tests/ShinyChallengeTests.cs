@@ -10,6 +10,7 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.ShinyChallenge.Api.Context;
 using BRITEVEX.ShinyChallenge.Common.View;
 using BRITEVEX.ShinyChallenge.Header.Default.View;
+using BRITEVEX.ShinyChallenge.Header.Milestones.View;
 using BRITEVEX.ShinyChallenge.Winning.View;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using DynamicConfig;
@@ -140,6 +141,58 @@ namespace Game.Tests
             Assert.Equal("show", _app.Host.Run(() => win._extraRewardStatusCon.StateMachine.ActiveState.Id));
             Assert.Equal(prizeUrl, _app.Host.Run(() => win._wilds.Children.OfType<WebImageNode>().Single().Url));
             Assert.Contains(_server.RequestsTo("assets"), request => request.Query.Contains("assetIds=2"));
+            _app.Host.Run(() => win._btnGetCards.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View)) == null, 30000);
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        /// <summary>A milestone with two card packs and no coins shows in the milestones header as a cards milestone, the
+        /// next one to reach; the coins milestone after it as coins.</summary>
+        [Fact]
+        public async Task A_milestone_of_two_card_packs_shows_in_the_header_as_a_cards_milestone()
+        {
+            _server.Store("shiny/challenge/30", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            _server.Store("milestones/SHINY_CHALLENGE", "{\"currentPoints\":1,\"maxPoints\":20,\"assetId\":1,\"milestones\":[" +
+                "{\"points\":20,\"assetId\":3,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":1000000}}]}," +
+                "{\"points\":4,\"assetId\":2,\"rewards\":[{\"skuId\":43,\"skuData\":{\"packageId\":7,\"amount\":1}}," +
+                "{\"skuId\":43,\"skuData\":{\"packageId\":8,\"amount\":1}}]}],\"overflowRewards\":[]}");
+            _server.Store("assets", "[{\"id\":\"2\",\"data\":[{\"name\":\"header_reward\",\"type\":2,\"data\":\"" +
+                _server.BaseUrl.TrimEnd('/') + "/cdn/pack-header.png\"}]}]");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 29, 30, 0, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            string[] milestones = null;
+            FeatureLogin.WaitUntil(() => (milestones = _app.Host.Run(() => viewContext.View.FindByType<MilestoneItemView>()
+                .Select(m => m._num.TextRenderer.Text + "/" + m._milestone.StateMachine.ActiveState?.Id).ToArray())).Any(m => !m.StartsWith("/")), 30000);
+            Assert.Equal(new[] { "20/coinsInactive", "4/card" }, milestones.OrderBy(m => m, StringComparer.Ordinal));
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        /// <summary>Two new cards pass two milestones: the first gives nothing (no coins, no prize), so no popup shows for
+        /// it and the second's win popup follows.</summary>
+        [Fact]
+        public async Task A_milestone_passed_with_nothing_to_give_shows_no_popup_and_the_next_milestones_win_follows()
+        {
+            _server.Store("shiny/challenge/30", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            _server.Store("milestones/SHINY_CHALLENGE", "{\"currentPoints\":5,\"maxPoints\":20,\"assetId\":1,\"milestones\":[" +
+                "{\"points\":20,\"assetId\":3,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":1000000}}]}," +
+                "{\"points\":4,\"assetId\":2,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":0}}]}," +
+                "{\"points\":5,\"assetId\":4,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":250000}}]}],\"overflowRewards\":[]}");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            // Two new cards: the player's points went from 3 to 5, past the milestones at 4 and 5.
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 29, 30, 2, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            ShinyChallengeMilestoneWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View))) != null, 30000);
+            Assert.Equal(("250,000", "5"), _app.Host.Run(() => (win._numWin.TextRenderer.Text, win._cardAmount.TextRenderer.Text)));
             _app.Host.Run(() => win._btnGetCards.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View)) == null, 30000);
             _app.Host.Run(() => session.Dispose());
