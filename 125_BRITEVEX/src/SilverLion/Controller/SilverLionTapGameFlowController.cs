@@ -236,10 +236,7 @@ namespace BRITEVEX.SilverLion.Controller
 						item.Value.DisposeIfNotNull();
 					}
 
-					foreach (var node in icon ?? new AbstractNode[0])
-					{
-						node.DisposeIfNotNull();
-					}
+					icon.DisposeAll();
 
 					return false;
 				}

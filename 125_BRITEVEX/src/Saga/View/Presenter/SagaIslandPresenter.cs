@@ -762,10 +762,7 @@ namespace BRITEVEX.Saga.View.Presenter
                 view.Show();
             }
 
-            foreach (var otherView in views.Skip(1))
-            {
-                otherView?.Dispose();
-            }
+            views.Skip(1).DisposeAll();
 
             return true;
         }

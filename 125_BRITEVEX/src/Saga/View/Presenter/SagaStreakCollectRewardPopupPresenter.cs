@@ -7,6 +7,7 @@ using BRITEVEX.ArenaRewards.API.Model;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Popup;
 using BRITEVEX.SkuHandler.API.Factory;
+using Monosyne.Ext;
 using Monosyne.Utils.Extensions;
 using System.Linq;
 using System.Threading;
@@ -48,10 +49,7 @@ namespace BRITEVEX.Saga.View.Presenter
 				iconView.Show();
 			}
 
-			foreach (var otherView in rewardItemViews.Skip(1))
-			{
-				otherView?.Dispose();
-			}
+			rewardItemViews.Skip(1).DisposeAll();
 			
 			return Task.FromResult(Unit.Nothing);
 		}

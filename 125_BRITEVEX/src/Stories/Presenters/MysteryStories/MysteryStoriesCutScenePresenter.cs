@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Device;
+using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Components;
 using SF.Common.Sound;
@@ -237,15 +238,8 @@ namespace BRITEVEX.Stories.Presenters.MysteryStories
             _soundPlayer?.Dispose();
             ResetSoundPlayers();
 
-            foreach (var player in _speechSounds.Values)
-            {
-                player?.Dispose();
-            }
-
-            foreach (var player in _emotionSounds.Values)
-            {
-                player?.Dispose();
-            }
+            _speechSounds.Values.DisposeAll();
+            _emotionSounds.Values.DisposeAll();
 
             _speechSounds.Clear();
             _emotionSounds.Clear();
