@@ -53,10 +53,9 @@ namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.TextActionFactory
                 throw new ArgumentException(String.Format("Parameter '{0}' can't be null.", "values"));
             }
 
-            // With more than one value the node's rendered Text is used as the format. With zero
-            // or one value its Format is used. The chosen string must contain placeholders for
+            // The node's Format is used as the format. It must contain placeholders for
             // every value, or String.Format throws FormatException.
-            var text = values.Length > 1 ? sourceObject.TextRenderer.Text : sourceObject.TextRenderer.Format;
+            var text = sourceObject.TextRenderer.Format;
 
             if (text == null)
             {
