@@ -199,8 +199,13 @@ namespace BRITEVEX.TimeChallenges.Service
 
         private void Subscribe(TimeChallengeInfoModel infoModel)
         {
+            if (_progressSubscriptions.TryRemove(infoModel.UniqueId, out var previous))
+            {
+                previous.Dispose();
+            }
+
             ProgressUpdatedAction += infoModel.UpdateProgress;
-            // Replaces any entry already stored under the same UniqueId without disposing it.
+            // Any entry already stored under the same UniqueId is disposed before it is replaced.
             _progressSubscriptions[infoModel.UniqueId] = new Disposable(() =>
             {
                 ProgressUpdatedAction -= infoModel.UpdateProgress;
@@ -219,11 +224,11 @@ namespace BRITEVEX.TimeChallenges.Service
         }
 
         /// <summary>
-        /// Throws if called before SubscribeForUpdates has assigned _ruleEngineSubscriptions.
+        /// Skips _ruleEngineSubscriptions if SubscribeForUpdates has not assigned them yet.
         /// </summary>
         public void Dispose()
         {
-            _ruleEngineSubscriptions.DisposeAll();
+            _ruleEngineSubscriptions?.DisposeAll();
             _progressSubscriptions.Values.DisposeAll();
             _cache.Clear();
         }
