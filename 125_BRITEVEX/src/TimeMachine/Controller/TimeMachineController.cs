@@ -283,7 +283,8 @@ namespace BRITEVEX.TimeMachine.Controller
             // Adds TimeTravel to whatever trigger is current, so the state fetched on close
             // carries both flags.
             _timeMachine.TriggerType |= TriggerType.TimeTravel;
-            await _popup.TimeTravel();
+            if (PopupIsOpened)
+                await _popup.TimeTravel();
 
             if (IsNotControllerAlive)
                 return;
