@@ -11,8 +11,8 @@ using SF.Common.UI;
 namespace BRITEVEX.Tournamania.View
 {
 	/// <summary>
-	/// SemiReusable scene: builder calls such as AsConnectToFbInfo add handlers to the same
-	/// instance, so a reused popup may keep earlier Clicked subscriptions.
+	/// SemiReusable scene: builder calls such as AsConnectToFbInfo reconfigure the same
+	/// instance, so each call sets which actions the OK button performs.
 	/// </summary>
 	[SceneResource("Tournamania/sceneTournamaniaGenericPopup@.object", ScreenConstructor.SemiReusable)]
 	public class TournamaniaGenericPopup : PopupV3<Unit>
@@ -48,12 +48,14 @@ namespace BRITEVEX.Tournamania.View
 			deviceBehavior.DisplayIosCaution(Intro_Show);
 			// OK always closes with Unit.Nothing, whichever As... variant was chosen.
 			_okBtn.Clicked += () => DoClose(Unit.Nothing);
+			_okBtn.Clicked += () => { if (_connectToFbOnOk) ConnectToFacebook(); };
 		}
 
 		public TournamaniaGenericPopup AsLevelInfo(int minLevel)
 		{
 			Content_ShowKeepPlaying();
 			ButtonContainer_ShowSmallButton();
+			_connectToFbOnOk = false;
 			// Every node with the id GenericPopupButtonTxt gets the same caption, so all of the
 			// button's visual states read alike.
 			foreach (var bitmapTextNode in _okBtnGenericPopupButtonTxt)
@@ -69,6 +71,7 @@ namespace BRITEVEX.Tournamania.View
 		{
 			HeaderIcon_ShowCup();
 			Content_ShowMaintenanceMode();
+			_connectToFbOnOk = false;
 			ButtonContainer_ShowMediumButton();
 			// An enum value not covered by the switch leaves the button caption empty.
 			var text = string.Empty;
@@ -90,6 +93,8 @@ namespace BRITEVEX.Tournamania.View
 
 		public event Action ConnectToFacebook = () => { };
 
+		private bool _connectToFbOnOk;
+
 		public TournamaniaGenericPopup AsConnectToFbInfo()
 		{
 			// The sign-in invitation reuses the ShowWinBig content state.
@@ -99,10 +104,9 @@ namespace BRITEVEX.Tournamania.View
 			{
 				bitmapTextNode.TextLineRenderer.Text = _txtFBConnect.GetVisualText();
 			}
-			// This handler is added after the constructor's close handler, so a click both closes
-			// the popup and raises ConnectToFacebook. Calling this method twice on one instance
-			// raises the event twice per click.
-			_okBtn.Clicked += () => ConnectToFacebook();
+			// The constructor's handler runs after the close handler, so a click both closes
+			// the popup and raises ConnectToFacebook once, however often this method is called.
+			_connectToFbOnOk = true;
 			return this;
 		}
 
