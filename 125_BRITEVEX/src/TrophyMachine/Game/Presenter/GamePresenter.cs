@@ -350,13 +350,13 @@ namespace BRITEVEX.TrophyMachine.Game.Presenter
         }
 
         /// <summary>
-        /// Spin button stays locked until the info presenter completes.
+        /// Spin button stays locked until the info presenter completes, and after it once the game is closing.
         /// </summary>
         private async Task InfoPopupClosed(TrophyMachineInfoScreenPresenter infoPresenter)
         {
             await infoPresenter.Observe();
 
-            _gameView.SpinButtonLocked = false;
+            _gameView.SpinButtonLocked = _winningScreenShowing;
         }
 
         private async void OnCloseButtonClicked()
@@ -376,6 +376,7 @@ namespace BRITEVEX.TrophyMachine.Game.Presenter
             // Guard so the closing screen is requested only once from the close button, a spin end
             // or a win line callback.
             if (_winningScreenShowing) return;
+            _winningScreenShowing = true;
             // If info was opened, wait for it to close before completing.
             if (_infoPresenter != null)
             {
@@ -383,7 +384,6 @@ namespace BRITEVEX.TrophyMachine.Game.Presenter
             }
             _gameView.PauseAnimations(); //Because the info popup may also have canceled the animation, we pause it again. 
             Complete();
-            _winningScreenShowing = true;
         }
 
         private async Task<Unit> HandleSpinStop(bool autoSpin)
