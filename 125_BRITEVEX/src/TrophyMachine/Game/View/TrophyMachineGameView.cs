@@ -273,22 +273,28 @@ namespace BRITEVEX.TrophyMachine.Game.View
         public async Task AnimateMultiplierStart(int multiplierCountValue, CancellationToken token)
         {
             // While this flag is set, the close button is ignored so the screen cannot close
-            // mid-animation. It is cleared only when the animation completes; if the animation
-            // throws, it stays set.
+            // mid-animation. It is cleared when the animation ends, whether it completes or
+            // throws.
             _isMultiplierAnimationVisible = true;
-            await SetMultiplierProgress(multiplierCountValue);
-            var builder = CreateParallelAnimationBuilder();
-            
-            var tasks = new List<Task>();
-            // Both nodes are forced back to "default" before waiting on the start transition, so
-            // the transition plays from a known state.
-            builder.State.ChangeState("mainSceneContainer", DefaultState, false);
-            builder.State.ChangeState("multiplierBar", DefaultState, false);
-            builder.State.WaitState("mainSceneContainer", "defaultToMultiplierStart");
-            builder.State.WaitState("multiplierBar", "defaultToMultiplierStart");
-            tasks.Add(PlayAnimation(builder.Build(), token));
-            await Task.WhenAll(tasks);
-            _isMultiplierAnimationVisible = false;
+            try
+            {
+                await SetMultiplierProgress(multiplierCountValue);
+                var builder = CreateParallelAnimationBuilder();
+                
+                var tasks = new List<Task>();
+                // Both nodes are forced back to "default" before waiting on the start transition, so
+                // the transition plays from a known state.
+                builder.State.ChangeState("mainSceneContainer", DefaultState, false);
+                builder.State.ChangeState("multiplierBar", DefaultState, false);
+                builder.State.WaitState("mainSceneContainer", "defaultToMultiplierStart");
+                builder.State.WaitState("multiplierBar", "defaultToMultiplierStart");
+                tasks.Add(PlayAnimation(builder.Build(), token));
+                await Task.WhenAll(tasks);
+            }
+            finally
+            {
+                _isMultiplierAnimationVisible = false;
+            }
         }
         
         public async Task AnimateMultiplierToDefault(CancellationToken token)
@@ -311,18 +317,24 @@ namespace BRITEVEX.TrophyMachine.Game.View
         public async Task AnimateMultiplierStop(int multiplicationValue, CancellationToken token)
         {
             _isMultiplierAnimationVisible = true;
-            var builder = CreateParallelAnimationBuilder();
+            try
+            {
+                var builder = CreateParallelAnimationBuilder();
 
-            var tasks = new List<Task>();
-            // The same "X{n}" text is written to both the bar label and RealValue. Example: 5
-            // becomes "X5".
-            _multiplierValueTxt.TextRenderer.Text = string.Format(MultiplierStartCharacter, multiplicationValue);
-            _realValue.TextRenderer.Text = string.Format(MultiplierStartCharacter, multiplicationValue);
-            builder.State.WaitState("mainSceneContainer", "defaultToMultiplierStop");
-            builder.State.WaitState("multiplierBar", "defaultToMultiplierStop");
-            tasks.Add(PlayAnimation(builder.Build(), token));
-            await Task.WhenAll(tasks);
-            _isMultiplierAnimationVisible = false;
+                var tasks = new List<Task>();
+                // The same "X{n}" text is written to both the bar label and RealValue. Example: 5
+                // becomes "X5".
+                _multiplierValueTxt.TextRenderer.Text = string.Format(MultiplierStartCharacter, multiplicationValue);
+                _realValue.TextRenderer.Text = string.Format(MultiplierStartCharacter, multiplicationValue);
+                builder.State.WaitState("mainSceneContainer", "defaultToMultiplierStop");
+                builder.State.WaitState("multiplierBar", "defaultToMultiplierStop");
+                tasks.Add(PlayAnimation(builder.Build(), token));
+                await Task.WhenAll(tasks);
+            }
+            finally
+            {
+                _isMultiplierAnimationVisible = false;
+            }
         }
 
         /// <summary>
@@ -549,6 +561,7 @@ namespace BRITEVEX.TrophyMachine.Game.View
         {
             _spinBtn.Clicked -= SpinBtnOnClicked;
             _spinBtn.TouchEvent -= SpinBtnTouchEvent;
+            _infoBtn.Clicked -= InfoBtnOnClicked;
             _closeBtn.Clicked -= CloseBtnOnClicked;
             Game.Platform.Keyboard.KeyDown -= KeyboardOnKeyDown;
 
