@@ -103,11 +103,15 @@ namespace BRITEVEX.TrophyMachine.InfoScreen.Presenter
             var sprite = _interactor.GetInfoPageSprite(index);
             _view.SetPageInfoSprite(sprite);
 
-            // Returns early at page 0, so if InfoPageCount is 1 the next arrow stays enabled,
-            // though OnNextButtonClicked will not advance.
+            // Returns early at page 0, after also disabling the next arrow when page 0 is the
+            // last page.
             if (index == 0)
             {
                 _view.SetEnablePrevButton(false);
+                if (index == (_config.InfoPageCount - 1))
+                {
+                    _view.SetEnableNextButton(false);
+                }
                 return;
             }
 
