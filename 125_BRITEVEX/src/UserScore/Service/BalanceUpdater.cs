@@ -17,6 +17,7 @@ namespace BRITEVEX.UserScore.Service
         public BalanceUpdater(IBalance balance)
         {
             _balance = balance;
+            Duration = DefaultDuration;
             _balance.Changed += OnBalanceChanged;
         }
 
