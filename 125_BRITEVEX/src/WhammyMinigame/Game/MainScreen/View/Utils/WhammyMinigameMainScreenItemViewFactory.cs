@@ -32,13 +32,15 @@ namespace BRITEVEX.WhammyMinigame.Game.MainScreen.View.Utils
             var resultView = _uiFactory.CreateAndInitialize<WhammyMinigameMainScreenItemView>(token);
                         
             resultView.SetModel(model);
-            // Cancellation is checked only before loading starts; a cancel during the load still
-            // sets the image.
+            // Cancellation is checked before loading starts and again after it; a cancel during the
+            // load leaves the image unset.
             if (token.IsCancellationRequested)
                 return resultView;
             
             var assetUrl = _benefitsAssetProvider.GetRewardAssetUrl(model.Rewards.AssetName);
             var image = await _loadImageCommand.Execute(assetUrl);
+            if (token.IsCancellationRequested)
+                return resultView;
             
             // image may be null when loading fails; it is passed through unchanged.
             resultView.SetImage(image);
