@@ -3,6 +3,7 @@ using System.Linq;
 using BonusGame.Api.Model.Dto.V1;
 using Monosyne.Ext;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using SF.Common.Model;
 using BRITEVEX.SkuHandler.API.Builder;
 using BRITEVEX.SkuHandler.API.Dto;
@@ -75,9 +76,11 @@ namespace BRITEVEX.WhammyMinigame.Game.Service.Builder
             var defaultInfo = new {active = true, feature = -1, selected = false};
             // Fields missing from the item info fall back to active true, feature -1 and selected
             // false.
-            var info = JsonConvert.DeserializeAnonymousType(itemDto.info.ToString(), defaultInfo);
+            var info = JObject.Parse(itemDto.info.ToString());
 
-            var gameInfo = new GameItemInfo(info.active, info.feature, info.selected);
+            var gameInfo = new GameItemInfo(info.Value<bool?>("active") ?? defaultInfo.active,
+                info.Value<int?>("feature") ?? defaultInfo.feature,
+                info.Value<bool?>("selected") ?? defaultInfo.selected);
             return new GameItem(itemDto.itemId, gameInfo);
         }
 
@@ -140,7 +143,7 @@ namespace BRITEVEX.WhammyMinigame.Game.Service.Builder
             var definer = new { simpleValues = new { assetId = string.Empty}};
             var result = JsonConvert.DeserializeAnonymousType(info.ToString(), definer);
 
-            return result.simpleValues.assetId;
+            return result.simpleValues?.assetId ?? string.Empty;
         }
         
         private static double GetRewardValue(WhammyMinigameRewardType type, RewardDto dto)
