@@ -61,6 +61,7 @@ namespace BRITEVEX.WhammyMinigame.Monitoring.Recovery.Presenter
         protected override void OnDispose()
         {
             _interactor.RecoveryTriggered -= OnRecoveryTriggered;
+            _interactor.GameTriggered -= OnGameTriggered;
         }
     }
 }
