@@ -25,6 +25,8 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer
     {
         private readonly string _assetsTag;
         private double _secondCurrencyBalance;
+        private readonly ISecondCurrencyBalanceService _secondCurrencyBalanceService;
+        private readonly CurrencyId _currencyId;
 
         public override string HolderId => "FeatureTopMostHolder";
         public override string AssetTag => _assetsTag;
@@ -36,8 +38,10 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer
             : base(miniGameSceneProvider, actionFactory, inputProcessorFactory, bonusGameServiceApi, executionStrategies, sceneFactory, animationPlayerFactory)
         {
             _assetsTag = assetsTag;
-            // The balance is read once when the configuration is built, and every later container
-            // uses this value.
+            _secondCurrencyBalanceService = secondCurrencyBalanceService;
+            _currencyId = currencyId;
+            // The balance is read when the configuration is built, and read again for each
+            // new container.
             _secondCurrencyBalance = secondCurrencyBalanceService.GetCurrencyBalance(currencyId);
         }
 
@@ -47,6 +51,7 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer
         /// </summary>
         protected override IMiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto> GetBonusGameContainer(BonusGameData bonusGameData, object additionalInfo)
         {
+            _secondCurrencyBalance = _secondCurrencyBalanceService.GetCurrencyBalance(_currencyId);
             var container =
                 new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, CubsAndJoeysWheelBonusStartModel,
                     CubsAndJoeysWheelBonusClickModel>(new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto,
