@@ -23,6 +23,7 @@ namespace BRITEVEX.WheelFreeSpins.BonusGameContainer.Builders
         /// </summary>
         private readonly bool _isWithExternalWheelWinAnimation;
         private FreeSpinsWheelBonusStartModel _bonusStartDto;
+        private FreeSpinsWheelBonusStartModel _lastPreviewStartDto;
 
         public FreeSpinsWheelBonusActionBuilder(bool isWithExternalWheelWinAnimation)
         {
@@ -72,9 +73,9 @@ namespace BRITEVEX.WheelFreeSpins.BonusGameContainer.Builders
             animation.State.ChangeState("btn_start", "dis");
 
             // With no active game fields the first inner wheel value is shown; otherwise the text
-            // is the count of fields, e.g. fields {2,5,7} show "3". This reads the held start
-            // model, so a start or restore must come before each click response.
-            var winText = dto.RewardDataDto.GameFields.IsNullOrEmpty() ? _bonusStartDto.ValuesOnInnerWheel[0] : dto.RewardDataDto.GameFields.Length.ToString();
+            // is the count of fields, e.g. fields {2,5,7} show "3". This reads the start model of
+            // the last start or restore, which is kept across click responses.
+            var winText = dto.RewardDataDto.GameFields.IsNullOrEmpty() ? _lastPreviewStartDto.ValuesOnInnerWheel[0] : dto.RewardDataDto.GameFields.Length.ToString();
             animation.Text.ChangeText("winTxt", winText);
             animation.Sound.PlaySound("win_sector_sound", false);
             // A sector id of -1 means no outer wheel item was selected, so there is no wild marker
@@ -165,6 +166,7 @@ namespace BRITEVEX.WheelFreeSpins.BonusGameContainer.Builders
         protected virtual IAnimationBuilder ShowGamePreview(FreeSpinsWheelBonusStartModel dto, IActionFactoryContainer actionFactoryContainer)
         {
             _bonusStartDto = dto;
+            _lastPreviewStartDto = dto;
 
             var animation = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder.CreateSeries(actionFactoryContainer);
 
