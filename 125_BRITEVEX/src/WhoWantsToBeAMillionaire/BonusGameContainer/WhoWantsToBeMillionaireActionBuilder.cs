@@ -311,8 +311,8 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
                 {
                     // The model here already points at the next question. The outro above used
                     // QuestionId, and the intro uses QuestionId + 1.
-                    int questionId = dto.DataModel.QuestionId + 1;
-                    builder.State.WaitState("questions", $"questions_{questionId}_intro");
+                    int questionId = dto.DataModel.QuestionId;
+                    builder.State.WaitState("questions", $"questions_{questionId}_outro");
                     IntroQuestionnaireAnimation(dto.DataModel, builder);
                     IntroHelpItemsAnimation(dto.DataModel, builder);
                     ChooseHelpItemAnimation(dto.DataModel, builder);
