@@ -57,6 +57,11 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
             using (var registration = token.Register(() => { taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.None)); }))
             {
                 var userChoice = await taskCompletionSource.Task;
+                foreach (var interactButton in interactButtons)
+                {
+                    interactButton.TouchEvent -= subscribeAction;
+                }
+
                 return GetActualUserChoice(userChoice);
             }
         }
