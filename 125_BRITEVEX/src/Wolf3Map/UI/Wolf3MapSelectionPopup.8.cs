@@ -55,9 +55,14 @@ namespace BRITEVEX.Wolf3Map.UI
                 var itemControl2 = winItem2._firstElement._clickControl;
 
 
-                // This handler is never removed, so every later state change of that control runs
-                // completed again.
-                itemControl2.OnStateChanged += (a) => completed();
+                // This handler removes itself after the first state change of that control, so
+                // completed runs once.
+                void OnItemControl2StateChanged(BaseState a)
+                {
+                    itemControl2.OnStateChanged -= OnItemControl2StateChanged;
+                    completed();
+                }
+                itemControl2.OnStateChanged += OnItemControl2StateChanged;
 
                 // Both items are made visible and their clickables hidden before the state events
                 // are posted, so that the hide and show transitions are drawn.
