@@ -47,7 +47,7 @@ namespace BRITEVEX.XHunt.Arena.View.Utils
 
             // The icon has to exist for this exact prize and SKU pair; any gap in the nested
             // lookup logs an error and yields no view.
-            if(data.IconsData == null || !data.IconsData.ContainsKey(prize) || data.IconsData[prize].Data == null ||
+            if(data.IconsData == null || !data.IconsData.ContainsKey(prize) || data.IconsData[prize]?.Data == null ||
                !data.IconsData[prize].Data.ContainsKey(skuModel))
             {
                 Log.Error("incorrect IconsData");
