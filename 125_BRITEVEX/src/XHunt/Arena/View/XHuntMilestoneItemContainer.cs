@@ -75,8 +75,10 @@ namespace BRITEVEX.XHunt.Arena.View
 		public AbstractNode Node => _scrolItemContainer;
 		public void SetData(TrailMilestoneViewData data, int tag)
 		{
-			// Only the list is cleared; prize views added by an earlier call stay as children of
-			// the place nodes.
+			// Prize views added by an earlier call are taken off the place nodes before the list
+			// is cleared.
+			for (var i = 0; i < _milestoneItems.Count; i++)
+				(i == 0 ? _scrolItemPlace : _scrolItemPlace2).RemoveChild(_milestoneItems[i]);
 			_milestoneItems.Clear();
 			ViewData = data;
 			SetDotIcon(data.BgIcon);
