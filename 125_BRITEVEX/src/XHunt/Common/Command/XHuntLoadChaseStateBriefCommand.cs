@@ -34,6 +34,7 @@ namespace BRITEVEX.XHunt.Common.Command
         public async Task<XHuntChaseStateBrief> Execute(string chaseId, bool forceUpdate, CancellationToken stopToken)
         {
             AsyncSemaphore semaphore;
+            var acquired = false;
             // One semaphore per chase id, created lazily under a lock on the shared map so two
             // callers never create separate semaphores for the same chase.
             lock (_stateBriefStorage.Semaphores)
@@ -50,6 +51,7 @@ namespace BRITEVEX.XHunt.Common.Command
                 // Held across the cache check and the fetch, so a second caller waits and then
                 // reads the value the first one stored instead of fetching again.
                 await semaphore.ProperWaitAsync(stopToken);
+                acquired = true;
 
                 if (_stateBriefStorage.HasChaseDto(chaseId) && !forceUpdate)
                 {
@@ -81,9 +83,9 @@ namespace BRITEVEX.XHunt.Common.Command
             }
             finally
             {
-                // Runs on every path, including when cancellation happened before the semaphore
-                // was taken.
-                semaphore.Release();
+                // Runs on every path, but releases only when the semaphore was actually taken.
+                if (acquired)
+                    semaphore.Release();
             }
         }
     }
