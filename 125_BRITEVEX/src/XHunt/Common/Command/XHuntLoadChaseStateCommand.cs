@@ -62,7 +62,7 @@ namespace BRITEVEX.XHunt.Common.Command
             if (stopToken.IsCancellationRequested)
                 return null;
     
-            if (stopToken.IsCancellationRequested)
+            if (chaseDto == null || stopToken.IsCancellationRequested)
                 return null;
 
             // Bundles are loaded even when a cached state will be reused, because the cache check
