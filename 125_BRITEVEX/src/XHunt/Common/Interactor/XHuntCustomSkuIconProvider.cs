@@ -164,7 +164,15 @@ namespace BRITEVEX.XHunt.Common.Interactor
             // Null entries and cache hits carry no task and are not awaited.
             await Task.WhenAll(pairs.Where(p => (p?.Item2 != null)).Select(p => p.Item2));
 
-            if (token.IsCancellationRequested) return null;
+            if (token.IsCancellationRequested)
+            {
+                // Downloaded streams still go to the disposable storage so they are released.
+                foreach (var p in pairs)
+                {
+                    if (p?.Item2?.Result != null) _storage.Add(p.Item2.Result);
+                }
+                return null;
+            }
 
             var assets = new List<XHuntAssetInfo>();
             var indexCounter = -1;
