@@ -26,8 +26,13 @@ namespace BRITEVEX.XHunt.Payments.Presenter
             _overlay.ShowOverlay();
             // A thrown load is reported as not loaded and not purchased, which makes the parent
             // show its generic error.
-            Observable.FromAsync(() => _interactor.Load(DisposeToken)).Then(Complete, DisposeToken).Catch(_ =>
+            Observable.FromAsync(() => _interactor.Load(DisposeToken)).Then(result =>
             {
+                _overlay.HideOverlay();
+                Complete(result);
+            }, DisposeToken).Catch(_ =>
+            {
+                _overlay.HideOverlay();
                 Complete(new XHuntPaymentLoadingResult(false, false));
                 return;
             }, Unit.Nothing, DisposeToken);
