@@ -23,6 +23,7 @@ namespace BRITEVEX.XHunt.Payments.View
         private readonly Game _game;
         private readonly SpriteFrameSheetReferenceNode _backgroundNode;
         private readonly SpriteFrameSheetReferenceNode _dotBackgroundNode;
+        private XHuntPaymentRewardViewModel _boundModel;
 
         public ControlNode _bgPlaceholder;
         public ControlNode _rewardsFreePlaceholder;
@@ -63,6 +64,12 @@ namespace BRITEVEX.XHunt.Payments.View
             _backgroundNode.SetSpriteFrameSheet(model.PrizeBackground);
             _rewardsPrizeFreeTxt.TextRenderer.Text = model.Data.Text;
 
+            if (_boundModel != null && _boundModel.Data.Icon != null)
+            {
+                _rewardsFreePlaceholder.RemoveChild(_boundModel.Data.Icon);
+            }
+            _boundModel = model;
+
             if (model.Data.Icon != null)
             {
                 var frameSize = _rewardsFreePlaceholder.BoundingRect;
@@ -71,8 +78,8 @@ namespace BRITEVEX.XHunt.Payments.View
                 // one. For example, a 100x50 frame and a 50x50 icon give scale 2.
                 float scale = System.Math.Max(frameSize.Width /(float)spriteSize.Width, frameSize.Height/ (float) spriteSize.Height);
                 
-                // The icon node comes from the model and is added on each bind; a reused item
-                // keeps any icon added before.
+                // The icon node comes from the model and is added on each bind; the icon of the
+                // previously bound row is removed above.
                 _rewardsFreePlaceholder.AddChild(model.Data.Icon);
                 model.Data.Icon.TransformModel.Scale = new Vector2D(scale, scale);
             }
