@@ -35,6 +35,7 @@ namespace BRITEVEX.XHunt.RewardNotification.Common.Presenter
         private readonly IXHuntMachineActivityListener _machineActivityListener;
         private readonly IDelayWrapper _delayWrapper;
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+        private bool _isProcessing;
 
         public XHuntNotificationsListenerPresenter(
             [NotNull] IXHuntRewardNotificationListener notificationListener,
@@ -64,9 +65,9 @@ namespace BRITEVEX.XHunt.RewardNotification.Common.Presenter
         }
 
         /// <summary>
-        /// Async void, so it can be re-entered from the add subscription and BecomeIdle while an
-        /// earlier run is still awaiting a child; the loop checks HasNewReward each time, so a
-        /// reward is dequeued only once.
+        /// Async void, so it can be called from the add subscription and BecomeIdle while an
+        /// earlier run is still awaiting a child; such a call returns at once and the running loop
+        /// picks up the new reward, since it checks HasNewReward each time.
         /// </summary>
         private async void ProcessRewardsInternal()
         {
@@ -84,6 +85,12 @@ namespace BRITEVEX.XHunt.RewardNotification.Common.Presenter
             if (!_viewContext.CanViewContextShow)
                 return;
 
+            if (_isProcessing)
+                return;
+
+            _isProcessing = true;
+            try
+            {
             while (_notificationListener.HasNewReward)
             {
                 // The reward is dequeued before the branches, so a step that matches no branch
@@ -120,6 +127,11 @@ namespace BRITEVEX.XHunt.RewardNotification.Common.Presenter
                 // if the presenter was aborted while waiting present should not be started
                 if (Completed)
                     return;
+            }
+            }
+            finally
+            {
+                _isProcessing = false;
             }
         }
 
