@@ -81,7 +81,7 @@ namespace BRITEVEX.XHunt.RewardNotification.MilestoneReward.Presenter
 
             // With a pass, both tracks can be shown. The free prize always takes slot 1 when it
             // exists, and a paid-only reward moves into slot 1.
-            if (_rewardViewModel.HasPass)
+            if (_rewardViewModel.HasPass && (free || paid))
             {
                 if (free && paid)
                 {
@@ -96,8 +96,7 @@ namespace BRITEVEX.XHunt.RewardNotification.MilestoneReward.Presenter
                 }
                 else
                 {
-                    // This branch also runs when the list is empty. paidReward is then null, and
-                    // InitializeReward dereferences it.
+                    // This branch runs only when a paid prize exists, so paidReward is set.
                     _milestoneRewardPopup.SetPrizesCount(1);
                     InitializeReward(paidReward, 1);
                 }
@@ -163,11 +162,11 @@ namespace BRITEVEX.XHunt.RewardNotification.MilestoneReward.Presenter
         }
 
         /// <summary>
-        /// Errors anywhere in the chain are swallowed, and the presenter is not completed from
-        /// here.
+        /// Errors anywhere in the chain are swallowed, and the presenter completes with false.
         /// </summary>
         private Task<Unit> OnError(System.Exception e)
         {
+            Complete(false);
             return CompletedTask;
         }
 
