@@ -30,6 +30,12 @@ namespace BRITEVEX.XHunt.Triggers.Presenter
             _overlay.ShowOverlay();
 
             Observable.FromAsync(() => _interactor.Load(DisposeToken))
+                .Then(result =>
+                {
+                    if (!result)
+                        _overlay.HideOverlay();
+                    return result;
+                }, DisposeToken)
                 .Then(Complete, DisposeToken)
                 .Catch(OnException, DisposeToken);
             
