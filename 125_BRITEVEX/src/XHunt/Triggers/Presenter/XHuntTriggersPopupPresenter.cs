@@ -82,13 +82,15 @@ namespace BRITEVEX.XHunt.Triggers.Presenter
         
             
         /// <summary>
-        /// If the assets failed to load, this returns at once and the overlay is not hidden on this
-        /// path.
+        /// If the assets failed to load, this hides the overlay and returns at once.
         /// </summary>
         private async Task<Unit> ShowPopup(bool assetLoaded)
         {
             if (!assetLoaded)
+            {
+                _overlay.HideOverlay();
                 return Monosyne.Unit.Nothing;
+            }
 
             _view.SetBackground(_interactor.TriggersBackgroundAssetUrl);
 
@@ -104,7 +106,7 @@ namespace BRITEVEX.XHunt.Triggers.Presenter
             AddChild<XHuntArenaHeaderPresenter, IXHuntArenaHeaderView, XHuntArenaHeaderParameters>(_view.Header,headerParams);
             AddChild<XHuntTriggersScrollPresenter, IXHuntTriggersScrollView>(_view.TriggersScroll);
             AddChild<XHuntTriggersBottomPanelPresenter, IXHuntTriggersBottomPanelView>(_view.BottomPanel);
-            // The overlay is hidden only after all three child presenters have been added, just
+            // On this path the overlay is hidden only after all three child presenters have been added, just
             // before the modal is shown.
             _overlay.HideOverlay();
             
