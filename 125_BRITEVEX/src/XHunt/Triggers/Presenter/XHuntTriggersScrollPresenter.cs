@@ -53,6 +53,7 @@ namespace BRITEVEX.XHunt.Triggers.Presenter
         /// </summary>
         private Task<Unit> OnException(Exception ex)
         {
+            Log.Error("Failed to load trigger view data: " + ex);
             Complete();
             return Task.FromResult(Unit.Nothing);
         }
