@@ -41,6 +41,7 @@ namespace BRITEVEX.XHunt.Widget.Bootstrap
     protected override void OnDispose()
     {
       _observableViewContext.ViewContextChanged -= OnViewContextReady;
+      DisposeWidget();
     }
 
     private void OnViewContextReady()
