@@ -15,8 +15,7 @@ namespace BRITEVEX.Machines.Games.Game040.Slot
         public SpinovationsIconModel(AbstractNode icons, AbstractNode soundsScene, SlotParams parameters, IIconNameConvention nameConvention, string animationName, int reelCount) 
             : base(icons, soundsScene, nameConvention, animationName, 33)
         {
-            // This array has one slot per reel. Writing to index i*2 goes out of range for any i
-            // at or above reelCount/2 when a node with that id is found.
+            // This array has one slot per reel. Each reel's scatter node is stored at its own index.
             _scatterIcons = new ReferenceNode[reelCount];
 
             _scatterIconIndex = parameters.ScatterIcons[0];
@@ -25,7 +24,7 @@ namespace BRITEVEX.Machines.Games.Game040.Slot
             {
                 var scatterNode = icons.FindById<ControlNode>(string.Format("anim_1_{0}", i));
                 if (scatterNode != null)
-                    _scatterIcons[i * 2] = WrapIcon(scatterNode);
+                    _scatterIcons[i] = WrapIcon(scatterNode);
             }
         }
 
