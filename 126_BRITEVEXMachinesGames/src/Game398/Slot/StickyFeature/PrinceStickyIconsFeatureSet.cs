@@ -19,17 +19,20 @@ namespace BRITEVEX.Machines.Games.Game398.Slot.StickyFeature
         }
 
         /// <summary>
-        /// With ConditionMode.And the feature runs only when the base detector and all three free
-        /// spin detectors match together.
+        /// The feature runs when the base detector matches together with any of the three free
+        /// spin detectors, so on every spin of a free spins round.
         /// </summary>
         protected override FeatureDetectorBase CreateFeatureDetector()
         {
             return new CompositeFeatureDetector(new FeatureDetectorBase[]
             {
                 base.CreateFeatureDetector(),
-                new IsFirstFreeSpinFeatureDetector(),
-                new IsFreeSpinsFeatureDetector(),
-                new IsLastFreeSpinFeatureDetector()
+                new CompositeFeatureDetector(new FeatureDetectorBase[]
+                {
+                    new IsFirstFreeSpinFeatureDetector(),
+                    new IsFreeSpinsFeatureDetector(),
+                    new IsLastFreeSpinFeatureDetector()
+                }, ConditionMode.Or)
             }, ConditionMode.And);
         }
 
