@@ -174,7 +174,7 @@ namespace BRITEVEX.Machines.Games.Game443
             new []{1},
             false),
             new StoppedReelSoundOnStopAnticipatorPresenter(new int[]{1}),
-            new StoppedReelSoundOnBounceAnticipatorPresenter(new int[1])
+            new StoppedReelSoundOnBounceAnticipatorPresenter(new int[]{1})
             });
 
             #region features
