@@ -187,6 +187,7 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.AnimationComponents
             IActionBuilder result = QuickSeriesActionBuilder.CreateActionBuilder();
             if (_wonJackpotData != null && _wonJackpotData.Count > 0)
             {
+                List<PersonalJackpotShowPopupEventInfo> shownJackpotData = _wonJackpotData;
                 for (var i = 0; i < _wonJackpotData.Count; i++)
                 {
                     result.Add(new ShowPopupAction(
@@ -203,7 +204,7 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.AnimationComponents
                     _eventBusService.PublishSimple(
                         "InternalSlot",
                         "PersonalJackpots.CloseAllPopups");
-                    _wonJackpotData.Clear();
+                    shownJackpotData.Clear();
                 }, true));
             }
 
