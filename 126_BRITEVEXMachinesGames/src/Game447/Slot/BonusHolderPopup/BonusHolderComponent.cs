@@ -272,17 +272,21 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.BonusHolderPopup
         private async void ShowHolderPopup()
         {
             // Showing is cancelled when the component is either stopped or disposed.
-            var token = CancellationTokenSource.CreateLinkedTokenSource(StopToken, DisposeToken).Token;
+            var tokenSource = CancellationTokenSource.CreateLinkedTokenSource(StopToken, DisposeToken);
+            var token = tokenSource.Token;
             var showBehavior = ShowingBehaviors<AbstractNode>
                 .SnapshotBackShowingBehavior()
                 .ConfigureFade(settings => settings.FadeCoefficient = 0.1f);
             var operation = await this.ShowPopup(_popup
                 .Initialize(GameEnvironment.SlotEventDispatcher, JackpotWinAnimForBonusPattern), GlobalViewContext, showBehavior, token);
+            tokenSource.Dispose();
 
             if (!IsControllerAlive)
             {
                 _popup.Closed -= OnPopupClosed;
                 _popup.Opened -= OnPopupOpened;
+                _popup.DisposeIfNotNull();
+                _popup = null;
                 
                 Log.Error("Popup can't be show");
                 return;
