@@ -70,11 +70,14 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.BottomPanel
         {
             base.OnInitialize();
             // The subscription is kept in _subscriptions so OnDispose can release it.
-            _subscriptions.Add(
-                _eventBusSubscriber.Subscribe<object>(
-                    "BRITEVEX.BonusGame",
-                    "BonusGameFinishedWithPrize",
-                    BonusGameFinishedWithPrize));
+            if (_eventBusSubscriber != null)
+            {
+                _subscriptions.Add(
+                    _eventBusSubscriber.Subscribe<object>(
+                        "BRITEVEX.BonusGame",
+                        "BonusGameFinishedWithPrize",
+                        BonusGameFinishedWithPrize));
+            }
         }
 
         protected override void OnStart()
