@@ -166,6 +166,10 @@ namespace BRITEVEX.Machines.Games.Game466.Slot.OpenSesameFreeSpinsFeature.GameFi
             {
                 // Copied so each lambda captures its own field index instead of the loop variable.
                 int currentGameFieldIndex = gameFieldIndex;
+                if (featureDto.GameFieldsData[currentGameFieldIndex] == null)
+                {
+                    continue;
+                }
                 // A count of zero or less shows an empty counter instead of a number.
                 var fsCount = featureDto.GameFieldsData[currentGameFieldIndex].FsCount > 0 ?
                     featureDto.GameFieldsData[currentGameFieldIndex].FsCount.ToString() : string.Empty;
