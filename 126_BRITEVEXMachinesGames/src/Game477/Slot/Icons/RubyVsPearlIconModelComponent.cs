@@ -45,6 +45,7 @@ namespace BRITEVEX.Machines.Games.Game477.Slot.Icons
             // component's default remains.
             this._autoHideTimer = new GameTimer(5 * 1000, GameTimer.TimerMode.OneShot);
             this._autoHideTimer.Elapsed += this.OnTimerEnd;
+            this._autoHideTimer.Start();
 
             // Subscribe before publishing the request so the reply cannot be missed.
             this._subscription = this._eventBusService.SubscribeDeserializableData<SocialLiftRoomStateDto>(
