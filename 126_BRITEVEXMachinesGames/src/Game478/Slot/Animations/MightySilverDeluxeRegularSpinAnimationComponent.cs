@@ -69,7 +69,10 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.Animations
             // icon animation or a parallel group of them; any other result leaves the panel as it
             // is.
             if (wildFeatureAnimation is PlayIconAnimationAction || wildFeatureAnimation is ParallelInterval)
+            {
                 featureActionBuilder.Add(GetDisableBottomPanelAction());
+                featureActionBuilder.Add(wildFeatureAnimation);
+            }
 
             return featureActionBuilder.Build();
         }
