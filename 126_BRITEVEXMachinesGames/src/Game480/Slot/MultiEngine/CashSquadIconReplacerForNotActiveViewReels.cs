@@ -34,6 +34,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.MultiEngine
         && iconReplaceContext.SpinResponse.Spin.NextSpinWillBeFirstFreeSpin)
       {
         CorrectReels(iconReplaceContext);
+        wasIconsReplaced = true;
       }
       
       return wasIconsReplaced;
