@@ -29,8 +29,9 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.MultiEngine
 
     private void OnFreeSpinsBegin(SpinResponseEx obj)
     {
-      // Subscribes again on every free-spin start, so each start needs a matching stop, or the
-      // handlers would be attached twice.
+      // Detaches first, so a start without a matching end (the component stopped during free
+      // spins) does not attach the handlers twice.
+      OnFreeSpinsEnd(obj);
       ReelEngineComponent.ReelEngines[4].ReelStarting += ReelEngineOnReelStarting;
       ReelEngineComponent.ReelEngines[4].SlotsStoped += ReelEngineOnSlotsStopped;
     }
