@@ -592,21 +592,24 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Popups
                     if (_popupsRoot != null)
                     {
                         // The node is removed with Dispose mode and then disposed again
-                        // explicitly. The field keeps its reference afterwards, so OnDispose can
-                        // reach it through DisposeIfNotNull.
+                        // explicitly. The field is then cleared, so a later teardown or OnDispose
+                        // does not reach it again.
                         _featureTopMostHolder.RemoveChild(_popupsRoot, ComponentRemoveMode.Dispose);
                         _popupsRoot.Dispose();
+                        _popupsRoot = null;
                     }
 
                     if (_startFsCoinGrabPopup != null)
                     {
                         _featureTopMostHolder.RemoveChild(_startFsCoinGrabPopup, ComponentRemoveMode.Dispose);
                         _startFsCoinGrabPopup.Dispose();
+                        _startFsCoinGrabPopup = null;
                     }
 
-                    // The holder is detached but not recreated. PrepareResource adds the same
-                    // instance back on the next run.
+                    // The holder is detached and disposed, then recreated. PrepareResource adds
+                    // the new instance on the next run.
                     Scenes.FeatureTopMost.RemoveChild(_featureTopMostHolder, ComponentRemoveMode.Dispose);
+                    _featureTopMostHolder = new ContainerNode(Scenes.FeatureTopMost.Game, 0);
                     _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "RestoreSlotLayout");
                 }
             }
