@@ -142,9 +142,9 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.ChainReaction
 
                 bool needChangeState;
                 bool needChipValueUpdate;
-                // | does not short-circuit and binds tighter than &&, so this reads as
-                // (RespinPassed == 0 or first spin) and not the last respin.
-                if (featureContext.CurrentResponse.Respin.RespinPassed == 0 | isFirstSpin && !featureContext.CurrentResponse.Respin.WasLastRespin)
+                // Same test as above: the first spin, or the start of a respin run that is not
+                // the last.
+                if (isFirstSpin || featureContext.CurrentResponse.Respin.RespinPassed == 0 && !featureContext.CurrentResponse.Respin.WasLastRespin)
                 {
                     isActiveGroup = true;
                     needChipValueUpdate = true;
