@@ -41,6 +41,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.ChainReaction
     private BetManager BetManager;
     private ScatterBucksReelInfo[] _scatterBucksReelInfos;
     private RangeFormatContainer _formatter;
+    private readonly List<ResourceReference> _presenterResources = new List<ResourceReference>();
 
     protected override void OnInitialize(IFeatureInitializeContext featureInitializeContext)
     {
@@ -346,10 +347,16 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.ChainReaction
         mainBuilder.Add(_chainReactionGoldStaticChipPresenter.Dispose());
         mainBuilder.Add(new FuncIntervalAction(() => _chainReactionGoldStaticChipPresenter = null));
       }
+      foreach (var presenterResource in _presenterResources)
+      {
+        mainBuilder.Add(new DisposeResourceAction(presenterResource));
+      }
+      _presenterResources.Clear();
       if (_featureContainer != null)
       {
         // The scene resource is disposed after the presenters, which were built from its instance.
         mainBuilder.Add(new DisposeResourceAction(_featureContainer));
+        mainBuilder.Add(new FuncIntervalAction(() => _featureContainer = null));
       }
       return mainBuilder.Build();
     }
@@ -359,6 +366,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.ChainReaction
       // Every presenter gets its own reference to the same scene resource and puts its copies into
       // the given holder.
       var controllerReferenceResource = featureBuilderViewInfo.GetResourceReferenceByPath("slot/popups/ChainReaction/scene.object");
+      _presenterResources.Add(controllerReferenceResource);
       var gameFieldPresenter = new GameFieldPresenter(
         new ByIconLocationPositionProvider(actionFeatureContext.PositionOnReelsDto),
         featureHolder,
