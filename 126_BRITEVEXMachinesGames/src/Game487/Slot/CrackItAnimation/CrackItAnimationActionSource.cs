@@ -68,7 +68,10 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.CrackItAnimation
             IActionFeatureContext featureContext)
         {
             IActionBuilder actionBuilder = SeriesActionBuilder.CreateActionBuilder();
-            actionBuilder.Add(Dispose(featureBuilderViewInfo, featureContext));
+            if (GameFieldPresentersAreInitialized())
+            {
+                actionBuilder.Add(Dispose(featureBuilderViewInfo, featureContext));
+            }
             if (_featureContainer != null)
             {
                 actionBuilder.Add(new DisposeResourceAction(_featureContainer));
