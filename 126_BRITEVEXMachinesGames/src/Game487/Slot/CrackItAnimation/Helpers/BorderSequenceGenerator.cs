@@ -437,7 +437,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.CrackItAnimation.Helpers
                 {
                     this._checkedIconList.Add(icon);
                     this.SearchBottom(region, icon);
-                    return false;
+                    return true;
                 }
 
                 // Closing at the start cell adds its bottom and left edges, which finishes the
