@@ -46,7 +46,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.RespinFeature
             {
                 actionBuilder1.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.StateMachine.ChangeStateAction("show0", (Func<BaseState>)(() => this.Explosion.StateMachine), false));
                 actionBuilder1.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.DelayAction(1200f));
-                actionBuilder2.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.Text.ChangeTextAction(respinCount.ToString(), (Func<AbstractNode>)(() => this.TrggerRespinsCountTextBox), true));
+                actionBuilder2.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.Text.ChangeTextAction(triggerRespinsCount.ToString(), (Func<AbstractNode>)(() => this.TrggerRespinsCountTextBox), true));
             }
             // "salute" plays only mid-spin, when the reels are still stopping and the count equals
             // the trigger count; otherwise "show" is set straight away.
