@@ -134,8 +134,11 @@ namespace BRITEVEX.Machines.Games.Game488.Slot.WildCollectingFeature
             // current value is visible.
             resultActionBuilder.Add(new ParallelInterval(
                 new ChangeTextAction(string.Format("{0}", featureModelDto.PreviousProgressSize), () => _collectText),
-                new AddChildToHolderAction(_featureHolder, resourceReference.Instance),
-                new ChangeStateAction("default", () => _logoAnim.StateMachine)));
+                new AddChildToHolderAction(_featureHolder, resourceReference.Instance)));
+            if (_logoAnim != null)
+            {
+                resultActionBuilder.Add(new ChangeStateAction("default", () => _logoAnim.StateMachine));
+            }
             // The sound and the logo "win" state are skipped together if either node is missing.
             if (_collectSoundNode != null && _logoAnim != null)
             {
