@@ -61,8 +61,8 @@ namespace BRITEVEX.Machines.Games.Game489.Animations
 
         private void PlayFlameAnimation(FeaturesEventDto featuresEventDto)
         {
-            const string CHANELL_NAME = "FlyCoinFeature";
-            AbstractIntervalAction actionOnEvent = featuresEventDto.GetAnimationById(CHANELL_NAME, "FlyAnim");
+            const string CHANELL_NAME = "FlyChanellId";
+            AbstractIntervalAction actionOnEvent = featuresEventDto.GetAnimationById("FlyCoinFeature", "FlyAnim");
             // The animation is queued on its channel before that channel is played.
             _animationPlayer.AddInChannel(CHANELL_NAME, actionOnEvent);
             _animationPlayer.PlayChannel(CHANELL_NAME);
