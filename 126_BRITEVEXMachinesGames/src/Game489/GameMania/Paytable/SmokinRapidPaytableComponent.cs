@@ -110,6 +110,9 @@ namespace BRITEVEX.Machines.Games.Game489.GameMania.Paytable
 
                 var pages = await GetPages(_assetId);
 
+                if (!IsControllerAlive || DisposeToken.IsCancellationRequested)
+                    return;
+
                 await this.CreateAndShowPopup(LoadingOverlayFactory,
                     () => popup.WithSoundsScene(sound).WithPages(pages.ToArray()));
             }
