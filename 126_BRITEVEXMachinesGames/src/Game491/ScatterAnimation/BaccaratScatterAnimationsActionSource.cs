@@ -120,9 +120,9 @@ namespace BRITEVEX.Machines.Games.Game491.ScatterAnimation
             var isntroSeries = SeriesActionBuilder.CreateActionBuilder();
             isntroSeries.Add(AddRessouurceToHolderFunc(featureBuilderViewInfo, featureContext));
             // This sets the count so that the first ++ in the loop gives the total minus (count -
-            // 1). Example: with 10 free spins and 3 icons it starts at 8, and the icons get 9, 10
-            // and 11.
-            var freeSpins = dto.FreeSpinAmount - dto.IconAnimationInfos.Count() + 1;
+            // 1). Example: with 10 free spins and 3 icons it starts at 7, and the icons get 8, 9
+            // and 10.
+            var freeSpins = dto.FreeSpinAmount - dto.IconAnimationInfos.Count();
             foreach (var featureInfo in dto.IconAnimationInfos)
             {
                 // Item controls are named after the reel index, so two infos on the same reel
