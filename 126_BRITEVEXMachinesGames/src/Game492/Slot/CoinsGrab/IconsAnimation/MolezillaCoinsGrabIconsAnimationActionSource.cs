@@ -266,10 +266,10 @@ namespace BRITEVEX.Machines.Games.Game492.Slot.CoinsGrab.IconsAnimation
                     playPumpkinAnimActionBuilder.Add(new ChangeTextAction(_rangeFormatter.Format(_betManager.TotalBet * GetMultipliers(icon.ReelIndex,icon.IconId).First()), () => animIconTextNode));
                 }
                 
-                playPumpkinAnimActionBuilder.Add(_gameFieldPresenter.Show(iconName, icon));
-                playPumpkinAnimActionBuilder.Add(_gameFieldPresenter.PlayAndWaitAll(iconName, "show"));
-                // ShowReset follows the full "show" animation, which PlayAndWaitAll waits for.
-                playPumpkinAnimActionBuilder.Add(_gameFieldPresenter.ShowReset(iconName, icon));
+                playPumpkinAnimActionBuilder.Add(new SeriesAction(_gameFieldPresenter.Show(iconName, icon),
+                    _gameFieldPresenter.PlayAndWaitAll(iconName, "show"),
+                    // ShowReset follows the full "show" animation, which PlayAndWaitAll waits for.
+                    _gameFieldPresenter.ShowReset(iconName, icon)));
 
                 playPumpkinAnimActionBuilder.Add(new PlaySoundAction(_iconsAnimationSound));
             }
