@@ -150,10 +150,16 @@ namespace BRITEVEX.Machines.Games.Game492.Slot.CoinsGrab
                 }
             }
             
-            // Recovery never resets the accumulated state, even when the round has finished.
+            // Recovery resets the accumulated state once the round has finished.
             double finalWinAmount = _previousJackpotsWinAmount + winAmount;
             GameEnvironment.SlotEventDispatcher.Dispatch(new ManualWinAmountEvent(finalWinAmount));
             UpdateWinAmountView(finalWinAmount);
+
+            if (CurrentResponse.Respin.IsRespinFinished)
+            {
+                _previousJackpotsWinAmount = 0;
+                _wonDelayedJackpots.Clear();
+            }
         }
 
         private void UpdateWinAmountView(double winAmount)
