@@ -206,7 +206,7 @@ namespace BRITEVEX.Machines.Games.Game493.AnimationComponents
                 return new EmptyIntervalAction(0);
             }
             
-            return base.BuildRegularLineAnimation(currentResponse, previousResponse, playAnimationContext);
+            return base.BuildRegularLineAnimation(currentResponse, previousResponse, playAnimationContext, playGeneralWinAfterBonus);
         }
 
         protected override AbstractIntervalAction GetFeatureAnimationDuringReelsStart()
