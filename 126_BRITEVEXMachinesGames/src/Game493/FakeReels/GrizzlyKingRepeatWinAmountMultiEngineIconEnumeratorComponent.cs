@@ -124,9 +124,9 @@ namespace BRITEVEX.Machines.Games.Game493.FakeReels
 
         private int GetRandomFlyReplaceIconId()
         {
-            // Random.Next's upper bound is exclusive, so with length minus one the last entry is
-            // never picked; e.g. five ids give indexes 0 to 3.
-            return GrizzlyKingConstants.HiLowIconIds[_random.Next(GrizzlyKingConstants.HiLowIconIds.Length - 1)];
+            // Random.Next's upper bound is exclusive, so passing the length lets every entry be
+            // picked; e.g. five ids give indexes 0 to 4.
+            return GrizzlyKingConstants.HiLowIconIds[_random.Next(GrizzlyKingConstants.HiLowIconIds.Length)];
         }
 
         protected override bool CheckIconIdToUpdate(int iconId)
