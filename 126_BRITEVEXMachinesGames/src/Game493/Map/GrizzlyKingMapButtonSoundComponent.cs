@@ -10,6 +10,7 @@ namespace BRITEVEX.Machines.Games.Game493.Map
 	public class GrizzlyKingMapButtonSoundComponent : SlotComponentBase
 	{
 		private SoundPlayerNode _buttonSound;
+		private ButtonNode _infoButton;
 
 		protected override void OnInitialize()
 		{
@@ -18,7 +19,8 @@ namespace BRITEVEX.Machines.Games.Game493.Map
 			// The player is added to the tickable tree so it can update, and is removed again on
 			// dispose.
 			GameEnvironment.TickableObject.AddChild(_buttonSound);
-			GameEnvironment.RootScene.BfSearch<ButtonNode>("i_button").Clicked += PlayWelcomeSound;
+			_infoButton = GameEnvironment.RootScene.BfSearch<ButtonNode>("i_button");
+			_infoButton.Clicked += PlayWelcomeSound;
 		}
 
 		protected void PlayWelcomeSound()
@@ -28,6 +30,10 @@ namespace BRITEVEX.Machines.Games.Game493.Map
 
 		protected override void OnDispose()
 		{
+			if (_infoButton != null)
+			{
+				_infoButton.Clicked -= PlayWelcomeSound;
+			}
 			GameEnvironment.TickableObject.RemoveChild(_buttonSound);
 			base.OnDispose();
 		}
