@@ -118,7 +118,7 @@ namespace BRITEVEX.Machines.Games.Game498.Slot.Icons
 					// The frame offset is removed from the symbol below before the jackpot icon is
 					// replaced, so no orphaned frame symbol remains.
 					RemoveBottomFrame(symbolReels, correctionIndex);
-					ChangeBottomJackpotIcon(symbolReels, bottomCorrectionIndex, correctionIndex, sameIconId);
+					ChangeBottomJackpotIcon(symbolReels, correctionIndex, correctionIndex, sameIconId);
 				}
 			}
 		}
