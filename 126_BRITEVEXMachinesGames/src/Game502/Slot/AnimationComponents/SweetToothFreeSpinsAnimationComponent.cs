@@ -80,7 +80,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.AnimationComponents
             // only the repeat-win update runs.
             if (CurrentResponse.Respin.NextSpinWillBeRespin)
             {
-                builder.AppendBuilder(StartRespin(builder));
+                StartRespin(builder);
             }
             else
             {
@@ -119,7 +119,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.AnimationComponents
             // spin may run them twice.
             if (CurrentResponse.Respin.NextSpinWillBeRespin)
             {
-                builder.AppendBuilder(StartRespin(builder));
+                StartRespin(builder);
             }
             builder.Add(base.GetFeatureAnimationBeforeReelsStop());
             return builder.Build();
