@@ -281,6 +281,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.CoinsGrab
             double jackpotWinAmount = special.DelayedJackpotWinAmount;
 
             GetValueAndAddLightning(lightningFlow, dto, ref actualWinAmount, winAmountText, jackpotWin);
+            jackpotWinAmount += actualWinAmount;
 
             var magnitudeActions = ParallelActionBuilder.CreateActionBuilder();
             // First text update shows the delayed jackpot amount with no coins added yet; it
@@ -330,10 +331,10 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.CoinsGrab
                 magnitudeActions.Add(iterationBuilder.Build());
                 magnitudeActions.Add(CreateTextAnimation(isLastIcon, jackpotWin, winAmountText, jackpotWinAmount));
 
-                // magnitudeActions is the same builder on every pass and is built again inside
-                // AnimateIcon, so each coin's parallel step holds the text and flash actions of
-                // all earlier coins as well as its own.
+                // magnitudeActions is built inside AnimateIcon and then replaced with a fresh
+                // builder, so each coin's parallel step holds only its own text and flash actions.
                 AnimateIcon(lightningFlow, magnitudeActions, soundsLightning, icon);
+                magnitudeActions = ParallelActionBuilder.CreateActionBuilder();
             }
 
             // Clears the panel text once every coin has been counted.
