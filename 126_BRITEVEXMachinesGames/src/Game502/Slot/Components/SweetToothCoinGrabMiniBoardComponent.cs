@@ -235,6 +235,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 
             // The channel waits for the newest chip's animation state to finish before settling it
             // into the static state.
+            _animationPlayer.AddInChannel(ChannelId, new ChangeStateAction(animationState, () => currentChip.StateMachine));
             _animationPlayer.AddInChannel(ChannelId,
                 new WaitStateAction(animationState, new StateMachineSource(() => currentChip.StateMachine)));
             _animationPlayer.AddInChannel(ChannelId, new ChangeStateAction(staticState, () => currentChip.StateMachine));
