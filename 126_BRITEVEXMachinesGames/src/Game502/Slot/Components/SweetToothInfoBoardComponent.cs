@@ -136,6 +136,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 
         protected override void OnDispose()
         {
+            _infoBoardDelayToken?.Cancel();
             _subscribers?.DisposeAll();
             _subscribers?.Clear();
             _cachedChipsNodes?.DisposeAll();
@@ -158,8 +159,8 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
                 if (segmentState == SegmentationTotalBetChangedState.BelowSegment)
                 {
                     // _isListenerAdded keeps the segment handling from attaching
-                    // OnInfoButtonClicked twice. EnableInfoButton adds the handler without
-                    // checking this flag, so a second subscription is possible.
+                    // OnInfoButtonClicked twice. EnableInfoButton and DisableInfoButton keep
+                    // this flag in step with the subscription.
                     if (_isListenerAdded)
                     {
                         _infoButton.Clicked -= OnInfoButtonClicked;
@@ -224,7 +225,11 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
             // so the dimmed or disabled state set by HandleEvent is not overwritten.
             if (_stateBelowSegment)
                 return;
-            _infoButton.Clicked += OnInfoButtonClicked;
+            if (!_isListenerAdded)
+            {
+                _infoButton.Clicked += OnInfoButtonClicked;
+                _isListenerAdded = true;
+            }
             _animationPlayer.AddInChannel(
                 ChannelId,
                 new ChangeStateAction(SweetToothCoinGrabBoardUtils.IButtonStates[CoinGrabMiniBoardState.Enabled],
@@ -237,6 +242,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
             if (_stateBelowSegment)
                 return;
             _infoButton.Clicked -= OnInfoButtonClicked;
+            _isListenerAdded = false;
 
             // Any open board is closed when a spin request starts, so the board never stays up
             // over a spin.
@@ -263,10 +269,10 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
             _subscribers.Add(_eventBusService.Subscribe<WaitActionAndData>(
                 Configuration.SweetToothTopic,
                 Configuration.SweetToothShowInfoBoardEvent, ShowInfoBoard));
-            // This subscription is not added to _subscribers, so it is not disposed in OnDispose.
-            _eventBusService.Subscribe<double>(
+            // This subscription is added to _subscribers, so it is disposed in OnDispose.
+            _subscribers.Add(_eventBusService.Subscribe<double>(
                 Configuration.SweetToothTopic,
-                Configuration.SweetToothAverageBetForInfoBoardEvent, UpdateAverageBet);
+                Configuration.SweetToothAverageBetForInfoBoardEvent, UpdateAverageBet));
         }
 
         private void UpdateAverageBet(double value)
@@ -400,7 +406,10 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 
         private void OnInfoButtonClicked()
         {
-            _fadesContainer.AddChild(_fadeNode);
+            if (!_fadesContainer.Children.Contains(_fadeNode))
+            {
+                _fadesContainer.AddChild(_fadeNode);
+            }
             _infoBoard.Hidden = false;
             _animationPlayer.AddInChannel(ChannelId,
                 new ChangeStateAction(
