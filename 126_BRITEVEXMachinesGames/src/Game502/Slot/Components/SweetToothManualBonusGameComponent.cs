@@ -58,9 +58,22 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 
         private async Task InitSubscriptions()
         {
-            foreach (var bonusType in BonusGameTypes)
+            try
             {
-                _subscriptions.Add(await _messagingService.Messenger.Subscribe<SkuDataMfeBonusGameModel>(bonusType, OnDirectMessageReceived));
+                foreach (var bonusType in BonusGameTypes)
+                {
+                    var subscription = await _messagingService.Messenger.Subscribe<SkuDataMfeBonusGameModel>(bonusType, OnDirectMessageReceived);
+                    if (!IsControllerAlive)
+                    {
+                        subscription.Dispose();
+                        return;
+                    }
+                    _subscriptions.Add(subscription);
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.Error("Failed to subscribe to bonus game messages: " + e);
             }
         }
 
