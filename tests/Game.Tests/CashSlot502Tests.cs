@@ -117,10 +117,10 @@ namespace Game.Tests
                 _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
                 FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Count == 2 &&
                     _app.Host.Run(() => Node<ControlNode>("progress_cell_0").StateMachine.ActiveState?.Id == "static_CG"), 30000);
-                // The chips' update at the coin grab's end: the main progression after it, told by each of the map's listeners
-                // (one more since the respins started).
+                // The chips' update at the coin grab's end: the main progression after it, told once by the map's listener
+                // (the respins' start subscribes it no more).
                 _server.Push(MessagingPath, Frame("e1", ChipsUpdate, "{\"sweetToothCoinGrabEnded\":[{\"id\":\"sweetToothFactoryMainProgress\",\"amount\":3}]}"));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref progressUpdates) >= 2, 30000);
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref progressUpdates) == 1, 30000);
 
                 // The coin grab's end shows the info board (as 502's coin-grab action source asks); once shown, the board sends
                 // the coin grab's finish, and the map lights its cells up to the progress after the coin grab.

@@ -87,15 +87,11 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
         private double _averageBet;
         private double _totalBet;
         /// <summary>
-        /// Progress reported at the end of a coin grab, applied only once both finish signals have
-        /// arrived.
+        /// Progress reported at the end of a coin grab, applied when the coin grab's finish event
+        /// arrives.
         /// </summary>
         private int _progressAfterCoinGrab;
-        /// <summary>
-        /// Counts finish events in ChangeProgressAfterCgAnimations; the second call applies the
-        /// pending progress and resets it to zero.
-        /// </summary>
-        private int _numberOfCalls;
+        private bool _isSubscribedToChipsMessages;
 
         public SweetToothMapProgressComponent(IEventBusService eventBusService, AnimationPlayerComponent animationPlayer,
             IRenvatraMessagingService service, IChipsService chipsService, MachinesEventAggregator machinesEventAggregator,
@@ -140,8 +136,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
         }
 
         /// <summary>
-        /// Runs on every general respin start and subscribes again each time, so handlers can pile
-        /// up across respins.
+        /// Runs on every general respin start; subscriptions are only added once.
         /// </summary>
         private async void OnInitTriggeredFromRespin(SpinResponseEx obj)
         {
@@ -204,6 +199,11 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 
         private async void AddSubscriberForChipsMessages()
         {
+            if (_isSubscribedToChipsMessages)
+            {
+                return;
+            }
+            _isSubscribedToChipsMessages = true;
             // ReplayAll delivers messages already sent before subscribing as well.
             _subscriptions.Add(await _messagingService.Messenger.Subscribe<SweetToothMapProgressDto>(ProgressionMessageId, OnReceivedProgressData,
                 messagePredicate: null, MessageReplayMode.ReplayAll));
@@ -231,20 +231,13 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 
         private void ChangeProgressAfterCgAnimations()
         {
-            // Two finish events are expected per coin grab; only the second applies the new
-            // progress, so an odd number of events leaves one pending.
-            if (_numberOfCalls == 1)
-            {
-                _progress = _progressAfterCoinGrab;
-                ChangeAllNodesToCompletedStateAfterCoinGrab();
-                // Marks all cells "default", which lets the following UpdateProgressMap animate.
-                ChangeAllNodesStateAfterCoinGrab("default");
-                UpdateProgressMap();
-                _numberOfCalls = 0;
-                return;
-            }
-
-            _numberOfCalls = 1;
+            // The info board sends one finish event per coin grab, heard once now that the
+            // subscription is not repeated on each respin start.
+            _progress = _progressAfterCoinGrab;
+            ChangeAllNodesToCompletedStateAfterCoinGrab();
+            // Marks all cells "default", which lets the following UpdateProgressMap animate.
+            ChangeAllNodesStateAfterCoinGrab("default");
+            UpdateProgressMap();
         }
 
         private void ChangeAllNodesStateAfterCoinGrab(string state)
