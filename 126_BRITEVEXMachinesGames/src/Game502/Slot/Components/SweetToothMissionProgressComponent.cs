@@ -53,6 +53,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
         public string MissionProgressKey;
         public string[] MissionServiceKeys;
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+        private bool _chipsMessagesSubscribed;
 
         /// <summary>
         /// Missions 1 to 6 show one number. Mission 7 shows two rows, goal and spins, cached under
@@ -247,11 +248,28 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 
         private async void AddSubscriberForChipsMessages()
         {
-            _subscriptions.Add(await _messagingService.Messenger.Subscribe<SweetToothMissionDto>(MissionMessageId,
+            if (!IsControllerAlive || _chipsMessagesSubscribed)
+            {
+                return;
+            }
+
+            _chipsMessagesSubscribed = true;
+            AddChipsSubscription(await _messagingService.Messenger.Subscribe<SweetToothMissionDto>(MissionMessageId,
                 OnReceivedMissionData));
 
-            _subscriptions.Add(await _messagingService.Messenger.Subscribe<SweetToothMissionProgressDto>(MissionProgressMessageId,
+            AddChipsSubscription(await _messagingService.Messenger.Subscribe<SweetToothMissionProgressDto>(MissionProgressMessageId,
                 OnReceivedMissionProgressData));
+        }
+
+        private void AddChipsSubscription(IDisposable subscription)
+        {
+            if (!IsControllerAlive)
+            {
+                subscription.Dispose();
+                return;
+            }
+
+            _subscriptions.Add(subscription);
         }
 
         /// <summary>
