@@ -114,8 +114,8 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.RepeatWinIcons
             var freeSpinsCount = dtoElement.FreeSpinsCount;
             var freeSpinsWon = dtoElement.FreeSpinsWon;
             // Counter shown after this icon. Worked example: with FreeSpinsCount 12 and
-            // FreeSpinsWon 3, index 1 gives "11" and index 2 gives "12".
-            var formula = (freeSpinsCount - freeSpinsWon + index + 1).ToString();
+            // FreeSpinsWon 3, index 1 gives "10" and index 3 gives "12".
+            var formula = (freeSpinsCount - freeSpinsWon + index).ToString();
             var gameFieldPresenter = new GameFieldPresenter(
                 new ByIconLocationPositionProvider(featureContext.PositionOnReelsDto), _featureHolder,
                 new ReferenceResourceProvider(_resourceReference.Instance));
