@@ -33,8 +33,8 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Sound
         {
             base.OnStart();
             _multiEngineReelEngineComponent.ReelStarting += OnReelStarting;
-            // The subscription is kept in a list so OnDispose can release it; OnStop leaves it in
-            // place, so it outlives a stop and only ends on dispose.
+            // The subscription is kept in a list so OnStop and OnDispose can release it; each start
+            // adds a fresh one.
             _subscribers.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", BackgroundSoundConstants.ForceStopSound, OnBonusReceived));
         }
 
@@ -50,6 +50,8 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Sound
             // Unhooked in OnStop before the base stop runs, so no reel-start trigger reaches the
             // orchestrator after it has stopped.
             _multiEngineReelEngineComponent.ReelStarting -= OnReelStarting;
+            _subscribers.DisposeAll();
+            _subscribers.Clear();
             base.OnStop();
         }
 
