@@ -430,8 +430,12 @@ namespace BRITEVEX.Machines.Games.Game503.Bonus.Builders
             }
             else if (prizeWin.WinType.Equals("SUB_ITEMS"))
             {
-                // A restored sub-items win needs no action here, since its item is expected to be
-                // redrawn through its own coin or jackpot prize wins.
+                // A restored sub-items win is redrawn with its value in the static gold state.
+                if (isRestored)
+                {
+                    animation.Text.ChangeText(selectedItemId, _rangeFormat.Format(prizeWin.Value));
+                    animation.State.ChangeState(selectedItemId, "static_gold", false);
+                }
                 if (!isRestored)
                 {           
                     animation.Group.Parallel(ParallelType.FIRST_END);
