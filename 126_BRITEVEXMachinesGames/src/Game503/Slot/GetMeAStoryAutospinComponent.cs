@@ -48,6 +48,10 @@ namespace BRITEVEX.Machines.Games.Game503.Slot
                 // running cut-scene.
                 base.IdleOnEntered();
             }
+            catch (OperationCanceledException)
+            {
+                // Auto-play was stopped while waiting; nothing to resume.
+            }
             catch (InvalidOperationException ex)
             {
                 // If the request throws InvalidOperationException, it is logged and auto-play is
