@@ -66,13 +66,13 @@ namespace BRITEVEX.Machines.Games.Game510.FreeSpinIndicator
 
 		private void FreeSpins_OnEntering()
 		{
-			// These handlers assume the panel exists; they do not check for null.
-			_freeSpinsIndicatorPanel.ToState("spins");
+			// These handlers do nothing when the panel is missing.
+			_freeSpinsIndicatorPanel?.ToState("spins");
 		}
 
 		private void EndOfFreeSpins_Exited()
 		{
-			_freeSpinsIndicatorPanel.ToState("default");
+			_freeSpinsIndicatorPanel?.ToState("default");
 		}
 
     }
