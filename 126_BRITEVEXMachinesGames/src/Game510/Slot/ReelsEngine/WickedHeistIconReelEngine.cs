@@ -19,6 +19,8 @@ namespace BRITEVEX.Machines.Games.Game510.Slot.ReelsEngine
 
         private WickedHeistUpdateRenderSystem _wickedHeistRenderSystem;
 
+        private volatile int _lastReelStopCount;
+
         public WickedHeistIconReelEngine(
             Game game,
             IReelsIconsObject iconRenderObject,
@@ -67,17 +69,22 @@ namespace BRITEVEX.Machines.Games.Game510.Slot.ReelsEngine
             // Highlights stop only when the last reel stops; earlier reels stopping leave them on.
             if (reelIndex >= InternalConfig.ReelCount - 1)
             {
+                _lastReelStopCount++;
                 _wickedHeistRenderSystem.IsScatterDrawable = false;
             }
         }
 
         private void OnReelStart(int reelIndex)
         {
-            // The flag is set on a continuation after the delay, so it can fire after a stop has
-            // already cleared it.
+            // The flag is set on a continuation after the delay, unless the last reel has stopped
+            // in the meantime.
+            var stopCount = _lastReelStopCount;
             Task.Delay(DelayBeforeDrawingScatter).Then(() =>
             {
-                _wickedHeistRenderSystem.IsScatterDrawable = true;
+                if (stopCount == _lastReelStopCount)
+                {
+                    _wickedHeistRenderSystem.IsScatterDrawable = true;
+                }
             });
         }
     }
