@@ -97,7 +97,7 @@ namespace BRITEVEX.Machines.Games.Game510.Slot.WinWays
 
         foreach (int reelIndex in dto.ReelIndexes)
         {
-          builder.Add(SetExpandingWildsState(reelIndex, "static"));
+          waitStateBuilder.Add(SetExpandingWildsState(reelIndex, "static"));
         }
 
         builder.Add(waitStateBuilder.Build());
