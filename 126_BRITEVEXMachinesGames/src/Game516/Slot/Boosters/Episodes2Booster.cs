@@ -77,12 +77,12 @@ namespace BRITEVEX.Machines.Games.Game516.Slot.Boosters
 
         public override async Task<bool> ProcessReward(object reward)
         {
-            // The "as" cast gives null for other reward types, and reading BoosterId on null then
-            // throws.
+            // The "as" cast gives null for other reward types, which are refused like rewards for
+            // other boosters.
             var boosterReward = reward as BoosterRewardDto;
 
             // Rewards for other boosters are refused without changing anything.
-            if (boosterReward.BoosterId != _boosterId)
+            if (boosterReward == null || boosterReward.BoosterId != _boosterId)
             {
                 return false;
             }
