@@ -71,7 +71,7 @@ namespace BRITEVEX.Machines.Games.Game516.Slot.FreeSpinPopup
             // The three-value pattern reads three indexes, so this branch needs at least three
             // multipliers. Exactly one multiplier uses the single-value pattern, and an empty
             // array leaves the text unchanged.
-            if (text != null && multipliers.Length > 1)
+            if (text != null && multipliers.Length > 2)
             {
                 text.ChangeText(string.Format(_configuration.SuperPopupTxtPattern, multipliers[0], multipliers[1], multipliers[2]));
             }
