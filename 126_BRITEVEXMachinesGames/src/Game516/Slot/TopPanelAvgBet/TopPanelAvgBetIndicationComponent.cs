@@ -133,14 +133,14 @@ namespace BRITEVEX.Machines.Games.Game516.Slot.TopPanelAvgBet
 
         /// <summary>
         /// Rounds to the nearest multiple of the configured step. For example, with a step of 100,
-        /// 249 becomes 200 and 250 becomes 300. Because roundingValue / 2 is integer division, a
-        /// step of 5 uses 2 as the halfway point.
+        /// 249 becomes 200 and 250 becomes 300. The halfway point is not truncated, so a
+        /// step of 5 uses 2.5 as the halfway point.
         /// </summary>
         private double RoundAvgBetValue(double avgBet)
         {
             int roundingValue = _configuration.AvgBetRoundingValue;
             var reminder = avgBet % roundingValue;
-            if (reminder < roundingValue / 2)
+            if (reminder < roundingValue / 2.0)
             {
                 return avgBet - reminder;
             }
