@@ -248,7 +248,6 @@ namespace BRITEVEX.Machines.Games.Game516
             Configure<TopPanelAvgBetIndicationComponent>(c => c.SetConfig(_configuration));
             // Fortune mode stays active, but its indication is switched off.
             Configure<Episode2ReelFortuneModeComponent>(c => c.UseFortuneModeIndication = false);
-            Configure<SlotActivitiesNotificationComponent>(c => c.SetPredicateForCondition("AreRespinsActive", new BoosterSpinActivePredicate(Core.Utils.Array<IBoosterDetector>.Empty)));
             // The stories panel attaches to the "missions_feature_slot_holder" holder.
             Configure<StoriesPanelComponent>(c => c.SetHolderId("missions_feature_slot_holder"));
             Configure<Episodes2FreeSpinsIndicatorComponent>(c => c.SetConfig(_configuration));
