@@ -154,7 +154,10 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.CoinsGrab
                 {
                     // Each jackpot's value is read before its pool is reset, so the amount paid is
                     // the value before the reset.
-                    jackpotsWinAmount += _personalJackpotInfo.jackpots[jackpotId].currentJackpotValue.Value;
+                    if (!_wonDelayedJackpots.ContainsKey(jackpotId))
+                    {
+                        jackpotsWinAmount += _personalJackpotInfo.jackpots[jackpotId].currentJackpotValue.Value;
+                    }
             
                     UpdateWonJackpots(jackpotId);
                     ResetPrizePool(jackpotId);
