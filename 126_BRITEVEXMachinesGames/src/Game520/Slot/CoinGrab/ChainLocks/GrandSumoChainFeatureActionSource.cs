@@ -128,8 +128,8 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.ChainLocks
                 unlockedChainIndexes.TryGetValue(index, out var isAlreadyPlayed);
                 var state = animated ? "hide" : "default";
                 
-                // Only "default" gets an explicit state change. With "hide" the state is expected
-                // to be reached by the state machine itself, and the code only waits for it.
+                // "default" gets an explicit state change every time. "hide" is changed to only
+                // once per chain, before the wait for it.
                 switch (state)
                 {
                     case "default":
@@ -137,6 +137,15 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.ChainLocks
                             state,
                             () => _locks[index].StateMachine,
                             isRecursive: false));
+                        break;
+                    case "hide":
+                        if (!isAlreadyPlayed)
+                        {
+                            actionBuilder.Add(new ChangeStateAction(
+                                state,
+                                () => _locks[index].StateMachine,
+                                isRecursive: false));
+                        }
                         break;
                 }
                 
