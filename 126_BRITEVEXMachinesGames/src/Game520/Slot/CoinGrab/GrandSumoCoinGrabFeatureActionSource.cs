@@ -52,6 +52,7 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.CoinGrab
         private ScatterBucksReelInfo[] _scatterBucksReelInfos;
         private RangeFormatContainer _formatter;
         private ResourceReference _resourceUnderMeterInfo;
+        private readonly Dictionary<GrandSumoJackpotType, int> _jackpotsReadThisRound = new Dictionary<GrandSumoJackpotType, int>();
 
         public GrandSumoCoinGrabFeatureActionSource(ISlotComponents520Configuration configuration, bool isJackpotDelayed = false) : base(isJackpotDelayed)
         {
@@ -264,6 +265,7 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.CoinGrab
                 // after all four fields. For example, if the total is 1,000 and fields 1 and 2
                 // each add a 200 coin this round, the text rolls from 1,000 to 1,400 over 900 ms.
                 var roundStartFormat = prizePoolText;
+                _jackpotsReadThisRound.Clear();
 
                 var parallel = ParallelActionBuilder.CreateActionBuilder();
                 parallel.Add(AnimateEngineSticky(dto, finishScene, unlockedGameFields, ref prizePoolText, sounds, dtoAnimationIconsSpark1, i));
@@ -358,12 +360,13 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.CoinGrab
                     // select the state for that jackpot.
                     jackpotName = jackpotType.ToString();
 
-                    var jackpotWon = (jackpotList).First().WonValueWithPrecision;
-                    // Only the first jackpot of this type is read here, not removed.
-                    // GetJackpotShowAction removes it later, after the parallel spark step, so the
-                    // popup shows the same entry this step added. Reversing the two, or showing
-                    // two coins of one jackpot type in the same round, would count one entry
-                    // twice.
+                    _jackpotsReadThisRound.TryGetValue((GrandSumoJackpotType)jackpotType, out var readCount);
+                    var jackpotWon = (jackpotList).ElementAt(readCount).WonValueWithPrecision;
+                    _jackpotsReadThisRound[(GrandSumoJackpotType)jackpotType] = readCount + 1;
+                    // Jackpots of this type are read here in field order, skipping those already
+                    // read this round, and not removed. GetJackpotShowAction removes them later,
+                    // after the parallel spark step, in the same order, so each popup shows the
+                    // entry this step added. Reversing the two would count one entry twice.
                     prizePoolText += jackpotWon.Value;
                     var jackpotTextNode = iconHolderUnderMeter.FindById<ControlNode>(_configuration.TxtFastCashJackpotId);
 
