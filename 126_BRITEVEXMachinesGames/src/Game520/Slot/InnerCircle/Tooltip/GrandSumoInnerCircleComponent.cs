@@ -59,9 +59,8 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.InnerCircle.Tooltip
             {
                 StateMachine.InitToIdle.Triggered += OpenTooltipOnStartGame;
                 _innerCircleButton.Clicked += InnerCircleButtonClicked;
-                // This lambda is never unsubscribed in OnStop, because an anonymous handler cannot
-                // be removed by reference.
-                _innerCircleTooltipButton.Clicked += () => { RemoveTooltip(); };
+                // Unsubscribed again in OnStop.
+                _innerCircleTooltipButton.Clicked += RemoveTooltip;
                 // Any spin request closes the tooltip, both at the transition and on entering the
                 // request state.
                 GameEnvironment.GameStateMachine.IdleToMakeRequest.Triggered += OnTriggered;
@@ -77,6 +76,7 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.InnerCircle.Tooltip
             {
                 StateMachine.InitToIdle.Triggered -= OpenTooltipOnStartGame;
                 _innerCircleButton.Clicked -= InnerCircleButtonClicked;
+                _innerCircleTooltipButton.Clicked -= RemoveTooltip;
                 GameEnvironment.GameStateMachine.IdleToMakeRequest.Triggered -= OnTriggered;
                 GameEnvironment.GameStateMachine.BeginMakeRequest.Entering -= RemoveTooltip;
 
