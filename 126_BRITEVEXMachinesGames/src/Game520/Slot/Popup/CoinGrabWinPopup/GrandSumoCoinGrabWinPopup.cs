@@ -91,8 +91,8 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.Popup.CoinGrabWinPopup
         }
 
         /// <summary>
-        /// The default formatter is set only when none was supplied; the text is written from the
-        /// raw value.
+        /// The default formatter is set only when none was supplied; the text is written through the
+        /// formatter.
         /// </summary>
         public virtual GrandSumoCoinGrabWinPopup WithTotalWin(double totalWin)
         {
@@ -100,7 +100,7 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.Popup.CoinGrabWinPopup
             {
                 _formatter = new RangeFormatContainer(RangeFormatterInfoPresets.SimpleRangeFormatContainer);
             }
-            _winText.ChangeText(totalWin);
+            _winText.ChangeText(_formatter.Format(totalWin));
             return this;
         }
 
