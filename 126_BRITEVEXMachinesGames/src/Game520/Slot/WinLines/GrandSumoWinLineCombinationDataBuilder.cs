@@ -108,9 +108,8 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.WinLines
 						{
 							icons.Add(item);
 						}
-						// The added icon always goes on line 0 of game field 0, whatever field the
-						// combination belongs to.
-						icons.Add(new ReelLinePositionIconInfo(firstWild.ReelIndex, 0, GetLeadIconPosition(firstWild), WildIconIndex, 0));
+						// The added icon goes on line 0 of the same game field as the first wild.
+						icons.Add(new ReelLinePositionIconInfo(firstWild.ReelIndex, 0, GetLeadIconPosition(firstWild), WildIconIndex, firstWild.GameFieldIndex));
 						// The rebuilt combination keeps only the id and line id, so any other data
 						// in the original combination is not carried over.
 						infos[index] = new CombinationInfo(new NreCombinationInfo() { id = infos[index].Id, lineId = infos[index].LineId }, icons);
