@@ -489,15 +489,15 @@ namespace BRITEVEX.Machines.Games.Game520
                 this.ReSpinTargetIconReplace
             };
 
-            // These ids are a subset of IconMapping keys (36–38 and 147–149). The mapping converts
+            // These ids are a subset of IconMapping keys (36–38 and 136–138). The mapping converts
             // them before display.
             this.JackpotIconIds = new[] {
                 36,
                 37,
                 38,
-                147, // jackpots 3x,15x,30x,50x - HI & Low 
-                148, // jackpots 3x,15x,30x,50x - HI & Low 
-                149 // jackpots 3x,15x,30x,50x - HI & Low 
+                136, // jackpots 3x,15x,30x,50x - HI & Low 
+                137, // jackpots 3x,15x,30x,50x - HI & Low 
+                138 // jackpots 3x,15x,30x,50x - HI & Low 
             };
 
 		    this.FastCashGlowIconIndexes = new[]
