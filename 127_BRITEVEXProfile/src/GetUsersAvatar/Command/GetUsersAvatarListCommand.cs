@@ -30,6 +30,11 @@ namespace BRITEVEX.Profile.GetUsersAvatar.Command
 
         protected override async Task ProcessCommand(UserAvatarGettingParam[] param)
         {
+            if (param == null)
+            {
+                Result = UserAvatarInfoList.Empty;
+                return;
+            }
 
             // Capacity is the request length because exactly one entry is produced per input,
             // duplicates included.
