@@ -128,7 +128,7 @@ namespace BRITEVEX.Profile.Profile.Interactor
 
             if (_originalProfileInfo.Name != name)
             {
-                if (_originalProfileInfo.AvatarName != avatarName)
+                if ((_originalProfileInfo.AvatarName ?? string.Empty) != avatarName)
                 {
                     return _service.SaveProfile(name, avatarName, string.Empty);
                 }
@@ -136,7 +136,7 @@ namespace BRITEVEX.Profile.Profile.Interactor
                 return _service.SaveUserName(_storage.Name.Value, string.Empty);
             }
 
-            if (_originalProfileInfo.AvatarName != avatarName)
+            if ((_originalProfileInfo.AvatarName ?? string.Empty) != avatarName)
             {
                 return _service.SaveAvatarImage(avatarName, string.Empty);
             }
@@ -195,7 +195,7 @@ namespace BRITEVEX.Profile.Profile.Interactor
             // Before any load there is no baseline, so HasChanges stays false.
             bool hasChanges = _originalProfileInfo != null && (
                 _originalProfileInfo.Name != _storage.Name.Value ||
-                _originalProfileInfo.AvatarName != _storage.AvatarName.Value);
+                (_originalProfileInfo.AvatarName ?? string.Empty) != _storage.AvatarName.Value);
 
             _hasChanges.Set(hasChanges);
         }
