@@ -21,6 +21,7 @@ namespace BRITEVEX.Profile.ShortProfile.Interactor
         private readonly ISocialUserAvatarProvider _userAvatarProvider;
         private readonly IGameSession _gameSession;
         private readonly CancellationTokenSource _tokenSource;
+        private readonly CancellationToken _token;
 
         public ShortProfileInteractor(
             IProfileService service,
@@ -34,13 +35,14 @@ namespace BRITEVEX.Profile.ShortProfile.Interactor
             _gameSession = gameSession;
 
             _tokenSource = new CancellationTokenSource();
+            _token = _tokenSource.Token;
         }
 
         public Task<ShortProfileInfoList> GetShortProfileList(string[] userIds)
         {
             return _service
                 .GetShortProfileList(userIds)
-                .Then(SetUserAvatarUrl, _tokenSource.Token);
+                .Then(SetUserAvatarUrl, _token);
         }
 
         /// <summary>
@@ -76,7 +78,7 @@ namespace BRITEVEX.Profile.ShortProfile.Interactor
         {
             if (profileInfo.AvatarUrl != null && profileInfo.AvatarUrl.StartsWith("avatar", StringComparison.Ordinal))
             {
-                return _assetsService.GetTextAssetWithCache("9", profileInfo.AvatarUrl, _tokenSource.Token);
+                return _assetsService.GetTextAssetWithCache("9", profileInfo.AvatarUrl, _token);
             }
 
             if (Uri.IsWellFormedUriString(profileInfo.AvatarUrl, UriKind.Absolute))
@@ -96,6 +98,7 @@ namespace BRITEVEX.Profile.ShortProfile.Interactor
 
         public void Dispose()
         {
+            _tokenSource.Cancel();
             _tokenSource.Dispose();
         }
     }
