@@ -165,7 +165,7 @@ namespace BRITEVEX.Snakes.Controllers
 		/// </summary>
 		private async void ShowGameOver()
 		{
-			_popup.FramePulse.FramePulsate += PulseChanging;
+			_framePulse.FramePulsate -= PulseChanging;
 			using (var gamePopup = UIFactory.CreateAndInitialize<SnakeGameOverPopup>())
 			{
 				await ViewContext.ShowModal<Monosyne.Unit, AbstractNode>(gamePopup, StopToken);
