@@ -169,6 +169,7 @@ namespace BRITEVEX.Snakes.View.Map
 
             LockContainer_ShowLock();
             LockContainer_ShowUnLock();
+            ButtonContent_UnLockedButton();
 
             UpdateLeftDiceRolls(_model.MovesLeft);
             RollsLeftTxtContainer_AnimAmount();
