@@ -78,8 +78,9 @@ namespace BRITEVEX.Snakes.View
 				_diceOnBoard.PostStateMachineEvent(_diceResultStates[movementResult - 1]);
 				await _rollAnimation.PostStateMachineEventAsync("FinishAnimation");
 
-				// Hide always runs after a valid result; needHideControl is not consulted.
-				Hide();
+				// After a valid result the control is hidden only when needHideControl is set.
+				if (needHideControl)
+					Hide();
 			}
 		}
 
