@@ -21,6 +21,10 @@ namespace BRITEVEX.AnimationActions.Bezier
             {
                 middleAngle -= 360;
             }
+            else if (middleAngle <= -180)
+            {
+                middleAngle += 360;
+            }
             var middleLenght = totalLenght * param.X;
             if (IsMiddleAngleLimited(middleAngle))
             {
