@@ -32,6 +32,7 @@ namespace BRITEVEX.AnimationActions
 
         public override void Begin()
         {
+            _skipped = false;
             base.Begin();
             Action.Begin();
         }
