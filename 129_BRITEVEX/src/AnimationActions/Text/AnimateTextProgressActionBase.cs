@@ -50,8 +50,11 @@ namespace BRITEVEX.AnimationActions.Text
         {
             // The animator is disposed before the final text is written, so a late tick cannot
             // overwrite the end value.
-            StopAnimator();
-            if (_updateOnEnd)
+            if (_waitForProgressFinished)
+            {
+                StopAnimator();
+            }
+            if (_updateOnEnd && _waitForProgressFinished)
             {
                 UpdateValue(_toValue);
             }
