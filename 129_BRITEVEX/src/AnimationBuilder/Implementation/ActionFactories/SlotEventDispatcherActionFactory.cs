@@ -95,8 +95,8 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ActionFactories
             Func<TResponse, AbstractIntervalAction> func = null) 
             where TResponse : EventBus.Events.Data.IFastDeserializable, new()
         {
-            // The response callback is not forwarded; null is passed in its place.
-            return _eventBusEventActionFactory.CreatePublishRequestAction<TResponse>(eventName, dto, topicName, null);
+            // The response callback is forwarded to the event bus factory.
+            return _eventBusEventActionFactory.CreatePublishRequestAction<TResponse>(eventName, dto, topicName, func);
         }
     }
 }
