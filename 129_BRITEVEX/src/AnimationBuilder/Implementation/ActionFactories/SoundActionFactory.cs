@@ -3,6 +3,7 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ActionFactories
     #region using
 
     using System;
+    using System.Collections.Generic;
     using System.Linq;
 
     using Monosyne.Actions;
@@ -36,6 +37,11 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ActionFactories
         /// Optional; only the sound button action needs it and fails without it.
         /// </summary>
         private readonly IGamerSettings _gamerSettings;
+
+        /// <summary>
+        /// Buttons whose click handler has already been attached.
+        /// </summary>
+        private readonly HashSet<ButtonNode> _subscribedButtons = new HashSet<ButtonNode>();
 
         /// <summary>
         /// Implementaion of sound action factory.
@@ -171,8 +177,8 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ActionFactories
                 throw new InvalidOperationException($"There is no child sound object in object with id '{objectId}'.");
             }
 
-            // The click handler is attached when the action runs; running the action twice
-            // attaches it twice and one click then toggles sound twice.
+            // The click handler is attached when the action first runs; running the action again
+            // only syncs the button look.
             Action turnOutAction = () =>TurnSound(soundButton, upState, disState);
             return new FuncIntervalAction(turnOutAction);
         }
@@ -184,6 +190,10 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ActionFactories
         private void TurnSound(ButtonNode soundButton, string upState, string disState)
         {
             UpdateSoundButtonState(soundButton, upState, disState);
+            if (!_subscribedButtons.Add(soundButton))
+            {
+                return;
+            }
             soundButton.Clicked += () =>
             {   
                 _gamerSettings.SoundsEnabled.Value = !_gamerSettings.SoundsEnabled.Value;
