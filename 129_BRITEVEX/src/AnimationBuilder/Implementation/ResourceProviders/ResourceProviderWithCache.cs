@@ -47,8 +47,8 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ResourceProviders
                     // casts the cached object and can throw InvalidCastException.
                     _objectCache.Add(objectId, _resourceProvider.GetObjectById<T>(objectId));
                 }
+                return (T)_objectCache[objectId];
             }
-            return (T)_objectCache[objectId];
         }
 
         public IReadOnlyList<T> GetAllObjectsById<T>(string objectId) where T : GameComponent
@@ -59,14 +59,17 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ResourceProviders
                     "' in disposed ResourceProviderWithCache with id '" + Id + "'");
             }
 
-            IReadOnlyList<GameComponent> _;
-            // This cache is read and filled without taking the lock.
-            if (!_allObjectCache.TryGetValue(objectId, out _))
+            lock (_objectCacheLock)
             {
-                _allObjectCache.Add(objectId, _resourceProvider.GetAllObjectsById<T>(objectId));
+                IReadOnlyList<GameComponent> _;
+                // This cache is read and filled while holding the lock.
+                if (!_allObjectCache.TryGetValue(objectId, out _))
+                {
+                    _allObjectCache.Add(objectId, _resourceProvider.GetAllObjectsById<T>(objectId));
+                }
+                // Because of the "as" cast, a list cached for a different T can come back as null.
+                return _allObjectCache[objectId] as IReadOnlyList<T>;
             }
-            // Because of the "as" cast, a list cached for a different T can come back as null.
-            return _allObjectCache[objectId] as IReadOnlyList<T>;
         }
 
         public void Dispose()
