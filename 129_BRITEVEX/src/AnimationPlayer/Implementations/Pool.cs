@@ -79,7 +79,10 @@ namespace BRITEVEX.AnimationPlayer.Implementations
         public IReadOnlyList<T> GetUsedObjects()
         {
             // Returns a copy, so callers can keep iterating while Get or Release changes the pool.
-            return _inUse.ToList();
+            lock (_locker)
+            {
+                return _inUse.ToList();
+            }
         }
 
         private void Populate(int initialPoolSize)
