@@ -46,7 +46,7 @@ namespace BRITEVEX.MinigameCore.Implementation
 
             // Cancellation completes the wait with -1 Play; TrySetResult ignores it if a tap won
             // first.
-            using (token.Register(() => { _taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Play)); }))
+            using (token.Register(() => { UnSubscribeAll(); _taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Play)); }))
             {
                 return await _taskCompletionSource.Task;
             }
