@@ -83,9 +83,22 @@ namespace BRITEVEX.MinigameCore.Implementation
                 node.Disabled = false;
             }
 
-            // On cancellation the result is -1 Play, and the buttons keep their handlers and stay
-            // enabled.
-            using (token.Register(() => { taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Play)); }))
+            // On cancellation the result is -1 Play, and every button is unsubscribed and
+            // disabled.
+            using (token.Register(() =>
+            {
+                foreach (var node in gamePlayButtons)
+                {
+                    node.TouchEvent -= subscribeAction;
+                    node.Disabled = true;
+                }
+                foreach (var node in interactButtons)
+                {
+                    node.TouchEvent -= subscribeAction;
+                    node.Disabled = true;
+                }
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Play));
+            }))
             {
                 return await taskCompletionSource.Task;
             }
