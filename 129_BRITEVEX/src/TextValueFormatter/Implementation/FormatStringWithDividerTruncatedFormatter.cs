@@ -29,7 +29,8 @@ namespace BRITEVEX.TextValueFormatter.Implementation
             double f = Math.Pow(10, _decimals);
             // Truncation moves toward zero: 1.99 with one decimal becomes 1.9, and -1.99 becomes
             // -1.9.
-            return string.Format(CultureInfo.InvariantCulture, _formatString, Math.Truncate(result * f) / f);
+            double scaled = double.Parse((result * f).ToString("G15", CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture);
+            return string.Format(CultureInfo.InvariantCulture, _formatString, Math.Truncate(scaled) / f);
         }
     }
 }
