@@ -1,4 +1,5 @@
 using BRITEVEX.TextValueFormatter.Contracts;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace BRITEVEX.TextValueFormatter.Implementation
@@ -21,10 +22,10 @@ namespace BRITEVEX.TextValueFormatter.Implementation
 
 		public string Format(double value)
 		{
-			string formatValue = ((value / _divider).ToString());
+			string formatValue = ((value / _divider).ToString(CultureInfo.InvariantCulture));
 			// The optional decimal matches only a nonzero digit, so 2.05 gives "2". The regex
-			// reads the current culture's text form, so a comma decimal separator drops the
-			// fraction.
+			// reads the invariant culture's text form, so the decimal separator is always a
+			// point.
 			Match regexMatch = Regex.Match(formatValue, @"\d+(\.[1-9]{1})?");
 			return regexMatch.Value + _formatLetter;
 		}
