@@ -117,7 +117,8 @@ namespace BRITEVEX.TextValueFormatter.Implementation
 			{
 				// Values under 10, including all negatives, are floored to two decimals: 9.999
 				// gives "9.99".
-				newValue = Math.Floor(newValue * 100.0) / 100.0;
+				if (GetDecimalCount(newValue) > 2)
+					newValue = Math.Floor(newValue * 100.0) / 100.0;
 				format = format + ".00";
 			}
 
