@@ -78,7 +78,7 @@ namespace BRITEVEX.Tutorial.Controller.Clans
 				c => { c.VideoUrl = videoUrl; });
 
 			// The step is reported complete only after the video controller finishes.
-			StepCompleted(stepData);
+			await StepCompleted(stepData);
 		}
 
 		private async Task<string> GetVideoUrl()
