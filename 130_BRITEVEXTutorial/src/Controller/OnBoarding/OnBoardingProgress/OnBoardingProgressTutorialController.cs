@@ -75,7 +75,14 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             var createCoinsViewTask = UIFactory.CreateAndInitializeAsync<OnBoardingProgressCoinsView>(StopToken);
             var createViewTasks = Task.WhenAll(createTutorialViewTask, createCoinsViewTask);
 
-            await createViewTasks;
+            try
+            {
+                await createViewTasks;
+            }
+            catch (Exception)
+            {
+                // A failed or cancelled load is handled by the status check below.
+            }
 
             // If the controller died while loading, any view that did load is disposed and an
             // activator that does nothing is returned, so nothing is left attached to the scene.
@@ -83,8 +90,15 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             {
                 Log.Error(LogCategory.Feature | LogCategory.Resources, "OnBoardingProgressTutorial: failed to create resources");
 
-                createTutorialViewTask.Result.DisposeIfNotNull();
-                createCoinsViewTask.Result.DisposeIfNotNull();
+                if (createTutorialViewTask.Status == TaskStatus.RanToCompletion)
+                {
+                    createTutorialViewTask.Result.DisposeIfNotNull();
+                }
+
+                if (createCoinsViewTask.Status == TaskStatus.RanToCompletion)
+                {
+                    createCoinsViewTask.Result.DisposeIfNotNull();
+                }
 
                 return EmptyTutorialStepActivator.Instance;
             }
