@@ -24,7 +24,9 @@ namespace BRITEVEX.Tutorial.Handler
                                     IComponentContext componentContext,
                                     Navigator navigator) : base(tutorialService, remoteAssetsHandler, uiFactory, componentContext, navigator)
         {
+#if !DEBUG
             throw new InvalidOperationException("DebugTutorialHandler can be used only for debug!");
+#endif
         }
 
         /// <summary>
