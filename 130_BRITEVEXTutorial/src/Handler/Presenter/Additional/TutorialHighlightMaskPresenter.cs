@@ -74,9 +74,9 @@ namespace BRITEVEX.Tutorial.Handler.Presenter.Additional
                 var maskNode = new MultiMaskTextureNode(Game, _contentManager);
                 maskNode.MaskModel.MaskTexture = tex;
                 maskNode.MaskModel.Position = RectangleExtension.Position(ref rect);
-                // Scale is one when the sizes match. Otherwise the height ratio goes to X and the
-                // width ratio to Y.
-                maskNode.MaskModel.Scale = rect.Height == tex.Height && rect.Width == tex.Width ? Vector2D.One : new Vector2D((float)rect.Height / tex.Height, (float)rect.Width / tex.Width);
+                // Scale is one when the sizes match. Otherwise the width ratio goes to X and the
+                // height ratio to Y.
+                maskNode.MaskModel.Scale = rect.Height == tex.Height && rect.Width == tex.Width ? Vector2D.One : new Vector2D((float)rect.Width / tex.Width, (float)rect.Height / tex.Height);
                 maskNode.MultiMaskModel.MaskMode = MaskMode.Select;
                 maskNode.MaskModel.Enable = true;
                 maskNode.AddChild(curTarget);
