@@ -132,7 +132,9 @@ namespace BRITEVEX.Tutorial.Handler.Presenter
             // touch.
             if (_view.CloseOnceShown)
             {
+                var hidden = TaskUtils.FromEvent(h => Completed += h, h => Completed -= h, token).Ignore<OperationCanceledException>();
                 RemoveTutorial();
+                await hidden;
                 return;
             }
 
