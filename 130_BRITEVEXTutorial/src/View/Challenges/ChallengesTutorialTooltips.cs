@@ -21,10 +21,6 @@ namespace BRITEVEX.Tutorial.View.Challenges
 		public ChallengesTutorialTooltips(ContainerNode rootNode,  
 			IHierarchicContentManager contentManager) : base(rootNode, contentManager)
 		{
-			// Runs in the constructor, so the scene node must already be found by
-			// InitializeComponents when the base constructor returns.
-			TutorialTooltips_ShowComplitedTooltip();
-
 			// The filter raises StepCompleted when the scene's state machine fires StepEnded, and
 			// it is removed again on dispose.
 			_stepCompletedEventFilter = new EventFilterByEventName(StepEndedEvent, () => 
