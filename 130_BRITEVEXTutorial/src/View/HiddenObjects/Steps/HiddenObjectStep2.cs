@@ -43,6 +43,12 @@ namespace BRITEVEX.Tutorial.View.HiddenObjects.Steps
 		protected override void OnStop()
 		{
 			_itemClickedToken.DisposeIfNotNull();
+
+			if (_shakeAnimationTimer != null)
+			{
+				_shakeAnimationTimer.Elapsed -= OnShakeAnimationTimerElapsed;
+				_shakeAnimationTimer.Stop();
+			}
 		}
 
 		private void OnShakeAnimationTimerElapsed()
