@@ -63,10 +63,10 @@ namespace BRITEVEX.Tutorial.View.HiddenObjects.Steps
 			TutorialView.ShowFade();
 			_busService.Publish("SM.HiddenObjects", "HighlighItem", HighlightItemIndex);
 			_itemClickedToken = _busService.SubscribeSimple("SM.HiddenObjects", "OnItemClicked", OnItemClicked);
-			// The handler is attached only after a further Interval (3000 ms), so the hint item is
+			// The timer fires after a further Interval (3000 ms), so the hint item is
 			// highlighted only if it is still not found by then.
-			await Task.Delay(TimeSpan.FromMilliseconds(Interval));
 			_hintUsedItemTimer.Elapsed += OnTimerElapsed;
+			_hintUsedItemTimer.Start();
 		}
 
 		private void OnItemClicked()
@@ -82,6 +82,12 @@ namespace BRITEVEX.Tutorial.View.HiddenObjects.Steps
 		{
 			_hintClickedToken.DisposeIfNotNull();
 			_itemClickedToken.DisposeIfNotNull();
+
+			if (_hintUsedItemTimer != null)
+			{
+				_hintUsedItemTimer.Elapsed -= OnTimerElapsed;
+				_hintUsedItemTimer.Stop();
+			}
 		}
 
 		public override Task Recover()
