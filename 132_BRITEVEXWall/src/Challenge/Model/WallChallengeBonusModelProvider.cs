@@ -90,7 +90,7 @@ namespace BRITEVEX.Wall.Challenge.Model
             // Only the first SKU unit is shown, and an Empty unit causes the whole message to be
             // dropped.
             var skuUnitModel = bundleModel?.AllSkuUnits.FirstOrDefault();
-            if (skuUnitModel == BundleSkuUnitModel.Empty)
+            if (skuUnitModel == null || skuUnitModel == BundleSkuUnitModel.Empty)
             {
                 Log.Error("Failed to provide Model. BundleSkuUnitModel is Empty");
                 return WallMessageModel.Empty;
