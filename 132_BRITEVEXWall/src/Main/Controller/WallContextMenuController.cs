@@ -75,6 +75,7 @@ namespace BRITEVEX.Wall.Main.Controller
                     // Created after the controller stopped, so the view is disposed here because
                     // OnStop has already run and will not clean it up.
                     _menuPresenter?.View?.Dispose();
+                    _menuPresenter = null;
                     return false;
                 }
 
