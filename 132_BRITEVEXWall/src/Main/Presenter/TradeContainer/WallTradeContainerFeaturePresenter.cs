@@ -65,7 +65,7 @@ namespace BRITEVEX.Wall.Main.Presenter.TradeContainer
             var isSuccess = await model.LoadAssetsTask;
             // The item may have been disposed, or reused for another model, while assets loaded; a
             // failed load leaves the icon disabled and the timer hidden.
-            if (View.IsDisposed || !isSuccess) return;
+            if (View.IsDisposed || !Equals(FeatureModel, model) || !isSuccess) return;
 
             // Timestamp compared with UtcNow, so NextAskTimestamp is taken as UTC; an equal or
             // past time shows the active state at once.
