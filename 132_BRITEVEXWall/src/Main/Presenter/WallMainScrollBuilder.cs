@@ -338,10 +338,9 @@ namespace BRITEVEX.Wall.Main.Presenter
 		/// </summary>
 		private void UpdateItemMaxWidth(Monosyne.Layouts.TextBlockLayoutElement layout, int boundingWidth)
 		{
-			// The division is integer, so the reduction is taken in whole hundreds. For example,
-			// 375 gives 375/100 = 3, then 3*20 = 60, so the width is 315 rather than 300. Any
-			// width under 100 is not reduced at all.
-			layout.PrefferedSize = new Monosyne.Size(boundingWidth - boundingWidth / 100 * ItemWidthPercentOfArea, layout.PrefferedSize.Height);
+			// The multiplication comes before the integer division, so only the final fraction is
+			// dropped. For example, 375 gives 375*20 = 7500, then 7500/100 = 75, so the width is 300.
+			layout.PrefferedSize = new Monosyne.Size(boundingWidth - boundingWidth * ItemWidthPercentOfArea / 100, layout.PrefferedSize.Height);
 		}
 	}
 }
