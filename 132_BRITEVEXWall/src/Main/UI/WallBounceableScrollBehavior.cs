@@ -54,8 +54,8 @@ namespace BRITEVEX.Wall.Main.UI
             var maxY = delta.Y < 0
                 ? 0
                 : _scrollSize.Height - _contentSize.Height;
-            // Deceleration stops when either axis reports that it has stopped.
-            isStop |= Calculate(currPos.Y, acceleration.Y, delta.Y    ,
+            // Deceleration stops only when both axes report that they have stopped.
+            isStop &= Calculate(currPos.Y, acceleration.Y, delta.Y    ,
                 maxY, dt / 1000.0f, out newPos.Y, out newAccel.Y);
 
             OnChangePosition(currPos * -1);
