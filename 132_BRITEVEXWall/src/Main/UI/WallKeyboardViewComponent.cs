@@ -113,9 +113,9 @@ namespace BRITEVEX.Wall.Main.UI
             }
 
             Guard.EnsureThread(Guard.ThreadType.MainThread);
-            // Using the example scale of 0.5, a 300-pixel keyboard shifts the view by -600 units.
+            // Using the example scale of 0.5, a 300-pixel keyboard shifts the view by -150 units.
             // A height of 0 restores the position to 0.
-            _view.PositionY = ViewPositionWithoutKeyboard - (int) (keyboardHeight / _scaleMultiplier);
+            _view.PositionY = ViewPositionWithoutKeyboard - (int) (keyboardHeight * _scaleMultiplier);
             if (keyboardHeight > 0)
             {
                 // The touch hook is installed only while the keyboard is shown, so touches outside
