@@ -65,6 +65,8 @@ namespace BRITEVEX.XA.Common.Notifications
             builder.SetSmallIcon(smallIconId);
 
             builder.SetTicker(message.Title);
+            builder.SetContentTitle(message.Title);
+            builder.SetContentText(message.Message);
             builder.SetAutoCancel(true);
 
             var notification = builder.Build();
@@ -93,8 +95,8 @@ namespace BRITEVEX.XA.Common.Notifications
         {
             // Request code 0 with CancelCurrent means each new PendingIntent cancels the previous
             // one, so only the newest notification's tap carries live extras.
-            var pendingIntent = PendingIntent.GetActivity(context, 0, uiIntent, PendingIntentFlags.CancelCurrent);
-            notification.SetLatestEventInfo(context, message.Title, message.Message, pendingIntent);
+            var pendingIntent = PendingIntent.GetActivity(context, 0, uiIntent, PendingIntentFlags.CancelCurrent | PendingIntentFlags.Immutable);
+            notification.ContentIntent = pendingIntent;
 
             // Layout and view ids are looked up by name at run time. A name that isn't found
             // yields 0.
