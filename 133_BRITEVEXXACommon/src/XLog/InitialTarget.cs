@@ -28,7 +28,10 @@ namespace XLog
         {
             // Entries below this level are skipped for every target of this type; types with no
             // entry receive every level.
-            _logLevelForTargetsMap[targetType] = logLevel;
+            lock (_targets)
+            {
+                _logLevelForTargetsMap[targetType] = logLevel;
+            }
         }
 
         public void AddTargets(Target[] targets)
