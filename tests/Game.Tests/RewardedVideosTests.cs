@@ -144,9 +144,9 @@ namespace Game.Tests
 
             Assert.True((await showing).IsSuccess);
             Assert.Equal(new[] { true }, results);
-            FeatureLogin.WaitUntil(() => states.Count == 4);
-            // The completed video reports the end twice (completed, then closed).
-            Assert.Equal(new[] { "opened", "available False", "closed", "closed" }, states);
+            FeatureLogin.WaitUntil(() => states.Count == 3);
+            // The completed video reports the end once, though the network tells both completed and closed.
+            Assert.Equal(new[] { "opened", "available False", "closed" }, states);
             Assert.False(ad.CanBeShown);
         }
 

@@ -15,6 +15,9 @@ namespace BRITEVEX.XA.Common.Google.Ads
     {
         private readonly IThreadEnvironment _threadEnvironment;
 
+        // Set once the closed event has been raised for the current viewing; cleared when a video opens.
+        private bool _closedRaised;
+
         public event Action RewardedVideoAdClosed = delegate { };
         public event Action<string> RewardedVideoAdShowFailed = delegate { };
         public event Action RewardedVideoAdOpened = delegate { };
@@ -47,7 +50,14 @@ namespace BRITEVEX.XA.Common.Google.Ads
             Log.Info($"OnClosed {placementName}, {adType}, {providerName}, {trackingId}, {isComplete}");
             // SDK callbacks can arrive off the game thread, so every event is posted through the
             // thread environment.
-            _threadEnvironment?.MarshalAsync(RewardedVideoAdClosed);
+            _threadEnvironment?.MarshalAsync(RaiseClosedOnce);
+        }
+
+        private void RaiseClosedOnce()
+        {
+            if (_closedRaised) return;
+            _closedRaised = true;
+            RewardedVideoAdClosed();
         }
 
         public void OnFailedToShow(string placementName, AdType adType, string providerName, string trackingId, AdError error)
@@ -64,15 +74,15 @@ namespace BRITEVEX.XA.Common.Google.Ads
         public void OnOpened(string placementName, AdType adType, string providerName, string trackingId)
         {
             Log.Info($"OnOpened {placementName}, {adType}, {providerName}, {trackingId}");
-            _threadEnvironment?.MarshalAsync(RewardedVideoAdOpened);
+            _threadEnvironment?.MarshalAsync(() => { _closedRaised = false; RewardedVideoAdOpened(); });
         }
 
         public void OnRewardedVideoCompleted(string placementName, string providerName, string trackingId)
         {
             Log.Info($"OnRewardedVideoCompleted {placementName}, {providerName}, {trackingId}");
-            // A completed video raises the same closed event as OnClosed, so subscribers can
-            // receive it twice for one viewing.
-            _threadEnvironment?.MarshalAsync(RewardedVideoAdClosed);
+            // A completed video raises the same closed event as OnClosed; it is raised only once
+            // per viewing.
+            _threadEnvironment?.MarshalAsync(RaiseClosedOnce);
         }
         
         public void OnStateChanged(string placementName, AdType adType, AdState state, string trackingId)
