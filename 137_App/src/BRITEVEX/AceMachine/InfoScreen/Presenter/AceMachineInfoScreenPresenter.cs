@@ -104,12 +104,9 @@ namespace BRITEVEX.AceMachine.InfoScreen.Presenter
             var sprite = _interactor.GetInfoPageSprite(index);
             _view.SetPageInfoSprite(sprite);
 
-            // Returns early at page 0, so if InfoPageCount is 1 the next arrow stays enabled,
-            // though OnNextButtonClicked will not advance.
             if (index == 0)
             {
                 _view.SetEnablePrevButton(false);
-                return;
             }
 
             if (index == (_config.InfoPageCount - 1))
