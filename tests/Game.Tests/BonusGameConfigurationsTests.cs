@@ -214,6 +214,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FreeSpinsWheelGoesOnToItsSecondRoundAndGrantsTheSpinsOfAWinWithoutFields()
+        {
+            // As above, but round 0 goes on, and round 1's win (inner item 17) has no active fields.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 8 ? 0 : i - 7)}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{(f == 3).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{f * 5},\"fsMode\":1}}}}]}}"));
+            _server.Enqueue("bonusgame/game/g-1/0", 200, "{\"roundId\":0,\"gameOver\":false,\"selectedItems\":[{\"itemId\":5},{\"itemId\":10}],\"combinations\":[" + combinations + "]}");
+            Start("RapidChiliWheel", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"roundId\":1,\"gameOver\":true,\"selectedItems\":[{\"itemId\":17}],\"combinations\":[" + combinations + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "5", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count == 2;
+            }, 30000);
+            FeatureLogin.WaitUntil(() => _rewards.Any(r => r.Name == "BonusGameFreeSpinsGiven"), 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
+        }
+
+        [Fact]
         public void Wolf3WheelShowsTheWildOfTheOuterSectorWonBeforeGrantingTheSpins()
         {
             // As the free-spins wheel above, with the outer wheel's win shown: outer sector 5 won with inner sector 10.
