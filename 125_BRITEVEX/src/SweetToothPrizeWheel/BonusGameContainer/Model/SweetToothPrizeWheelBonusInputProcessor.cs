@@ -34,10 +34,13 @@ namespace BRITEVEX.SweetToothPrizeWheel.BonusGameContainer.Model
 
             Log.Info(LogCategory.Machine, "Waiting for user input begins.");
 
-            // Cancellation completes the wait with -1. Whichever of a tap and a cancel comes second
-            // leaves the result as it is.
+            // Cancellation completes the wait with -1, detaches the handlers and disables the
+            // buttons. Whichever of a tap and a cancel comes second leaves the result as it is.
             var cancellationTokenRegistration = token.Register(() =>
             {
+                spinButton.TouchEvent -= SelectedChangedHandler;
+                grabButton.TouchEvent -= SelectedChangedHandler;
+                ChangeButtonsClickState(items, true);
                 taskCompletionSource.TrySetResult(new UserActionResult(-1));
             });
 
