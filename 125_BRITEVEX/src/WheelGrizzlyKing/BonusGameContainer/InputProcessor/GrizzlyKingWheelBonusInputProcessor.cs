@@ -35,7 +35,9 @@ namespace BRITEVEX.WheelGrizzlyKing.BonusGameContainer.InputProcessor
 			CancellationTokenRegistration tokenRegistration = token.Register(delegate
 			{
 				// Cancellation completes with choice -1; a click always gives choice 0. Whichever comes
-				// second leaves the result as it is.
+				// second leaves the result as it is. The handler is detached and the button disabled.
+				button.Clicked -= subscribeAction;
+				button.Disabled = true;
 				userInputTaskSource.TrySetResult(new UserActionResult(-1));
 			});
 			return userInputTaskSource.Task.ContinueWith(delegate(Task<UserActionResult> task)
