@@ -59,7 +59,10 @@ namespace BRITEVEX.XHunt.Loading.Presenter
 
         private void ResourceLoadFinished(bool[] loadingResults)
         {
-            Complete(loadingResults.All(loaded => loaded));
+            var allLoaded = loadingResults.All(loaded => loaded);
+            if (!allLoaded)
+                _overlay.HideOverlay();
+            Complete(allLoaded);
         }
 
         /// <summary>
