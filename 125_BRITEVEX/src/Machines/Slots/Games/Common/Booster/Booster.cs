@@ -120,9 +120,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Booster
         public virtual async Task<bool> ProcessReward(object reward)
         {
             var rewardDto = reward as BoosterRewardDto;
-            // A reward that is not a BoosterRewardDto makes rewardDto null, so this line throws
-            // for it.
-            if (rewardDto.BoosterId != _boosterId)
+            // A reward that is not a BoosterRewardDto is refused like a reward for another booster.
+            if (rewardDto == null || rewardDto.BoosterId != _boosterId)
             {
                 return false;
             }
