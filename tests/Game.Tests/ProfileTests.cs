@@ -164,6 +164,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task A_loaded_profile_without_an_avatar_has_no_changes()
+        {
+            _server.Store(Profile, "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":null}");
+            var profile = Editor().Resolve<IProfileInteractor>();
+
+            await profile.GetProfile();
+
+            Assert.False(profile.HasChanges.Value);
+        }
+
+        [Fact]
         public async Task The_editor_opened_on_the_bus_saves_a_typed_name_and_a_tapped_avatar()
         {
             _server.Store(Profile, "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":\"avatar1\"}");
