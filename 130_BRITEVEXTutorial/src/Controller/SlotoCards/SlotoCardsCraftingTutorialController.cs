@@ -56,9 +56,8 @@ namespace BRITEVEX.Tutorial.Controller.SlotoCards
         protected override async void ProcessStepAction(TutorialStepModel stepData)
         {
             await this.CreateAndAddController<FeatureInfoVideoController, Unit>(_controllerFactory, null, c => { c.VideoUrl = _videoUrl; });
-            // Completion is reported once the video controller has been created and added. The
-            // returned task is not awaited.
-            StepCompleted(stepData);
+            // Completion is reported once the video controller has been created and added.
+            await StepCompleted(stepData);
         }
     }
 }
