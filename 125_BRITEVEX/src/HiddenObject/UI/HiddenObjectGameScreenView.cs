@@ -400,9 +400,8 @@ namespace BRITEVEX.HiddenObject.UI
 		}
 
 		/// <summary>
-		/// Zero or negative time shows "00:00". Otherwise only the Minutes and Seconds components
-		/// are used, so hours are dropped (1h05m gives "05:00") and fractions are truncated (9.7s
-		/// gives "00:09").
+		/// Zero or negative time shows "00:00". Otherwise whole minutes and seconds are shown, so
+		/// 1h05m gives "65:00" and fractions are truncated (9.7s gives "00:09").
 		/// </summary>
 		private static string FormatRoundTime(TimeSpan timeLeft)
 		{
@@ -411,7 +410,7 @@ namespace BRITEVEX.HiddenObject.UI
 				return "00:00";
 			}
 
-			return string.Format("{0:D2}:{1:D2}", timeLeft.Minutes, timeLeft.Seconds);
+			return string.Format("{0:D2}:{1:D2}", (int)timeLeft.TotalMinutes, timeLeft.Seconds);
 		}
 
 		/// <summary>
