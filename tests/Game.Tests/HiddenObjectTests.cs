@@ -180,6 +180,25 @@ namespace Game.Tests
             Assert.Contains("itemid=3", Uri.UnescapeDataString(_server.RequestsTo("ho/round/item").Single().Body).ToLowerInvariant());
         }
 
+        [Fact]
+        public async Task TheTutorialsFirstStepTellsARoundOfOverAnHourInWholeMinutes()
+        {
+            _segments = new[] { GameFeature.HiddenObject, GameFeature.Tutorial, GameFeature.FtrTutorial };
+            _server.Store("tutorials", "{\"available\":[\"HiddenObject\"]}");
+            var step = "{\"position\":1,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+            StoreTheEvent(itemsCollected: true, roundTimeLeftMs: 3930000);
+            await TapTheLobbyIconUntil(() => Find<HiddenObjectRoundIntroView>() != null);
+            await _session.Resolve<BRITEVEX.Tutorial.Api.Command.IUpdateTutorialsDataCommand>().Execute();
+
+            _app.Host.Run(() => Find<ButtonNode>("StartBtn").Tap());
+
+            // An hour, five minutes and a half left reads as 65 minutes.
+            FeatureLogin.WaitUntil(() => Find<BRITEVEX.Tutorial.View.HiddenObjects.HiddenObjectTutorialView>() is { } view &&
+                (_app.Host.Run(() => view._tutorialRoundTime.TextRenderer.Text) ?? "").StartsWith("65:"));
+        }
+
         /// <summary>
         /// A round whose time is up (the game screen's frame finds it over) is paused on the server, which offers extra
         /// time: the extra-time payment page's gem price is shown, and once the gems are spent the round is started again.
