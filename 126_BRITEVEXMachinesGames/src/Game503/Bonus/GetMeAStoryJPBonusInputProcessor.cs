@@ -46,9 +46,18 @@ namespace BRITEVEX.Machines.Games.Game503.Bonus
                 }
             };
 
+            // The picked list must be updated before subscribing, or picked items would become
+            // tappable again.
+            UpdateClickedButtons(startModel, clickModel);
+            SubscribeButtons(buttons, subscribeAction);
+
             // Cancelling completes the wait with -1, so callers must treat a negative id as "no
             // pick".
-            var cancelRegistration = token.Register(() => { taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.InLimits)); });
+            var cancelRegistration = token.Register(() =>
+            {
+                UnsubscribeButtons(buttons, subscribeAction);
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.InLimits));
+            });
             var resultTask = taskCompletionSource.Task
                 .ContinueWith(task =>
                 {
@@ -58,10 +67,6 @@ namespace BRITEVEX.Machines.Games.Game503.Bonus
                     return task.Result;
                 });
 
-            // The picked list must be updated before subscribing, or picked items would become
-            // tappable again.
-            UpdateClickedButtons(startModel, clickModel);
-            SubscribeButtons(buttons, subscribeAction);
             return resultTask;
         }
 
