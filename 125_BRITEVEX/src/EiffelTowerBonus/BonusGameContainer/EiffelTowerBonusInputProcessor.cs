@@ -48,10 +48,21 @@ namespace BRITEVEX.EiffelTowerBonus.BonusGameContainer
             UpdateAvailableItems(startModel, clickModel);
             var taskCompletionSource = new TaskCompletionSource<UserActionResult>();
 
+            SubscribeItems(allItems, SubscribeAction);
+            closeButton.TouchEvent += SubscribeAction;
+            infoButton.TouchEvent += SubscribeAction;
+            soundButton.TouchEvent += SubscribeAction;
+
             // Cancelling resolves the wait instead of faulting it. A cancel that comes after a tap
-            // leaves the tap's result in place.
-            var cancellationTokenRegistration = token.Register(() => { taskCompletionSource.TrySetResult(
-                new UserActionResult(-1, UserActionType.Selected)); });
+            // leaves the tap's result in place; a cancel unhooks the buttons.
+            var cancellationTokenRegistration = token.Register(() =>
+            {
+                UnsubscribeItems(allItems, SubscribeAction);
+                closeButton.TouchEvent -= SubscribeAction;
+                infoButton.TouchEvent -= SubscribeAction;
+                soundButton.TouchEvent -= SubscribeAction;
+                taskCompletionSource.TrySetResult(new UserActionResult(-1, UserActionType.Selected));
+            });
 
             // The registration is disposed once the wait completes, so a later cancel no longer
             // touches the completion source.
@@ -88,11 +99,6 @@ namespace BRITEVEX.EiffelTowerBonus.BonusGameContainer
                     taskCompletionSource.TrySetResult(result);
                 }
             };
-
-            SubscribeItems(allItems, SubscribeAction);
-            closeButton.TouchEvent += SubscribeAction;
-            infoButton.TouchEvent += SubscribeAction;
-            soundButton.TouchEvent += SubscribeAction;
 
             return task;
         }
