@@ -213,6 +213,12 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
             _subscriptions.Add(_eventBusService.SubscribeSimple(_configuration.SweetToothCoinGrabFinishTopic, _configuration.SweetToothFinishCoinGrabEvent, ChangeProgressAfterCgAnimations));
             _subscriptions.Add(_eventBusService.SubscribeSimple(_configuration.SweetToothStartBonusGameTopic, _configuration.SweetToothStartBonusGameEvent, StartBonusAfterSpin));
             _subscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", LaunchSweetToothFactoryCoinGrabEvent, StartCoinGrabBonus));
+            // Disposed while the messenger subscribed: what was added after OnDispose is released here.
+            if (!IsControllerAlive)
+            {
+                _subscriptions.DisposeAll();
+                _subscriptions.Clear();
+            }
         }
 
         private void StartCoinGrabBonus(object obj)
