@@ -273,6 +273,12 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Components
             _subscribers.Add(_eventBusService.Subscribe<double>(
                 Configuration.SweetToothTopic,
                 Configuration.SweetToothAverageBetForInfoBoardEvent, UpdateAverageBet));
+            // Disposed while the messenger subscribed: what was added after OnDispose is released here.
+            if (!IsControllerAlive)
+            {
+                _subscribers.DisposeAll();
+                _subscribers.Clear();
+            }
         }
 
         private void UpdateAverageBet(double value)
