@@ -106,7 +106,11 @@ namespace BRITEVEX.Machines.Games.Game492.Slot.CoinsGrab
                 // throws KeyNotFoundException.
                 foreach (int jackpot in jackpotIcons.Select(icon => MolezillaConstants.IconIndexFastCashJackpots[icon.IconId]))
                 {
-                    jackpotWinAmount += _personalJackpotInfo.jackpots[jackpot].currentJackpotValue.Value;
+                    if (!_wonDelayedJackpots.ContainsKey(jackpot))
+                    {
+                        jackpotWinAmount += _personalJackpotInfo.jackpots[jackpot].currentJackpotValue.Value;
+                    }
+
                     UpdateWonJackpots(jackpot);
                     ResetPrizePool(jackpot);
                 }
