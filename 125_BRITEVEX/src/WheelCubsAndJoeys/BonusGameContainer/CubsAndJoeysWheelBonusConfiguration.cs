@@ -24,7 +24,6 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer
     public class CubsAndJoeysWheelBonusConfiguration : BonusGameConfigurationBase<CubsAndJoeysWheelBonusStartModel, CubsAndJoeysWheelBonusClickModel>
     {
         private readonly string _assetsTag;
-        private double _secondCurrencyBalance;
         private readonly ISecondCurrencyBalanceService _secondCurrencyBalanceService;
         private readonly CurrencyId _currencyId;
 
@@ -40,9 +39,6 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer
             _assetsTag = assetsTag;
             _secondCurrencyBalanceService = secondCurrencyBalanceService;
             _currencyId = currencyId;
-            // The balance is read when the configuration is built, and read again for each
-            // new container.
-            _secondCurrencyBalance = secondCurrencyBalanceService.GetCurrencyBalance(currencyId);
         }
 
         /// <summary>
@@ -51,14 +47,15 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer
         /// </summary>
         protected override IMiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto> GetBonusGameContainer(BonusGameData bonusGameData, object additionalInfo)
         {
-            _secondCurrencyBalance = _secondCurrencyBalanceService.GetCurrencyBalance(_currencyId);
+            // The balance is read anew for each container.
+            var secondCurrencyBalance = _secondCurrencyBalanceService.GetCurrencyBalance(_currencyId);
             var container =
                 new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, CubsAndJoeysWheelBonusStartModel,
                     CubsAndJoeysWheelBonusClickModel>(new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto,
                                         CubsAndJoeysWheelBonusStartModel, CubsAndJoeysWheelBonusClickModel>(
                                         0, CubsAndJoeysWheelBonusConstants.BonusResourcePaths,
                                         ResourceMappingUtils.ParseDictionary(CubsAndJoeysWheelBonusConstants.ResourceIdMapping),
-                                        new CubsAndJoeysWheelBonusDataBuilder(_secondCurrencyBalance),
+                                        new CubsAndJoeysWheelBonusDataBuilder(secondCurrencyBalance),
                                         new CubsAndJoeysWheelBonusActionBuilder(), InputProcessorFactory()),
                         MiniGameSceneProvider);
 

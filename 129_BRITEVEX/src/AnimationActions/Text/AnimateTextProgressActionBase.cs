@@ -53,10 +53,10 @@ namespace BRITEVEX.AnimationActions.Text
             if (_waitForProgressFinished)
             {
                 StopAnimator();
-            }
-            if (_updateOnEnd && _waitForProgressFinished)
-            {
-                UpdateValue(_toValue);
+                if (_updateOnEnd)
+                {
+                    UpdateValue(_toValue);
+                }
             }
             base.End();
         }

@@ -103,16 +103,9 @@ namespace BRITEVEX.TrophyMachine.InfoScreen.Presenter
             var sprite = _interactor.GetInfoPageSprite(index);
             _view.SetPageInfoSprite(sprite);
 
-            // Returns early at page 0, after also disabling the next arrow when page 0 is the
-            // last page.
             if (index == 0)
             {
                 _view.SetEnablePrevButton(false);
-                if (index == (_config.InfoPageCount - 1))
-                {
-                    _view.SetEnableNextButton(false);
-                }
-                return;
             }
 
             if (index == (_config.InfoPageCount - 1))

@@ -436,7 +436,7 @@ namespace BRITEVEX.Machines.Games.Game503.Bonus.Builders
                     animation.Text.ChangeText(selectedItemId, _rangeFormat.Format(prizeWin.Value));
                     animation.State.ChangeState(selectedItemId, "static_gold", false);
                 }
-                if (!isRestored)
+                else
                 {           
                     animation.Group.Parallel(ParallelType.FIRST_END);
                     animation.Text.ChangeText(selectedItemId, _rangeFormat.Format(prizeWin.Value));
