@@ -8,19 +8,19 @@ namespace Com.Zenteza.Warren {
 	public sealed class BuildConfig : global::Java.Lang.Object {
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren']/class[@name='BuildConfig']/field[@name='BUILD_TYPE']"
 		[Register ("BUILD_TYPE")]
-		public const string BuildType = (string) "release";
+		public const string BuildType = "release";
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren']/class[@name='BuildConfig']/field[@name='DEBUG']"
 		[Register ("DEBUG")]
-		public const bool Debug = (bool) false;
+		public const bool Debug = false;
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren']/class[@name='BuildConfig']/field[@name='LIBRARY_PACKAGE_NAME']"
 		[Register ("LIBRARY_PACKAGE_NAME")]
-		public const string LibraryPackageName = (string) "com.zenteza.warren";
+		public const string LibraryPackageName = "com.zenteza.warren";
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren']/class[@name='BuildConfig']/field[@name='VERSION_CODE']"
 		[Register ("VERSION_CODE")]
-		public const int VersionCode = (int) 60901;
+		public const int VersionCode = 60901;
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren']/class[@name='BuildConfig']/field[@name='VERSION_NAME']"
 		[Register ("VERSION_NAME")]
-		public const string VersionName = (string) "6.9.1";
+		public const string VersionName = "6.9.1";
 
 		/// <summary>
 		/// Only the constructor uses this table; the build values above are compile-time constants

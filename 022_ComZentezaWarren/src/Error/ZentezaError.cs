@@ -8,35 +8,35 @@ namespace Com.Zenteza.Warren.Error {
 	public class ZentezaError : global::Java.Lang.Error {
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='CONFIG_FAILED']"
 		[Register ("CONFIG_FAILED")]
-		public const int ConfigFailed = (int) 7;
+		public const int ConfigFailed = 7;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='ID_NOT_FOUND']"
 		[Register ("ID_NOT_FOUND")]
-		public const int IdNotFound = (int) 2;
+		public const int IdNotFound = 2;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='INDEX_HTML_MISSING']"
 		[Register ("INDEX_HTML_MISSING")]
-		public const int IndexHtmlMissing = (int) 5;
+		public const int IndexHtmlMissing = 5;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='INVALID_URL']"
 		[Register ("INVALID_URL")]
-		public const int InvalidUrl = (int) 10;
+		public const int InvalidUrl = 10;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='MALFORMED_AD_RESPONSE']"
 		[Register ("MALFORMED_AD_RESPONSE")]
-		public const int MalformedAdResponse = (int) 9;
+		public const int MalformedAdResponse = 9;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='MRAID_FILE_MISSING']"
 		[Register ("MRAID_FILE_MISSING")]
-		public const int MraidFileMissing = (int) 4;
+		public const int MraidFileMissing = 4;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='NO_AD_AVAILABLE']"
 		[Register ("NO_AD_AVAILABLE")]
-		public const int NoAdAvailable = (int) 0;
+		public const int NoAdAvailable = 0;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.error']/class[@name='ZentezaError']/field[@name='WILL_PLAY_AD_DISABLED']"
 		[Register ("WILL_PLAY_AD_DISABLED")]
-		public const int WillPlayAdDisabled = (int) 6;
+		public const int WillPlayAdDisabled = 6;
 
 		internal static IntPtr class_ref {
 			get {

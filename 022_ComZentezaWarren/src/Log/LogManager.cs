@@ -9,15 +9,15 @@ namespace Com.Zenteza.Warren.Log {
 	public class LogManager : global::Java.Lang.Object {
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.log']/class[@name='LogManager']/field[@name='DEFAULT_CRASH_COLLECT_ENABLED']"
 		[Register ("DEFAULT_CRASH_COLLECT_ENABLED")]
-		public const bool DefaultCrashCollectEnabled = (bool) false;
+		public const bool DefaultCrashCollectEnabled = false;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.log']/class[@name='LogManager']/field[@name='DEFAULT_CRASH_SEND_BATCH_MAX']"
 		[Register ("DEFAULT_CRASH_SEND_BATCH_MAX")]
-		public const int DefaultCrashSendBatchMax = (int) 5;
+		public const int DefaultCrashSendBatchMax = 5;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.log']/class[@name='LogManager']/field[@name='DEFAULT_LOGGING_ENABLED']"
 		[Register ("DEFAULT_LOGGING_ENABLED")]
-		public const bool DefaultLoggingEnabled = (bool) false;
+		public const bool DefaultLoggingEnabled = false;
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.log']/class[@name='LogManager']/field[@name='sDefaultCollectFilter']"
 		[Register ("sDefaultCollectFilter")]

@@ -42,11 +42,11 @@ namespace Com.Zenteza.Warren.Tasks {
 
 			/// <java-name>RI</java-name>
 			[global::Android.Runtime.Register ("RI")]
-			public const int Ri = (int) 0x0;
+			public const int Ri = 0x0;
 
 			/// <java-name>PING</java-name>
 			[global::Android.Runtime.Register ("PING")]
-			public const int Ping = (int) 0x1;
+			public const int Ping = 0x1;
 
 			/// <summary>
 			/// The constructor is internal, so code outside this assembly can't subclass Action.
@@ -258,7 +258,7 @@ namespace Com.Zenteza.Warren.Tasks {
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.tasks']/class[@name='AnalyticsJob']/field[@name='EXTRA_ACTION']"
 		[Register ("EXTRA_ACTION")]
-		public const string ExtraAction = (string) "action_extra";
+		public const string ExtraAction = "action_extra";
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.zenteza.warren.tasks']/class[@name='AnalyticsJob']/field[@name='TAG']"
 		[Register ("TAG")]

@@ -1057,19 +1057,19 @@ namespace Com.Zenteza.Warren.UI.View {
 		[global::Android.Runtime.Register ("com/zenteza/warren/ui/view/FullAdWidget$ViewEvent", DoNotGenerateAcw=true)]
 		public abstract class ViewEvent : global::Java.Lang.Object {
 			[global::Android.Runtime.Register ("CLOSE_CLICK")]
-			public const int CloseClick = (int) ((int) 1);
+			public const int CloseClick = 1;
 
 			[global::Android.Runtime.Register ("CTA_CLICK")]
-			public const int CtaClick = (int) ((int) 2);
+			public const int CtaClick = 2;
 
 			[global::Android.Runtime.Register ("MUTE_CLICK")]
-			public const int MuteClick = (int) ((int) 3);
+			public const int MuteClick = 3;
 
 			[global::Android.Runtime.Register ("PRIVACY_CLICK")]
-			public const int PrivacyClick = (int) ((int) 4);
+			public const int PrivacyClick = 4;
 
 			[global::Android.Runtime.Register ("VIDEO_CLICK")]
-			public const int VideoClick = (int) ((int) 5);
+			public const int VideoClick = 5;
 
 			internal ViewEvent () {}
 		}
