@@ -398,36 +398,36 @@ namespace ArtEngine.Core.ArtEngine.Parser
 
         private object EvalRule(RuleNode node)
         {
-            int num = node.ruleId.indexToken;
-            if (num == RuleType.R_SUM.indexToken || num == RuleType.R_MUL.indexToken || num == RuleType.R_EXP.indexToken || num == RuleType.R_COMPARE.indexToken || num == RuleType.R_EQ.indexToken || num == RuleType.R_LOGIC.indexToken)
+            int ruleIndex = node.ruleId.indexToken;
+            if (ruleIndex == RuleType.R_SUM.indexToken || ruleIndex == RuleType.R_MUL.indexToken || ruleIndex == RuleType.R_EXP.indexToken || ruleIndex == RuleType.R_COMPARE.indexToken || ruleIndex == RuleType.R_EQ.indexToken || ruleIndex == RuleType.R_LOGIC.indexToken)
                 return this.EvalSequence(node);
-            if (num == RuleType.R_MATH_VALUE.indexToken)
+            if (ruleIndex == RuleType.R_MATH_VALUE.indexToken)
                 return this.EvalNode(node.First());
-            if (num == RuleType.R_INVERT.indexToken)
+            if (ruleIndex == RuleType.R_INVERT.indexToken)
                 return !(bool)this.EvalNode(node.First());
-            if (num == RuleType.R_NEGATIVE.indexToken)
+            if (ruleIndex == RuleType.R_NEGATIVE.indexToken)
             {
-                object obj = this.EvalNode(node.First());
-                if (obj is int)
-                    return -1 * (int)obj;
+                object operand = this.EvalNode(node.First());
+                if (operand is int)
+                    return -1 * (int)operand;
                 else
-                    return -1d * Convert.ToDouble(obj, Interpretator.CultureUS);
+                    return -1d * Convert.ToDouble(operand, Interpretator.CultureUS);
             }
-            if (num == RuleType.R_CHOISE.indexToken)
+            if (ruleIndex == RuleType.R_CHOISE.indexToken)
                 return this.EvalChoise(node);
-            if (num == RuleType.R_SPEC_TEMPLATE.indexToken || num == RuleType.R_SPEC_CHOISE.indexToken || num == RuleType.R_SPEC_MATH.indexToken || num == RuleType.R_LAMBDA_PARAM.indexToken)
+            if (ruleIndex == RuleType.R_SPEC_TEMPLATE.indexToken || ruleIndex == RuleType.R_SPEC_CHOISE.indexToken || ruleIndex == RuleType.R_SPEC_MATH.indexToken || ruleIndex == RuleType.R_LAMBDA_PARAM.indexToken)
                 return this.EvalNode(node.First());
-            if (num == RuleType.R_CONDITION.indexToken || num == RuleType.R_SPEC_COND.indexToken)
+            if (ruleIndex == RuleType.R_CONDITION.indexToken || ruleIndex == RuleType.R_SPEC_COND.indexToken)
                 return this.EvalNode(node.First());
-            if (num == RuleType.R_MEMBER_ACCESS.indexToken || num == RuleType.R_SAFE_MEMBER_ACCESS.indexToken)
+            if (ruleIndex == RuleType.R_MEMBER_ACCESS.indexToken || ruleIndex == RuleType.R_SAFE_MEMBER_ACCESS.indexToken)
                 return this.EvalNode(node.First());
-            else if (num == RuleType.R_SPEC_FORMAT.indexToken)
+            else if (ruleIndex == RuleType.R_SPEC_FORMAT.indexToken)
                 return this.EvalFormatExpression(node);
-            else if (num == RuleType.R_LINE.indexToken)
+            else if (ruleIndex == RuleType.R_LINE.indexToken)
                 return this.EvalStringLine(node);
-            else if (num == RuleType.R_EXPR.indexToken)
+            else if (ruleIndex == RuleType.R_EXPR.indexToken)
                 return EvalNode(node.First());
-            else if (num == RuleType.R_LAMBDA_AGUMENTS.indexToken)
+            else if (ruleIndex == RuleType.R_LAMBDA_AGUMENTS.indexToken)
                 return this.EvalList(node);
 
             throw new Exception("Wrong rule: " + node.ruleId);
