@@ -164,9 +164,9 @@ namespace ArtEngine.Core.ArtEngine
                 return arr;
             }
 
-            var str = GetJArray(obj);
+            var jsonArray = GetJArray(obj);
             var result = new List<Dictionary<string, object>>();
-            foreach (var o in str)
+            foreach (var o in jsonArray)
             {
                 result.Add(ParseJObject(o));
             }
