@@ -43,8 +43,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation
     {
       // Placeholders are filled first; the evaluation step is then given no message.
       var modifiedText = ModifyName(text, msg);
-      var calcStrMathe = _inter.EvalMessageString(modifiedText, null);
-      return calcStrMathe;
+      return _inter.EvalMessageString(modifiedText, null);
     }
 
     public string StrToFormat(string text, string format)
@@ -74,8 +73,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation
     {
       var result = _inter.EvalMessageString(isDisabled, null);
       // Direct cast throws if the evaluated result is not a bool.
-      var value = (bool)_inter.EvalValue(result);
-      return value;
+      return (bool)_inter.EvalValue(result);
     }
 
     public object[] ParseList(string list, IDataMessage message)
@@ -113,8 +111,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation
     public object GetValue(string text, IDataMessage msg)
     {
       var modifiedText = ModifyName(text, msg);
-      var res = _inter.EvalMessageExpr(modifiedText, msg);
-      return res;
+      return _inter.EvalMessageExpr(modifiedText, msg);
     }
 
     private string ModifyNameExt(string text, IDataMessage msg)
