@@ -28,6 +28,6 @@ namespace BRITEVEX.ClansTournaments.Common.Api
     /// <summary>
     /// The clan id is put into the path without encoding, so it must be URL-safe.
     /// </summary>
-    public Task<ClansTournamentInfoDto[]> GetTournamentsInfo(string clanId) => this._requestConveyor.MakeRequest<ClansTournamentInfoDto[]>(new RpcAddress(this._serverCommunicator, "clan/" + clanId + "/tournaments", RequestPlacement.Query, HttpMethod.Get), (System.Func<object>) (() => (object) new UniformRequest()), new RequestExecutionParams(true), (System.Func<object, string>) null, "application/x-www-form-urlencoded");
+    public Task<ClansTournamentInfoDto[]> GetTournamentsInfo(string clanId) => this._requestConveyor.MakeRequest<ClansTournamentInfoDto[]>(new RpcAddress(this._serverCommunicator, "clan/" + clanId + "/tournaments", RequestPlacement.Query, HttpMethod.Get), () => new UniformRequest(), new RequestExecutionParams(true), null, "application/x-www-form-urlencoded");
   }
 }

@@ -27,6 +27,6 @@ namespace BRITEVEX.ClansTournaments.Common.Api
     /// <summary>
     /// Same base path and request shape as the full info call, with the shortInfo segment added.
     /// </summary>
-    public Task<ClansTournamentsShortInfoDto[]> GetTournamentsShortInfo(string clanId) => this._requestConveyor.MakeRequest<ClansTournamentsShortInfoDto[]>(new RpcAddress(this._serverCommunicator, "clan/" + clanId + "/tournaments/shortInfo", RequestPlacement.Query, HttpMethod.Get), (System.Func<object>) (() => (object) new UniformRequest()), new RequestExecutionParams(true), (System.Func<object, string>) null, "application/x-www-form-urlencoded");
+    public Task<ClansTournamentsShortInfoDto[]> GetTournamentsShortInfo(string clanId) => this._requestConveyor.MakeRequest<ClansTournamentsShortInfoDto[]>(new RpcAddress(this._serverCommunicator, "clan/" + clanId + "/tournaments/shortInfo", RequestPlacement.Query, HttpMethod.Get), () => new UniformRequest(), new RequestExecutionParams(true), null, "application/x-www-form-urlencoded");
   }
 }
