@@ -31,7 +31,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service
     /// <summary>
     /// Starts with an empty handler so it can be raised without a null check.
     /// </summary>
-    public event Action<ClansTournamentsWinMessageModel> MessageReceived = (Action<ClansTournamentsWinMessageModel>) (b => { });
+    public event Action<ClansTournamentsWinMessageModel> MessageReceived = b => { };
 
     public ClansTournamentsWinNotificationsService(
       ISlotomaniaMessagingService messagingService,
