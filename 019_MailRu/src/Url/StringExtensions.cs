@@ -12,8 +12,8 @@ namespace MailRu.Url
         {
             using (var md5 = MD5.Create())
             {
-                var array = Encoding.UTF8.GetBytes(@this);
-                var data = md5.ComputeHash(array);
+                var bytes = Encoding.UTF8.GetBytes(@this);
+                var data = md5.ComputeHash(bytes);
                 var result = new StringBuilder();
 
                 foreach (var t in data)
