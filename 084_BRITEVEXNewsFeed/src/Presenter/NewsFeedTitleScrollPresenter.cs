@@ -184,19 +184,19 @@ namespace BRITEVEX.NewsFeed.Presenter
 		private void EnsureItemVisible(Int32 page)
 		{
 			Int32 height = base.View.TitleScrollSize.Height;
-			Int32 num = this._tableNode.RowHeight(page);
+			Int32 rowHeight = this._tableNode.RowHeight(page);
 			Single y = this._tableNode.ContentOffset.Y;
-			Single num2 = this._tableNode.ContentOffset.Y + (Single)height;
-			Int32 num3 = this._tableNode.RowVisualPos(page);
-			Int32 num4 = num3 + num;
-			if ((Single)num3 < y)
+			Single viewBottom = this._tableNode.ContentOffset.Y + (Single)height;
+			Int32 rowTop = this._tableNode.RowVisualPos(page);
+			Int32 rowBottom = rowTop + rowHeight;
+			if ((Single)rowTop < y)
 			{
-				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, (Single)num3));
+				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, (Single)rowTop));
 				return;
 			}
-			if ((Single)num4 > num2)
+			if ((Single)rowBottom > viewBottom)
 			{
-				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, (Single)(num4 - height)));
+				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, (Single)(rowBottom - height)));
 			}
 		}
 
