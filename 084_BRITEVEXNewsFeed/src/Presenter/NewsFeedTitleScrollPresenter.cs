@@ -56,7 +56,7 @@ namespace BRITEVEX.NewsFeed.Presenter
 			this.AddItems(items);
 			base.View.PopupClosing += this.OnPopupClosing;
 			// Starts with the first row at the top of the visible area.
-			this._tableNode.ContentOffset = new Monosyne.Vector2D(0f, (Single)this._tableNode.RowVisualPos(0));
+			this._tableNode.ContentOffset = new Monosyne.Vector2D(0f, this._tableNode.RowVisualPos(0));
 		}
 
 		/// <summary>
@@ -186,17 +186,17 @@ namespace BRITEVEX.NewsFeed.Presenter
 			Int32 height = base.View.TitleScrollSize.Height;
 			Int32 rowHeight = this._tableNode.RowHeight(page);
 			Single y = this._tableNode.ContentOffset.Y;
-			Single viewBottom = this._tableNode.ContentOffset.Y + (Single)height;
+			Single viewBottom = this._tableNode.ContentOffset.Y + height;
 			Int32 rowTop = this._tableNode.RowVisualPos(page);
 			Int32 rowBottom = rowTop + rowHeight;
-			if ((Single)rowTop < y)
+			if (rowTop < y)
 			{
-				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, (Single)rowTop));
+				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, rowTop));
 				return;
 			}
-			if ((Single)rowBottom > viewBottom)
+			if (rowBottom > viewBottom)
 			{
-				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, (Single)(rowBottom - height)));
+				this._tableNode.ScrollTo(new Monosyne.Vector2D(0f, rowBottom - height));
 			}
 		}
 

@@ -62,7 +62,7 @@ namespace BRITEVEX.NewsFeed.Presenter.Scroll
 		{
 			get
 			{
-				return this._currentModel != null && this.CurrentTimeSelectedMs > (Single)this._currentModel.AutoScrollTimeMs;
+				return this._currentModel != null && this.CurrentTimeSelectedMs > this._currentModel.AutoScrollTimeMs;
 			}
 		}
 
