@@ -85,10 +85,10 @@ namespace BRITEVEX.PlayerProfile.Inbox.Model
       PlayerProfilePromoCodeDataDto promoCodeData = data.GetData<PlayerProfilePromoCodeDataDto>("promocode-full");
       if (promoCodeData != null)
       {
-        object obj = await this._commandProxy.Execute("PromoCodesEventBusTopic", "GetPromoCodeModels", (object) promoCodeData.promocodesInfo);
+        object promoCodesResult = await this._commandProxy.Execute("PromoCodesEventBusTopic", "GetPromoCodeModels", (object) promoCodeData.promocodesInfo);
         // A result of any other type falls back to an empty list, so the Count in BuildModel's log
         // line stays valid.
-        this._promoCodesCache = obj as List<PromoCodeModel> ?? new List<PromoCodeModel>();
+        this._promoCodesCache = promoCodesResult as List<PromoCodeModel> ?? new List<PromoCodeModel>();
         if (stopToken.IsCancellationRequested)
           return;
       }

@@ -38,7 +38,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Model.Group
 
     private int GetActiveItemsAmount()
     {
-      int num = 0;
+      int activeCount = 0;
       foreach (InboxInnerModelBase innerItem in this._innerItems)
       {
         // Only bonus items can expire; every other source always counts.
@@ -48,9 +48,9 @@ namespace BRITEVEX.PlayerProfile.Inbox.Model.Group
           if (innerModelBase != null && innerModelBase.IsExpired)
             continue;
         }
-        ++num;
+        ++activeCount;
       }
-      return num;
+      return activeCount;
     }
 
     /// <summary>

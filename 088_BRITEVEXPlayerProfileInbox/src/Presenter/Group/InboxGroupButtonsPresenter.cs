@@ -22,19 +22,19 @@ namespace BRITEVEX.PlayerProfile.Inbox.Presenter.Group
       // Every button is hidden first so each branch only has to show what it needs; types without
       // a case end with no buttons.
       buttonsView.HideAllButtons();
-      bool flag1 = viewModel.InnerItems.Count > 0;
+      bool hasInnerItems = viewModel.InnerItems.Count > 0;
       switch (viewModel.GroupModel.Type)
       {
         case InboxGroupType.Coins:
         case InboxGroupType.SlotoBucks:
         case InboxGroupType.Migration:
-          buttonsView.ShowCollectAllButton(flag1);
+          buttonsView.ShowCollectAllButton(hasInnerItems);
           break;
         case InboxGroupType.Recovery:
-          ShowSeeMoreButton(flag1, buttonsView);
+          ShowSeeMoreButton(hasInnerItems, buttonsView);
           break;
         case InboxGroupType.PromoCodes:
-          ShowSeeMoreButton(flag1, buttonsView);
+          ShowSeeMoreButton(hasInnerItems, buttonsView);
           break;
         case InboxGroupType.RewardedVideos:
           SetRewardedVideoButtonState(view, viewModel, buttonsView);
@@ -46,8 +46,8 @@ namespace BRITEVEX.PlayerProfile.Inbox.Presenter.Group
         case InboxGroupType.MysteryGift:
           // Extend gifts is offered only when no collections are left, an extend view model exists
           // and the group still has items.
-          bool hasExtendGiftCards = viewModel.CollectingAllowance < 1 && viewModel.InboxExtendGiftCardsViewModel != null && flag1;
-          ShowSeeMoreButton(flag1, buttonsView);
+          bool hasExtendGiftCards = viewModel.CollectingAllowance < 1 && viewModel.InboxExtendGiftCardsViewModel != null && hasInnerItems;
+          ShowSeeMoreButton(hasInnerItems, buttonsView);
           ShowExtendGiftsButton(hasExtendGiftCards, buttonsView);
           break;
       }
