@@ -76,9 +76,9 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.View
           rowForCard.AddChild(cardContainer);
           // Containers are shifted by whole card widths inside their row, e.g. index 6 is position
           // 2 in row1, so it moves right by 2 × width.
-          int num = cardContainer.BoundingRect.Width * GetCardPositionInRowIndex(Array.IndexOf(_cardContainers, cardContainer));
-          cardContainer.BoundingRect.X += num;
-          cardContainer.TransformModel.PositionX += num;
+          int offsetX = cardContainer.BoundingRect.Width * GetCardPositionInRowIndex(Array.IndexOf(_cardContainers, cardContainer));
+          cardContainer.BoundingRect.X += offsetX;
+          cardContainer.TransformModel.PositionX += offsetX;
           cardContainer.OnCardContainerClicked += new Action<int>(OnCardContainerSelected);
         }
       }
@@ -86,11 +86,11 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.View
 
     private BoundsLayoutElementNode GetRowForCard(SlotoCardsTradeArenaCardView cardContainer)
     {
-      int num = Array.IndexOf(_cardContainers, cardContainer);
-      if (num == -1)
+      int cardIndex = Array.IndexOf(_cardContainers, cardContainer);
+      if (cardIndex == -1)
         return null;
       // 4 matches CardsPerRow; both must change together.
-      int index = num / 4;
+      int index = cardIndex / 4;
       return index >= _cardRows.Length ? null : _cardRows[index];
     }
 
@@ -107,24 +107,24 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.View
 
     private void UpdateCardsView(int[] cardIds)
     {
-      for (int index1 = 0; index1 < _cardContainers.Length; ++index1)
+      for (int cardIndex = 0; cardIndex < _cardContainers.Length; ++cardIndex)
       {
-        SlotoCardsTradeArenaCardView cardContainer = _cardContainers[index1];
+        SlotoCardsTradeArenaCardView cardContainer = _cardContainers[cardIndex];
         // Missing ids past the end of cardIds count as 0, i.e. an empty slot.
-        int num = cardIds.Length > index1 ? cardIds[index1] : 0;
-        if (num == 0)
+        int cardId = cardIds.Length > cardIndex ? cardIds[cardIndex] : 0;
+        if (cardId == 0)
         {
           cardContainer.Hidden = true;
           // Only the first slot of a row can hide the row, so a row with no cards at all
           // disappears, while a partly filled row stays.
-          HideExtraRowIfNeeded(cardContainer, index1);
+          HideExtraRowIfNeeded(cardContainer, cardIndex);
         }
         else
         {
           // Resets the visual state before new data; a later SelectedCardUpdated overrides it.
           cardContainer.CardStates_DefaultCard();
           cardContainer.Hidden = false;
-          cardContainer.SetData(num);
+          cardContainer.SetData(cardId);
           BoundsLayoutElementNode rowForCard = GetRowForCard(cardContainer);
           if (rowForCard != null)
           {
@@ -150,8 +150,8 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.View
     private void UpdateSize()
     {
       // Height counts only visible rows, e.g. title 40 plus two visible rows of 100 gives 240.
-      int num = ((IEnumerable<BoundsLayoutElementNode>) _cardRows).Where(row => row.Visible).Sum(row => row.BoundingRect.Height);
-      ItemSize = new global::Monosyne.Size(_title.BoundingRect.Width, _title.BoundingRect.Height + num);
+      int visibleRowsHeight = ((IEnumerable<BoundsLayoutElementNode>) _cardRows).Where(row => row.Visible).Sum(row => row.BoundingRect.Height);
+      ItemSize = new global::Monosyne.Size(_title.BoundingRect.Width, _title.BoundingRect.Height + visibleRowsHeight);
       // Tells the scroll list the item size changed so it can lay items out again.
       OnSizeChanged(this, ItemSize);
     }
