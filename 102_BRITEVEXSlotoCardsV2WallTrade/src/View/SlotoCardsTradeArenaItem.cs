@@ -89,8 +89,7 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.View
       int cardIndex = Array.IndexOf(_cardContainers, cardContainer);
       if (cardIndex == -1)
         return null;
-      // 4 matches CardsPerRow; both must change together.
-      int index = cardIndex / 4;
+      int index = cardIndex / CardsPerRow;
       return index >= _cardRows.Length ? null : _cardRows[index];
     }
 
@@ -101,8 +100,8 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.View
 
     private int GetCardPositionInRowIndex(int mainCardIndex)
     {
-      // Same as index % 4 for any non-negative index; e.g. 9 gives 1.
-      return mainCardIndex >= 4 ? mainCardIndex % 4 : mainCardIndex;
+      // Same as index % CardsPerRow for any non-negative index; e.g. 9 gives 1.
+      return mainCardIndex >= CardsPerRow ? mainCardIndex % CardsPerRow : mainCardIndex;
     }
 
     private void UpdateCardsView(int[] cardIds)
