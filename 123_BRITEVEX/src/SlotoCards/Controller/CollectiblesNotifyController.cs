@@ -320,7 +320,6 @@ namespace BRITEVEX.SlotoCards.Controller
 
                 Log.Debug(LogCategory.Feature | LogCategory.Api, "Showing AceChallengeCompletePopup popup");
 
-                // FLOW-3703, FLOW-3704, FLOW-3714. 
                 // Полупрозрачный фон, во всплывающих уведомлениях для пользователей после успешного завершения Ace Challenge.
                 await this.CreateAndShowPopup(
                     OverlayFactory,
