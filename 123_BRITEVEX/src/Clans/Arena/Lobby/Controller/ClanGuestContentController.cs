@@ -248,10 +248,10 @@ namespace BRITEVEX.Clans.Arena.Lobby.Controller
                 return;
             }
 
-            ExecutionResult result2;
+            ExecutionResult refreshResult;
             using (OverlayFactory.Show(ViewContext))
             {
-                result2 = await _clansService.RefreshUserClanStatuses();
+                refreshResult = await _clansService.RefreshUserClanStatuses();
             }
 
             if (!IsControllerAlive)
@@ -259,7 +259,7 @@ namespace BRITEVEX.Clans.Arena.Lobby.Controller
                 return;
             }
 
-            if (result2 == ExecutionResult.Error)
+            if (refreshResult == ExecutionResult.Error)
             {
                 await _openOopsPopupCommand.Execute(this);
                 return;
