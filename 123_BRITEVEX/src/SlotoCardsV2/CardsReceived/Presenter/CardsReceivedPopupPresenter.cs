@@ -172,8 +172,8 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.Presenter
         /// </summary>
         bool IsAce(IEnumerable<CardState> cardModels)
         {
-            var flag = _featureProvider.IsFeatureIdEnabled(GameFeatureString.AceMachince);
-            return cardModels.Any(c => c.IsAceCard) && flag;
+            var aceMachineEnabled = _featureProvider.IsFeatureIdEnabled(GameFeatureString.AceMachince);
+            return cardModels.Any(c => c.IsAceCard) && aceMachineEnabled;
         }
 
         async Task<CardsReceivedPopupViewResult> ShowCardsReceivedPopup(ICardsReceivedPopupView popup)
