@@ -74,10 +74,10 @@ namespace BRITEVEX.SlotoCardsV2.AceChallengeProgress.Loading.Interactor
 			var assetsName = _dynamicAssetsService.GetAssetNames(assetKeyAsArray)
 				.Where(x => x.StartsWith(_aceChallengeProgressConfig.AssetNameMilestonePrefix))
 				.ToArray();
-			var dictionary = await _dynamicAssetsService.GetTextAssetsWithCache(assetKey, assetsName, stopToken: stopToken);
+			var milestoneUrls = await _dynamicAssetsService.GetTextAssetsWithCache(assetKey, assetsName, stopToken: stopToken);
 			if (stopToken.IsCancellationRequested) return Unit.Nothing;
 
-			_aceChallengeProgressStorage.SetMilestoneUrls(dictionary);
+			_aceChallengeProgressStorage.SetMilestoneUrls(milestoneUrls);
 			return Unit.Nothing;
 		}
 
