@@ -41,9 +41,9 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
         /// <summary>
         /// Errors are shown, then the presenter completes so the result chain continues.
         /// </summary>
-        private void OnErrorHandler(Exception obj)
+        private void OnErrorHandler(Exception exception)
         {
-            AddChild<ErrorPresenter, Exception>(obj)
+            AddChild<ErrorPresenter, Exception>(exception)
                 .Observe()
                 .Then(Complete, DisposeToken);
         }
