@@ -97,9 +97,9 @@ namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
             }
         }
 
-        private void OnError(Exception obj)
+        private void OnError(Exception exception)
         {
-            Log.Error("Error", obj);
+            Log.Error("Error", exception);
         }
 
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(AlbumStarterKitIndicationPresenter));

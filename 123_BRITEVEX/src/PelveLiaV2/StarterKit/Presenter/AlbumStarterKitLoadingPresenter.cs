@@ -64,9 +64,9 @@ namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
             Complete(results.All(b => b));
         }
         
-        private void OnError(Exception obj)
+        private void OnError(Exception exception)
         {
-            Log.Error("Error", obj);
+            Log.Error("Error", exception);
             // A failure counts the same as an unsuccessful load, so the owner always receives a
             // result.
             Complete(false);

@@ -62,9 +62,9 @@ namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
             return Unit.Nothing;
         }
 
-        private Task<Unit> OnError(Exception obj)
+        private Task<Unit> OnError(Exception exception)
         {
-            Log.Error("Error", obj);
+            Log.Error("Error", exception);
 
             // Completion waits for the error presenter to close.
             return AddChild<ErrorPresenter>()
