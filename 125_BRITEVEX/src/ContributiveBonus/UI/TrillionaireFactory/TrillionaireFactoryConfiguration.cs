@@ -35,8 +35,7 @@ namespace BRITEVEX.ContributiveBonus.UI.TrillionaireFactory
 		/// </summary>
 		public IContributeBonusContainer CreateBonusContainer(CancellationToken token)
 		{
-			TrillionaireFactoryContainer container = new TrillionaireFactoryContainer(_eventBusService, new TrillionaireFactoryShowingBehaviour(_uiFactory, _canvasFactoryProvider, token), token);
-			return container;
+			return new TrillionaireFactoryContainer(_eventBusService, new TrillionaireFactoryShowingBehaviour(_uiFactory, _canvasFactoryProvider, token), token);
 		}
 
 		/// <summary>
@@ -44,8 +43,7 @@ namespace BRITEVEX.ContributiveBonus.UI.TrillionaireFactory
 		/// </summary>
 		public IContributiveBonusNotifier CreateNotifier(int[] machineIds)
 		{
-			TrillionaireFactoryNotifier notifier = new TrillionaireFactoryNotifier(_eventBusService, machineIds);
-			return notifier;
+			return new TrillionaireFactoryNotifier(_eventBusService, machineIds);
 		}
 	}
 }

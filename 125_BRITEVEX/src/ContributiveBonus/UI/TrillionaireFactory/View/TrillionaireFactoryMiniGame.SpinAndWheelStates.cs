@@ -162,8 +162,7 @@ namespace BRITEVEX.ContributiveBonus.UI.TrillionaireFactory.View
 			// the same offset.
 			var randomOffset = new Random().Next(5);
 			var value = ((sectorWinPosition - _initializeOffset) * 5 - 2 + randomOffset - LightSectorsAmount) % LightSectorsAmount;
-			var absValue = Math.Abs(value);
-			return absValue;
+			return Math.Abs(value);
 		}
 
 		private AbstractIntervalAction CreateIntroLightning()
