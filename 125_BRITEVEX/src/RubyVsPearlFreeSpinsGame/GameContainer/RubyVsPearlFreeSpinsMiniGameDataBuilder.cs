@@ -92,12 +92,12 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		/// </summary>
 		private int[] GetWildReelsPositions(byte wildReels)
 		{
-			int[] source = (from bit in new BitArray(new byte[1] { wildReels }).Cast<bool>()
+			int[] bits = (from bit in new BitArray(new byte[1] { wildReels }).Cast<bool>()
 				select bit ? 1 : 0).ToArray();
-			int[] array = new int[5];
-			Array.ConstrainedCopy(source, 0, array, 0, 5);
-			Array.Reverse(array);
-			return array;
+			int[] wildReelsPositions = new int[5];
+			Array.ConstrainedCopy(bits, 0, wildReelsPositions, 0, 5);
+			Array.Reverse(wildReelsPositions);
+			return wildReelsPositions;
 		}
 
 		/// <summary>
@@ -105,16 +105,15 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		/// </summary>
 		private List<int> GetInactiveSlides(CombinationDto[] responseCombinations)
 		{
-			List<int> list = new List<int>();
-			CombinationDto[] array = responseCombinations;
-			foreach (CombinationDto combinationDto in array)
+			List<int> inactiveSlides = new List<int>();
+			foreach (CombinationDto combinationDto in responseCombinations)
 			{
 				if (combinationDto.complete && RubyVsPearlFreeSpinsMiniGameConstants.ItemsToSlideIdMap.ContainsKey(combinationDto.features.First().id))
 				{
-					list.Add(combinationDto.features.First().id);
+					inactiveSlides.Add(combinationDto.features.First().id);
 				}
 			}
-			return list;
+			return inactiveSlides;
 		}
 
 		/// <summary>
@@ -122,12 +121,12 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		/// </summary>
 		private Dictionary<int, double> BuildWheelSocialCoinsValues()
 		{
-			Dictionary<int, double> dictionary = new Dictionary<int, double>();
+			Dictionary<int, double> wheelSocialCoinsValues = new Dictionary<int, double>();
 			foreach (KeyValuePair<int, int> item in RubyVsPearlFreeSpinsMiniGameConstants.SocialCoinsWheelSectorToMultiplierIdMap)
 			{
-				dictionary.Add(item.Key, Math.Floor(_seed / (double)item.Value));
+				wheelSocialCoinsValues.Add(item.Key, Math.Floor(_seed / item.Value));
 			}
-			return dictionary;
+			return wheelSocialCoinsValues;
 		}
 
 		/// <summary>
@@ -168,17 +167,17 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		/// </summary>
 		private static int[] CreateGameFieldsDataFromZonesCount(int reelArraysCount)
 		{
-			int[] array = new int[reelArraysCount];
+			int[] gameFields = new int[reelArraysCount];
 			for (int i = 0; i < reelArraysCount; i++)
 			{
-				array[i] = i;
+				gameFields[i] = i;
 			}
-			return array;
+			return gameFields;
 		}
 
 		private List<ItemCombinationInfoDto> GetItemsCombinationInfo(CombinationDto[] combinations, ItemDto[] selectedItems)
 		{
-			List<ItemCombinationInfoDto> list = new List<ItemCombinationInfoDto>();
+			List<ItemCombinationInfoDto> itemsCombinationInfo = new List<ItemCombinationInfoDto>();
 			foreach (ItemDto itemDto in selectedItems)
 			{
 				var definition = new
@@ -191,21 +190,21 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 				// read by GetWheelWedgeId, are skipped.
 				if (itemDto.itemId >= 1 && itemDto.itemId <= 25)
 				{
-					CombinationDto[] array = combinations.Where((CombinationDto x) => x.features.First().id == info.feature).ToArray();
-					string itemWinType = ResolveItemWinType(array);
-					double coinsWinAmount = GetCoinsWinAmount(array);
-					list.Add(new ItemCombinationInfoDto
+					CombinationDto[] combinationsForCurrentItem = combinations.Where((CombinationDto x) => x.features.First().id == info.feature).ToArray();
+					string itemWinType = ResolveItemWinType(combinationsForCurrentItem);
+					double coinsWinAmount = GetCoinsWinAmount(combinationsForCurrentItem);
+					itemsCombinationInfo.Add(new ItemCombinationInfoDto
 					{
 						ItemId = itemDto.itemId,
 						WinType = itemWinType,
 						IsSelected = info.selected,
-						IsFirstWinCompleted = array.Any((CombinationDto x) => x.complete),
-						WinCount = array.Count((CombinationDto x) => x.complete),
+						IsFirstWinCompleted = combinationsForCurrentItem.Any((CombinationDto x) => x.complete),
+						WinCount = combinationsForCurrentItem.Count((CombinationDto x) => x.complete),
 						CoinsWinAmount = coinsWinAmount
 					});
 				}
 			}
-			return list;
+			return itemsCombinationInfo;
 		}
 
 		/// <summary>
@@ -215,20 +214,20 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		/// </summary>
 		private double GetCoinsWinAmount(CombinationDto[] combinationsForCurrentItem)
 		{
-			double num;
+			double coinsMultiplier;
 			if (combinationsForCurrentItem.Any((CombinationDto x) => x.rewards.First().type != "COINS_MULTIPLIER"))
 			{
-				num = 2.0;
+				coinsMultiplier = 2.0;
 			}
 			else if (combinationsForCurrentItem.All((CombinationDto x) => x.rewards.First().type == "COINS_MULTIPLIER") && combinationsForCurrentItem.Any((CombinationDto x) => x.complete))
 			{
-				num = combinationsForCurrentItem.Last((CombinationDto x) => x.complete).rewards.First().value;
+				coinsMultiplier = combinationsForCurrentItem.Last((CombinationDto x) => x.complete).rewards.First().value;
 			}
 			else
 			{
-				num = combinationsForCurrentItem.All((CombinationDto x) => !x.complete) ? combinationsForCurrentItem.First().rewards.First().value : combinationsForCurrentItem.Last().rewards.First().value;
+				coinsMultiplier = combinationsForCurrentItem.All((CombinationDto x) => !x.complete) ? combinationsForCurrentItem.First().rewards.First().value : combinationsForCurrentItem.Last().rewards.First().value;
 			}
-			return num * _seed;
+			return coinsMultiplier * _seed;
 		}
 
 		private static string ResolveItemWinType(IReadOnlyList<CombinationDto> combinationsForCurrentItem)
@@ -279,15 +278,15 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 		/// </summary>
 		private double GetWinAmountByType(CombinationDto[] responseCombinations, string type)
 		{
-			double num = 0.0;
+			double winAmount = 0.0;
 			foreach (CombinationDto combinationDto in responseCombinations)
 			{
 				if (ResolveItemCombinationReward(combinationDto.rewards.First()) == type && combinationDto.complete)
 				{
-					num += combinationDto.rewards.First().value;
+					winAmount += combinationDto.rewards.First().value;
 				}
 			}
-			return num;
+			return winAmount;
 		}
 
 		private static int GetActiveSlide(ItemDto[] selectedItems)
@@ -307,7 +306,7 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 
 		private int GetWheelWedgeId(ItemDto[] selectedItems, int currentItem, int activeSlideId)
 		{
-			int num;
+			int wedgeItemId;
 			// A repeated position with no active slide reads the wedge from item 0, which must be
 			// present or First throws.
 			if (currentItem == _previousSelection && activeSlideId == -1)
@@ -318,19 +317,18 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 					feature = 0
 				};
 				var financeInfo = JsonConvert.DeserializeAnonymousType(selectedItems.First((ItemDto x) => x.itemId == 0).info.ToString(), definition);
-				num = (financeInfo.selected ? financeInfo.feature : 0);
+				wedgeItemId = (financeInfo.selected ? financeInfo.feature : 0);
 			}
 			else
 			{
-				num = (selectedItems.Any((ItemDto x) => x.itemId == activeSlideId) ? activeSlideId : currentItem);
+				wedgeItemId = (selectedItems.Any((ItemDto x) => x.itemId == activeSlideId) ? activeSlideId : currentItem);
 			}
-			int num2 = num;
 			// Ids with no wedge map to wedge 0.
-			if (!RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap.ContainsKey(num2))
+			if (!RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap.ContainsKey(wedgeItemId))
 			{
 				return 0;
 			}
-			return RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap[num2];
+			return RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap[wedgeItemId];
 		}
 	}
 }
