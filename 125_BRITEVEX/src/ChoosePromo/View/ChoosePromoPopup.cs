@@ -193,8 +193,8 @@ namespace BRITEVEX.ChoosePromo.View
 		{
 			_isWithCloseButton = !hasDefaultChoices;
 			ImageObject!.SetCloseButtonVisible(_isWithCloseButton);
-			ChoiceVariantModel[] array = choices.ToArrayOrSelf();
-			_choiceVariantModels = new WrappedListModel<ChoiceVariantModel>(array.ToList(), array.Length);
+			ChoiceVariantModel[] choiceVariants = choices.ToArrayOrSelf();
+			_choiceVariantModels = new WrappedListModel<ChoiceVariantModel>(choiceVariants.ToList(), choiceVariants.Length);
 			DataViewBindingEx dataViewBindingEx = new DataViewBindingEx();
 			dataViewBindingEx.Bind<ChoiceVariantModel, PollVariantView>();
 			dataViewBindingEx.RegisterViewFactory<PollVariantView>(CreateVariantView);
@@ -204,11 +204,11 @@ namespace BRITEVEX.ChoosePromo.View
 			PollVariantView pollVariantView = _uiFactory!.CreateAndInitialize<PollVariantView>();
 			// Column spacing is a twentieth of the item width, e.g. 400 px wide items give a 20 px
 			// gap and 420 px columns.
-			int num = pollVariantView!.ItemSize.Width / 20;
+			int columnSpacing = pollVariantView!.ItemSize.Width / 20;
 			_scrollArea = new TableNode(_pageContent!.Game, dataViewBindingEx)
 			{
 				BoundingRect = new Rectangle(_pageContent!.BoundingRect!.Size()),
-				DefaultColumnWidth = pollVariantView!.ItemSize.Width + num,
+				DefaultColumnWidth = pollVariantView!.ItemSize.Width + columnSpacing,
 				DefaultRowHeight = pollVariantView!.ItemSize.Height,
 				DefaultRowResizeMode = ResizeMode.FixedToMinimum,
 				DefaultColumnResizeMode = ResizeMode.ShrinkToMaximum,
@@ -422,8 +422,8 @@ namespace BRITEVEX.ChoosePromo.View
 		private void OnBackgroundReady(bool success)
 		{
 			ImageObject!.LoadedAndReady -= OnBackgroundReady;
-			float num = (float)ImageObject!.BoundingRect!.Width / (float)_mainSize!.BoundingRect!.Width;
-			_sceneObject!.TransformModel.Scale = new Vector2D(num, num);
+			float scale = (float)ImageObject!.BoundingRect!.Width / (float)_mainSize!.BoundingRect!.Width;
+			_sceneObject!.TransformModel.Scale = new Vector2D(scale, scale);
 			if (!ReferenceEquals(_sceneObject!.Parent, ImageObject))
 			{
 				ContainerNode containerNode = (ContainerNode)_sceneObject!.Parent;

@@ -71,12 +71,12 @@ namespace BRITEVEX.ChoosePromo.View
 				// Fit inside 99% of the projection, leaving a small margin on each side.
 				float width = currentProjection.Width * 0.99f;
 				float height = currentProjection.Height * 0.99f;
-				float f = width / (float)(int)texture.Width;
-				float f2 = height / (float)(int)texture.Height;
+				float widthScale = width / (float)(int)texture.Width;
+				float heightScale = height / (float)(int)texture.Height;
 				// The smaller scale keeps the aspect ratio: a 2000x1000 texture on a 1000x1000
 				// projection gives 0.495 and a 990x495 image.
-				float num = Math.Min(f, f2);
-				_imageNode!.BoundingRect = new Rectangle(0, 0, (int)((float)(int)texture.Width * num), (int)((float)(int)texture.Height * num));
+				float scale = Math.Min(widthScale, heightScale);
+				_imageNode!.BoundingRect = new Rectangle(0, 0, (int)((float)(int)texture.Width * scale), (int)((float)(int)texture.Height * scale));
 				_imageNode!.TransformModel.Origin = new Vector2D((float)_imageNode!.BoundingRect!.Width / 2f, (float)_imageNode!.BoundingRect!.Height / 2f);
 				_imageNode!.TransformModel.Position = currentProjection.GetMidpoint();
 				// The touch area matches the scaled image, so taps outside it fall through.
