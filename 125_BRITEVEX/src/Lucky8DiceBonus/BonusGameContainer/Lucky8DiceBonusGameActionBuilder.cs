@@ -139,7 +139,7 @@ namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer
     private AbstractIntervalAction BuildDicesAnimation(IReadOnlyList<Lucky8DiceBonusDiceItem> diceItems, IActionFactoryContainer actionFactoryContainer)
     {
       BRITEVEX.AnimationBuilder.Contracts.Builders.IAnimationBuilder animationBuilder = AnimationBuilder.CreateParallel(actionFactoryContainer);
-      int num = 0;
+      int rollingDiceCount = 0;
       // The last rolling item's Id decides which roller carries the rolling sound; with no rolling
       // dice no sound is played.
       int lastItemId = diceItems.Where<Lucky8DiceBonusDiceItem>((Func<Lucky8DiceBonusDiceItem, bool>) (i => i.State.HasFlag((Enum) Lucky8DiceBonusDiceState.Roll))).Select<Lucky8DiceBonusDiceItem, int>((Func<Lucky8DiceBonusDiceItem, int>) (i => i.Id)).LastOrDefault<int>();
@@ -152,8 +152,8 @@ namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer
         {
           // Each rolling die starts 200 ms after the previous rolling one, e.g. the third roller
           // waits 400 ms; stuck dice do not add to the stagger.
-          animationBuilder.Group.Series().General.Delay(200 * num).Sound.PlaySound("dice_rolling_start", false).General.Custom(this.AnimAndPlaySoundItems(diceItem, lastItemId == diceItem.Id, actionFactoryContainer)).Group.End();
-          ++num;
+          animationBuilder.Group.Series().General.Delay(200 * rollingDiceCount).Sound.PlaySound("dice_rolling_start", false).General.Custom(this.AnimAndPlaySoundItems(diceItem, lastItemId == diceItem.Id, actionFactoryContainer)).Group.End();
+          ++rollingDiceCount;
         }
         else if (diceItem.State.HasFlag((Enum) Lucky8DiceBonusDiceState.Stick))
           animationBuilder.State.ChangeState(string.Format("dice_{0}", (object) diceItem.Id), itemStateName, false);
