@@ -1759,11 +1759,11 @@ namespace BRITEVEX.MegaBonus.Controller
 
         private int GetBlackWedgeCount()
         {
-            var array = _settingsModel.Wedges.Select(x => x.Amount).ToArray();
+            var wedgeAmounts = _settingsModel.Wedges.Select(x => x.Amount).ToArray();
 
-            var blackWinValue = array[3];
+            var blackWinValue = wedgeAmounts[3];
             var count = 0;
-            foreach (var item in array)
+            foreach (var item in wedgeAmounts)
             {
                 var sub = item - blackWinValue;
                 if (sub.IsInsignificant(0.01))
