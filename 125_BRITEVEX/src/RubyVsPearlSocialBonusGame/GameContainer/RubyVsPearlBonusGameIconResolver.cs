@@ -54,8 +54,7 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
                     ResolveIconFromCache(animationBuilder, StaticAttackValuesToIconsCacheMap, RubyVsPearlSocialBonusGameConstants.StaticIconsIdMap, item.type, item.value, string.Empty);
                 }
             }
-            var array = upgrades;
-            foreach (var upgrade in array)
+            foreach (var upgrade in upgrades)
             {
                 foreach (var target in upgrade.targets)
                 {
