@@ -109,14 +109,14 @@ namespace BRITEVEX.SecondCurrency.Service
 
 		private static string[] GetActiveSecondCurrenciesAsString()
 		{
-			var array = new string[ActiveSecondCurrencies.Length];
+			var currencyNumbers = new string[ActiveSecondCurrencies.Length];
 			for (int i = 0; i < ActiveSecondCurrencies.Length; i++)
 			{
 				// The "D" format sends each currency as its number, for example the Gems value as
 				// a decimal string and not its name.
-				array[i] = ActiveSecondCurrencies[i].ToString("D");
+				currencyNumbers[i] = ActiveSecondCurrencies[i].ToString("D");
 			}
-			return array;
+			return currencyNumbers;
 		}
 
 		private void UpdateBalanceModel(CurrencyId currencyId, double balance, BalanceUpdateType type, long updateTs)
