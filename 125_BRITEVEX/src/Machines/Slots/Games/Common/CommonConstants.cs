@@ -89,7 +89,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		public const string MultiplierBigBeforeTemplate = "X{0}";
 
 		/// <summary>
-		/// Pattern for text displaying cutout multiplier on the right side of the icon. According to case CT-3322
+		/// Pattern for text displaying cutout multiplier on the right side of the icon.
 		/// </summary>
 		public const string MultiplierBigAfterTemplate = "{0}X";
 
@@ -100,7 +100,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		public const string MultiplierSmallBeforeTemplate = "x{0}";
 
 		/// <summary>
-		/// Pattern for text displaying cutout multiplier on the right side of the icon. According to case CT-3322
+		/// Pattern for text displaying cutout multiplier on the right side of the icon.
 		/// </summary>
 		public const string MultiplierSmallAfterTemplate = "{0}x";
 
@@ -581,12 +581,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		public const string ButtonIdPattern = "button_{0}";
 
 		/// <summary>
-		///     Id of back button on paytable (deep links for PP-2252)
+		///     Id of back button on paytable (deep links)
 		/// </summary>
 		public const string BackToGameButtonId = "btn_backToGame";
 
 		/// <summary>
-		///     Id of back button on paytable (deep links for PP-2252)
+		///     Id of back button on paytable (deep links)
 		/// </summary>
 		public const string BackButtonId = "btn_back";
 
@@ -747,7 +747,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		public const string FsCounterId = "fs_counter";
 
 		/// <summary>
-		/// Id of max bet tooltip in fancy bets (PP-5788)
+		/// Id of max bet tooltip in fancy bets
 		/// </summary>
 		public const string MaxBetTooltipId = "max_bet_tooltip";
 
@@ -986,12 +986,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		public const string RulesInfoId = "rules_info";
 
 		/// <summary>
-		/// Id of info panel on slot moski dk (CT-2114)
+		/// Id of info panel on slot moski dk
 		/// </summary>
 		public const string InfoId = "info";
 
 		/// <summary>
-		/// Id of info button on slot moski dk (CT-2114)
+		/// Id of info button on slot moski dk
 		/// </summary>
 		public const string BtnId = "btn";
 
@@ -1577,7 +1577,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		public static class FeatureType
 		{
 			/// <summary>
-			/// Feature which allows to generate random winnings based on some probability scenarioGenType e.g. chest choosen by user case CT-188
+			/// Feature which allows to generate random winnings based on some probability scenarioGenType e.g. chest choosen by user
 			/// </summary>
 			public const string RandomEvent = "RANDOM_EVENT";
 
