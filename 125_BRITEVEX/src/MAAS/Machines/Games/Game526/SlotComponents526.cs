@@ -161,37 +161,27 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
 
             #region Common Features
 
-            // AWP - 154755
             Append<WelcomeSoundComponent>();
 
-            // AWP - 120622
             Append<BackgroundSoundComponent>();
 
-            // AWP - 31192
             Replace<EmotionsGameComponent, PostponedCustomEmotionSoundsComponent>(false);
 
-            // AWP - 132229
             Replace<DefaultBottomPanelComponent, LucyCruiseBottomPanelComponent>(false);
 
-            // AWP - 131894
             Replace<FreeSpinsBackgroundComponent, LucyCruiseMultiEngineFsBackgroundByModeIdComponent>(false);
 
-            // AWP - 131894
             Replace<FreeSpinsIndicatorComponent, LucyCruiseFreeSpinsIndicatorComponent>(false);
 
-            // AWP - 158875
             Remove<DefaultStartFreespinPopupComponent>();
             // The game's own end-of-free-spins part goes in the slot the base end popup held, so
             // its order among the other parts stays the same.
             InsertInsteadOf<EndFreespinPopupComponent, LucyCruiseEndFreeSpinsWithIntroComponent>();
 
-            // AWP - 154748
             Append<ShowPopupComponent>();
 
-            // AWP - 158716
             Append<LucyCruiseRandomFrameAnimationComponent>();
 
-            // AWP - 33013
             Replace<DataDrivenRegularSpinAnimationComponent, LucyCruiseRegularSpinAnimationComponent>(false);
             // All four data-driven animation parts are swapped together. The matching Configure
             // calls below target the new types, so a swap left out here would leave its Configure
@@ -200,47 +190,37 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
             Replace<DataDrivenBonusAnimationComponent, LucyCruiseBonusAnimationComponent>(false);
             Replace<DataDrivenScatterAnimationComponent, LucyCruiseScatterAnimationComponent>(false);
 
-            // AWP - 33013
             Append<EventDrivenAnticipationComponent>();
 
-            // AWP - 33013
             Append<LucyCruiseIconDimmingHandlerComponent>();
 
             // This is appended after the dimming handler, so it is registered after the parts that
             // change icon looks.
             Append<MultiEngineIconVisibilityHandlerComponent>();
 
-            // SWG-11232 [Release] - Постоянный бордер для видимых гг иконок на реелсе [A0V] [Android] [AWP] [Раз в 3 релиза]
+            // Постоянный бордер для видимых гг иконок на реелсе
             Append<IconReplacementMultiEngineComponent>();
             #endregion
 
             #region TopPanel
 
-            // AWP - 158886
             Append<LucyCruiseTopPanelComponent>();
 
-            // AWP - 158886
             Append<LucyCruiseStoreBalanceComponent>();
 
             #endregion
 
             #region Watermark
-            // AWP - 154353
             AppendAs<LucyCruiseWatermarksDetectorComponent, IIconWatermarksDetector>();
 
-            // AWP - 154353
             Append<LucyCruiseWatermarksUpdaterComponent>();
 
-            // AWP - 154353
             AppendAs<LucyCruiseIconWatermarksStaticResourceProviderComponent, IIconWatermarksStaticResourceProvider>();
 
-            // AWP - 154353
             AppendAs<LucyCruiseIconWatermarksAnimationResourceProvider, IIconWatermarksAnimationResourceProvider>();
 
-            // AWP - 154353
             AppendAs<LucyCruiseWatermarksFlyAnimation, IIconWatermarksAnimation>();
 
-            // AWP - 154353
             AppendAs<LucyCruiseWatermarksDynamicTextProvider, IIconWatermarksDynamicTextProvider>();
 
             // Registered as a feature so the feature manager can wait on it. Keep it after the
@@ -250,7 +230,6 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
 
             #region FakeReels
 
-            // AWP - 158352
             Replace<MultiEngineIconEnumeratorComponent, MultiEngineFakeReelsIconEnumeratorComponent>(false);
             // The alias lets parts that ask for the icon enumerator interface get the fake-reels
             // enumerator instead of the base one.
@@ -260,16 +239,13 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
 
             #region Tooltips
 
-            // AWP - 23064
             Append<TutorialTooltipComponent>();
 
-            // AWP - 31801
             Append<LucyCruiseTooltipComponent>();
             #endregion
 
             #region BonusGame
 
-            // AWP - 41298
             Remove<IIgnoreBonusGame>();
             // The IIgnoreBonusGame removal just above must come first. Otherwise two parts would
             // answer for that interface once the alias below is set.
