@@ -18,21 +18,21 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.ExpandableWilds
 		/// </summary>
 		public static List<int> GetExpandableWildReels(List<List<int>> viewReels, IReadOnlyCollection<Line> winLines, List<int> wildIcons, IWildEnumerator wildEnumerator, int reelCount)
 		{
-			List<int> list = new List<int>();
+			List<int> expandableReels = new List<int>();
 			if (winLines.Count == 0)
 			{
-				return list;
+				return expandableReels;
 			}
 			for (int i = 0; i < viewReels.Count; i++)
 			{
-				List<int> list2 = viewReels[i];
-				if (list2.Count == wildEnumerator.WildSize && list2.Intersect(wildIcons).Any() && winLines.Any((Line line) => (from idx in line.IconsIndexes
+				List<int> reelIcons = viewReels[i];
+				if (reelIcons.Count == wildEnumerator.WildSize && reelIcons.Intersect(wildIcons).Any() && winLines.Any((Line line) => (from idx in line.IconsIndexes
 					select idx % reelCount).Any((int reelIndex) => reelIndex == i)))
 				{
-					list.Add(i);
+					expandableReels.Add(i);
 				}
 			}
-			return list;
+			return expandableReels;
 		}
 
 		public static bool IsExpandableWild(List<int> wildReels, int reel)
@@ -58,8 +58,8 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.ExpandableWilds
 		/// </summary>
 		public static Tuple<List<ReelActivatorParameters>, AbstractIntervalAction> ExpandWildAction(List<List<int>> viewReels, List<int> wildIcons, IWildEnumerator wildEnumerator, IReelAnimationActivator wildActivator, List<int> wildReels)
 		{
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
-			List<ReelActivatorParameters> list2 = new List<ReelActivatorParameters>();
+			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
+			List<ReelActivatorParameters> startedParameters = new List<ReelActivatorParameters>();
 			for (int i = 0; i < viewReels.Count; i++)
 			{
 				if (!IsExpandableWild(wildReels, i))
@@ -73,14 +73,14 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.ExpandableWilds
 				int iconIndex = wildEnumerator.GetIconIndex(iconId, i, iconLine, viewReels);
 				int iconPosition = wildEnumerator.GetIconPosition(iconId, i, iconLine, viewReels);
 				ReelActivatorParameters activatorParameters = new ReelActivatorParameters(i, iconPosition, iconIndex, iconLine);
-				list2.Add(activatorParameters);
-				list.Add(new FuncIntervalAction(delegate
+				startedParameters.Add(activatorParameters);
+				actions.Add(new FuncIntervalAction(delegate
 				{
 					wildActivator.Start(activatorParameters);
 				}, true));
-				list.Add(new DelayAction(wildActivator.AnimationDuration(activatorParameters)));
+				actions.Add(new DelayAction(wildActivator.AnimationDuration(activatorParameters)));
 			}
-			return new Tuple<List<ReelActivatorParameters>, AbstractIntervalAction>(list2, new ParallelInterval(list));
+			return new Tuple<List<ReelActivatorParameters>, AbstractIntervalAction>(startedParameters, new ParallelInterval(actions));
 		}
 
 		/// <summary>
@@ -106,24 +106,23 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.ExpandableWilds
 
 		private static List<ReelActivatorParameters> CollectReelActivationParameters(List<List<int>> viewReels, Line winLine, IReadOnlyList<int> wildIcons, IWildEnumerator wildEnumerator, List<int> wildReels, int reelCount)
 		{
-			List<ReelActivatorParameters> list = new List<ReelActivatorParameters>();
-			foreach (int item in winLine.IconsIndexes)
+			List<ReelActivatorParameters> lineParameters = new List<ReelActivatorParameters>();
+			foreach (int cellIndex in winLine.IconsIndexes)
 			{
-				int num = item % reelCount;
-				if (IsExpandableWild(wildReels, num))
+				int reelIndex = cellIndex % reelCount;
+				if (IsExpandableWild(wildReels, reelIndex))
 				{
-					int num2 = item / reelCount;
+					int iconLine = cellIndex / reelCount;
 					// Index and position are always computed for wildIcons[0], whichever wild
 					// actually sits there. An empty wildIcons list throws.
-					int iconIndex = wildEnumerator.GetIconIndex(wildIcons[0], num, num2, viewReels);
-					int iconPosition = wildEnumerator.GetIconPosition(wildIcons[0], num, num2, viewReels);
+					int iconIndex = wildEnumerator.GetIconIndex(wildIcons[0], reelIndex, iconLine, viewReels);
+					int iconPosition = wildEnumerator.GetIconPosition(wildIcons[0], reelIndex, iconLine, viewReels);
 					// One parameter set is made per win-line cell on a wild reel, so a line
 					// crossing a reel in several rows yields several.
-					ReelActivatorParameters item2 = new ReelActivatorParameters(num, iconPosition, iconIndex, WildActivator.CycleAnimation);
-					list.Add(item2);
+					lineParameters.Add(new ReelActivatorParameters(reelIndex, iconPosition, iconIndex, WildActivator.CycleAnimation));
 				}
 			}
-			return list;
+			return lineParameters;
 		}
 
 		/// <summary>
@@ -133,19 +132,19 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.ExpandableWilds
 		/// </summary>
 		public static Tuple<List<ReelActivatorParameters>, AbstractIntervalAction> AllLinesBlinkAction(AbstractIntervalAction baseAction, IEnumerable<ReelActivatorParameters> oldParams, List<List<int>> viewReels, IReadOnlyCollection<Line> winLines, List<int> wildIcons, IWildEnumerator wildEnumerator, IReelAnimationActivator wildActivator, List<int> wildReels, int reelCount)
 		{
-			List<ReelActivatorParameters> list = new List<ReelActivatorParameters>();
+			List<ReelActivatorParameters> noParameters = new List<ReelActivatorParameters>();
 			if (winLines.Count == 0)
 			{
-				return new Tuple<List<ReelActivatorParameters>, AbstractIntervalAction>(list, baseAction);
+				return new Tuple<List<ReelActivatorParameters>, AbstractIntervalAction>(noParameters, baseAction);
 			}
 			Line winLine = new Line
 			{
 				IconsIndexes = winLines.SelectMany((Line p) => p.IconsIndexes).Distinct().ToList()
 			};
-			Tuple<List<ReelActivatorParameters>, AbstractIntervalAction> tuple = UpdateWildAction(oldParams, viewReels, winLine, wildIcons, wildEnumerator, wildActivator, wildReels, reelCount);
+			Tuple<List<ReelActivatorParameters>, AbstractIntervalAction> wildUpdate = UpdateWildAction(oldParams, viewReels, winLine, wildIcons, wildEnumerator, wildActivator, wildReels, reelCount);
 			float defaultDuration = GetDefaultDuration(wildActivator);
 			AbstractIntervalAction onceAction = ((wildReels.Count > 0 && defaultDuration > 0f) ? new TimedIntervalAction(baseAction, defaultDuration) : baseAction);
-			return new Tuple<List<ReelActivatorParameters>, AbstractIntervalAction>(tuple.Item1, new ParallelInterval(onceAction, tuple.Item2));
+			return new Tuple<List<ReelActivatorParameters>, AbstractIntervalAction>(wildUpdate.Item1, new ParallelInterval(onceAction, wildUpdate.Item2));
 		}
 
 		private static float GetDefaultDuration(IReelAnimationActivator wildActivator)
