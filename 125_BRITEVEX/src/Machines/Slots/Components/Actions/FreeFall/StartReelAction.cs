@@ -19,25 +19,22 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 
 		public StartReelAction(ReelEngine engine, int reel, ISpinConfig spinConfig)
 		{
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
-			List<AbstractIntervalAction> list2 = list;
+			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
 			EmptyIntervalAction emptyIntervalAction = new EmptyIntervalAction(0f);
 			// Reel n waits n * SpinStartDelay before starting. With a 50 ms delay, reel 3 starts
 			// at 150 ms.
 			emptyIntervalAction.DurationInMilliseconds = reel * spinConfig.SpinStartDelay;
-			list2.Add(emptyIntervalAction);
-			List<AbstractIntervalAction> list3 = list;
-			for (int num = engine.ReelConfig.LineCount - 1; num >= 0; num--)
+			actions.Add(emptyIntervalAction);
+			for (int row = engine.ReelConfig.LineCount - 1; row >= 0; row--)
 			{
-				int closureLine = num;
-				list3.Add(new FuncIntervalAction(delegate
+				int closureRow = row;
+				actions.Add(new FuncIntervalAction(delegate
 				{
-					engine.StartEntity(reel, closureLine, new Vector2D(0f, spinConfig.SpinSpeed), spinConfig.AccelerationDuration);
+					engine.StartEntity(reel, closureRow, new Vector2D(0f, spinConfig.SpinSpeed), spinConfig.AccelerationDuration);
 				}, true));
-				List<AbstractIntervalAction> list4 = list3;
 				EmptyIntervalAction emptyIntervalAction2 = new EmptyIntervalAction(0f);
 				emptyIntervalAction2.DurationInMilliseconds = spinConfig.SpinStartDelay;
-				list4.Add(emptyIntervalAction2);
+				actions.Add(emptyIntervalAction2);
 			}
 			AbstractIntervalAction wait = new EmptyIntervalAction(0f);
 			// The hugely negative duration keeps this wait open until End() is called from the
@@ -59,7 +56,7 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 				}
 			};
 			engine.EntityAccelerated += onEntityAccelerated;
-			_action = new ParallelInterval(wait, new SequenceInterval(list));
+			_action = new ParallelInterval(wait, new SequenceInterval(actions));
 		}
 
 		protected override AbstractIntervalAction Build()

@@ -19,29 +19,26 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 
 		internal StopReelAction(ReelEngine engine, int reel, List<int> winTapes, ISpinConfig config, IReelSoundModel sounds)
 		{
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
-			List<AbstractIntervalAction> list2 = list;
+			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
 			EmptyIntervalAction emptyIntervalAction = new EmptyIntervalAction(0f);
 			// Reel n begins stopping after n * SpinStopDelay, so reels land left to right.
 			emptyIntervalAction.DurationInMilliseconds = reel * config.SpinStopDelay;
-			list2.Add(emptyIntervalAction);
-			List<AbstractIntervalAction> list3 = list;
-			for (int num = engine.ReelConfig.LineCount - 1; num >= 0; num--)
+			actions.Add(emptyIntervalAction);
+			for (int row = engine.ReelConfig.LineCount - 1; row >= 0; row--)
 			{
-				int closereLine = num;
-				list3.Add(new FuncIntervalAction(delegate
+				int closureRow = row;
+				actions.Add(new FuncIntervalAction(delegate
 				{
 					// winTapes must hold at least LineCount entries, one per row.
-					engine.StopEntity(reel, closereLine, winTapes[closereLine]);
+					engine.StopEntity(reel, closureRow, winTapes[closureRow]);
 				}, true));
-				List<AbstractIntervalAction> list4 = list3;
 				EmptyIntervalAction emptyIntervalAction2 = new EmptyIntervalAction(0f);
 				emptyIntervalAction2.DurationInMilliseconds = config.SpinStopDelay;
-				list4.Add(emptyIntervalAction2);
+				actions.Add(emptyIntervalAction2);
 			}
 			// The stop sound plays right after the last row's stop call and delay, independent of
 			// the entities' actual landing.
-			list3.Add(new PlaySoundAction(sounds.GetStopReelSound(reel)));
+			actions.Add(new PlaySoundAction(sounds.GetStopReelSound(reel)));
 			AbstractIntervalAction wait = new EmptyIntervalAction(0f);
 			// This wait stays open until End() is called by the handler below.
 			wait.DurationInMilliseconds = -2.1474836E+09f;
@@ -57,7 +54,7 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 				}
 			};
 			engine.EntityStoped += onEntityStoped;
-			_action = new ParallelInterval(wait, new SequenceInterval(list));
+			_action = new ParallelInterval(wait, new SequenceInterval(actions));
 		}
 
 		protected override AbstractIntervalAction Build()
