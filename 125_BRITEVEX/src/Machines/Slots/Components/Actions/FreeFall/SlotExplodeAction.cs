@@ -48,14 +48,14 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 			// Win-line icon indexes are flat, row-major cells: reel = index % reelCount, row =
 			// index / reelCount. With 5 reels, index 12 is reel 2, row 2. Wilds are dropped, so a
 			// line of only wilds yields -1.
-			List<int> list = winLines.SelectMany((Line p) => p.IconsIndexes).Distinct().ToList()
+			List<int> winIcons = winLines.SelectMany((Line p) => p.IconsIndexes).Distinct().ToList()
 				.Select((int p) => viewReels[p % reelCount][p / reelCount]).Except(_wildIcons).ToList();
-			if (list.Count <= 0)
+			if (winIcons.Count <= 0)
 			{
 				return -1;
 			}
 			// The lowest remaining icon id is what picks the explosion sound.
-			return list.Min();
+			return winIcons.Min();
 		}
 
 		/// <summary>
@@ -65,31 +65,31 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 		protected override AbstractIntervalAction Build()
 		{
 			SetArray<int>[] setArrays = FillReelArrays();
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
-			List<AbstractIntervalAction> list2 = CollectBangAnimationActions(_engine, OldViewReels, setArrays);
-			if (list2.Count > 0)
+			List<AbstractIntervalAction> steps = new List<AbstractIntervalAction>();
+			List<AbstractIntervalAction> bangActions = CollectBangAnimationActions(_engine, OldViewReels, setArrays);
+			if (bangActions.Count > 0)
 			{
 				SoundPlayerNode explosionSound = GetExplosionSound();
 				// The explosion sound is stopped before playing so a repeated cascade restarts it
 				// from the beginning.
-				list.Add(new StopSoundAction(explosionSound));
-				list.Add(new PlaySoundAction(explosionSound));
-				list.Add(new ParallelInterval(list2));
+				steps.Add(new StopSoundAction(explosionSound));
+				steps.Add(new PlaySoundAction(explosionSound));
+				steps.Add(new ParallelInterval(bangActions));
 			}
-			List<AbstractIntervalAction> list3 = new List<AbstractIntervalAction>();
+			List<AbstractIntervalAction> refillActions = new List<AbstractIntervalAction>();
 			for (int i = 0; i < _engine.ReelConfig.ReelCount; i++)
 			{
 				if (setArrays[i] != null)
 				{
-					list3.Add(new ExplodeReelAction(_engine, i, setArrays[i].Array, _newViewReels, _config, _sounds));
+					refillActions.Add(new ExplodeReelAction(_engine, i, setArrays[i].Array, _newViewReels, _config, _sounds));
 				}
 			}
-			list.Add(new ParallelInterval(list3));
-			if (list.Count == 0)
+			steps.Add(new ParallelInterval(refillActions));
+			if (steps.Count == 0)
 			{
 				return new EmptyIntervalAction(0f);
 			}
-			return new SequenceInterval(list);
+			return new SequenceInterval(steps);
 		}
 
 		protected virtual SoundPlayerNode GetExplosionSound()
@@ -105,36 +105,36 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 		/// </summary>
 		private SetArray<int>[] FillReelArrays()
 		{
-			SetArray<int>[] array = new SetArray<int>[_engine.ReelConfig.ReelCount];
+			SetArray<int>[] reelRows = new SetArray<int>[_engine.ReelConfig.ReelCount];
 			foreach (Line winLine in WinLines)
 			{
 				foreach (int iconsIndex in winLine.IconsIndexes)
 				{
-					int num = iconsIndex % _engine.ReelConfig.ReelCount;
-					int item = iconsIndex / _engine.ReelConfig.ReelCount;
-					if (array[num] == null)
+					int reel = iconsIndex % _engine.ReelConfig.ReelCount;
+					int row = iconsIndex / _engine.ReelConfig.ReelCount;
+					if (reelRows[reel] == null)
 					{
-						array[num] = new SetArray<int>();
+						reelRows[reel] = new SetArray<int>();
 					}
-					array[num].Add(item);
+					reelRows[reel].Add(row);
 				}
 			}
-			return array;
+			return reelRows;
 		}
 
 		protected virtual List<AbstractIntervalAction> CollectBangAnimationActions(FreeFallReelsEngine engine, List<List<int>> oldViewReels, SetArray<int>[] reels)
 		{
-			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
+			List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>();
 			for (int i = 0; i < engine.ReelConfig.ReelCount; i++)
 			{
 				// The null check sits in the loop condition, so reels with nothing to explode are
 				// skipped. j walks the set's entries, not the row numbers.
 				for (int j = 0; reels[i] != null && j < reels[i].Array.Length; j++)
 				{
-					list.Add(GetExplodeIconAction(oldViewReels, reels, i, j));
+					actions.Add(GetExplodeIconAction(oldViewReels, reels, i, j));
 				}
 			}
-			return list;
+			return actions;
 		}
 
 		protected virtual AbstractIntervalAction GetExplodeIconAction(List<List<int>> viewReels, SetArray<int>[] reels, int reel, int lineIdx)
