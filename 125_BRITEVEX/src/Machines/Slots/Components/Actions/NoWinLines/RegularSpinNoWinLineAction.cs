@@ -124,10 +124,10 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines
         protected virtual Dictionary<int, IconInfo> CreateIconInfo(IEnumerable<Line> winLines,
             IReadOnlyList<List<int>> viewReels)
         {
-            var num = winLines.SelectMany(p => p.IconsIndexes).Distinct().ToList();
+            var cellIndexes = winLines.SelectMany(p => p.IconsIndexes).Distinct().ToList();
             var reelCount = Engine.ReelConfig.ReelCount;
 
-            return num.Select(p => new IconInfo { OrdinalNumber = p, ReelId = p % reelCount, RowId = p / reelCount, IconId = viewReels[p % reelCount][p / reelCount] })
+            return cellIndexes.Select(p => new IconInfo { OrdinalNumber = p, ReelId = p % reelCount, RowId = p / reelCount, IconId = viewReels[p % reelCount][p / reelCount] })
                 .ToDictionary(p => p.OrdinalNumber, p => p);
         }
     }
