@@ -272,8 +272,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania.IconWatermarks
 		{
 			// Percent to factor, e.g. 120 gives 1.2, so each marker grows to 120% and then returns
 			// to 1.
-			float num = (float)configuration.BounceScalePercentage / 100f;
-			return new SeriesAction(gameFieldPresenter.ScaleToTargetValue(string.Empty, location, new Monosyne.Vector2D(num, num), configuration.BounceInDuration), gameFieldPresenter.ScaleToTargetValue(string.Empty, location, new Monosyne.Vector2D(1f, 1f), configuration.BounceOutDuration));
+			float bounceScale = (float)configuration.BounceScalePercentage / 100f;
+			return new SeriesAction(gameFieldPresenter.ScaleToTargetValue(string.Empty, location, new Monosyne.Vector2D(bounceScale, bounceScale), configuration.BounceInDuration), gameFieldPresenter.ScaleToTargetValue(string.Empty, location, new Monosyne.Vector2D(1f, 1f), configuration.BounceOutDuration));
 		}
 	}
 }
