@@ -247,7 +247,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.PayingPearls
 		private double[] GetCheckpointValues(NreProgressiveState currentState)
 		{
 			double[] result = null;
-			var list = new List<double>();
+			var multipliers = new List<double>();
 			for (int i = 0; i < currentState.checkpoints.Length; i++)
 			{
 				NreCheckpoint nreCheckpoint = currentState.checkpoints[i];
@@ -256,14 +256,13 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.PayingPearls
 				// gap.
 				if (nreCheckpoint.winType == "COINS_MULTIPLIER" && nreCheckpoint.value != null)
 				{
-					double num = Convert.ToDouble(nreCheckpoint.value, CultureInfo.InvariantCulture);
-					list.Add(num);
+					multipliers.Add(Convert.ToDouble(nreCheckpoint.value, CultureInfo.InvariantCulture));
 				}
 			}
 			// Returns null rather than an empty array when no multiplier checkpoint exists.
-			if (list.Count > 0)
+			if (multipliers.Count > 0)
 			{
-				result = list.ToArray();
+				result = multipliers.ToArray();
 			}
 			return result;
 		}
