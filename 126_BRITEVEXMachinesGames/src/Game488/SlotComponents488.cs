@@ -53,10 +53,10 @@ namespace BRITEVEX.Machines.Games.Game488
             // The base components must be registered first, because the Replace, SetAliases and
             // Remove calls below act on component types the base class has already added.
             base.Register();
-            //VAD-4369 Bottom panel components
+            // Bottom panel components
             Append(typeof(Slot.BottomPanel.ChasingFirefliesBottomPanelLockerComponent));
 
-            #region VAD-4396 Bottom panel balance component
+            #region Bottom panel balance component
 
             Replace(typeof(Slots.Components.BottomPanelComponents.DefaultBottomPanelComponent), typeof(Slot.BottomPanel.ChasingFirefliesBottomPanelComponent));
             // The alias names the replacement type, so this line has to follow the Replace.
@@ -66,7 +66,7 @@ namespace BRITEVEX.Machines.Games.Game488
 
             #endregion
 
-            #region VAD-4369 Pay Table State Handling
+            #region Pay Table State Handling
 
             Replace(typeof(Slots.Components.PayTable.DefaultPayTableComponent), typeof(Slots.Components.PayTable.DynamicPayTableComponent));
 
@@ -78,7 +78,7 @@ namespace BRITEVEX.Machines.Games.Game488
             Append(typeof(Slot.BetSelection.ChasingFirefliesBetSelectionButtonInfoComponent));
 
             
-            #region VAD-4369 ReelEngine
+            #region ReelEngine
 
             Replace(typeof(Slots.Components.MultiEngine.MultiEngineIconEnumeratorComponent), typeof(Slots.Components.FakeReels.MultiEngineFakeReelsIconEnumeratorComponent));
             // The alias points at the fake-reels enumerator that was just swapped in, so code
@@ -90,9 +90,9 @@ namespace BRITEVEX.Machines.Games.Game488
             // instance.
             SetAliases(typeof(Slots.Components.DefaultReelsEngine.DefaultMultiEngineReelEngineComponent), typeof(Slots.Components.MultiEngine.IMultiEngineSwitcher), typeof(Slots.Components.MultiEngine.MultiEngineReelEngineComponent));
 
-            #endregion VAD-4369 ReelEngine
+            #endregion ReelEngine
 
-            #region VAD-4369 Animations
+            #region Animations
 
             Replace(typeof(Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenRegularSpinAnimationComponent), typeof(Slot.AnimationComponents.ChasingFirefliesRegularSpinAnimationComponent));
             Replace(typeof(Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenFreeSpinsAnimationComponent), typeof(Slot.AnimationComponents.ChasingFirefliesFreeSpinsAnimationComponent));
@@ -100,7 +100,7 @@ namespace BRITEVEX.Machines.Games.Game488
 
             #endregion
 
-            #region VAD-4369 Free Spins
+            #region Free Spins
 
             InsertInsteadOf(typeof(Slots.Components.PopupsComponents.DefaultStartFreespinPopupComponent), typeof(Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopupComponent));
             InsertInsteadOf(typeof(Slots.Components.PopupsComponents.EndFreespinPopupComponent), typeof(Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopupComponent));
@@ -108,25 +108,25 @@ namespace BRITEVEX.Machines.Games.Game488
             Replace(typeof(Slots.Components.FreeSpinsIndicatorComponent), typeof(Game488.Slot.FreeSpins.ChasingFirefliesFreeSpinsIndicatorComponent));
             #endregion
 
-            #region VAD-4369 Sounds
+            #region Sounds
 
             Append(typeof(Slots.Components.WelcomeSoundComponent));
             Append(typeof(Slot.Sounds.ChasingFirefliesFreeSpinsBackgroundSoundComponent));
             Append(typeof(Slots.Components.Sounds.AutoSpinsBackgroundSoundWithStatesComponent));
             Replace(typeof(Slots.Components.EmotionsGameComponent), typeof(Slot.Sounds.ChasingFirefliesEmotionSoundsComponent));
 
-            #endregion VAD-4369 Sounds
+            #endregion Sounds
 
-            #region VAD-4369 Personal Jackpot
+            #region Personal Jackpot
             Append(typeof(PersonalJackpotsComponent));
             Append(typeof(PersonalJackpotPanelManagerComponent));
 
             
             Append(typeof(JackpotPickBonusGamePopupsHandlerComponent));
 
-            #endregion VAD-4369 Personal Jackpot
+            #endregion Personal Jackpot
 
-            #region VAD-4369 Bonus Game
+            #region Bonus Game
 
             // Both detectors are registered under IBonusGameDetector, so a bonus game can be
             // detected either when the slot starts or from a feature message.
@@ -138,18 +138,18 @@ namespace BRITEVEX.Machines.Games.Game488
             // manager alongside the other features.
             AppendAs(typeof(Slots.Components.BonusGame.BonusGameManagerComponent), typeof(BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Contracts.IFeature));
             Append(typeof(Slots.Games.Common.RemoteResourcesRequestorComponent));
-            #endregion VAD-4369 Bonus Game
+            #endregion Bonus Game
 
-            #region VAD-4369 Wild Collecting
+            #region Wild Collecting
             Append(typeof(Slot.WildCollectingFeature.ChasingFirefliesWildCollectingCountComponent));
-            #endregion VAD-4369 Wild Collecting
-            #region VAD-4369 Anticipation
+            #endregion Wild Collecting
+            #region Anticipation
 
             Append(typeof(Slots.Games.Common.Anticipation.Component.AnticipationComponent));
 
             #endregion
 
-            #region VAD-4369 Merits
+            #region Merits
 
             Append(typeof(BRITEVEX.Machines.Slots.Components.Merits.MeritsComponent));
 
