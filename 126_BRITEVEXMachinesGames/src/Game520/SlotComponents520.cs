@@ -166,9 +166,9 @@ namespace BRITEVEX.Machines.Games.Game520
             SetAliases(typeof(CashSlotReelEngineSwitcherComponent), typeof(IMultiEngineSwitcher), typeof(MultiEngineReelEngineComponent), typeof(DefaultMultiEngineReelEngineComponent));
             //cash slot imports
             Append(typeof(CashSlotMultiReelDataBuilderSelectorComponent));
-            Replace(typeof(AutospinComponent), typeof(RespinAutospinComponent)); //fixes MUSIC-170
+            Replace(typeof(AutospinComponent), typeof(RespinAutospinComponent));
             Append(typeof(RespinsRequestorComponent));
-            Replace(typeof(ShowLinesComponent), typeof(CashSlotShowLinesComponent)); // muted effect upon opening MCase game's InnerCircle during freespins(MUSIC-799)
+            Replace(typeof(ShowLinesComponent), typeof(CashSlotShowLinesComponent)); // muted effect upon opening MCase game's InnerCircle during freespins
             AppendAs(typeof(GrandSumoIconMultiReelComponent), typeof(IconMultiReelActionDataBuilderPassiveLogicComponent));
             AppendAs(typeof(GrandSumoMultiReelActionDataBuilderPassiveLogicComponent), typeof(MultiReelActionDataBuilderPassiveLogicComponent));
             AppendAs(typeof(CashSlotPostponedConditionComponent), typeof(PostponedConditionComponent));
@@ -176,7 +176,7 @@ namespace BRITEVEX.Machines.Games.Game520
             Replace(typeof (HmbChainPriorityController), typeof(HmbChainPriorityFeatureStatesRespinController));
             Append(typeof(IconReplacementMultiEngineComponent));
             Append(typeof(CashSlotAdditionalUiElementsComponent));
-            Append(typeof(CashSlotUpdateCounterFeatureComponent)); // MUSIC-194
+            Append(typeof(CashSlotUpdateCounterFeatureComponent));
             AppendAs(typeof(MultiIndependentReelEngineEventSystemComponent), typeof(BaseEngineEventSystemComponent));
             AppendAs(typeof(GrandSumoIconMultiReelActionSourceComponent), typeof(IconMultiReelActionSourceComponent));
             Replace(typeof(ReelsActionSourceComponent), typeof(CashSlotMultiReelsActionSourceComponent));
@@ -275,7 +275,7 @@ namespace BRITEVEX.Machines.Games.Game520
                         new CashSlotSoundChangeConditionForStickyIcons(
                             13u
                         ).SoundChangeCondition
-                    ), //MUSIC-417
+                    ),
                     new GrandSumoIconsCGFeatureSet(_configuration)
                     );
                 // Feature sets are re-analyzed on these two events in addition to the normal
@@ -371,7 +371,7 @@ namespace BRITEVEX.Machines.Games.Game520
                 c.JackpotFeatureId = string.Empty;
                 c.SetConfig(_configuration);
                 // Delays the start of the stopping reels when a respin begins.
-                c.DelayBeforeRespinBegin = 250; //MUSIC-422 delays start of a stopping reels
+                c.DelayBeforeRespinBegin = 250;
             });
             Configure<GrandSumoCashSlotRegularSpinAnimationComponent>(c=> {
                 c.JackpotFeatureId = string.Empty;
@@ -396,19 +396,19 @@ namespace BRITEVEX.Machines.Games.Game520
             });
             // The background states are keyed by the independent reels mode ids, so those ids must
             // match the ones the reels mode selector returns.
-            Configure<GrandSumoMultiEngineFreeSpinsBackgroundComponent>(c=>c.SetStates(_configuration.IndependentReelsModeIds)); //MUSIC-146
+            Configure<GrandSumoMultiEngineFreeSpinsBackgroundComponent>(c=>c.SetStates(_configuration.IndependentReelsModeIds));
 
             Configure<GrandSumoStartFreeSpinsPopupComponent>(c=>
             {
                 // Start and retrigger popups use separate scene files.
-                c.SetStartPopupBuilder(new  StartFreeSpinPopupBuilder("slot/popups/freespins/start.object")); //MUSIC-490
-                c.SetAdditionalPopupBuilder(new RetriggerFreeSpinPopupBuilder("slot/popups/freespins/retrigger.object"));//MUSIC-489
+                c.SetStartPopupBuilder(new  StartFreeSpinPopupBuilder("slot/popups/freespins/start.object"));
+                c.SetAdditionalPopupBuilder(new RetriggerFreeSpinPopupBuilder("slot/popups/freespins/retrigger.object"));
             });
             Configure<EndFreespinsPopupComponent>(c=>
             {
                 c.SetWinEndPopupBuilder(new EndFreeSpinPopupBuilder("slot/popups/freespins/win.object"));
                 // Win and lose endings both use the same win popup scene.
-                c.SetLoseEndPopupBuilder(new EndFreeSpinPopupBuilder("slot/popups/freespins/win.object"));//MUSIC-484
+                c.SetLoseEndPopupBuilder(new EndFreeSpinPopupBuilder("slot/popups/freespins/win.object"));
             });
 
             Configure<GrandSumoFreeSpinsAnimationComponent>(c => c.SetConfig(_configuration));
@@ -434,7 +434,7 @@ namespace BRITEVEX.Machines.Games.Game520
                         IconsMinNumForAnticipation = 1,
                         AnticipatorId = 0,
                         Priority = 0
-                    }//MUSIC-24 RICH REELS START
+                    }// RICH REELS START
                 }, new List<GameFieldGeometryModel> {
                     new GameFieldGeometryModel {
                         GameFieldIndex = 0,
