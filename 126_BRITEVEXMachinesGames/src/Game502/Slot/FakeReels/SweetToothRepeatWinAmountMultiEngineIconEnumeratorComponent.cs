@@ -86,15 +86,15 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.FakeReels
             {
                 for (int j = 0; j < CashSlotsContext.FastCashIconIndexes.Length; j++)
                 {
-                    int num = CashSlotsContext.FastCashIconIndexes[j];
+                    int iconId = CashSlotsContext.FastCashIconIndexes[j];
                     // Text is changed on the parent of the icon's first child, so each fast-cash
                     // icon needs at least one child.
-                    var iconName = _iconModelComponent.IconModels[independentReelsModeId].Icon(i, num).Children[0];
-                    double multiplier = GetMultiplier(i, num);
+                    var iconName = _iconModelComponent.IconModels[independentReelsModeId].Icon(i, iconId).Children[0];
+                    double multiplier = GetMultiplier(i, iconId);
                     double iconBaseValue = GetIconBaseValue();
                     double formatValue = iconBaseValue * multiplier;
                     TextHelpers.ChangeText(iconName.Parent, _simpleRangeFormatContainer.Format(formatValue));
-                    Logger.Log(LogLevel.Info, $"Chips value in FixFastCashIconsOnRespin(), IconId = {num}; Icon value = {formatValue}; AverageBet = {iconBaseValue}; Multiplier = {multiplier}");
+                    Logger.Log(LogLevel.Info, $"Chips value in FixFastCashIconsOnRespin(), IconId = {iconId}; Icon value = {formatValue}; AverageBet = {iconBaseValue}; Multiplier = {multiplier}");
                 }
             }
         }
