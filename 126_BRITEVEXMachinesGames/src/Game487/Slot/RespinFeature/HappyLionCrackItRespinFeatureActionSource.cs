@@ -27,7 +27,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.RespinFeature
             base.OnInitialize(featureInitializeContext);
             // Must run after base.OnInitialize, since the search starts from Explosion, which the
             // base is expected to set; the node stays null if no child has that name.
-            this.TrggerRespinsCountTextBox = ((AbstractNode)Explosion).BfSearch<AbstractNode>("numm_total_fs");
+            this.TrggerRespinsCountTextBox = Explosion.BfSearch<AbstractNode>("numm_total_fs");
         }
 
         /// <summary>
@@ -40,24 +40,24 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.RespinFeature
             int triggerRespinsCount,
             bool allReelStoped)
         {
-            IActionBuilder actionBuilder1 = SeriesActionBuilder.CreateActionBuilder();
-            IActionBuilder actionBuilder2 = ParallelActionBuilder.CreateActionBuilder();
+            IActionBuilder seriesBuilder = SeriesActionBuilder.CreateActionBuilder();
+            IActionBuilder parallelBuilder = ParallelActionBuilder.CreateActionBuilder();
             if (isStart)
             {
-                actionBuilder1.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.StateMachine.ChangeStateAction("show0", (Func<BaseState>)(() => this.Explosion.StateMachine), false));
-                actionBuilder1.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.DelayAction(1200f));
-                actionBuilder2.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.Text.ChangeTextAction(triggerRespinsCount.ToString(), (Func<AbstractNode>)(() => this.TrggerRespinsCountTextBox), true));
+                seriesBuilder.Add(new BRITEVEX.AnimationActions.StateMachine.ChangeStateAction("show0", () => this.Explosion.StateMachine, false));
+                seriesBuilder.Add(new BRITEVEX.AnimationActions.DelayAction(1200f));
+                parallelBuilder.Add(new BRITEVEX.AnimationActions.Text.ChangeTextAction(triggerRespinsCount.ToString(), () => this.TrggerRespinsCountTextBox, true));
             }
             // "salute" plays only mid-spin, when the reels are still stopping and the count equals
             // the trigger count; otherwise "show" is set straight away.
-            var seriesAction = new SeriesAction(new BRITEVEX.AnimationActions.Text.ChangeTextAction(respinCount.ToString(), (Func<AbstractNode>)(() => this.TextBox), true), isStart || allReelStoped || respinCount != triggerRespinsCount ? (AbstractIntervalAction)new BRITEVEX.AnimationActions.StateMachine.ChangeStateAction("show", (Func<BaseState>)(() => this.Explosion.StateMachine), false) : (AbstractIntervalAction)new WaitAndChangeStateAction("salute", "show", this.Explosion, true));
+            var seriesAction = new SeriesAction(new BRITEVEX.AnimationActions.Text.ChangeTextAction(respinCount.ToString(), () => this.TextBox, true), isStart || allReelStoped || respinCount != triggerRespinsCount ? (AbstractIntervalAction)new BRITEVEX.AnimationActions.StateMachine.ChangeStateAction("show", () => this.Explosion.StateMachine, false) : (AbstractIntervalAction)new WaitAndChangeStateAction("salute", "show", this.Explosion, true));
             // Picks the singular or plural label, so a count of 1 shows "rs_one" and any other
             // value, including 0, shows "rs_many".
-            var changeStateAction = new BRITEVEX.AnimationActions.StateMachine.ChangeStateAction(respinCount == 1 ? "rs_one" : "rs_many", (Func<BaseState>)(() => this.TextContainer.StateMachine), false);
-            actionBuilder2.Add((AbstractIntervalAction)seriesAction);
-            actionBuilder2.Add((AbstractIntervalAction)changeStateAction);
-            actionBuilder1.Add(actionBuilder2.Build());
-            return actionBuilder1.Build();
+            var changeStateAction = new BRITEVEX.AnimationActions.StateMachine.ChangeStateAction(respinCount == 1 ? "rs_one" : "rs_many", () => this.TextContainer.StateMachine, false);
+            parallelBuilder.Add(seriesAction);
+            parallelBuilder.Add(changeStateAction);
+            seriesBuilder.Add(parallelBuilder.Build());
+            return seriesBuilder.Build();
         }
 
         protected override AbstractIntervalAction IntroSetAfterScatterMiniGameFunc(
@@ -77,7 +77,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.RespinFeature
             IActionBuilder actionBuilder = SeriesActionBuilder.CreateActionBuilder();
             // The trigger count is restored before the base recovery runs, so the second counter
             // is filled on reload.
-            actionBuilder.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.Text.ChangeTextAction(featureModelDto.TriggerRespinsCount.ToString(), (Func<AbstractNode>)(() => this.TrggerRespinsCountTextBox), true));
+            actionBuilder.Add(new BRITEVEX.AnimationActions.Text.ChangeTextAction(featureModelDto.TriggerRespinsCount.ToString(), () => this.TrggerRespinsCountTextBox, true));
             actionBuilder.Add(base.RecoverySetFunc(featureBuilderViewInfo, actionFeatureContext));
             return actionBuilder.Build();
         }
@@ -88,7 +88,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.RespinFeature
         {
             IActionBuilder actionBuilder = SeriesActionBuilder.CreateActionBuilder();
             // Clears the trigger counter before the base ending runs.
-            actionBuilder.Add((AbstractIntervalAction)new BRITEVEX.AnimationActions.Text.ChangeTextAction(string.Empty, (Func<AbstractNode>)(() => this.TrggerRespinsCountTextBox), true));
+            actionBuilder.Add(new BRITEVEX.AnimationActions.Text.ChangeTextAction(string.Empty, () => this.TrggerRespinsCountTextBox, true));
             actionBuilder.Add(base.EndSetFunc(featureBuilderViewInfo, actionFeatureContext));
             return actionBuilder.Build();
         }
@@ -108,7 +108,7 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.RespinFeature
             {
                 // Random.Next's upper bound is exclusive, so the index stays within 0..Count-1.
                 SoundPlayerNode sound = this.EmotionCoinsGrabSounds[this._random.Next(0, this.EmotionCoinsGrabSounds.Count)].FindByType<SoundPlayerNode>().First<SoundPlayerNode>();
-                actionBuilder.Add((AbstractIntervalAction)new BRITEVEX.Machines.Slots.Components.Actions.PlaySoundOnceAction((Func<SoundPlayerNode>)(() => sound), true, true));
+                actionBuilder.Add(new BRITEVEX.Machines.Slots.Components.Actions.PlaySoundOnceAction(() => sound, true, true));
             }
             return actionBuilder.Build();
         }
