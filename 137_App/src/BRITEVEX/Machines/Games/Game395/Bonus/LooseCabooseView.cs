@@ -2,7 +2,6 @@
 // bonus round's scene (bonus/round0/scene.object), whose animation series are played by name: a series is its state of the
 // scene's root (the blank placeholder scene has none, so nothing is shown); the throw's result plays "result{index}".
 using System.Threading.Tasks;
-using Monosyne.Scene.V3;
 using BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame;
 
 namespace BRITEVEX.Machines.Games.Game395.Bonus
@@ -20,7 +19,7 @@ namespace BRITEVEX.Machines.Games.Game395.Bonus
         public virtual void PlaySeriesIn(string seriesName)
         {
             LastSeries = seriesName;
-            ((object)Scene as ContainerNode)?.PostStateMachineEvent(seriesName);
+            Scene?.PostStateMachineEvent(seriesName);
         }
 
         /// <summary>Plays the throw's result (its zero-based index; none for no result).</summary>

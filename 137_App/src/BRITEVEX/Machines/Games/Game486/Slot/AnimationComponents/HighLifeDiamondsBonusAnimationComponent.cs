@@ -42,7 +42,7 @@ namespace BRITEVEX.Machines.Games.Game486.Slot.AnimationComponents
                 .Select(icon => (AbstractIntervalAction)new FuncIntervalAction(() =>
                 {
                     var entity = reelEngine.GetStopedEntity(icon.ReelIndex, icon.LineIndex);
-                    if ((object)entity != null)
+                    if (entity != null)
                         reelEngine.StartAnimation(entity, string.Empty);
                 }, true))
                 .ToArray();

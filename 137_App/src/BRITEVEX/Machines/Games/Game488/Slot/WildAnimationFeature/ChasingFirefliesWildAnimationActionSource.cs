@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Games.Game488.Slot.WildAnimationFeature
             {
                 var reelEngine = _reelEngines[iconInfo.GameFieldIndex];
                 var entity = reelEngine.GetStopedEntity(iconInfo.ReelIndex, iconInfo.LineIndex);
-                if ((object)entity == null)
+                if (entity == null)
                     continue;
                 actions.Add(new ParallelInterval(
                     new FuncIntervalAction(() => reelEngine.StartAnimation(entity, string.Empty), true),
