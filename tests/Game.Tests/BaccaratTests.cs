@@ -182,6 +182,25 @@ namespace Game.Tests
             Assert.Equal("featureId=lobby-mfe-baccarat", _server.RequestsTo("baccarat/games").Single().Query);
         }
 
+        [Fact]
+        public void ASecondArenaReadyWhileTheRestoredGameRunsDoesNotRestoreItAgain()
+        {
+            _server.Store("baccarat/games", "[\"g-3\"]");
+            StoreGame("g-3", 4, "IS_PLAYED");
+            var screen = _app.Resolve<ObservableViewContext>();
+            screen.CanViewContextShow = false;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Recovery", "PublishRecoverableTypes",
+                new RecoverableTypesParams { RecoverableTypes = new List<string> { "BaccaratQueen" } }));
+            screen.CanViewContextShow = true;
+            _app.Host.Run(() => FeatureLogin.ShowLobby(_session));
+            WaitFor<BaccaratGameView>(Machine);
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+            _app.Host.Idle(300);
+
+            Assert.Single(_server.RequestsTo("baccarat/games"));
+        }
+
         private void Init() => _app.Host.Run(() =>
             _app.Resolve<IEventBusService>().SerializeAndPublish(Topic, "BaccaratInit", new InitData()));
 

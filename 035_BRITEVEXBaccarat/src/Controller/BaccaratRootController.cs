@@ -116,8 +116,8 @@ namespace BRITEVEX.Baccarat.Controller
         {
             if (_shouldBeRecovered)
             {
-                await RestoreBaccaratGame();
                 _shouldBeRecovered = false;
+                await RestoreBaccaratGame();
             }
             // ArenaReady is handled once; later events are ignored.
             _arenaReadySubscription.DisposeIfNotNull();
