@@ -87,8 +87,8 @@ namespace BRITEVEX.NewsFeed.Presenter.Scroll
 			if (this.IsTimeElapsed && this.IsNextPageAvailable)
 			{
 				this.SendFinishLog(this._scrollHandler.CurrentPageIndex, NewsFeedAutoScrollFinishSource.Elapsed);
-				// Looping is requested, but SetCurrentPage rejects anything at or beyond
-				// AvailableInARowCount first.
+				// Looping is requested; SetCurrentPage still rejects anything at or beyond
+				// AvailableInARowCount.
 				this._scrollHandler.ChangeCurrentPage(1, true);
 			}
 		}

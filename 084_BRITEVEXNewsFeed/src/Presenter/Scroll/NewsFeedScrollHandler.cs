@@ -56,12 +56,6 @@ namespace BRITEVEX.NewsFeed.Presenter.Scroll
 
 		public void SetCurrentPage(Int32 page, Boolean isLooped = false)
 		{
-			// This check runs before the wrap check, so wrapping happens only when every item is
-			// available in a row. Otherwise a page past the available run is rejected.
-			if (page >= this._itemsAvailabilityMonitor.AvailableInARowCount || this._currentPageIndex == page || page < 0)
-			{
-				return;
-			}
 			if (page >= this._newsItems.Length)
 			{
 				if (!isLooped)
@@ -69,6 +63,12 @@ namespace BRITEVEX.NewsFeed.Presenter.Scroll
 					return;
 				}
 				page = 0;
+			}
+			// This check runs after the wrap check, so a wrapped page is checked too. A page past
+			// the available run is rejected.
+			if (page >= this._itemsAvailabilityMonitor.AvailableInARowCount || this._currentPageIndex == page || page < 0)
+			{
+				return;
 			}
 			// PreviousPageIndex is updated before the event, so handlers can read both the old and
 			// new pages.
