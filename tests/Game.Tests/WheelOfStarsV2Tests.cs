@@ -434,6 +434,23 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("client/game/wild-card/g-1/3"));
         }
 
+        [Fact]
+        public async Task A_wild_card_mini_game_prize_opens_the_wild_card_popup()
+        {
+            _server.Store("wheel_of_stars/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            _server.Store("client/game/wild-card", "{\"games\":[{\"gameId\":\"g-1\"}]}");
+            _server.Store("client/game/wild-card/g-1", "{\"gameId\":\"g-1\",\"wedges\":[{\"wedgeId\":3,\"rewards\":[{\"type\":\"goods\"," +
+                "\"info\":{\"skuId\":" + (long)SF.Common.Model.SkuId.Card + ",\"skuValue\":120}}]}],\"info\":{\"affectedAlbums\":[12]}}");
+            var win = await PlayRound(",{\"skuId\":\"MiniGame\",\"skuData\":{\"game\":{\"templateId\":5,\"gameType\":\"wild-card\"}}}");
+            var view = ViewContext().View;
+
+            _app.Host.Run(() => win._collectBtn.Tap());
+
+            WildCardPopupView popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<WildCardPopupView>(view))) != null || _opened.IsCompleted, 30000);
+            Assert.NotNull(popup);
+        }
+
         private sealed class SlotController : ControllerBase
         {
         }

@@ -42,9 +42,10 @@ namespace BRITEVEX.WheelOfStarsV2.WinningScreen.Interactor
                     }
                     return new CollectResult(true, WOSCloseAction.Close);
 
+                case SkuId.MiniGame:
                 case SkuId.Collection:
-                    // Only wild-card collections open the card popup. Every Collection still ends
-                    // with Close, after the popup command finishes.
+                    // Only wild-card mini games and collections open the card popup. Every one still
+                    // ends with Close, after the popup command finishes.
                     if (skuDataDto.GameType == "wild-card")
                     {
                         var showPopupCommand = new ShowWildCardContext(viewContext, WildCardPlayMode.InsertCards, new[] { skuDataDto.GameId });
