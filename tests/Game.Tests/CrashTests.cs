@@ -38,6 +38,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_stored_crash_keeps_the_platform_info()
+        {
+            using (TestApp.Start())
+            {
+                var collector = WaitForCollector();
+                var before = collector.GetCrashIds();
+
+                collector.Collect(new InvalidOperationException("reel stopped"));
+
+                var id = Assert.Single(collector.GetCrashIds(), crashId => Array.IndexOf(before, crashId) < 0);
+                Assert.Contains("com.britevex.game", collector.GetCrash(id).PlatformInfo);
+                collector.DeleteCrash(id);
+            }
+        }
+
+        [Fact]
         public void Game_work_that_throws_in_a_frame_restarts_the_game_instead_of_crashing()
         {
             using (var app = TestApp.Start())

@@ -201,6 +201,17 @@ namespace Core.Crashes
                 }
             }
 
+            using (var stream = _storage.OpenWrite(string.Format(PlatformInfoFileFormat, crashId)))
+            {
+                using (var streamWriter = new StreamWriter(stream))
+                {
+                    _platformInfoWriter.Write(streamWriter);
+                }
+            }
+
+            WriteContentSafe(string.Format(UserFileFormat, crashId), _userId);
+            WriteContentSafe(string.Format(ContactFileFormat, crashId), _contact);
+
             // A description file is written only when a loader is set and it returns non-empty
             // text.
             if (CanSendDescription())
