@@ -190,6 +190,20 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/462/select").Any() && Popup() == null);
         }
 
+        /// <summary>A clan summary with members but no name or logo is read as an error, not as the player's clan.</summary>
+        [Fact]
+        public async Task AClanSummaryWithMembersButNoNameOrLogoIsAnError()
+        {
+            _server.Store("clan", "{\"clanId\":\"clan-1\",\"members\":[{\"userId\":7}]}");
+            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}}]}");
+            _session = await FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+                new[] { BRITEVEX.Segmentation.API.GameFeature.Clans, BRITEVEX.Segmentation.API.GameFeature.Ways, BRITEVEX.Segmentation.API.GameFeature.CLANS_PHASE_2 });
+
+            var clan = await _session.Resolve<BRITEVEX.Clans.API.Interfaces.Service.ICompactClanService>().GetCompactClanModel(new Monosyne.Size(64, 64));
+
+            Assert.Same(BRITEVEX.Clans.API.Model.CompactClanModel.WithError, clan);
+        }
+
         public void Dispose()
         {
             if (_session != null)

@@ -38,15 +38,14 @@ namespace BRITEVEX.Clans.Arena.Model.Dto
         }
 
         /// <summary>
-        /// The four checks are chained as equality between booleans left to right, so for a
-        /// non-null dto: (avatarId null == clanId null) == name null, and that result must equal
-        /// members being empty.
+        /// A non-null dto is valid when avatarId, clanId and name are all null with no members, or
+        /// all set with members.
         /// </summary>
         public bool IsValid(CompactClanDto dto)
         {
             return IsNotNull(dto) &&
-                   IsNull(dto.avatarId) == IsNull(dto.clanId) == IsNull(dto.name) ==
-                   (dto.members.Length == 0);
+                   IsNull(dto.avatarId) == IsNull(dto.clanId) && IsNull(dto.clanId) == IsNull(dto.name) &&
+                   IsNull(dto.name) == (dto.members.Length == 0);
         }
     }
 }
