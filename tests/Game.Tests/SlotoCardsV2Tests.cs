@@ -237,6 +237,14 @@ namespace Game.Tests
                 (archived.ViewData.AlbumId, FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(archived).Url)));
         }
 
+        /// <summary>The archive marks the past album's completed round as completed, as its round picker does.</summary>
+        [Fact]
+        public void The_album_archive_marks_a_completed_round_as_completed()
+        {
+            var archived = OpenArchive();
+            Assert.True(_app.Host.Run(() => FeatureLogin.Find<ArchivedAlbumItemView>(archived)._indicationCompleted.IsInState("appear")));
+        }
+
         /// <summary>A past album tapped in the archive opens its gallery in place of the current album's: album 5's set
         /// with its cards.</summary>
         [Fact]

@@ -138,7 +138,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Archive.Presenter
             var iterationsViewData = archivedAlbumInfo.Iterations.Select(
                 i => {
                     // Rounds that are not completed always show a disabled badge with no text.
-                    return new ArchivedIterationViewData(i.AlbumId, i.Iteration, i.CoverUrl, false, i.Completed ? progressState : iterationClosedState, i.Completed ? progressText : string.Empty);
+                    return new ArchivedIterationViewData(i.AlbumId, i.Iteration, i.CoverUrl, i.Completed, i.Completed ? progressState : iterationClosedState, i.Completed ? progressText : string.Empty);
                 }
             ).ToList();
             
