@@ -172,6 +172,28 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("client/game/wild-card/g-1/3"));
         }
 
+        /// <summary>A wild card game whose expiry is an hour away: the close warning tells the same hour left, to the second.</summary>
+        [Fact]
+        public void The_close_warning_of_a_wild_card_expiring_in_an_hour_tells_the_hour_left()
+        {
+            StoreAlbum();
+            _server.Store("client/game/wild-card", "{\"games\":[{\"gameId\":\"g-1\"}]}");
+            _server.Store("client/game/wild-card/g-1", "{\"gameId\":\"g-1\",\"expiredAfterMs\":3600000,\"wedges\":[{\"wedgeId\":3,\"rewards\":[{\"type\":\"goods\"," +
+                "\"info\":{\"skuId\":" + (long)SF.Common.Model.SkuId.Card + ",\"skuValue\":701}}]}],\"info\":{\"affectedAlbums\":[7]}}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowWildCard",
+                new ShowWildCardContext(viewContext, WildCardPlayMode.Default, Array.Empty<string>())));
+            WildCardPopupView picker = null;
+            FeatureLogin.WaitUntil(() => (picker = _app.Host.Run(() => FeatureLogin.Find<WildCardPopupView>(viewContext.View))) != null, 30000);
+
+            WildCardWarningOnCloseView warning = null;
+            _app.Host.Run(() => picker._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => (warning = _app.Host.Run(() => FeatureLogin.Find<WildCardWarningOnCloseView>(viewContext.View))) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => warning._timerTxt.TextLineRenderer.Text).Length > 0);
+
+            Assert.InRange(_app.Host.Run(() => warning._timerTxt.TextLineRenderer.Text), "00:59:50", "00:59:59");
+        }
+
         private static JArray Texts(string[] names, string value = null) =>
             new JArray(names.Select(name => new JObject { ["name"] = name, ["type"] = 1, ["data"] = name.EndsWith("ActionType") && value != null ? value : name }));
 

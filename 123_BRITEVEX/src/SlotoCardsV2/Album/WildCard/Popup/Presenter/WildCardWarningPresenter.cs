@@ -62,8 +62,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter
 
 		private void InitializeTimer()
 		{
-			// The expiry is held as a float, so large millisecond timestamps lose precision in
-			// this subtraction.
+			// The expiry is held as a long, so large millisecond timestamps stay exact in this
+			// subtraction.
 			var timerData = new TimerData(_parameters.ExpirationTime - DateTime.UtcNow.ToUnixTimeTotalMilliseconds());
 			AddChild<TimerPresenter, ITimerView, TimerData>(_view, timerData);
 		}
@@ -75,12 +75,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter
 
 		public class Parameters
 		{
-			public Parameters(float expirationTime)
+			public Parameters(long expirationTime)
 			{
 				ExpirationTime = expirationTime;
 			}
 
-			public float ExpirationTime { get; }
+			public long ExpirationTime { get; }
 		}
 	}
 }
