@@ -155,10 +155,19 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("milestones/COLLECTIBLES_SET_COMPLETION"));
         }
 
+        /// <summary>The milestone album opened by its id (which leaves no album chosen as the current one): the album still
+        /// shows the starter kit's strip with the player's points.</summary>
+        [Fact]
+        public void The_milestone_album_opened_by_its_id_shows_the_starter_kits_strip()
+        {
+            Assert.NotNull(OpenMilestoneAlbum(albumId: 26));
+        }
+
         /// <summary>Album 26 (the jungle skin, whose album shows the starter kit's milestone strip; restarted as many times as
-        /// given, its first set completed) opened from the lobby; the strip once it shows the progress given (by default
-        /// the player's 350 of 500 points; with none given, once the album shows its header).</summary>
-        private AlbumStarterKitIndicationView OpenMilestoneAlbum(int restartCount = 0, string shown = "350/500")
+        /// given, its first set completed) opened from the lobby, as the current album unless its id is given; the strip once
+        /// it shows the progress given (by default the player's 350 of 500 points; with none given, once the album shows its
+        /// header).</summary>
+        private AlbumStarterKitIndicationView OpenMilestoneAlbum(int restartCount = 0, string shown = "350/500", int albumId = -1)
         {
             // The current album, 26, has the jungle skin, whose album shows the starter kit's milestone strip.
             _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":26,\"state\":\"OPENED\",\"millisecondsToClose\":86400000,\"restartCount\":" + restartCount + "}]}");
@@ -180,7 +189,7 @@ namespace Game.Tests
             var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
 
             _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
-                new GalleryContext(viewContext, -1, -1, GalleryOpenSource.Lobby)));
+                new GalleryContext(viewContext, albumId, -1, GalleryOpenSource.Lobby)));
 
             BitmapTextNode progress = null;
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => shown == null ? FeatureLogin.Find<AlbumHeaderView>(viewContext.View)?.Hidden == false

@@ -219,9 +219,8 @@ namespace BRITEVEX.SlotoCardsV2.StarterKit.Interactor
                 }
             }
 
-            // Needs a current album, because CurrentAlbum is dereferenced here without a null
-            // check.
-            var albumAmount = _albumRewardProvider.GetAlbumCoinsReward(_albumsStorage.CurrentAlbum.Id);
+            // The album shown, which is also set when no current album is.
+            var albumAmount = _albumRewardProvider.GetAlbumCoinsReward(_collectionInfo.AlbumId);
             _collectiblesRewardsStorageMutator.UpdateCurrentRewardAmount(albumAmount);
 
             return Monosyne.Unit.Nothing;
