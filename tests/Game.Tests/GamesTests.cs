@@ -50,9 +50,9 @@ namespace Game.Tests
 
         private IGamesRepository Games => _app.Resolve<IGamesProvider>().GamesRepository;
 
-        private Task UpdateMachines(string type) =>
+        private Task UpdateMachines(string type, UpdateMachinesParams parameters = null) =>
             _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
-                new UpdateMachinesCommandParams { MachineType = type, GamesRepository = Games });
+                new UpdateMachinesCommandParams { MachineType = type, GamesRepository = Games, AdditionalParameters = parameters });
 
         [Fact]
         public async Task A_features_request_puts_the_machines_of_a_type_in_the_repository()
@@ -66,6 +66,20 @@ namespace Game.Tests
                 Games.GetGameModelsByType("adventures").Select(g => (g.GameId, g.Name, g.IsAdventureRoom)));
             Assert.Equal("Cave", Games.GetById(8).Name);
             Assert.Contains("userId=7", Assert.Single(_server.RequestsTo("adventures")).Body);
+        }
+
+        [Fact]
+        public async Task A_refresh_the_server_does_not_answer_keeps_the_machines_of_the_type()
+        {
+            Start();
+            _server.Store("adventures", "[{\"id\":7,\"name\":\"Island\"}]");
+            await UpdateMachines("adventures");
+            _server.Enqueue("adventures", 503);
+
+            await UpdateMachines("adventures", new UpdateMachinesParams(false, 0));
+
+            Assert.Equal("Island", Games.GetGameModelsByType("adventures").Single().Name);
+            Assert.Equal(2, _server.RequestsTo("adventures").Count);
         }
 
         [Fact]

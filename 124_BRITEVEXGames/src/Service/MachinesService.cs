@@ -34,18 +34,19 @@ namespace BRITEVEX.Games.Service
             var param = parameters ?? new UpdateMachinesParams(true, 0);
             var machines = await GetMachines(machineType, param);
             // The repository is replaced only after the fetch and build finish, so a fetch that
-            // throws leaves it unchanged.
-            gamesRepository.UpdateMachinesByType(machines, machineType);
+            // throws, or that the strategy recovered from, leaves it unchanged.
+            if (machines != null)
+                gamesRepository.UpdateMachinesByType(machines, machineType);
         }
 
         public async Task<MachineModel[]> GetMachines(string type, UpdateMachinesParams parameters)
         {
             // The recoverable-exception strategy may return instead of throwing, so machines can
-            // be null; Build then logs and gives an empty array.
+            // be null; it is given back as null, so a failed fetch is not taken for an empty list.
             var machines = await Exec.AsyncBlock(() => _machinesApi.GetMachines(type, parameters))
                 .With(func => _executionStrategies.ReturnOnRecoverableException(func))
                 .Build();
-            return _builder.Build(machines);
+            return machines == null ? null : _builder.Build(machines);
         }
 
         public async Task<Dictionary<string, MachineModel[]>> GetMachinesByTypes(string[] types, UpdateMachinesParams parameters)
