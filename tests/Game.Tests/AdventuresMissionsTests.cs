@@ -470,6 +470,33 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => lobbyShown);
         }
 
+        /// <summary>The info screen shown from the selector is closed by the device's back button.</summary>
+        [Fact]
+        public void TheInfoScreenIsClosedByTheBackButton()
+        {
+            StoreChapterArt();
+            StoreThreeDifficultyMissions();
+            _session.Resolve<IAdventuresService>().UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+            AdventuresSelectionPopup selector = null;
+            FeatureLogin.WaitUntil(() => (selector = _app.Host.Run(() => FeatureLogin.Find<AdventuresSelectionPopup>(Root))) != null);
+            _app.Host.Run(() => selector._btn_info.Tap());
+            AdventureInfoScreen screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<AdventureInfoScreen>(Root))) != null);
+
+            _app.Host.Run(() => screen.BackButton());
+
+            Assert.True(_app.Host.Run(() => screen.IsClosed));
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
         /// <summary>
         /// The chapter's art lacks the selector's difficulty images: its customization fails, so the selector is not shown, no
         /// mission is taken and the map closes back to the lobby.

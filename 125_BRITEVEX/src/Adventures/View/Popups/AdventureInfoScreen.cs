@@ -107,7 +107,7 @@ namespace BRITEVEX.Adventures.View.Popups
 
         protected override void OnBackButton()
         {
-            HandleCloseButton(_btn_close);
+            DoClose(default(Unit));
         }
 
         public void Tutorial_HowToQuest()
