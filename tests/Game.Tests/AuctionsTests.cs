@@ -2,13 +2,16 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.Auctions.Contracts;
 using BRITEVEX.Auctions.View.Popup;
+using BRITEVEX.Auctions.View.Sync;
 using BRITEVEX.Auctions.View.Widget;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
+using EventBus.Extensions;
 using Server;
 using SF.Common.GameState;
 using SF.Common.View.Communication;
@@ -108,6 +111,23 @@ namespace Game.Tests
                 }
                 return popup == null;
             }), 60000);
+        }
+
+        /// <summary>The login's in-apps that the auction waits for (one, the in-apps say) are shown while it asks: its wait ends.</summary>
+        [Fact]
+        public void The_login_in_apps_shown_while_the_auction_asks_for_them_end_its_wait()
+        {
+            StartInTheLobby();
+            var bus = _session.Resolve<IEventBusService>();
+            using (bus.SubscribeRequest<UnitSerializable, LoginInAppsWaitingToShowInfo>("InApps", "GetLoginInAppsWaitingToShowAmount", (_, __) =>
+            {
+                bus.PublishSimple("InApps", "InAppsShown");
+                return System.Threading.Tasks.Task.FromResult(new LoginInAppsWaitingToShowInfo { Amount = 1 });
+            }))
+            {
+                var wait = _app.Host.Run(() => _session.Resolve<IAuctionsSyncContextProvider>().Wait(AuctionsSyncType.InApps, default));
+                FeatureLogin.WaitUntil(() => wait.IsCompleted, 5000);
+            }
         }
 
         /// <summary>The info screen asked from the lobby shows the auction's info pages (its pack's two), a dot for each.</summary>

@@ -19,8 +19,8 @@ namespace BRITEVEX.Auctions.View.Sync
         private readonly IEventBusService _eventBusService;
         private readonly IDisposable _subscription;
         /// <summary>
-        /// Created already set up so that a result before any Wait is not lost; WaitForInApps
-        /// replaces it with a fresh one.
+        /// Created already set up so that Dispose before any Wait has one to complete; each Wait
+        /// replaces it with a fresh one before it asks, so a result during the request is not lost.
         /// </summary>
         private TaskCompletionSource<Unit> _tcs = new TaskCompletionSource<Unit>();
 
@@ -41,6 +41,7 @@ namespace BRITEVEX.Auctions.View.Sync
 
         public async Task<Unit> Wait(CancellationToken token)
         {
+            _tcs = new TaskCompletionSource<Unit>();
             try
             {
                 // Waits for the next InAppsShown only when the request reports one or more pending
@@ -60,7 +61,6 @@ namespace BRITEVEX.Auctions.View.Sync
 
         private Task<Unit> WaitForInApps()
         {
-            _tcs = new TaskCompletionSource<Unit>();
             return _tcs.Task;
         }
 
