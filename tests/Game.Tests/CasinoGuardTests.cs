@@ -340,6 +340,22 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Chains() != "lock");
         }
 
+        /// <summary>The machine's widget counts down to the next raid; the challenge told again with no raid to come hides the
+        /// count.</summary>
+        [Fact]
+        public void The_machines_widget_hides_its_raid_count_once_no_raid_is_to_come()
+        {
+            EnterTheLobby(Status);
+            var widget = Assert.IsType<CasinoGuardWidgetView>(RegisterTheMachinesWidget());
+            string Timer() => _app.Host.Run(() => widget._timer.StateMachine.ActiveState.Id);
+            FeatureLogin.WaitUntil(() => Timer() == "showTimer", 30000);
+
+            _server.Store("casino_guard/challenge", Status.Replace("\"nextRaidInSec\":600", "\"nextRaidInSec\":0"));
+            _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
+
+            FeatureLogin.WaitUntil(() => Timer() == "hideTimer", 30000);
+        }
+
         /// <summary>The machine's widget tapped shows the running challenge's info popup: the coins to guard and the booster at the
         /// price of the store's generic page; its close button closes it.</summary>
         [Fact]

@@ -59,10 +59,15 @@ namespace BRITEVEX.CasinoGuard.Timer.View
         private void HandleRaidChallengeTimeUpdated()
         {
             var timeTillNextRaid = _challengeTimeService.NextRaidDateTimeUtc - _dateTimeService.UtcNow();
-            // A raid time in the past or unset (MinValue) shows no alert.
+            // A raid time in the past or unset (MinValue) shows no alert, and hides one already shown.
             if (timeTillNextRaid > TimeSpan.Zero)
             {
                 StartRaidTimer(timeTillNextRaid);
+            }
+            else
+            {
+                _countDownTimer.Stop();
+                View.HideAlertTimer();
             }
         }
 
