@@ -85,6 +85,30 @@ namespace Game.Tests
             Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextLineRenderer.Text));
         }
 
+        /// <summary>The intro's guard says the next of its lines at each space pressed, the key coming up while the bubble
+        /// changes.</summary>
+        [Fact]
+        public void Each_space_pressed_moves_the_guard_s_speech_on_a_line()
+        {
+            _server.Store("assets", "[{\"id\":\"cg-intro\",\"data\":[{\"name\":\"dialogLine_1\",\"type\":1,\"data\":\"One\"}," +
+                "{\"name\":\"dialogLine_2\",\"type\":1,\"data\":\"Two\"},{\"name\":\"dialogLine_3\",\"type\":1,\"data\":\"Three\"}]}]");
+            EnterTheLobby(Status);
+            _server.Push("messaging", Message("casinoGuard.challenge.started", "{\"id\":\"c-1\",\"durationSec\":3600,\"assetId\":\"cg-intro\"}"));
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengePopup>() != null, 30000);
+            var popup = Find<CasinoGuardChallengePopup>();
+            string Line() => _app.Host.Run(() => popup._txtDialog.TextBlockRenderer.Text);
+            void PressSpace() => _app.Host.Run(() => _app.Game.Platform.Keyboard.Press(Monosyne.Input.Keys.Spacebar));
+            _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(popup._dialogPopup, "TimerStarted"));
+
+            PressSpace();
+            FeatureLogin.WaitUntil(() => Line() == "Two", 1000);
+            System.Threading.Thread.Sleep(300);
+            PressSpace();
+
+            // Well before the speech's own 4 s switch.
+            FeatureLogin.WaitUntil(() => Line() == "Three", 500);
+        }
+
         [Fact]
         public void A_full_raid_in_a_machine_shows_the_stash_before_it_and_is_acknowledged_when_closed()
         {

@@ -49,6 +49,7 @@ namespace BRITEVEX.CasinoGuard.Utils.BubbleSpeechPresenter
         {
             _popupCts.Cancel();
             View.StartBubbleSpeechEvent -= OnStartBubbleSpeech;
+            ViewContainer.Game.Platform.Keyboard.KeyUp -= OnKeyboardKeyUp;
 
             DisableSwitching();
             
@@ -78,11 +79,14 @@ namespace BRITEVEX.CasinoGuard.Utils.BubbleSpeechPresenter
             // Unsubscribed right away so that a second start event cannot register the timer and
             // input handlers twice.
             View.StartBubbleSpeechEvent -= OnStartBubbleSpeech;
+            // Key-up stays heard while switching is off, so a space released during the hide/show
+            // animations still clears the pressed flag.
+            ViewContainer.Game.Platform.Keyboard.KeyUp += OnKeyboardKeyUp;
             EnableSwitching();
         }
 
         /// <summary>
-        /// The timer, click and keyboard handlers are all attached together here and all detached
+        /// The timer, click and key-down handlers are all attached together here and all detached
         /// together in DisableSwitching.
         /// </summary>
         private void EnableSwitching()
@@ -91,7 +95,6 @@ namespace BRITEVEX.CasinoGuard.Utils.BubbleSpeechPresenter
             _autoSwitchTimer.Start();
             View.DialogClickedEvent += OnDialogClicked;
             ViewContainer.Game.Platform.Keyboard.KeyDown += OnKeyboardKeyDown;
-            ViewContainer.Game.Platform.Keyboard.KeyUp += OnKeyboardKeyUp;
         }
 
         private void DisableSwitching()
@@ -99,7 +102,6 @@ namespace BRITEVEX.CasinoGuard.Utils.BubbleSpeechPresenter
             _autoSwitchTimer.Stop();
             View.DialogClickedEvent -= OnDialogClicked;
             ViewContainer.Game.Platform.Keyboard.KeyDown -= OnKeyboardKeyDown;
-            ViewContainer.Game.Platform.Keyboard.KeyUp -= OnKeyboardKeyUp;
         }
 
         /// <summary>
