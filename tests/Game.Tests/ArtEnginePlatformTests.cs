@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using ArtEngine.Base.ArtEngine.Exec;
+using ArtStates = ArtEngine.Base.ArtEngine.StateMachine;
 using ArtEngine.Platform.Contracts;
 using ArtEngine.Platform.Dto;
 using Autofac;
@@ -539,6 +540,24 @@ namespace Game.Tests
                 new InitArtEngineDto { Id = id, Message = new Dictionary<string, object> { { "GameUid", "c1" } } }).Task));
 
             Assert.Equal("5 2 7 2", Heard());
+        }
+
+        [Fact]
+        public void A_state_machine_enters_its_first_state_on_start_and_then_follows_its_transitions()
+        {
+            var idle = new ArtStates.State("idle");
+            var spin = new ArtStates.State("spin");
+            idle.AddTransition(new ArtStates.Transition(spin));
+            var machine = new ArtStates.StateMachine("idle",
+                new Dictionary<string, ArtStates.State> { { "idle", idle }, { "spin", spin } });
+            var entered = new List<string>();
+            machine.SubscribeStateEntered("idle", () => entered.Add("idle"));
+            machine.SubscribeStateEntered("spin", () => entered.Add("spin"));
+
+            machine.Start();
+            machine.Resume();
+
+            Assert.Equal(new[] { "idle", "spin" }, entered);
         }
 
         private static TriggerWithMessageDto Trigger(ArtEngineIdDto id, string trigger)

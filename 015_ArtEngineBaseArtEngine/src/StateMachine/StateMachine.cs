@@ -19,7 +19,7 @@ namespace ArtEngine.Base.ArtEngine.StateMachine {
         }
 
         public void Start() {
-            if (!IsActive) {
+            if (IsActive) {
                 return;
             }
 
@@ -28,7 +28,7 @@ namespace ArtEngine.Base.ArtEngine.StateMachine {
         }
 
         public void Resume() {
-            if (IsActive) {
+            if (!IsActive) {
                return;
             }
 
