@@ -3,16 +3,20 @@ using System.IO;
 using System.Linq;
 using Autofac;
 using BRITEVEX.AdventuresJackpot;
+using BRITEVEX.AdventuresJackpot.API.Command;
+using BRITEVEX.AdventuresJackpot.API.Enum;
 using BRITEVEX.AdventuresJackpot.Contracts;
 using BRITEVEX.AdventuresJackpot.PrizePools;
 using BRITEVEX.AdventuresJackpot.View.Machine;
 using BRITEVEX.AdventuresJackpot.View.Popup;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Contracts.Property;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.Games.API.Command;
 using BRITEVEX.Games.API.Command.UpdateMachines;
 using BRITEVEX.Games.API.Games;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.GameMode;
 using DynamicConfig;
@@ -201,6 +205,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
             var start = Assert.Single(_server.RequestsTo("pachinko/start"));
             Assert.Contains("boardId=b-7", start.Body + start.Query);
+        }
+
+        /// <summary>Restoring, as the adventure's map runs it once settled, plays the wheel the jackpot's instance still holds.</summary>
+        [Fact]
+        public void RestoringPlaysTheInstancesUnplayedWheelAndReportsItRestored()
+        {
+            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", new[] { 16, 12, 8, 1 }.Select((count, circle) =>
+                "{\"circleId\":" + circle + ",\"wedges\":[" + string.Join(",", Enumerable.Range(0, count).Select(w => "{\"id\":" + w +
+                ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}")) + "]}");
+            var slot = OpenAdventureRoomSlot();
+            var repository = _session.Resolve<IPrizePoolRepository>();
+            FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "m-1");
+            SF.Common.Controllers.Infra.ControllerBase root = null;
+            FeatureLogin.WaitUntil(() => (root = _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("AdventuresJackpotRootController"))) != null);
+
+            var restoring = _app.Host.Run(() => _session.Resolve<ICommandFactory>().Get<IAdventuresJackpotMiniGameRestoringCommand>()
+                .Execute(root, 0, System.Threading.CancellationToken.None));
+            AdventuresJackpotWheelMiniGamePopup wheel = null;
+            FeatureLogin.WaitUntil(() => (wheel = _app.Host.Run(() => slot.FindByType<AdventuresJackpotWheelMiniGamePopup>().FirstOrDefault())) != null);
+            Play(wheel, 0, "\"prizePools\":[],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]");
+            AdventuresJackpotPrizeWinPopup prize = null;
+            FeatureLogin.WaitUntil(() => (prize = _app.Host.Run(() => slot.FindByType<AdventuresJackpotPrizeWinPopup>().FirstOrDefault())) != null);
+            _app.Host.Run(() => prize._btnCollect.Tap());
+
+            Assert.True(restoring.Wait(TimeSpan.FromSeconds(15)));
+            Assert.Equal(RestoringResult.Success, restoring.Result);
         }
 
         private const string CoinsWedge = "{\"id\":0,\"type\":\"COINS\",\"winAmount\":700}";

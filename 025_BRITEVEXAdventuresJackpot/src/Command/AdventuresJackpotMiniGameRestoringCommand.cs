@@ -64,7 +64,7 @@ namespace BRITEVEX.AdventuresJackpot.Command
             
             // With no active mini-games the result stays ActiveMiniGameNotFound, but the flag is
             // still cleared.
-            var result = RestoringResult.ActiveMiniGameNotFound;
+            var result = activeJackpot.ActiveMiniGames.Any() ? RestoringResult.Success : RestoringResult.ActiveMiniGameNotFound;
             // All games are played in turn. One failure does not stop the rest, but it marks the
             // overall result.
             foreach (var jackpotWheelId in activeJackpot.ActiveMiniGames)

@@ -11,6 +11,7 @@ namespace BRITEVEX.AdventuresJackpot.API.Enum
         ActiveJackpotNotFound,
         ActiveMiniGameNotFound,
         CanNotPlayMiniGame,
+        Success,
         /// <summary>The name 125/Adventures' map (an older caller) reads a wheel left unplayed by: as CanNotPlayMiniGame.</summary>
         NotAllRestored = CanNotPlayMiniGame
     }
