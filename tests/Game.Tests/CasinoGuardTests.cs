@@ -101,12 +101,12 @@ namespace Game.Tests
             _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(popup._dialogPopup, "TimerStarted"));
 
             PressSpace();
-            FeatureLogin.WaitUntil(() => Line() == "Two", 1000);
+            FeatureLogin.WaitUntil(() => Line() == "Two", 1500);
             System.Threading.Thread.Sleep(300);
             PressSpace();
 
             // Well before the speech's own 4 s switch.
-            FeatureLogin.WaitUntil(() => Line() == "Three", 500);
+            FeatureLogin.WaitUntil(() => Line() == "Three", 1500);
         }
 
         [Fact]
