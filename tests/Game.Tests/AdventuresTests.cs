@@ -97,10 +97,7 @@ namespace Game.Tests
         [Fact]
         public void AWheelReadyOnTheServerIsShownWhenTheSlotIsIdleAndPlayedOnItsButton()
         {
-            // The wheel's four rings: 16, 12, 8 wedges and the jackpot's one.
-            var circles = new[] { 16, 12, 8, 1 }.Select((count, circle) => "{\"circleId\":" + circle + ",\"wedges\":[" +
-                string.Join(",", Enumerable.Range(0, count).Select(w => "{\"id\":" + w + ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}");
-            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", circles) + "]}");
+            StoreWheel(CoinsWedge, CoinsWedge);
             var slot = OpenAdventureRoomSlot();
 
             _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"communal.gameReady\",\"payload\":{\"gameId\":\"g-1\"}}");
@@ -211,9 +208,7 @@ namespace Game.Tests
         [Fact]
         public void RestoringPlaysTheInstancesUnplayedWheelAndReportsItRestored()
         {
-            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", new[] { 16, 12, 8, 1 }.Select((count, circle) =>
-                "{\"circleId\":" + circle + ",\"wedges\":[" + string.Join(",", Enumerable.Range(0, count).Select(w => "{\"id\":" + w +
-                ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}")) + "]}");
+            StoreWheel(CoinsWedge, CoinsWedge);
             var slot = OpenAdventureRoomSlot();
             var repository = _session.Resolve<IPrizePoolRepository>();
             FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "m-1");
@@ -236,15 +231,11 @@ namespace Game.Tests
         private const string CoinsWedge = "{\"id\":0,\"type\":\"COINS\",\"winAmount\":700}";
 
         /// <summary>
-        /// The wheel "g-1" the server holds (rings of 16, 12 and 8 coin wedges, the first ring's wedge 0 and the jackpot
-        /// ring's one given) pushed as ready, and shown once the adventure room's slot is idle and its pools are read.
+        /// The wheel StoreWheel stores pushed as ready, and shown once the adventure room's slot is idle and its pools are read.
         /// </summary>
         private (ContainerNode Slot, AdventuresJackpotWheelMiniGamePopup Wheel) ShowReadyWheel(string firstWedge, string jackpotWedge)
         {
-            var circles = new[] { 16, 12, 8, 1 }.Select((count, circle) => "{\"circleId\":" + circle + ",\"wedges\":[" +
-                string.Join(",", Enumerable.Range(0, count).Select(w => circle == 3 ? jackpotWedge : circle == 0 && w == 0 ? firstWedge :
-                    "{\"id\":" + w + ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}");
-            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", circles) + "]}");
+            StoreWheel(firstWedge, jackpotWedge);
             var slot = OpenAdventureRoomSlot();
             var repository = _session.Resolve<IPrizePoolRepository>();
             FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "m-1");
@@ -255,6 +246,15 @@ namespace Game.Tests
             AdventuresJackpotWheelMiniGamePopup wheel = null;
             FeatureLogin.WaitUntil(() => (wheel = _app.Host.Run(() => slot.FindByType<AdventuresJackpotWheelMiniGamePopup>().FirstOrDefault())) != null);
             return (slot, wheel);
+        }
+
+        /// <summary>The wheel "g-1" the server holds: rings of 16, 12 and 8 coin wedges, the first ring's wedge 0 and the jackpot ring's one given.</summary>
+        private void StoreWheel(string firstWedge, string jackpotWedge)
+        {
+            var circles = new[] { 16, 12, 8, 1 }.Select((count, circle) => "{\"circleId\":" + circle + ",\"wedges\":[" +
+                string.Join(",", Enumerable.Range(0, count).Select(w => circle == 3 ? jackpotWedge : circle == 0 && w == 0 ? firstWedge :
+                    "{\"id\":" + w + ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}");
+            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", circles) + "]}");
         }
 
         /// <summary>The wheel played on its button, the server's play stopping each ring on its wedge 0 and the given ring winning.</summary>
