@@ -220,6 +220,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBoardOfAGameInProgressOpensOnItsCabinsIntro()
+        {
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"EMPTY\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
+                "\"outcome\":\"SESSION_COMPLETE\",\"rewardInfoList\":[]}");
+            var board = PickTheFirstDoorOfTheGameOpenedFromTheWidget();
+
+            Assert.Equal("intro", _app.Host.Run(() => board._cabins.StateMachine.ActiveState?.Id));
+        }
+
+        [Fact]
         public void ATicketIsAskedOfTheClansWall()
         {
             _server.Store("trade/ask", "{\"timeToNextAskMs\":60000}");

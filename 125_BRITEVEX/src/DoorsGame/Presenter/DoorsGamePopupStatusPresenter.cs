@@ -35,6 +35,7 @@ namespace BRITEVEX.DoorsGame.Presenter
             // Each non-inactive call adds another handler, so repeated calls raise IntroFinished
             // more than once.
             View.IntroFinished += () => IntroFinished(tutorialShown);
+            View.SetIntroMode();
 
             // The tutorial is marked as shown as soon as intro mode is set, before the intro
             // actually finishes.

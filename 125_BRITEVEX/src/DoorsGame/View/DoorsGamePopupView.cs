@@ -185,6 +185,14 @@ namespace BRITEVEX.DoorsGame.View
         }
 
         /// <summary>
+        /// Plays the cabins' intro. Its end raises IntroFinished.
+        /// </summary>
+        public void SetIntroMode()
+        {
+            Cabins_Intro();
+        }
+
+        /// <summary>
         /// Expects a 1-based cabin id, 1..4, for the door arrays. The same value is also used as a
         /// 0-based index into the six train slots.
         /// </summary>

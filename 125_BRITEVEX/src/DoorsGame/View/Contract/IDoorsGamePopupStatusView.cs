@@ -6,6 +6,7 @@ namespace BRITEVEX.DoorsGame.View.Contract
 	public interface IDoorsGamePopupStatusView : IPresenterView, IDisposable
 	{
 		void SetPreviewMode();
+		void SetIntroMode();
 		event Action IntroFinished;
 		event Action InactiveStateClicked;
 	}
