@@ -196,15 +196,15 @@ namespace BRITEVEX.Jackpot.UI
             // The target is set even when a fade is running, so a fade-in still in progress ends
             // in a fade-out.
             _target = Target.Prize;
+            // Cleared before the PlayingAnimation check, so only a running fade holds the fade-out
+            // back.
+            _onTimer = false;
             if (!PlayingAnimation)
             {
                 GoToState(EligibilityPopupPoolElementState.WinnerFadingOut);
             }
 
             _timer.Elapsed -= OnTimerElapsed;
-            // Cleared last, after the PlayingAnimation check, so that check sees the timer as
-            // still busy.
-            _onTimer = false;
         }
     }
 }
