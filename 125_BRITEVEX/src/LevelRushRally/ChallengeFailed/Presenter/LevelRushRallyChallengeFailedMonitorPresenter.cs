@@ -26,11 +26,9 @@ namespace BRITEVEX.LevelRushRally.ChallengeFailed.Presenter
 
         protected override Task OnInitialize()
         {
+            _interactor.ChallengeFailed += OnChallengeFailed;
             Observable.FromAsync(_interactor.StartMonitoring)
                       .Catch(_ => Complete(),false,DisposeToken);
-            // The handler is attached after monitoring has started, so a failure raised during the
-            // start of monitoring is not seen.
-            _interactor.ChallengeFailed += OnChallengeFailed;
             
             return Task.CompletedTask;
         }
