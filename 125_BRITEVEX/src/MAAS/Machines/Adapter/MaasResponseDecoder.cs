@@ -54,7 +54,7 @@ namespace BRITEVEX.MAAS.Machines.Adapter
             {"FIGURE_3_2", 52},
             {"FIGURE_3_3", 53},
             {"FIGURE_4_1", 61},
-            {"FIGURE_4_2", 63},
+            {"FIGURE_4_2", 62},
             {"FIGURE_4_3", 63}
         };
 
