@@ -218,6 +218,24 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Count == 2, 30000);
         }
 
+        [Fact]
+        public void AMachineWhoseMegaWinPopupWatchesItsJackpotsTakesItsSetupAndSpinsOnAfterASpin()
+        {
+            // The package's mega win popup is the one with its jackpots (ids 1 and 2, of the slot's jackpot component) and its delay
+            // per wild; the plain one is a dev build's only.
+            LoadMachine(3, 15, false, "{\"name\":\"MegaWinPopupComponent\",\"isDev\":true}", "{\"name\":\"JackpotComponent\"}",
+                "{\"name\":\"MegaWinPopupWithJackpotComponent\",\"JackpotIds\":[1,2],\"delayTime\":10}");
+            var balance = Balance;
+            var idle = 0;
+            using var idleEntered = _bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Increment(ref idle));
+            Spin(balance - 100);
+
+            // The spin's end runs through the popup's handler and the machine is back in Idle: the next spin is played.
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) == 1 && Balance == balance - 100, 30000);
+            Spin(balance - 200);
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) == 2 && Balance == balance - 200, 30000);
+        }
+
         private static string Anim(string animId, params string[] steps) =>
             $"{{\"animId\":\"{animId}\",\"actionList\":[{{\"type\":\"series\",\"anim\":[{string.Join(",", steps)}]}}]}}";
 

@@ -72,7 +72,8 @@ namespace BRITEVEX.Machines {
       return TaskUtils.CompletedTask;
     }
 
-    public void InitData(Dictionary<string, object> data) {
+    public override void InitData(Dictionary<string, object> data) {
+      base.InitData(data);
       // Both keys must be present in data, or the lookup throws.
       _jackpotIds = data["JackpotIds"].GetIntArr();
       _delayTime = data["delayTime"].Int();
