@@ -99,7 +99,7 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyOnReels
 		private int GetCorrectionIcon(int reelIndex, uint entityEnumerationIndex)
 		{
 			// Free-spin reels are preferred, and spun reels are used when the response has none.
-			var reels = _startGameResponse.FreeSpinsReels ?? _startGameResponse.SpinedReels;
+			var reels = _startGameResponse.FreeSpinsReels?.Count > 0 ? _startGameResponse.FreeSpinsReels : _startGameResponse.SpinedReels;
 			int icon;
 			do
 			{
