@@ -22,8 +22,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot
         {
             base.CreateTransitions();
 
-            // This test always passes, so from EndOfFreeSpins it competes with every base
-            // transition.
+            // This test passes only for a response still mid-collapse.
             this.EndFreeSpinToRespinRecovery = new EndFreeSpinToRespinRecovery<TResponse>(this.RespinRecovery, this.ResponseHolder);
             this.EndOfFreeSpins.AddTransition(this.EndFreeSpinToRespinRecovery);
         }

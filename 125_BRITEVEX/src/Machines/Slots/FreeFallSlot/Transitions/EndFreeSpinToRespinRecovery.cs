@@ -4,14 +4,14 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Transitions
 	using global::ReelsEngine.BaseGame.StateMachine.Events;
 	using Monosyne.Fsm;
 	using global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
-	using global::ReelsEngine.BaseGame.ReelNetAPI;
+	using BRITEVEX.Machines.Networking.Model;
 
 	/// <summary>
-	/// Moves from the end of free spins into respin recovery for any response, with no condition on
-	/// its contents.
+	/// Moves from the end of free spins into respin recovery only when the response is still
+	/// mid-collapse.
 	/// </summary>
 	public class EndFreeSpinToRespinRecovery<TResponse> : ResponseTransition<TResponse>
-		where TResponse : SpinResponse
+		where TResponse : SpinResponseEx
 	{
 		#region Constructors
 
@@ -24,7 +24,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Transitions
 		#region Methods
 
 		protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
-			=> true;
+			=> re.Response.IsCollapsing;
 
 		#endregion
 	}
