@@ -82,6 +82,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconAnimator
 			var iconObject = _iconModel.Icon(reelIndex, iconIndex) as ContainerNode;
 			var anticipationSound = _reelSoundModel.GetAnticipatorSound(reelIndex, iconIndex);
 
+			iconAnimationInfo.State = IconAnimationState.Started;
 			SubscribeOnActionDone(iconAnimationInfo, iconObject);
 			((ControlNode)iconObject.Children[0]).PostStateMachineEvent(_iconAnimationConfig.StartAnimationState);
 
@@ -91,9 +92,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconAnimator
 		    }
 
 
-			// State becomes Started after posting, so the handler's Finished is overwritten back
-			// to Started if the action completed during the post.
-			iconAnimationInfo.State = IconAnimationState.Started;
 			_iconAnimationInfos.Add(iconAnimationInfo);
 
 			return iconAnimationInfo;
