@@ -47,8 +47,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ResourceManagement
         }
 
         /// <summary>
-        /// Returns every handed-out node at once; single nodes cannot be released, and any node
-        /// still available before the call is dropped by the Clear below.
+        /// Returns every handed-out node at once; single nodes cannot be released, and nodes
+        /// still available before the call stay available.
         /// </summary>
         public void ReleasePool()
         {
@@ -57,7 +57,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ResourceManagement
                 throw new InvalidOperationException("Pool Managed is disposed.");
             }
 
-            _availableItems.Clear();
             foreach (var node in _usedItems)
             {
                 _availableItems.Enqueue(node);
