@@ -48,8 +48,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.SlotState.Dto
 		/// </summary>
 		public Monosyne.Vector2D GetWorldPositionOnReels(int reelNumber, int lineNumber)
 		{
-			var positionOnReels = GetLocalPositionOnReels(reelNumber, lineNumber);
 			_parent.TransformModel.CalculateWorldParams(_parent.Parent.TransformModel);
+			var positionOnReels = GetLocalPositionOnReels(reelNumber, lineNumber);
 			// Adds the holder's world position to the local result. For example, a local position
 			// of (10, 20) and a holder at (100, 50) give (110, 70).
 			return positionOnReels + _parent.TransformModel.WorldTransform.Position;
