@@ -32,7 +32,7 @@ namespace BRITEVEX.LevelRushRally.ChallengeSucceed.Loading.Presenter
             ITrackFunnelService trackFunnelService,
             ILevelRushRallyChallengeStorage challengeStorage)
         {
-            // The challenge whose milestone icons are loaded: the current one (the field was read and never set).
+            // The challenge whose milestone icons are loaded: the current one.
             _challenge = challengeStorage.CurrentChallenge.Value;
             _overlay = overlay;
             _interactor = interactor;
