@@ -123,6 +123,31 @@ namespace Game.Tests
             }, 30000);
         }
 
+        [Fact]
+        public async Task AWidgetSetUpWithItsBarAlreadyFullOpensTheMapAsRestoring()
+        {
+            _server.Store("level_map/widget/progress", "{\"nextRewardType\":\"double_xp\",\"nextMilestoneLevel\":5,\"barProgress\":100}");
+            await EnterTheLobby(claimed: true);
+            FeatureLogin.WaitUntil(() => PingAvailability() == true);
+            var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            var sources = new System.Collections.Concurrent.ConcurrentQueue<LevelMapOpenSource>();
+            using var subscription = _session.Resolve<IEventBusService>().Subscribe<LevelMapOpenSource>("LevelMap", "OpenLevelMap", sources.Enqueue);
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                });
+                _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                    _app.Resolve<IObservableViewContext>().ViewContext, new Registrator(registered), new[] { WidgetType.LevelMap }, WidgetFlow.MAIN, 0)));
+                System.Threading.Thread.Sleep(1000);
+                return !sources.IsEmpty;
+            }, 30000);
+            Assert.Equal(LevelMapOpenSource.Restoring, sources.First());
+        }
+
         private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
         {
             public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>

@@ -177,7 +177,7 @@ namespace BRITEVEX.LevelMap.Widget
             _widgetPresenter.OnWidgetAdded();
 
             // A bar already at 100 or more when the widget is set up means a milestone finished
-            // earlier, so the map is opened with the Complete source.
+            // earlier, so the map is opened with the Restore source.
             CheckForRestoring(progressModel.BarProgress);
         }
 
@@ -185,14 +185,14 @@ namespace BRITEVEX.LevelMap.Widget
         {
             // Reached when the finalisation animation ends, so the map opens to collect the
             // milestone just achieved.
-            _eventBusService.Publish("LevelMap", "OpenLevelMap", LevelMapOpenSource.Restore);
+            _eventBusService.Publish("LevelMap", "OpenLevelMap", LevelMapOpenSource.Complete);
         }
 
         private void CheckForRestoring(float barProgress)
         {
             if (barProgress >= 100)
             {
-                _eventBusService.Publish("LevelMap", "OpenLevelMap", LevelMapOpenSource.Complete);
+                _eventBusService.Publish("LevelMap", "OpenLevelMap", LevelMapOpenSource.Restore);
             }
         }
 
