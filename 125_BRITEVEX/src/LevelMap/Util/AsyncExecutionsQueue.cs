@@ -67,6 +67,8 @@ namespace BRITEVEX.LevelMap.Util
 				
 					if (_tasksQueue.Count > 0)
 						Task.Run(StartWorker);
+					else
+						_semaphore.Release();
 				}
 			}
 
@@ -76,7 +78,8 @@ namespace BRITEVEX.LevelMap.Util
 		private async Task StartWorker()
 		{
 			// Loops until the queue is empty, then releases the semaphore so the next enqueue
-			// starts a new worker.
+			// starts a new worker; an item enqueued after the last check, whose caller found the
+			// semaphore still taken, gets a new worker that keeps the semaphore.
 			while (_tasksQueue.Count > 0)
 			{
 				if (_tasksQueue.TryDequeue(out var item))
@@ -90,7 +93,13 @@ namespace BRITEVEX.LevelMap.Util
 				item = null;
 			}
 
-			_semaphore.Release();
+			lock (_semaphore)
+			{
+				if (_tasksQueue.Count > 0)
+					Task.Run(StartWorker);
+				else
+					_semaphore.Release();
+			}
 		}
 	}
 
