@@ -7,7 +7,8 @@ namespace BRITEVEX.LevelMap.API
         LobbyIcon,
         ReachingMilestone,
         Restoring,
-        Complete,
+        /// <summary>The widget's name for a map opened on a milestone just reached, as the analytics read it.</summary>
+        Complete = ReachingMilestone,
         /// <summary>The widget's name for a restored map, as the analytics read it.</summary>
         Restore = Restoring
     }
