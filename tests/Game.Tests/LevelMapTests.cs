@@ -103,10 +103,32 @@ namespace Game.Tests
             _server.Store("level_map/widget/progress", "{\"nextRewardType\":\"double_xp\",\"nextMilestoneLevel\":5,\"barProgress\":40}");
             await EnterTheLobby(claimed: true);
             FeatureLogin.WaitUntil(() => PingAvailability() == true);
+
+            ShowTheLobbysWidget(registered =>
+                registered.TryPeek(out var view) && _app.Host.Run(() => ((LevelMapWidgetView)view)._txtLevel.TextRenderer.Text) == "5");
+        }
+
+        [Fact]
+        public async Task AWidgetSetUpWithItsBarAlreadyFullOpensTheMapAsRestoring()
+        {
+            _server.Store("level_map/widget/progress", "{\"nextRewardType\":\"double_xp\",\"nextMilestoneLevel\":5,\"barProgress\":100}");
+            await EnterTheLobby(claimed: true);
+            FeatureLogin.WaitUntil(() => PingAvailability() == true);
+            var sources = new System.Collections.Concurrent.ConcurrentQueue<LevelMapOpenSource>();
+            using var subscription = _session.Resolve<IEventBusService>().Subscribe<LevelMapOpenSource>("LevelMap", "OpenLevelMap", sources.Enqueue);
+
+            ShowTheLobbysWidget(_ => !sources.IsEmpty);
+            Assert.Equal(LevelMapOpenSource.Restoring, sources.First());
+        }
+
+        /// <summary>
+        /// The lobby is shown (again, until the map's lobby flows ask for the progress) and its widget host asks for the
+        /// widgets (again, until one is registered), until <paramref name="shown"/> holds of the widgets registered.
+        /// </summary>
+        private void ShowTheLobbysWidget(Func<System.Collections.Concurrent.ConcurrentQueue<object>, bool> shown)
+        {
             var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
             var registrator = new Registrator(registered);
-
-            // The lobby is shown (again, until the map's lobby flows ask for the progress) and its widget host asks for the widgets.
             FeatureLogin.WaitUntil(() =>
             {
                 if (!_server.RequestsTo("level_map/widget/progress").Any())
@@ -119,33 +141,8 @@ namespace Game.Tests
                     _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
                         _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.LevelMap }, WidgetFlow.MAIN, 0)));
                 System.Threading.Thread.Sleep(1000);
-                return registered.TryPeek(out var view) && _app.Host.Run(() => ((LevelMapWidgetView)view)._txtLevel.TextRenderer.Text) == "5";
+                return shown(registered);
             }, 30000);
-        }
-
-        [Fact]
-        public async Task AWidgetSetUpWithItsBarAlreadyFullOpensTheMapAsRestoring()
-        {
-            _server.Store("level_map/widget/progress", "{\"nextRewardType\":\"double_xp\",\"nextMilestoneLevel\":5,\"barProgress\":100}");
-            await EnterTheLobby(claimed: true);
-            FeatureLogin.WaitUntil(() => PingAvailability() == true);
-            var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
-            var sources = new System.Collections.Concurrent.ConcurrentQueue<LevelMapOpenSource>();
-            using var subscription = _session.Resolve<IEventBusService>().Subscribe<LevelMapOpenSource>("LevelMap", "OpenLevelMap", sources.Enqueue);
-
-            FeatureLogin.WaitUntil(() =>
-            {
-                _app.Host.Run(() =>
-                {
-                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
-                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
-                });
-                _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
-                    _app.Resolve<IObservableViewContext>().ViewContext, new Registrator(registered), new[] { WidgetType.LevelMap }, WidgetFlow.MAIN, 0)));
-                System.Threading.Thread.Sleep(1000);
-                return !sources.IsEmpty;
-            }, 30000);
-            Assert.Equal(LevelMapOpenSource.Restoring, sources.First());
         }
 
         private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
