@@ -160,6 +160,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Machine329sRegularReelsKeepIcon1ThatItsFreeSpinReelsReplace()
+        {
+            // Its start answer's reels (1, 2, 3, 4 each): its free-spin reels replace icon 1, its regular reels keep it.
+            Machine15.WriteContent(_root, 329, "\nreels_free_spin\nwelcome_sound\nmultip_container/size\nback_low_icons");
+            foreach (var scene in new[] { "icons", "sounds" })
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "game329/slot", scene));
+                File.WriteAllText(Path.Combine(_root, "game329/slot", scene, scene + ".object"), "");
+            }
+            var machine = Machine15.Load(_app, _server, _session, id: 329);
+            _app.Host.Run(() => Assert.All(machine.Resolve<BRITEVEX.Machines.Slots.Components.ReelEngineComponent>().GameEnvironment.IconEnumerator
+                .GetSpinedReels(), reel => Assert.Equal(1, reel.First())));
+        }
+
+        [Fact]
         public void MachinesWhoseCompositionThrewAreComposedByTheirNumbers()
         {
             using (var machine = _session.BeginLifetimeScope(b =>

@@ -47,7 +47,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game329.Slot
         }
 
         /// <summary>
-        /// Edits initReels in place and returns it, so both strip sets may share the same lists.
+        /// Returns a corrected copy of initReels, so each strip set is built from the same original lists.
         /// Walks row by row across all reels; after three wilds in a row, the next six cells are
         /// overwritten with random icons in 3..11 and counting resets.
         /// </summary>
@@ -55,6 +55,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game329.Slot
         {
             int startCorrectingfCounter = -1;
             int wildsInARow = 0;
+            initReels = initReels.Select(r => r.ToList()).ToList();
 
             var rnd = GameEnvironment.RootScene.Game.Random;
             for (int i = 0; i < initReels[0].Count; i++)
