@@ -59,10 +59,10 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.JackpotPanelAnimation
         protected override FeatureDataBuilderBase CreateFeatureDataBuilder() => new RapidChiliJackpotPanelAnimationFeatureDataBuilder(_jackpotWinAnimForRegularSpinPattern, _jackpotWinAnimForFreeSpinPattern);
 
         /// <summary>
-        /// The feature triggers only on a win of type JackpotW. Other win types never start the
-        /// panel animation.
+        /// The feature triggers only on a win of type PERSONAL_JACKPOT, the one the data builder
+        /// reads. Other win types never start the panel animation.
         /// </summary>
-        protected override FeatureDetectorBase CreateFeatureDetector() => new FeatureTriggerByWinTypeDetector(FeaturesType.JackpotW);
+        protected override FeatureDetectorBase CreateFeatureDetector() => new FeatureTriggerByWinTypeDetector(FeaturesType.PERSONAL_JACKPOT);
 
         protected override FeatureActionSourceBase CreateFeatureActionSource() => new RapidChiliJackpotPanelAnimationFeatureActionSource(_jackpotWinAnimForRegularSpinPattern, _jackpotWinAnimForFreeSpinPattern);
 
