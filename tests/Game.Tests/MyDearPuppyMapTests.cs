@@ -101,10 +101,20 @@ namespace Game.Tests
         {
             string[] cities = { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" };
             _server.Store("machines/444", Map(cities));
-            _server.Store("machines/444/select", Map(cities, 1, "{\"id\":\"mg-1\",\"type\":\"MyDearPuppyTaxiWheel\",\"external\":false}"));
+            // The game attached is a wheel the program plays (its scene, its holder and the service's answers).
+            _server.Store("machines/444/select", Map(cities, 1, "{\"id\":\"mg-1\",\"type\":\"evrotec_wheel_minigame\",\"external\":false}"));
+            var wheel = Path.Combine(_root, "WheelGameModule/FunPointsWheel/game/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(wheel));
+            File.WriteAllText(wheel, "main/item_0:ButtonNode");
+            var wedges = string.Join(",", Enumerable.Range(0, 7).Select(i => $"{{\"wedgeId\":{i},\"rewards\":[{{\"info\":{{\"skuId\":157,\"skuValue\":10}}}}," +
+                $"{{\"info\":{{\"skuId\":149,\"skuData\":{{\"dayOfWeek\":{i}}}}}}}]}}"));
+            _server.Enqueue("client/game/evrotec_wheel_minigame/mg-1", 200, "{\"gameId\":\"mg-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Enqueue("client/game/evrotec_wheel_minigame/mg-1", 200, "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuId\":149,\"skuData\":{\"dayOfWeek\":2}}}]}");
             MiniGameEventData started = null;
             int? selected = null;
             var bus = await OpenTheMap(444);
+            var root = _app.Host.Run(() => ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View);
+            _app.Host.Run(() => root.AddChild(new ContainerNode(root.Game) { Id = "holder_wheelGame" }));
             using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
             using var selectedSubscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "SelectProgressMap", id => selected = id);
             FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() != null);
@@ -115,19 +125,44 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._confirmation.StateMachine.ActiveState?.Id) == "static");
             _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._btn_yes.Tap());
             FeatureLogin.WaitUntil(() => started != null);
-            Assert.Equal(("mg-1", 444, "MyDearPuppyTaxiWheel"), (started.Guid, started.SkinId, started.Type));
+            Assert.Equal(("mg-1", 444, "evrotec_wheel_minigame"), (started.Guid, started.SkinId, started.Type));
             Assert.Contains("itemId=11", Assert.Single(_server.RequestsTo("machines/444/select")).Query);
 
-            // The game skips a step of the path; when it ends the map is read again, the taxi moves and the map closes.
+            // The game skips a step of the path and is spun; when it ends the map is read again, the taxi moves and the map
+            // closes.
             _server.Store("machines/444", Map(cities, 2));
-            _app.Host.Run(() =>
+            _app.Host.Run(() => bus.Publish<object>("BRITEVEX.MiniGameService", "ProgressMapSkipStep", started));
+            FeatureLogin.WaitUntil(() =>
             {
-                bus.Publish<object>("BRITEVEX.MiniGameService", "ProgressMapSkipStep", started);
-                bus.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", started);
-            });
-            FeatureLogin.WaitUntil(() => selected != null);
+                _app.Host.Run(() => root.BfSearch<ContainerNode>("holder_wheelGame").BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("client/game/evrotec_wheel_minigame/mg-1").Count == 2;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => selected != null, 30000);
             Assert.Equal(444, selected);
             Assert.Equal(2, _server.RequestsTo("machines/444").Count);
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() == null);
+        }
+
+        /// <summary>The game attached to the chosen location is one the mini-game service cancels (the taxi wheel, of which no
+        /// configuration is in the client): the map service is told unavailable and the map closes, left active.</summary>
+        [Fact]
+        public async Task AGameTheServiceCancelsClosesTheMapAndTellsTheServiceUnavailable()
+        {
+            string[] cities = { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" };
+            _server.Store("machines/444", Map(cities));
+            _server.Store("machines/444/select", Map(cities, 1, "{\"id\":\"mg-1\",\"type\":\"MyDearPuppyTaxiWheel\",\"external\":false}"));
+            int? unavailable = null, active = null;
+            var bus = await OpenTheMap(444);
+            using var subscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "MapServiceUnavailable", id => unavailable = id);
+            using var activeSubscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "ActiveProgressMap", id => active = id);
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() != null);
+
+            _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._map.FindById<ButtonNode>("item_1").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._confirmation.StateMachine.ActiveState?.Id) == "static");
+            _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._btn_yes.Tap());
+
+            FeatureLogin.WaitUntil(() => active != null);
+            Assert.Equal((444, 444), (unavailable, active));
             FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() == null);
         }
 

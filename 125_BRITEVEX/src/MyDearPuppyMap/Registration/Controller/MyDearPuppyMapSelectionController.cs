@@ -542,6 +542,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
             } 
             
             _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
+            Complete(false);
         }
         
         private void OnBonusGameFailed(
@@ -553,6 +554,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
             } 
 
             _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
+            Complete(false);
         }
     }
 }
