@@ -111,9 +111,8 @@ namespace BRITEVEX.Machines.Games.Game487.Slot.WinWays
                     newIcons.Add(icon);
             }
             
-            // The new combination carries an empty NreCombinationInfo, so any payout data from the
-            // original line is not copied over.
-            var newCombination = new CombinationInfo(new NreCombinationInfo(), newIcons);
+            // The new combination keeps the original line's id and line id.
+            var newCombination = new CombinationInfo(new NreCombinationInfo { id = winLines[index].Id, lineId = winLines[index].LineId }, newIcons);
             
             dict.Add(index, newCombination);
             data.Add(dict);
