@@ -31,20 +31,21 @@ namespace BRITEVEX.Machines.Games.Game488.Slot.BetSelection
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            // WithCloseButton must be called before initialization, otherwise the flag is still
-            // false and no close button is wired.
-            if (_withCloseButton)
-            {
-                var showBtn = _sceneObject.FindById<ControlNode>("show_btn");
-                _closeButton = showBtn.FindById<ButtonNode>("close_btn");
-                _closeButton.Clicked += OnCloseClick;
-            }
+            // The close button is wired here, before WithCloseButton can be called; a click closes
+            // only a popup given a close button.
+            var showBtn = _sceneObject.FindById<ControlNode>("show_btn");
+            _closeButton = showBtn.FindById<ButtonNode>("close_btn");
+            _closeButton.Clicked += OnCloseClick;
         }
 
         /// <summary>
         /// Closing counts as re-selecting the previous index, so the bet stays as it was.
         /// </summary>
-        private void OnCloseClick() => DoClose(_lastSelectedIndex);
+        private void OnCloseClick()
+        {
+            if (_withCloseButton)
+                DoClose(_lastSelectedIndex);
+        }
 
         public DefaultBetSelectionPopup WithCloseButton(int lastSelectedIndex)
         {
@@ -62,8 +63,7 @@ namespace BRITEVEX.Machines.Games.Game488.Slot.BetSelection
 
         protected override void OnDeinitialize()
         {
-            // Null when the popup was created without a close button, so there is nothing to
-            // unsubscribe.
+            // Null when the scene has no close button, so there is nothing to unsubscribe.
             if (_closeButton != null)
             {
                 _closeButton.Clicked -= OnCloseClick;
