@@ -52,10 +52,12 @@ namespace BRITEVEX.AnimationPlayer.Implementations
             if (_state.Status == ChannelStatus.Idle)
             {
                 PlayAnimation();
-                // The subscription comes after PlayAnimation, so a channel that finished at once
-                // never subscribes.
-                _framePulse.FramePulsate += OnUpdate;
-                _state.SetStatus(ChannelStatus.Playing);
+                // A channel that finished at once is left unsubscribed and Disposed.
+                if (_state.Status != ChannelStatus.Disposed)
+                {
+                    _framePulse.FramePulsate += OnUpdate;
+                    _state.SetStatus(ChannelStatus.Playing);
+                }
             }
         }
 
