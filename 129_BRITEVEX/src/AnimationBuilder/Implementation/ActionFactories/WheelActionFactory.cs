@@ -156,19 +156,19 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ActionFactories
                 throw new ArgumentException($"There is no wheel providers with id '{objectId}'.");
             }
 
-            // Init is allowed only once per id; later calls throw even while an earlier Init
-            // action has not yet run.
+            // Init is allowed only once per id; a later call throws once an earlier Init action
+            // has run or Start has been called for the id.
             if (_sectorWheelRotationAnimations.ContainsKey(objectId))
             {
                 throw new InvalidOperationException("Wheel animation " + objectId + " already exist and cannot be initialized!");
             }
 
             // The animation is created when the action runs, not now, so the duplicate check above
-            // does not see it until then.
+            // does not see it until then; one that Start or another Init stored meanwhile is kept.
             Action init = () =>
             {
                 var animation = _sectorWheelRotationAnimationFactories[objectId].Create(_resourceProvider, startSectorIndex);
-                _sectorWheelRotationAnimations.Add(objectId, animation);
+                _sectorWheelRotationAnimations.TryAdd(objectId, animation);
             };
 
             return new FuncIntervalAction(init);
