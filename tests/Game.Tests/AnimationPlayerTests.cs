@@ -163,6 +163,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MovesANodeToItsNewParentWhenTheStepEndsUnlessToldToAtItsStart()
+        {
+            var finished = new TaskCompletionSource<string>();
+            _app.Host.Run(() =>
+            {
+                _player.AddInChannel("tray", AnimationBuilder.CreateSeries(_factories)
+                    .Group.Parallel()
+                        .Hierarchy.AddToParent("badge", "tray")
+                        .Hierarchy.AddToParent("title", "tray", false)
+                    .Group.End()
+                    .Build());
+                _player.RegisterOnChannelFinished("tray", id => finished.TrySetResult(id));
+                _player.PlayChannel("tray");
+
+                var tray = _scene.BfSearch<ContainerNode>("tray");
+                Assert.Same(tray, _scene.BfSearch<AbstractNode>("title").Parent);
+                Assert.NotSame(tray, _scene.BfSearch<AbstractNode>("badge").Parent);
+            });
+
+            Assert.True(finished.Task.Wait(Timeout));
+            _app.Host.Run(() => Assert.Same(_scene.BfSearch<ContainerNode>("tray"), _scene.BfSearch<AbstractNode>("badge").Parent));
+        }
+
+        [Fact]
         public void RefusesToBuildWhileAGroupIsOpen()
         {
             _app.Host.Run(() =>

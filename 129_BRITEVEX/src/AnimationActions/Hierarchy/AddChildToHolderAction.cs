@@ -39,9 +39,8 @@ namespace BRITEVEX.AnimationActions.Hierarchy
         public override void Begin()
         {
             base.Begin();
-            // When doActionsOnEnd is true the work happens at Begin, not at End. The flag's name
-            // reads the other way, but this is what the code does.
-            if(_doActionsOnEnd)
+            // When doActionsOnEnd is false the work happens at Begin; otherwise at End.
+            if(!_doActionsOnEnd)
             {
                 ExecuteWithVerify();
             }
@@ -67,7 +66,7 @@ namespace BRITEVEX.AnimationActions.Hierarchy
         public override void End()
         {
             base.End();
-            if(!_doActionsOnEnd)
+            if(_doActionsOnEnd)
             {
                 ExecuteWithVerify();
             }
