@@ -128,6 +128,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task AMalformedTutorialInTheStateLeavesTheOthersActive()
+        {
+            string Tutorial(string type, int position) => "{\"type\":\"" + type + "\",\"currentStep\":{\"position\":" + position +
+                ",\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}}";
+            _server.Store("public/tutorials/step", "{\"tutorials\":[" + Tutorial("ClansLobby", -1) + "," + Tutorial("SlotoCardsCrafting", 1) + "]}");
+            var service = _session.Resolve<BRITEVEX.Tutorial.Service.IOptimizedTutorialService>();
+
+            Assert.True(await service.GetTutorials(new[] { "ClansLobby", "SlotoCardsCrafting" }));
+            Assert.True(service.IsStepAvailable("SlotoCardsCrafting", 1));
+            Assert.False(service.IsStepAvailable("ClansLobby"));
+        }
+
+        [Fact]
         public async Task AVideoTutorialOpensTheVideoAtItsMediaAddress()
         {
             var screen = _app.Host.Run(() =>

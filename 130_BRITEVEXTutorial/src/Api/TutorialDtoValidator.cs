@@ -1,4 +1,3 @@
-using System.Linq;
 using BRITEVEX.Tutorial.Api.Dto;
 using BRITEVEX.Tutorial.Api.Dto.StepData;
 using static SF.Common.Validation.ValidationRules;
@@ -71,8 +70,7 @@ namespace BRITEVEX.Tutorial.Api
 		{
 			return
 				CheckNotNull(stateDto) &&
-				CheckNotNull(stateDto.tutorials) &&
-				stateDto.tutorials.All(IsValid);
+				CheckNotNull(stateDto.tutorials);
 		}
 	}
 }
