@@ -77,7 +77,8 @@ namespace BRITEVEX.Wall.Challenge.Presenter
         }
 
         /// <summary>
-        /// Any state not listed here, such as a processed one, leaves the view exactly as it was.
+        /// Any state not listed here, such as a processed one, stops the timer, hides it and disables
+        /// the button, so a reused item drops the previous model's countdown.
         /// </summary>
         protected virtual void InitState()
         {
@@ -93,6 +94,12 @@ namespace BRITEVEX.Wall.Challenge.Presenter
 
                 case WallInteractiveItemState.Expired:
                     InitExpireState();
+                    break;
+
+                default:
+                    _countDownTimer.Stop();
+                    View.HideTimer();
+                    View.EnableButton = false;
                     break;
             }
         }
