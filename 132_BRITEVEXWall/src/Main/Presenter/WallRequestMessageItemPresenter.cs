@@ -39,10 +39,12 @@ namespace BRITEVEX.Wall.Main.Presenter
 			_model = model;
 
 			View.SetUserName(model.UserModel.Name);
-			// An empty or whitespace avatar URL leaves the avatar as it was, which a reused row
-			// may still show from an earlier request.
+			// An empty or whitespace avatar URL clears the avatar, so a reused row does not show
+			// the picture of an earlier request.
 			if (!string.IsNullOrWhiteSpace(model.UserModel.AvatarUrl))
 				View.SetUserAvatar(model.UserModel.AvatarUrl);
+			else
+				View.ClearUserAvatar();
 			UpdateDescription(model);
 			// Any result outside these five cases updates only the name and description, leaving
 			// the buttons as they were.

@@ -20,6 +20,7 @@ namespace BRITEVEX.Wall.Main.UI
         void SetRequestDescription(string text);
         void SetUserName(string name);
         void SetUserAvatar(string url);
+        void ClearUserAvatar();
         bool EnableButtons { set; }
         bool HideButtons { set; }
         Size ViewItemSize { get; }

@@ -89,6 +89,11 @@ namespace BRITEVEX.Wall.Main.UI
             _webImageControl.LoadAsync(url, "WallRequestMessageItem");
         }
 
+        public void ClearUserAvatar()
+        {
+            _webImageControl.SetSpriteFrameSheetReference(null);
+        }
+
         /// <summary>
         /// Disabling keeps the buttons visible but inactive, while HideButtons removes them; the
         /// two setters are independent and both write to both buttons.
