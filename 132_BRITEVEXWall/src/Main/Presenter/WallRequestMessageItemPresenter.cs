@@ -46,11 +46,12 @@ namespace BRITEVEX.Wall.Main.Presenter
 			else
 				View.ClearUserAvatar();
 			UpdateDescription(model);
-			// Any result outside these five cases updates only the name and description, leaving
+			// Any result outside these six cases updates only the name and description, leaving
 			// the buttons as they were.
 			switch (model.PrivateClanJoinResult)
 			{
 				case PrivateClanJoinResult.Default:
+				case PrivateClanJoinResult.Pending:
 					HandleActiveState();
 					break;
 				case PrivateClanJoinResult.Accept:
