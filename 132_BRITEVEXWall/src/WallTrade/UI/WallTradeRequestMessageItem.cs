@@ -133,7 +133,7 @@ namespace BRITEVEX.Wall.WallTrade.UI
             Reward_Show();
             // Shows the reward first, then writes the amount with comma grouping, e.g. 12500
             // becomes "12,500".
-            _reward.ChangeText(clanPointsAmount.ToCommaSeparatedString());
+            _clanPoints_txt.ChangeText(clanPointsAmount.ToCommaSeparatedString());
         }
 
         private void OnFramePulsate(float frameTime)
