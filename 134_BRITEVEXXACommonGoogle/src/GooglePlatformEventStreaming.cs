@@ -49,8 +49,8 @@ namespace BRITEVEX.XA.Common.Google
 
             var info = await _googlePlayServices.GetAdvertisingIdInfo();
 
-            // lat is "0" when limit-ad-tracking is on and "1" when it is off.
-            var lat = info.IsLimitAdTrackingEnabled ? "0" : "1";
+            // lat is "1" when limit-ad-tracking is on and "0" when it is off.
+            var lat = info.IsLimitAdTrackingEnabled ? "1" : "0";
             // Reading the referrer also removes it, so the gclid event can come from a saved
             // referrer at most once.
             string installReferrer = InstallReferrerUtil.GetAndRemove(_context);
