@@ -681,7 +681,7 @@ namespace Game.Tests
             _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
             _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
                 "{\"userId\":\"7\",\"userRole\":\"" + _myRole + "\",\"userInfo\":{\"userName\":\"Me\"}}," +
-                "{\"userId\":\"5\",\"userRole\":\"" + _annasRole + "\",\"userInfo\":{\"userName\":\"Anna\",\"photoUrl\":\"http://social/5.png\"}}]}");
+                "{\"userId\":\"5\",\"userRole\":\"" + _annasRole + "\",\"userInfo\":{\"userName\":\"Anna\",\"photoUrl\":\"http://social/5.png\"}}" + _moreMembers + "]}");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             _server.Store("cycle/clan-1", _cycle);
             var bar = new JObject { ["items"] = new JArray(new[] {
@@ -693,6 +693,9 @@ namespace Game.Tests
 
         /// <summary>The player's role in the clan and that of its other member, Anna, for StoreClan.</summary>
         private string _myRole = "Officer", _annasRole = "Owner";
+
+        /// <summary>More users of the clan after Me and Anna (each after a comma), for StoreClan.</summary>
+        private string _moreMembers = "";
 
         /// <summary>The clan's chests cycle, for StoreClan.</summary>
         private string _cycle = "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}";
@@ -830,6 +833,31 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WallRequestMessageItem>(_root)._declineBtn.Hidden));
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/members/5/confirm")).Method);
             Assert.Empty(_server.RequestsTo("clans/public/v2/clans/my/members/5/reject"));
+        }
+
+        /// <summary>
+        /// Anna's join request (she has a photo) and Bob's (he has none) on the wall: once Anna's is accepted and the wall
+        /// shows its posts again, Bob's post shows no photo of Anna's, and its buttons still answer his request.
+        /// </summary>
+        [Fact]
+        public void OnceOneJoinRequestIsAcceptedTheOtherShowsNoOtherPhotoAndStillAnswers()
+        {
+            _moreMembers = ",{\"userId\":\"8\",\"userRole\":\"Guest\",\"userInfo\":{\"userName\":\"Bob\"}}";
+            _server.Enqueue("clans/public/v2/clans/my/members/5/confirm", 204);
+            OpenWallWith<WallRequestMessageItem>("{\"messageId\":\"m-j\",\"channel\":\"COMMON\",\"messageType\":\"ClanJoinRequest\"," +
+                "\"timestampMs\":500,\"senderUserId\":5,\"assetId\":\"join-art\"},{\"messageId\":\"m-k\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"ClanJoinRequest\",\"timestampMs\":600,\"senderUserId\":8,\"assetId\":\"join-art\"}",
+                TextPack("join-art", ("JoinRequestDescription", "asks to join"), ("JoinRequestFailedDescription", "Failed")));
+            WallRequestMessageItem Post(string name) =>
+                _app.Host.Run(() => FindAll<WallRequestMessageItem>(_root).FirstOrDefault(p => p._userNameTxt.TextRenderer.Text == name));
+            FeatureLogin.WaitUntil(() => Post("Bob") != null);
+
+            Tap(Post("Anna"), "acceptBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Post("Anna")._declineBtn.Hidden));
+            var bob = Post("Bob");
+            Assert.Equal(((string)null, false, false), _app.Host.Run(() =>
+                (FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(bob._avatarPhoto).Url, bob._acceptBtn.Hidden, bob._acceptBtn.Disabled)));
         }
 
         [Fact]
@@ -1074,6 +1102,41 @@ namespace Game.Tests
             Assert.Contains("r-1", collect.Body + collect.Query);
             Assert.Contains("clan-1", collect.Body + collect.Query);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 700);
+        }
+
+        /// <summary>
+        /// A challenge bonus post whose collect failed, shown again as a new post comes to the wall, shows the failure with
+        /// its countdown hidden.
+        /// </summary>
+        [Fact]
+        public void AChallengeBonusPostWhoseCollectFailedShowsNoCountdownOnceShownAgain()
+        {
+            _server.Store("bundles", "[{\"id\":\"9\",\"name\":\"Reward\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":700}}]}]");
+            _server.Enqueue("clan_challenges/v2/collect", 500);
+            var post = OpenWallWith<WallChallengeBonusMessageItem>("{\"messageId\":\"m-cb\",\"channel\":\"COMMON\",\"messageType\":\"ChallengesBonusEvent\"," +
+                    "\"timestampMs\":600,\"assetId\":\"post-art\",\"payload\":{\"challengeId\":\"ch-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000," +
+                    "\"rewardId\":\"r-1\",\"bundleId\":9,\"rewardAssetId\":66}}",
+                TextPack("post-art", ("ChallengeMessageHeadLine", "Spin together"), ("ChallengeMessageSubtitle", "All of us"), ("ChallengeMessageButtonName", "Collect"),
+                    ("ChallengeMessageNotificationTitleTemplate", "t"), ("ChallengeMessageNotificationSubtitle", "s")),
+                TextPack("55", ("ChallengeArenaHeader", "Spin Marathon")),
+                TextPack("66", ("ChallengeRewardCustomImage", "http://cdn/chest.png")));
+            Assert.False(_app.Host.Run(() => post._timerToExpire.Hidden));
+
+            Tap(post, "collectBtn");
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clan_challenges/v2/collect").Count == 1);
+
+            // Anna posts (again, until the wall shows the bonus post again with its failure).
+            var posted = 0;
+            FeatureLogin.WaitUntil(() =>
+            {
+                posted++;
+                _server.Push("messaging", "{\"id\":\"w" + posted + "\",\"type\":\"wall.messages\",\"payload\":{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000," +
+                    "\"messages\":[{\"messageId\":\"m-" + posted + "\",\"channel\":\"COMMON\",\"messageType\":\"UserText\",\"timestampMs\":" + (700 + posted) +
+                    ",\"senderUserId\":5,\"textBody\":\"Hi\"}]}}");
+                System.Threading.Thread.Sleep(200);
+                return _app.Host.Run(() => post._subtitleTxt.TransformModel.Color.Equals(Monosyne.Color.Red));
+            });
+            Assert.True(_app.Host.Run(() => post._timerToExpire.Hidden));
         }
 
         [Fact]
