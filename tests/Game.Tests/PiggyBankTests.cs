@@ -141,6 +141,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_pig_of_a_piggy_bought_below_its_goal_hides_in_its_large_form_as_it_breaks()
+        {
+            var popup = OpenThePiggyFromTheTopPanel();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._pigCoin.TextLineRenderer.Text) == "250,000");
+            var posted = new List<string>();
+            _app.Host.Run(() => popup._pigRoot.StateMachine.EventPosted += e => posted.Add(e.Name));
+
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => popup._breakBtn.Tap());
+
+            // The piggy is not full, so its popup shows the large pig, which hides as the break starts.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => posted.Contains("hide")));
+            Assert.DoesNotContain("hideSmall", _app.Host.Run(() => posted.ToList()));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => popup._pigBtn.Tap());
+                System.Threading.Thread.Sleep(400);
+                return _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null;
+            }, 30000);
+        }
+
+        [Fact]
         public void A_piggy_that_reaches_its_goal_is_offered_for_a_quick_buy_that_the_player_takes_and_breaks()
         {
             var container = _app.Host.Run(() => new ContainerNode(_app.Game));

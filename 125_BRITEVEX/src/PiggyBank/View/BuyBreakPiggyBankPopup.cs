@@ -270,11 +270,11 @@ namespace BRITEVEX.PiggyBank.View
 
             if (_isSmallState)
             {
-                PigRoot_Hide();
+                PigRoot_HideSmall();
             }
             else
             {
-                PigRoot_HideSmall();
+                PigRoot_Hide();
             }
 
             BreakBtn_Hideup();
