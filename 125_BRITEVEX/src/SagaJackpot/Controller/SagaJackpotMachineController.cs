@@ -54,13 +54,14 @@ namespace BRITEVEX.SagaJackpot.Controller
         }
 
         /// <summary>
-        /// Disposing the slot drops the sync controller so a later initialization builds a fresh
-        /// one.
+        /// Disposing the slot removes its panel and drops the sync controller so a later
+        /// initialization builds fresh ones.
         /// </summary>
         private void OnSlotDisposed()
         {
             if (_machineSyncController != null)
             {
+                _eventBusService.PublishSimple("BRITEVEX.Saga", EventBusContractsEvents.RemoveSagaJackpotPanelNotification);
                 RemoveController(_machineSyncController);
                 _machineSyncController = null;
             }
