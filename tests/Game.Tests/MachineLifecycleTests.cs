@@ -109,8 +109,11 @@ namespace Game.Tests
             Assert.Equal((int)BRITEVEX.Contracts.Arena.ArenaDestination.ArenaRoom, lobby);
             panel.ForEach(p => p.Dispose());
             Assert.Equal(new[] { "SlotRootControllerStarted15", "TopPanelStop", "TopPanelUnload", "TopPanelLoad", "SlotRootControllerStopped15" }, told);
-            // The lobby loads the next machine in a new scope.
+            // The lobby loads the next machine in a new scope; the first one's bet manager went with its scope, so the bets
+            // request has one answerer.
             Assert.NotSame(machine, LoadMachine15());
+            Assert.NotNull(_app.Host.Run(() => _bus.PublishRequest<BRITEVEX.Machines.Contracts.AvailableTotalBetsDto>("BRITEVEX.Machines",
+                "GetAvailableTotalBets", new EventBus.Events.Data.UnitSerializable()).Task).Result);
         }
 
         /// <summary>The top panel's back button, tapped, leaves the machine for the lobby as the machines' own code does; the app stays up.</summary>

@@ -13,7 +13,7 @@ using BRITEVEX.Machines.Networking.Model;
 namespace BRITEVEX.Machines
 {
     [SuppressMessage("ReSharper", "PublicConstructorInJavascriptClassWarning")]
-    public abstract class BetManager : IBetManager
+    public abstract class BetManager : IBetManager, IDisposable
     {
         protected readonly IUserInfoProvider UserInfoProvider;
         protected readonly IEventBusService EventBusService;
