@@ -106,9 +106,7 @@ namespace Game.Tests
             var wheel = Path.Combine(_root, "WheelGameModule/FunPointsWheel/game/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(wheel));
             File.WriteAllText(wheel, "main/item_0:ButtonNode");
-            var wedges = string.Join(",", Enumerable.Range(0, 7).Select(i => $"{{\"wedgeId\":{i},\"rewards\":[{{\"info\":{{\"skuId\":157,\"skuValue\":10}}}}," +
-                $"{{\"info\":{{\"skuId\":149,\"skuData\":{{\"dayOfWeek\":{i}}}}}}}]}}"));
-            _server.Enqueue("client/game/evrotec_wheel_minigame/mg-1", 200, "{\"gameId\":\"mg-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Enqueue("client/game/evrotec_wheel_minigame/mg-1", 200, "{\"gameId\":\"mg-1\",\"info\":{},\"wedges\":[" + OneClickMiniGameTests.Wedges(157) + "]}");
             _server.Enqueue("client/game/evrotec_wheel_minigame/mg-1", 200, "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuId\":149,\"skuData\":{\"dayOfWeek\":2}}}]}");
             MiniGameEventData started = null;
             int? selected = null;

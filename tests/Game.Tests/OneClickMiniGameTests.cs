@@ -288,7 +288,7 @@ namespace Game.Tests
         }
 
         /// <summary>A wheel's seven wedges: wedge i pays 10(i+1) of the SKU (and 1 fun point) and moves day i.</summary>
-        private static string Wedges(int skuId) => string.Join(",", Enumerable.Range(0, 7).Select(i => $"{{\"wedgeId\":{i},\"rewards\":[" +
+        internal static string Wedges(int skuId) => string.Join(",", Enumerable.Range(0, 7).Select(i => $"{{\"wedgeId\":{i},\"rewards\":[" +
             $"{{\"info\":{{\"skuId\":{skuId},\"skuValue\":{10 * (i + 1)}}}}},{{\"info\":{{\"skuId\":157,\"skuValue\":1}}}},{{\"info\":{{\"skuId\":149,\"skuData\":{{\"dayOfWeek\":{i}}}}}}}]}}"));
 
         private string TextOf(string id)
