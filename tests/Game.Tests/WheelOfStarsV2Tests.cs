@@ -476,6 +476,24 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => opened.IsCompleted);
         }
 
+        [Fact]
+        public async Task A_recovered_wheel_whose_wheels_cannot_be_shown_shows_the_error_popup()
+        {
+            StoreWheel();
+            _server.Store("wheel_of_stars/collectionGames", "[{\"collectionId\":3}]");
+            _server.Store("wheel_of_stars/state", "{\"gameFinished\":false,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
+                "\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}],\"nextWheels\":[]}");
+            await SignIn();
+            var view = ((SF.Common.View.ViewContext)Lobby()).View;
+
+            _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
+            BRITEVEX.WheelOfStarsV2.Recovery.View.RecoveryPopupView recovery = null;
+            FeatureLogin.WaitUntil(() => (recovery = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.WheelOfStarsV2.Recovery.View.RecoveryPopupView>(view))) != null);
+            _app.Host.Run(() => recovery._btn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ErrorPopup>(view)) != null);
+        }
+
         public void Dispose()
         {
             _session?.Dispose();

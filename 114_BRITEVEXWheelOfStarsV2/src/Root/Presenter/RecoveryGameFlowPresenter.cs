@@ -40,15 +40,13 @@ namespace BRITEVEX.WheelOfStarsV2.Root.Presenter
 		
 		protected override Task OnInitialize()
 		{
-			// The chain is started but not awaited, so initialization returns at once and
+			// The chain is returned, so a step that fails ends the presenter with that failure;
 			// completion comes only from Complete at the end of the chain.
-			AddChild<RecoveryPopupPresenter>()
+			return AddChild<RecoveryPopupPresenter>()
 				.Observe()
 				.Then(ShowWheelsScreen)
 				.Then(ShowWinningScreen)
 				.Then(Complete);
-
-			return Task.CompletedTask;
 		}
 
 		protected override void OnDispose()
