@@ -58,8 +58,8 @@ namespace BRITEVEX.Clans.Arena.Navigation.View.Builder
             catch (System.Exception ex)
             {
                 Log.Error("BuildPopupWithNavigationBar return error.", ex);
-                // popupPresenter is still null if CreateAndInitPopup threw, so there is nothing to
-                // dispose in that case.
+                // popupPresenter is still null if CreateAndInitPopup threw, and CreateAndInitPopup
+                // has then disposed any view it created.
                 if (popupPresenter?.View != null) popupPresenter.View.Dispose();
                 throw;
             }
@@ -88,17 +88,26 @@ namespace BRITEVEX.Clans.Arena.Navigation.View.Builder
                 popup, new ClanNavigationPopupPresenterData(mainData.ClanId))
                 .AddClanNavigationBarPresenter(navigationBarPresenter);
 
-            // Checked before the slower button work so a cancelled popup does not fetch button
-            // assets.
-            mainData.StopToken.ThrowIfCancellationRequested();
+            try
+            {
+                // Checked before the slower button work so a cancelled popup does not fetch button
+                // assets.
+                mainData.StopToken.ThrowIfCancellationRequested();
 
-            if (withNavigationBar)
-            {
-                await CreateAndAddBarButtons(mainData, navigationBarPresenter);
+                if (withNavigationBar)
+                {
+                    await CreateAndAddBarButtons(mainData, navigationBarPresenter);
+                }
+                else
+                {
+                    navigationPresenter.HideNavigationBar();
+                }
             }
-            else
+            catch
             {
-                navigationPresenter.HideNavigationBar();
+                // BuildPopup never gets the presenter of a failed build, so the view is disposed here.
+                popup.Dispose();
+                throw;
             }
 
             return navigationPresenter;
