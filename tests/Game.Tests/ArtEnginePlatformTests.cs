@@ -560,6 +560,22 @@ namespace Game.Tests
             Assert.Equal(new[] { "idle", "spin" }, entered);
         }
 
+        [Fact]
+        public void A_state_machine_follows_only_the_first_active_transition_of_its_state()
+        {
+            var states = new[] { "idle", "spin", "stop" }.ToDictionary(k => k, k => new ArtStates.State(k));
+            states["idle"].AddTransition(new ArtStates.Transition(states["spin"]));
+            states["idle"].AddTransition(new ArtStates.Transition(states["stop"]));
+            var machine = new ArtStates.StateMachine("idle", states);
+            var entered = new List<string>();
+            foreach (var key in states.Keys) machine.SubscribeStateEntered(key, () => entered.Add(key));
+
+            machine.Start();
+            machine.Resume();
+
+            Assert.Equal(new[] { "idle", "spin" }, entered);
+        }
+
         private static TriggerWithMessageDto Trigger(ArtEngineIdDto id, string trigger)
         {
             var dto = new TriggerWithMessageDto();

@@ -32,13 +32,14 @@ namespace ArtEngine.Base.ArtEngine.StateMachine {
                return;
             }
 
-            // Each active transition exits the current state and enters its target; later
-            // transitions in the same list can fire too, in list order.
+            // The first active transition, in list order, exits the current state and enters its
+            // target; the later ones of the left state are not checked.
             foreach (var transition in _currentState.Transitions) {
                 if (transition.IsActive()) {
                     _currentState.Deactivate();
                     _currentState = transition.State;
                     _currentState.Active();
+                    break;
                 }
             }
         }
