@@ -225,7 +225,8 @@ namespace ArtEngine.Core.ArtEngine
 
         static string GetTernaryVal(string text)
         {
-            var ternary = Regex.Matches(text, @"\$T\[(.*?)\]");
+            // A bracketed block in a branch, such as $M[...], is taken whole.
+            var ternary = Regex.Matches(text, @"\$T\[((?:\[.*?\]|.)*?)\]");
             if (ternary.Count == 0)
             {
                 return text;

@@ -93,6 +93,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_ternary_branch_may_hold_an_M_block()
+        {
+            var message = new Message(new Dictionary<string, object> { { "n", 16 } });
+
+            Assert.Equal("6 coins", _app.Resolve<IArtEngineMath>().ModifyName("$T[{n} > 5?$M[{n} - 10]:0] coins", message));
+            Assert.Equal("8 coins", Math(ArtEngineCoreModule.ParserMathVersion).ModifyName("$T[{level} >= 7?$M[{level} + 1]:0] coins", Player()));
+        }
+
+        [Fact]
         public void The_parser_math_calls_its_math_functions_in_M_blocks()
         {
             var math = Math(ArtEngineCoreModule.ParserMathVersion);

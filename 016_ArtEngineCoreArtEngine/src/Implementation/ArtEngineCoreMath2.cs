@@ -157,9 +157,9 @@ namespace ArtEngine.Core.ArtEngine.Implementation
     }
     private string GetTernaryVal(string text, IDataMessage msg)
     {
-      // Non-greedy match, so a nested ']' inside a $T block cuts it short. Each block needs
+      // A bracketed block in a branch, such as $M[...], is taken whole. Each block needs
       // exactly one '?' and one ':' or indexing fails.
-      var m = Regex.Matches(text, @"\$T\[(.*?)\]");
+      var m = Regex.Matches(text, @"\$T\[((?:\[.*?\]|.)*?)\]");
       if (m.Count == 0)
       {
         return text;
