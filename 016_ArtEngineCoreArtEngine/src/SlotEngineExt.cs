@@ -345,13 +345,13 @@ namespace ArtEngine.Core.ArtEngine
                             temp = replace.Groups[1].Value;
                             result = result.Replace(replace.Groups[0].Value, replace.Groups[1].Value);
                         }
-                        // Replaces every occurrence of the number text, so equal numbers elsewhere
-                        // in the string are formatted too.
-                        result = result.Replace(temp, formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(temp), format));
+                        // Replaces every whole occurrence of the number text, so equal numbers elsewhere
+                        // in the string are formatted too, but not the digits inside a longer number.
+                        result = Regex.Replace(result, @"(?<![0-9.,])" + Regex.Escape(temp) + @"(?![0-9]|[.,][0-9])", formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(temp), format));
                     }
                     else
                     {
-                        result = result.Replace(match.Groups[0].Value, formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(match.Groups[0].Value)));
+                        result = Regex.Replace(result, @"(?<![0-9.,])" + Regex.Escape(match.Groups[0].Value) + @"(?![0-9]|[.,][0-9])", formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(match.Groups[0].Value)));
                     }
                 }
 

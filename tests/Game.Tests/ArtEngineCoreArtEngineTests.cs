@@ -102,6 +102,12 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_number_is_formatted_where_it_stands_not_inside_a_longer_one()
+        {
+            Assert.Equal("5.00 of 15", _app.Resolve<IArtEngineMath>().StrToFormat("5 of 15", "#,0"));
+        }
+
+        [Fact]
         public void The_parser_math_calls_its_math_functions_in_M_blocks()
         {
             var math = Math(ArtEngineCoreModule.ParserMathVersion);
