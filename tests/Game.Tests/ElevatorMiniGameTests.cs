@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
+using BRITEVEX.ElevatorMiniGame.Common.Cache;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.LoseScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.View;
@@ -128,6 +129,20 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text) == "2/6");
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0")).Method);
+        }
+
+        [Fact]
+        public void A_cover_loaded_anew_keeps_its_newer_image_when_the_image_asked_before_arrives_late()
+        {
+            _server.Store("art2", "{}");
+            var screen = PickingScreen();
+            var cover = _app.Host.Run(() => FeatureLogin.Find<ImageCacheNode>(screen, "pickItem0Cover"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => cover.Url) != null);
+
+            var late = _app.Host.Run(() => { var load = cover.LoadImage(_server.BaseUrl + "art2"); cover.LoadImage(_server.BaseUrl + "art"); return load; });
+
+            Assert.True(late.Wait(15000));
+            Assert.Equal(_server.BaseUrl + "art", _app.Host.Run(() => cover.Url));
         }
 
         [Fact]

@@ -20,6 +20,7 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
 
         private readonly IImageCache _imageCache;
         private readonly CancellationTokenSource _disposeToken;
+        private string _loadingUrl;
 
         public ImageCacheNode(Monosyne.Game game, IImageCache imageCache) : base(game)
         {
@@ -66,7 +67,7 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
 
         public void ClearImage()
         {
-            Url = null;
+            Url = _loadingUrl = null;
             SetSpriteFrameSheet(null);
         }
 
@@ -88,12 +89,14 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
             // Cleared before the await so the old image is not shown while the new one loads, and
             // Url stays null until it arrives.
             ClearImage();
+            _loadingUrl = url;
 
             var frameSheet = await _imageCache.LoadImage(url, true);
 
             // The node may have been deinitialized during the await, and setting a frame sheet
-            // then would act on a dead node.
-            if (_disposeToken.IsCancellationRequested)
+            // then would act on a dead node; a load that a later LoadImage or ClearImage replaced
+            // is dropped, so its late image does not overwrite the newer one.
+            if (_disposeToken.IsCancellationRequested || _loadingUrl != url)
             {
                 return Unit.Nothing;
             }
