@@ -45,9 +45,9 @@ namespace BRITEVEX.LevelMap.Util
 		
 		public void ExecuteAndSubscribe(Func<CancellationToken, Task<TResult>> process, Action<TResult> callback, CancellationToken token)
 		{
-			// The callback receives the result only when the task completed; it is skipped if the
-			// token is cancelled before the continuation runs.
-			ExecuteAndWait(process, token).ContinueWith(t => callback(t.IsCompleted ? t.Result : default(TResult)), token);
+			// The callback receives the result only when the task succeeded, else the default; it is
+			// skipped if the token is cancelled before the continuation runs.
+			ExecuteAndWait(process, token).ContinueWith(t => callback(t.IsCompletedSuccessfully ? t.Result : default(TResult)), token);
 		}
 
 		public Task<TResult> ExecuteAndWait(Func<CancellationToken, Task<TResult>> process, CancellationToken token)
