@@ -66,9 +66,10 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 
 			int reelNumber = parameters.ReelNumber;
 
-			// The base lookup uses First, so a missing icon and reel pair throws instead of
-			// returning null.
+			// A reel without a border for this icon has no anticipator and is ignored.
 			var referencedObject = GetAnticipatorForReel(parameters, iconId, reelNumber, _referencedObjects);
+			if (referencedObject == null)
+				return;
 
 			// Y is a fraction of the symbol height taken from the reel's offset; for example, with
 			// a 200 px symbol and an offset of 0.5 on reel 2, the position is offset plus (2 *
@@ -101,11 +102,11 @@ namespace BRITEVEX.Machines.Slots.Components.ReferenceAnticipators
 		/// <param name="iconId">Id of current icon</param>
 		/// <param name="reel">Reel index</param>
 		/// <param name="referencedObjects">Collections of available anticipators</param>
-		/// <returns>Anticipator for current reel</returns>
+		/// <returns>Anticipator for current reel, or null when the reel has none</returns>
 		protected virtual Tuple<int, int, ReferenceNode> GetAnticipatorForReel(IReelActivatorParameters parameters, int iconId, int reel, List<Tuple<int, int, ReferenceNode>> referencedObjects)
 		{
 			// Matches on parameters.ReelNumber, not on the reel argument.
-			return referencedObjects.First(o => o.Item1 == iconId && o.Item2 == parameters.ReelNumber);
+			return referencedObjects.FirstOrDefault(o => o.Item1 == iconId && o.Item2 == parameters.ReelNumber);
 		}
 
 		public void Stop(IReelActivatorParameters parameters)
