@@ -117,8 +117,8 @@ namespace BRITEVEX.Machines.Slots.Components.SpinActivityNotification
         /// </summary>
         private void MachineRequestReceived(SpinResponseEx current, SpinResponseEx previous)
         {
-            // Runs even when current is null, so every predicate must accept the response it is
-            // given.
+            // Runs even when current is null; the predicates are then skipped, so every flag is
+            // false.
             SendMachineRequestData(current, "SpinResponseDataUpdated");
 
             if (current != null)
@@ -150,7 +150,7 @@ namespace BRITEVEX.Machines.Slots.Components.SpinActivityNotification
             // clearing another.
             foreach (var evaluator in _spinActivityEvaluators)
             {
-                if (evaluator.Value.Evaluate(current, _spinActivityDto))
+                if (current != null && evaluator.Value.Evaluate(current, _spinActivityDto))
                 {
                     isFreeSpin |= evaluator.Key == SpinActivities.IsFreeSpin;
                     isBonus |= evaluator.Key == SpinActivities.IsBonus;
