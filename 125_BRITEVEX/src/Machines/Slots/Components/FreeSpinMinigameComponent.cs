@@ -80,11 +80,9 @@ namespace BRITEVEX.Machines.Slots.Components
                             .Position).Y);
             });
 
-            // Width and height are swapped on purpose in this sum: X gets the height and Y gets
-            // the width.
             _freeSpinsNumberOffset = new Vector2D(
-                iconsHolder.TransformModel.WorldTransform.Position.X + endSize.Height,
-                iconsHolder.TransformModel.WorldTransform.Position.Y + endSize.Width);
+                iconsHolder.TransformModel.WorldTransform.Position.X + endSize.Width,
+                iconsHolder.TransformModel.WorldTransform.Position.Y + endSize.Height);
 
             base.OnInitialize();
         }
