@@ -101,6 +101,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_box_opened_again_while_its_fade_goes_out_lets_the_old_fade_go_and_keeps_the_new_one()
+        {
+            var container = OpenPage(PaymentPageType.GemOffer, Benefit((SkuId)3));
+            var box = WaitForBox(container);
+            var maximized = false;
+            _app.Host.Run(() => { box.MaximizeEndEvent += () => maximized = true; box._btnMore.Tap(); });
+            FeatureLogin.WaitUntil(() => maximized);
+            var first = _app.Host.Run(() => container.Children.OfType<FadeNode>().Single());
+
+            // The box is opened again as soon as "more" answers, while the first fade still goes out.
+            _app.Host.Run(() => box._btnClose.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => { box._btnMore.Tap(); return container.Children.OfType<FadeNode>().Count() == 2; }));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => first.Parent == null), 1000);
+            Assert.Single(_app.Host.Run(() => container.Children.OfType<FadeNode>().ToList()));
+        }
+
+        [Fact]
         public void The_loot_box_link_of_the_page_s_art_is_the_list_s_last_row_and_opens_in_the_browser()
         {
             _server.Store("assets", "[{\"id\":\"page_art\",\"data\":[{\"name\":\"lootboxUrl\",\"type\":1,\"data\":\"https://lootbox.test/odds\"}]}]");

@@ -58,16 +58,18 @@ namespace BRITEVEX.ExtraBenefitsBox.View.Utils
                 // The fade-in may still run: it stops here, so it cannot set the fade of a node let go of later.
                 _fadeAnimator?.Dispose();
                 _fadeAnimator = _viewFactory.CreateAnimator(FadeNode.Game);
+                // The fade-out keeps to this node: a ShowWithFade while it runs puts a new one in FadeNode.
+                var fadeNode = FadeNode;
                 _fadeAnimator.LinearInterpolationWithDone(_fadeParameters.FadeOutTime, _fadeParameters.FinishFadeCoefficient,
-                    _fadeParameters.StartFadeCoefficient, f => { FadeNode.Fade = f; },
+                    _fadeParameters.StartFadeCoefficient, f => { fadeNode.Fade = f; },
                     null, () => { 
                         // Checks again because Dispose may already have detached the node while
                         // the fade was still running.
-                        if (FadeNode.Parent != null)
+                        if (fadeNode.Parent != null)
                         {
-                            ((ContainerNode)FadeNode.Parent).RemoveChild(FadeNode);
+                            ((ContainerNode)fadeNode.Parent).RemoveChild(fadeNode);
                         }
-                        FadeNode.Dispose(); });
+                        fadeNode.Dispose(); });
             }
         }
 
