@@ -12,11 +12,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FlyIcon
     {
         private readonly string _targetId;
         private readonly int _flyDuration;
+        private readonly string _flyItemIdPattern;
 
-        public FlyIconFeatureActionBuilder(string targetId, int flyDuration)
+        public FlyIconFeatureActionBuilder(string targetId, int flyDuration, string flyItemIdPattern)
         {
             _targetId = targetId;
             _flyDuration = flyDuration;
+            _flyItemIdPattern = flyItemIdPattern;
         }
 
         public AbstractIntervalAction BuildFlyIconAction(FlyIconFeatureDto dto, IActionFactoryContainer container)
@@ -29,8 +31,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FlyIcon
                 {
                     // This id must equal the ids that FlyIconFeatureComponent creates through
                     // FlyItemIdPattern, otherwise the animation refers to nodes that do not exist.
-                    // It only does so when the pattern keeps its default value.
-                    var itemId = $"item{group.Key}_{i}";
+                    var itemId = string.Format(_flyItemIdPattern, group.Key, i);
                     var info = group.Value[i];
                     // Each icon is placed on its reel cell, waits for its show state while it
                     // flies, then goes back to default.

@@ -98,7 +98,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FlyIcon
         
         protected virtual IFlyIconFeatureActionBuilder CreateActionBuilder()      
         {
-            return new FlyIconFeatureActionBuilder(ConfigDto.FlyIconPinCenterId, ConfigDto.FlyIconDuration);
+            return new FlyIconFeatureActionBuilder(ConfigDto.FlyIconPinCenterId, ConfigDto.FlyIconDuration, ConfigDto.FlyItemIdPattern);
         }
         
         private void AddFlyIconResource()
