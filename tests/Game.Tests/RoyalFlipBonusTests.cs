@@ -15,11 +15,12 @@ namespace Game.Tests
                 string.Join("\n", Enumerable.Range(0, 24).Select(i => $"main_mc/item_{i}")),
         });
 
-        [Fact]
-        public void FlippedMultiplierCoinShowsItsMultiplierAndTheEndPaysTheBetTimesTheMatchedMultipliers()
+        [Theory, InlineData(0), InlineData(3)]
+        public void FlippedMultiplierCoinShowsItsMultiplierAndTheEndPaysTheBetTimesTheMatchedMultipliers(int combinationId)
         {
-            // Combination 0 pays x2 a coin found, combination 6 ends the game; the round starts at x1 with an average bet of 100.
-            string Combinations(int found) => $"{{\"combinationId\":0,\"matchCount\":{found},\"features\":[{{\"id\":0}}],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":2}}]}}," +
+            // The combination of feature 0 (its id the feature's or another) pays x2 a coin found, combination 6 ends the
+            // game; the round starts at x1 with an average bet of 100.
+            string Combinations(int found) => $"{{\"combinationId\":{combinationId},\"matchCount\":{found},\"features\":[{{\"id\":0}}],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":2}}]}}," +
                 "{\"combinationId\":6,\"matchCount\":0,\"features\":[{\"id\":6}],\"rewards\":[{\"type\":\"END_GAME\"}]}";
             var coins = string.Join(",", Enumerable.Range(0, 24).Select(i => $"{{\"itemId\":{i},\"info\":{{\"selected\":false,\"feature\":-1}}}}"));
             _round.Start("RoyalFlip", "{\"info\":{\"seed\":100,\"simpleValues\":{\"initialMultiplier\":1}},\"items\":[" + coins + "],\"combinations\":[" + Combinations(0) + "]}",

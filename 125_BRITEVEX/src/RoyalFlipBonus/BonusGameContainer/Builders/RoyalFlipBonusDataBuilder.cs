@@ -131,13 +131,13 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
         private double GetCurrentMultiplier(RoyalFlipBonusItemDto pickedItem, List<RoyalFlipBonusCombinationsDto> combinations)
         {
             // A pick whose feature matches no combination counts as 0.
-            return combinations.FirstOrDefault(x => x.Id == pickedItem.FeatureId)?.MultiplierValue ?? 0;
+            return combinations.FirstOrDefault(x => x.Features.Select(y => y.id).Contains(pickedItem.FeatureId))?.MultiplierValue ?? 0;
         }
 
         private ItemType GetCurrentItemType(RoyalFlipBonusItemDto pickedItem, List<RoyalFlipBonusCombinationsDto> combinations)
         {
             // A pick whose feature matches no combination gets ItemType.None.
-            return combinations.FirstOrDefault(x => x.Id == pickedItem.FeatureId)?.ItemType ?? ItemType.None;
+            return combinations.FirstOrDefault(x => x.Features.Select(y => y.id).Contains(pickedItem.FeatureId))?.ItemType ?? ItemType.None;
         }
 
         private static List<RoyalFlipBonusItemDto> GetActualItems(ItemDto[] responseItems)
