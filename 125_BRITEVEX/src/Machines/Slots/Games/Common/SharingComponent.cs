@@ -1,3 +1,4 @@
+using System;
 using EventBus.Extensions.RemoteApi;
 using BRITEVEX.Contracts.SocialNetwork;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -72,29 +73,36 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 		}
 
 		/// <summary>
-		/// This is async void, so an exception from Execute is never set on ShareTask and the
-		/// awaiting caller keeps waiting.
+		/// This is async void, so a failure of the share, or a command result that is not a
+		/// ShareResult, is set on ShareTask for the awaiting caller.
 		/// </summary>
 		private async void Share(SlotShareEvent sharingEvent)
 		{
-			ISharing sharing = sharingEvent.Sharing;
-			FulfillSharingWithData(sharing);
-			// Gift-coupon sharings go to a separate command; every other sharing uses the plain
-			// Share command.
-			var couponSharing = sharing as ISharingWithGiftCoupon;
-			if (couponSharing != null)
+			try
 			{
-				var result = await _commandProxy.Execute("BRITEVEX.Sharing", "ShareGiftCoupon",
-					new ShareGiftCouponParams(couponSharing, ViewContext, StopToken, RegistrationReminderTriggers.SPIN));
-				// The cast expects the command result to be a ShareResult; any other type makes it
-				// throw.
-				sharingEvent.ShareTask.SetResult((ShareResult)result);
+				ISharing sharing = sharingEvent.Sharing;
+				FulfillSharingWithData(sharing);
+				// Gift-coupon sharings go to a separate command; every other sharing uses the plain
+				// Share command.
+				var couponSharing = sharing as ISharingWithGiftCoupon;
+				if (couponSharing != null)
+				{
+					var result = await _commandProxy.Execute("BRITEVEX.Sharing", "ShareGiftCoupon",
+						new ShareGiftCouponParams(couponSharing, ViewContext, StopToken, RegistrationReminderTriggers.SPIN));
+					// The cast expects the command result to be a ShareResult; any other type makes it
+					// throw.
+					sharingEvent.ShareTask.SetResult((ShareResult)result);
+				}
+				else
+				{
+					var result = await _commandProxy.Execute("BRITEVEX.Sharing", "Share",
+						new ShareParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.SPIN));
+					sharingEvent.ShareTask.SetResult((ShareResult)result);
+				}
 			}
-			else
+			catch (Exception exception)
 			{
-				var result = await _commandProxy.Execute("BRITEVEX.Sharing", "Share",
-					new ShareParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.SPIN));
-				sharingEvent.ShareTask.SetResult((ShareResult)result);
+				sharingEvent.ShareTask.SetException(exception);
 			}
 		}
 	}
