@@ -40,6 +40,7 @@ namespace Game.Tests
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
+        private string _boardStatus = "NOT_COMPLETED";
 
         public BlastGameTests()
         {
@@ -69,7 +70,7 @@ namespace Game.Tests
             foreach (var image in images)
                 _server.Store("img/" + image + ".png", "png");
             _server.Store("assets", "[{\"id\":\"blast_1\",\"data\":[" + string.Join(",", images.Select(Image)) + "," +
-                string.Join(",", new[] { "tutorialPage0CollectItemsName", "tutorialPage3PrizeName", "tutorialPage3BoardsProgress" }.Select(t => Text(t, t))) +
+                string.Join(",", new[] { "tutorialPage0CollectItemsName", "tutorialPage3PrizeName", "tutorialPage3BoardsProgress", "boardPreviewTooltipText" }.Select(t => Text(t, t))) +
                 "," + Text("blastGameName", "Mega Blast") + "," + Text("superWinDescriptionText", "Last board cleared") +
                 ",{\"name\":\"coversConfig\",\"type\":3,\"data\":\"{\\\"covers\\\":[{\\\"coverName\\\":\\\"cover1\\\",\\\"positions\\\":[0,1]}]}\"}]}" +
                 string.Concat(packs.Select(p => "," + p)) + "]");
@@ -77,7 +78,7 @@ namespace Game.Tests
                 "\"priority\":1,\"status\":\"PROGRESSING\",\"timeToFinishSec\":3600}]}");
             _server.Store("pick-game/board", "{\"boards\":" + boards + ",\"currentBoardId\":11,\"currentBoardPosition\":" + boardPosition + "," +
                 "\"items\":[{\"position\":0,\"type\":\"HIDDEN\"},{\"position\":1,\"type\":\"HIDDEN\"}],\"blastGameId\":5,\"assetId\":\"blast_1\"," +
-                "\"totalBoardsAmount\":2,\"extraPicksAmount\":2,\"status\":\"NOT_COMPLETED\"}");
+                "\"totalBoardsAmount\":2,\"extraPicksAmount\":2,\"status\":\"" + _boardStatus + "\"}");
 
             // A machine's screen asks for its left panels: the blast game's progress panel is given.
             var request = new GetLeftSidePanelRequest(_app.Resolve<IModulesOrchestrator>().RootViewContext, 42);
@@ -158,6 +159,25 @@ namespace Game.Tests
             Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root())));
             _app.Host.Run(() => lose._btnOk.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root())) == null, 20000);
+        }
+
+        /// <summary>An inactive board opens in preview: a touch anywhere shows the go-back popup, whose button closes the board;
+        /// later touches reach the closed board no more.</summary>
+        [Fact]
+        public void AnInactiveBoardClosedFromItsGoBackPopupHearsNoLaterTouch()
+        {
+            _boardStatus = "INACTIVE";
+            var board = OpenBoard("[{\"id\":11},{\"id\":12}]", 1);
+            var panel = _app.Host.Run(() => board.Game.Platform.TouchPanel);
+            var touch = new Monosyne.Input.Touch(Monosyne.Vector2D.Zero);
+            BlastGameGoBackPopup goBack = null;
+            FeatureLogin.WaitUntil(() => (goBack = _app.Host.Run(() => { panel.Release(touch, touch); return FeatureLogin.Find<BlastGameGoBackPopup>(Root()); })) != null, 20000);
+            _app.Host.Run(() => goBack._btnGoSpin.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root())) == null, 20000);
+
+            var heard = 0;
+            _app.Host.Run(() => { board.InactiveStateClicked += () => heard++; panel.Release(touch, touch); });
+            Assert.Equal(0, heard);
         }
 
         /// <summary>The grand prize's win popup shows the board's text and counts up the coins it pays; on the last board

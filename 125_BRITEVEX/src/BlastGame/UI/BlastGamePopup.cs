@@ -522,6 +522,16 @@ namespace BRITEVEX.BlastGame.UI
         }
 
         /// <summary>
+        /// The preview-mode handler stays on the platform-wide TouchPanel.Up until the popup is disposed.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _fadeNode != null)
+                _fadeNode.Game.Platform.TouchPanel.Up -= OnFadeTouchInPreviewMode;
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// This is a one-shot handler: it detaches itself on the first touch-up and then hides the
         /// extra-pick animation.
         /// </summary>
