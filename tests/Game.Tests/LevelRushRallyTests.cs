@@ -193,6 +193,23 @@ namespace Game.Tests
             Assert.Equal("lrr-1", collected.BonusId);
         }
 
+        [Fact]
+        public void AGrabAndGoTheServerFailsShowsTheErrorPopupAndNotTheRallysSucceededPopup()
+        {
+            // Nothing is stored at grabAndGo: the server answers it with an error.
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600, "PENDING_GRAB_AND_GO"));
+            SignInAtAMachine();
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen)._nextStateBtn.Tap());
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedDecisionView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedDecisionView>(Screen)._playBalinkoSmallBtn.Tap());
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedAreYouSureView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedAreYouSureView>(Screen)._quitRallyBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<BRITEVEX.Viper.Extensions.ErrorHandlingV2.View.ErrorPopup>(Screen) != null);
+            Assert.Null(Find<LevelRushRallyChallengeSucceedView>(Screen));
+        }
+
         /// <summary>The rally's last milestone succeeded at a machine shows the rally's succeeded popup at once (no celebration,
         /// no keep spinning / grab and go choice); save for later closes it with the rally's bonus left uncollected.</summary>
         [Fact]

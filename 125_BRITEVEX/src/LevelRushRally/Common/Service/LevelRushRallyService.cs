@@ -122,8 +122,8 @@ namespace BRITEVEX.LevelRushRally.Common.Service
                 return uniformRequest.Fields;
             }
 
-            // Any failure is swallowed, and the method still returns true, so callers cannot tell
-            // a failed request from a successful one.
+            // Any failure is caught and reported as false, so callers can tell a failed request
+            // from a successful one.
             try
             {
                 await _requestConveyor.MakeRequest<object>(_grabAndGoRpc, 
@@ -133,7 +133,7 @@ namespace BRITEVEX.LevelRushRally.Common.Service
             }
             catch
             {
-                // ignored
+                return false;
             }
          
             return true;
@@ -150,8 +150,8 @@ namespace BRITEVEX.LevelRushRally.Common.Service
                 return uniformRequest.Fields;
             }
             
-            // Errors are ignored in the same way as GrabAndGo, so the interactor always goes on to
-            // refresh the challenge.
+            // Errors are reported as false in the same way as GrabAndGo, so the interactor refreshes
+            // the challenge only after a successful request.
             try
             {
                 await _requestConveyor.MakeRequest<object>(_keepSpinningRpc, 
@@ -161,7 +161,7 @@ namespace BRITEVEX.LevelRushRally.Common.Service
             }
             catch
             {
-                // ignored
+                return false;
             }
          
             return true;

@@ -48,7 +48,7 @@ namespace BRITEVEX.LevelRushRally.MilestoneSucceed.Interactor
             => _cardsStorage.GetCard(milestoneIndex).View;
 
         /// <summary>
-        /// The token is not passed on, and the service always returns true for this call.
+        /// The token is not passed on, and the service returns false when the request fails.
         /// </summary>
         public Task<bool> GrabAndGo(CancellationToken token) => _service.GrabAndGo();
 
