@@ -115,6 +115,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheJackpotsChapterDataBeforeTheMapIsReadIsAnsweredFromTheLobbysActiveMission()
+        {
+            _session.Resolve<IAdventuresService>().UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
+
+            var bus = _app.Resolve<IEventBusService>();
+            AdventuresSelectedChapterData data = null;
+            FeatureLogin.WaitUntil(() => (data = _app.Host.Run(() => bus.PublishRequestSafe<AdventuresSelectedChapterData>("BRITEVEX.Adventures",
+                "GetAdventuresData", new UnitSerializable())).GetAwaiter().GetResult()) != null);
+
+            Assert.Equal(("m-1", "ADVENTURES_m-1_2"), (data.MissionUid, data.ChapterAssetId));
+        }
+
+        [Fact]
         public void TheMapOpenedFromTheBusReadsTheActiveMissionsMap()
         {
             var hidden = false;

@@ -43,11 +43,12 @@ namespace BRITEVEX.Adventures.Controller {
             string chapterMissionUid = GetChapterMissionUid();
 
             MissionFullInfoModel fullInfo = _adventuresService.GetAdventureMapCachedInfo();
+            int chapterId = fullInfo != MissionFullInfoModel.Empty ? fullInfo.ChapterId : _adventuresService.GetAdventureLobbyCachedInfo().GetActiveMission().ChapterId;
 
             return Task.FromResult<AdventuresSelectedChapterData>(
                 new AdventuresSelectedChapterData() {
                     SelectedDifficulty = _adventuresService.GetDifficulty,
-                    ChapterAssetId = AdventuresAssetKeyBuilder.GetChapterAssetKey(fullInfo.MissionUid, fullInfo.ChapterId),
+                    ChapterAssetId = AdventuresAssetKeyBuilder.GetChapterAssetKey(chapterMissionUid, chapterId),
                     BackgroundAssetName = "background",
                     MissionUid = chapterMissionUid
                 });
