@@ -152,11 +152,11 @@ namespace BRITEVEX.FeatureOffer.View
 		{
 			if (mainBenefitSkuId == SkuId.Coins)
 			{
-				_defaultIcon.Hidden = true;
+				_gemsIcon.Hidden = true;
 				return;
 			}
 
-			_gemsIcon.Hidden = true;
+			_defaultIcon.Hidden = true;
 		}
 
 		/// <summary>
