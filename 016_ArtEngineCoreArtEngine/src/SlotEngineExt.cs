@@ -345,13 +345,11 @@ namespace ArtEngine.Core.ArtEngine
                             temp = replace.Groups[1].Value;
                             result = result.Replace(replace.Groups[0].Value, replace.Groups[1].Value);
                         }
-                        // Replaces every whole occurrence of the number text, so equal numbers elsewhere
-                        // in the string are formatted too, but not the digits inside a longer number.
-                        result = Regex.Replace(result, @"(?<![0-9.,])" + Regex.Escape(temp) + @"(?![0-9]|[.,][0-9])", formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(temp), format));
+                        result = ReplaceWholeNumber(result, temp, formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(temp), format));
                     }
                     else
                     {
-                        result = Regex.Replace(result, @"(?<![0-9.,])" + Regex.Escape(match.Groups[0].Value) + @"(?![0-9]|[.,][0-9])", formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(match.Groups[0].Value)));
+                        result = ReplaceWholeNumber(result, match.Groups[0].Value, formatter.GetFormat(ArtEngineInterpretator.ConvertToDouble(match.Groups[0].Value)));
                     }
                 }
 
@@ -363,6 +361,15 @@ namespace ArtEngine.Core.ArtEngine
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Replaces every whole occurrence of the number text, so equal numbers elsewhere in the
+        /// string are formatted too, but not the digits inside a longer number.
+        /// </summary>
+        static string ReplaceWholeNumber(string text, string number, string formatted)
+        {
+            return Regex.Replace(text, @"(?<![0-9.,])" + Regex.Escape(number) + @"(?![0-9]|[.,][0-9])", m => formatted);
         }
 
         /// <summary>
